@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+
+namespace ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM {
+    /// <summary>
+    /// Each wrapper is handed the source table; what it does with missing keys is decided by the
+    /// wrapper type, not here.
+    /// </summary>
+    public static class DictionaryExtensions {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static public IDictionary<TKey, TValue> Wrap<TKey, TValue>(this IDictionary<TKey, TValue> dict) {
+            return new KEGJGDMGIFHAPLMOPKHHEJALLBDINIAHPMEO<TKey,TValue>(dict);
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static public IDictionary<TKey, TValue> WithDefaultValue<TKey, TValue>(this IDictionary<TKey, TValue> dict, TValue defaultValue) {
+            return new KNLIAHAJIFLPGLLHEFLPCIICFDHKJHOPGJIE<TKey, TValue>(dict, defaultValue);
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static public AHPJEEMHMDOKLMIIGGLEMHNGLFKKNLNIHPPA<TKey, TValue> AsExtended<TKey, TValue>(this IDictionary<TKey, TValue> dict) {
+            return new MIEKHPJMFGABDKBJMFGFFCBEAGIMDMLCEEGG<TKey, TValue>(dict);
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static public IDictionary<TKey, TValue> WithDefaultValues<TKey, TValue>(this IDictionary<TKey, TValue> dict, IDictionary<TKey, TValue> defaultValues) {
+            return new FBMEJELFNHFDKLOECMMBJCHMPEAPNHFCLLKC<TKey, TValue>(dict, defaultValues);
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static public Boolean TryGetTransformed<TKey, TIn, TOut>(this IDictionary<TKey, TIn> dict, TKey key, Func<TIn, TOut> transform, out TOut result) {
+            TIn fieldValue;
+            bool ret = dict.TryGetValue(key, out fieldValue);
+            // transform runs only when the key is present; otherwise result is default(TOut), e.g.
+            // 0 for int or null for a reference type.
+            result = ret ? transform(fieldValue) : default(TOut);
+            // The return value tells a stored value apart from a missing key, since result alone
+            // cannot when the stored value equals default(TOut).
+            return ret;
+        }
+    }
+}

@@ -1,0 +1,487 @@
+using System;
+using System.Collections.Generic;
+using System.Security.Cryptography;
+
+namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
+{
+    using StringTable = EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA;
+    public abstract partial class LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM : System.Windows.Forms.Control, JGMLCPNENHCCOHFNOBPNCGIGFLEDFJMMMDGF, CGNOHOLEFJNELJPNKCKCJAPFCMIDLPHOCMCK
+    {
+        /// <summary>
+        /// Fills the context menu for whatever lies under the pointer. Line items take precedence
+        /// over axis items, and graph items follow them.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void BuildContextMenu()
+        {
+            int itemCount = 0;
+            // Items are cleared before the null check, so with no context the menu comes out empty
+            // instead of keeping the entries from the last build.
+            JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.Items.Clear();
+            if (DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK == null)
+            {
+                return;
+            }
+            // Subscribers are notified before any item is added.
+            if (AJBIABFEGLHDHGIGLMKBCABDOCMNMPHMGJHA != null)
+            {
+                AJBIABFEGLHDHGIGLMKBCABDOCMNMPHMGJHA(this, EventArgs.Empty);
+            }
+            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line;
+            Fennoro.Components.Graphing.Axis axis;
+            OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG axisValue;
+            if ((line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.BDLJPKONIHEMGKKIHIHHKAKPHCMIANDHHPCP()) != null)
+            {
+                itemCount = KENGGOPBOCJJDKFMDPFANHEBCHLEGPDNLKBM(line);
+            }
+            else if ((axis = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Axis) != null)
+            {
+                // When the context holds no axis value, a placeholder with an empty rectangle and
+                // a NaN value is passed, so the axis builder always gets an instance.
+                axisValue = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.DLCNGLEGNBJHHELOFMEEKLJNCJFIMAFDAHLN() is OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG
+                    ? (OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG)DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.DLCNGLEGNBJHHELOFMEEKLJNCJFIMAFDAHLN()
+                    : new OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG(new System.Drawing.RectangleF(0f, 0f, 0f, 0f), System.Windows.Forms.HorizontalAlignment.Center, 0, float.NaN, null);
+                itemCount = EDIEFMDEMFBOBEBFELBCEDDFEHJLNOOMEDDO(DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Type, axis, axisValue);
+            }
+            // A separator is added only when the line or axis section added at least one item.
+            if (itemCount > 0)
+            {
+                JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.Items.Add(new System.Windows.Forms.ToolStripSeparator());
+            }
+            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.HFLAFPPPJLPCOCCDEFPICJAPNPOOJJFHPLKO();
+            // A still image gets its own item set instead of the graph items.
+            if (DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Type == Fennoro.Components.Graphing.GraphContextType.StillImage)
+            {
+                GPANNMDOMBGNIHOMIHIAGNJFMBHCHDABBMOH();
+            }
+            else
+            {
+                // When no single graph is under the pointer, the fallback graph from the context
+                // is used.
+                NMEMEMALCJEAGGBDBGABLGDALKCHKOELNCOD(singleLineGraph == null ? DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.CDPBJBHKBFKFCCKAMLCADDMCBLHOEGJLMNPN() : singleLineGraph);
+            }
+            // Only one trailing separator is removed, so the menu never ends on a divider left by
+            // the last section.
+            int count = JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.Items.Count;
+            if (count > 0 && JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.Items[count - 1] is System.Windows.Forms.ToolStripSeparator)
+            {
+                JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.Items.RemoveAt(count - 1);
+            }
+        }
+
+        /// <summary>
+        /// Closes the strip whenever it is hidden, so hiding it by any route also runs the close.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnMenuVisibleChanged(object sender, EventArgs args)
+        {
+            System.Windows.Forms.ContextMenuStrip contextMenuStrip = (System.Windows.Forms.ContextMenuStrip)sender;
+            if (!contextMenuStrip.Visible)
+            {
+                contextMenuStrip.Close();
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnToggleLineVisible(object sender, EventArgs args)
+        {
+            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.BDLJPKONIHEMGKKIHIHHKAKPHCMIANDHHPCP();
+            line.LineVisible = !line.LineVisible;
+        }
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnTogglePointsVisible(object sender, EventArgs args)
+        {
+            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.BDLJPKONIHEMGKKIHIHHKAKPHCMIANDHHPCP();
+            line.PointsVisible = !line.PointsVisible;
+        }
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnToggleFillVisible(object sender, EventArgs args)
+        {
+            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.BDLJPKONIHEMGKKIHIHHKAKPHCMIANDHHPCP();
+            line.FillVisible = !line.FillVisible;
+        }
+
+        /// <summary>
+        /// Gives the line the order of the item at the last index plus one. For example, if that
+        /// item has order 4, the line gets 5. The collection holds at least this line, so index
+        /// Count - 1 is never negative.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnBringLineToFront(object sender, EventArgs args)
+        {
+            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.BDLJPKONIHEMGKKIHIHHKAKPHCMIANDHHPCP();
+            GHCAHCMOIHFMNMAAMAMPPFAHGCHKEJLHFKFH graphLines = line.DHJHAFOJEINOBKJPJJPFFNDABBFJMANOJDNE().GraphLines;
+            line.Order = ((CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA)(object)graphLines.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(graphLines.Count - 1)).Order + 1;
+            // ResetOrder runs after the order is changed, so the collection takes account of the
+            // new value.
+            graphLines.ResetOrder();
+        }
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnSendLineToBack(object sender, EventArgs args)
+        {
+            // Mirror of bring-to-front. If the item at index 0 has order 0, the line gets -1.
+            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.BDLJPKONIHEMGKKIHIHHKAKPHCMIANDHHPCP();
+            GHCAHCMOIHFMNMAAMAMPPFAHGCHKEJLHFKFH graphLines = line.DHJHAFOJEINOBKJPJJPFFNDABBFJMANOJDNE().GraphLines;
+            line.Order = ((CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA)(object)graphLines.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(0)).Order - 1;
+            graphLines.ResetOrder();
+        }
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnRemoveLine(object sender, EventArgs args)
+        {
+            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.BDLJPKONIHEMGKKIHIHHKAKPHCMIANDHHPCP();
+            line.DHJHAFOJEINOBKJPJJPFFNDABBFJMANOJDNE().GraphLines.Remove((KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG)line);
+            // The owning graph's data is marked invalid after the removal, so it is not used as it
+            // was before the line went.
+            line.DHJHAFOJEINOBKJPJJPFFNDABBFJMANOJDNE().DataIsValid = false;
+            Invalidate();
+        }
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnLineProperties(object sender, EventArgs args)
+        {
+            DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.BDLJPKONIHEMGKKIHIHHKAKPHCMIANDHHPCP().PropertiesDialog.ShowDialog(BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE.PGNPNFFJODCDFMNGACFOLCDLEPCPEEGOIGNN.GEHDMFALALHLPPHCPBCIILOBDCHDNHGCCMGK(this));
+        }
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnAxisProperties(object sender, EventArgs args)
+        {
+            DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Axis.PropertiesDialog.ShowDialog(BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE.PGNPNFFJODCDFMNGACFOLCDLEPCPEEGOIGNN.GEHDMFALALHLPPHCPBCIILOBDCHDNHGCCMGK(this));
+        }
+
+        /// <summary>
+        /// Does nothing unless the context has an axis and an axis value. The limit is then set to
+        /// the value under the pointer.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnSetAxisMaxHere(object sender, EventArgs args)
+        {
+            if (DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Axis == null || !(DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.DLCNGLEGNBJHHELOFMEEKLJNCJFIMAFDAHLN() is OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG))
+            {
+                return;
+            }
+            DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Axis.Max = ((OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG)DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.DLCNGLEGNBJHHELOFMEEKLJNCJFIMAFDAHLN()).IKJDOAIJLHBBPJJOGKLFIKCPIBEAKKPAHFOA;
+        }
+
+        /// <summary>
+        /// Same guard as the max handler.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnSetAxisMinHere(object sender, EventArgs args)
+        {
+            if (DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Axis == null || !(DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.DLCNGLEGNBJHHELOFMEEKLJNCJFIMAFDAHLN() is OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG))
+            {
+                return;
+            }
+            DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Axis.Min = ((OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG)DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.DLCNGLEGNBJHHELOFMEEKLJNCJFIMAFDAHLN()).IKJDOAIJLHBBPJJOGKLFIKCPIBEAKKPAHFOA;
+        }
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnToggleFirstElementVisible(object sender, EventArgs args)
+        {
+            BBHNNIDNLDGDMEPDMAGKPEMMOIHJLBGLIMED.Visible = !BBHNNIDNLDGDMEPDMAGKPEMMOIHJLBGLIMED.Visible;
+        }
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnToggleSecondElementVisible(object sender, EventArgs args)
+        {
+            NBFLMMFNNDCDOBKADECIGDOAKMHPJNKKGJMF.Visible = !NBFLMMFNNDCDOBKADECIGDOAKMHPJNKKGJMF.Visible;
+        }
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnToggleYAxis(object sender, EventArgs args)
+        {
+            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.HFLAFPPPJLPCOCCDEFPICJAPNPOOJJFHPLKO();
+            singleLineGraph.YAxis.Visible = !singleLineGraph.YAxis.Visible;
+        }
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnToggleAltYAxis(object sender, EventArgs args)
+        {
+            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.HFLAFPPPJLPCOCCDEFPICJAPNPOOJJFHPLKO();
+            singleLineGraph.AltYAxis.Visible = !singleLineGraph.AltYAxis.Visible;
+        }
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnAutoScale(object sender, EventArgs args)
+        {
+            AutoScale();
+        }
+
+        /// <summary>
+        /// Index 0 is already the top, so the first graph never moves. An index of -1 also fails
+        /// the test.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnMoveGraphUp(object sender, EventArgs args)
+        {
+            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.HFLAFPPPJLPCOCCDEFPICJAPNPOOJJFHPLKO();
+            // The cast throws if this control is not a StackedLineGraph.
+            Fennoro.Components.Graphing.StackedLineGraph stackedLineGraph = (Fennoro.Components.Graphing.StackedLineGraph)(object)this;
+            int index = stackedLineGraph.IndexOf(singleLineGraph);
+            if (index > 0)
+            {
+                stackedLineGraph.Swap(index, index - 1);
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnMoveGraphDown(object sender, EventArgs args)
+        {
+            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.HFLAFPPPJLPCOCCDEFPICJAPNPOOJJFHPLKO();
+            Fennoro.Components.Graphing.StackedLineGraph stackedLineGraph = (Fennoro.Components.Graphing.StackedLineGraph)(object)this;
+            int index = stackedLineGraph.IndexOf(singleLineGraph);
+            // The last graph never moves down.
+            if (index < stackedLineGraph.Count - 1)
+            {
+                stackedLineGraph.Swap(index, index + 1);
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnRemoveGraph(object sender, EventArgs args)
+        {
+            Fennoro.Components.Graphing.StackedLineGraph stackedLineGraph = (Fennoro.Components.Graphing.StackedLineGraph)(object)this;
+            stackedLineGraph.Remove(DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.HFLAFPPPJLPCOCCDEFPICJAPNPOOJJFHPLKO());
+        }
+
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnGraphProperties(object sender, EventArgs args)
+        {
+            DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.HFLAFPPPJLPCOCCDEFPICJAPNPOOJJFHPLKO().PropertiesDialog.ShowDialog(BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE.PGNPNFFJODCDFMNGACFOLCDLEPCPEEGOIGNN.GEHDMFALALHLPPHCPBCIILOBDCHDNHGCCMGK(this));
+        }
+
+        /// <summary>
+        /// Applies a typed axis limit. The edit ends without a change when args reports so, the
+        /// control is hidden, or the context is not AxisMax or AxisMin.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnAxisLimitEditDone(object sender, OKCLGIHOBDPOFLFOAGDHEKNBLONOEOKKHMHD.KIILCCHHLBHOBJNPFDIFCKHDPCIAHLKPDMLA args)
+        {
+            Fennoro.Components.Graphing.Axis axis = EPFBCJIGNCPOIDJFDAKBJKMAHMIAOOGKIGFM as Fennoro.Components.Graphing.Axis;
+            if (args.FGHGPEDKNFIHELOIHELDDCHCJEOCPPNNEBCA() || !Visible || (KDMBDCALIDNMKPJJFBEIDCPHCOIPLNPFCLJA != Fennoro.Components.Graphing.GraphContextType.AxisMax && KDMBDCALIDNMKPJJFBEIDCPHCOIPLNPFCLJA != Fennoro.Components.Graphing.GraphContextType.AxisMin))
+            {
+                IODDAHMHPCLLBBGGJKBHEOLHJGCPGAPBDIOH = false;
+                Invalidate();
+                return;
+            }
+            float value;
+            if (axis.CustomFormatter == null)
+            {
+                // Without a custom formatter, text that does not parse is rejected, and so is a
+                // parse to NaN.
+                if (!float.TryParse(BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.Text, out value) || float.IsNaN(value))
+                {
+                    ShowEditError(string.Format(StringTable.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(40598), BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.Text), args);
+                    return;
+                }
+                // Plain text is read in units of the axis exponent. With Exponent 3, "2.5" becomes
+                // 2500. Text with E or e, such as "2.5e3", is taken as written.
+                if (BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.Text.IndexOfAny(new char[] { 'E', 'e' }) < 0)
+                {
+                    value *= (float)Math.Pow(10d, (double)axis.Exponent);
+                }
+            }
+            else if (!axis.CustomFormatter.EICCMFEGFBCNHMLKKKCCNGGHMBHFOFHGPGAF(BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.Text, out value))
+            {
+                ShowEditError(string.Format(StringTable.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(40674), BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.Text), args);
+                return;
+            }
+            if (KDMBDCALIDNMKPJJFBEIDCPHCOIPLNPFCLJA == Fennoro.Components.Graphing.GraphContextType.AxisMax)
+            {
+                // Max must be strictly greater than the current Min. Equal values are rejected.
+                if (value <= axis.Min)
+                {
+                    ShowEditError(StringTable.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(40732), args);
+                    return;
+                }
+                axis.Max = value;
+            }
+            else
+            {
+                // Min must be strictly less than the current Max.
+                if (value >= axis.Max)
+                {
+                    ShowEditError(StringTable.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(40854), args);
+                    return;
+                }
+                axis.Min = value;
+            }
+            // Range adjustment runs only after a limit is accepted and set.
+            axis.AdjustForMinRange();
+            IODDAHMHPCLLBBGGJKBHEOLHJGCPGAPBDIOH = false;
+            Invalidate();
+        }
+
+        /// <summary>
+        /// Every failed edit goes through here. The flag is cleared and the control repainted on
+        /// every path, so a rejected edit finishes the same way an accepted one does.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void ShowEditError(string message, OKCLGIHOBDPOFLFOAGDHEKNBLONOEOKKHMHD.KIILCCHHLBHOBJNPFDIFCKHDPCIAHLKPDMLA args)
+        {
+            // The message box, the refocus and the editor call happen only for this one args
+            // value.
+            if (args.JCACOBGJJMLJFECIBELCCLGFABGLFDPDHAAP() == OLHOIBCLODCJBIHFEMCOACNMFEGPNMOLCNLH.ECEEONNANOOKMGFCBACAJEDKMIJJCAIKJBFE)
+            {
+                System.Windows.Forms.MessageBox.Show(message, StringTable.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(40976), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                Focus();
+                BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.ADBKADLCEELBLMKIFFOIAFIICGMJIOCCIMME();
+            }
+            IODDAHMHPCLLBBGGJKBHEOLHJGCPGAPBDIOH = false;
+            Invalidate();
+        }
+
+        /// <summary>
+        /// Resolves a hit, then keeps it in context only if it is Invalid, an axis limit, or
+        /// carries a non-NaN axis value. Any other hit is moved into previous, and context is
+        /// replaced by a new Invalid context built from it.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        protected static void ResolveAxisContext(ref GKBJOOGNIKNFLFBBFBKEAKIFEMLOBLEJDOAP context, ref GKBJOOGNIKNFLFBBFBKEAKIFEMLOBLEJDOAP previous, Fennoro.Components.Graphing.Axis axis, System.Drawing.Graphics graphics, System.Drawing.RectangleF area, System.Drawing.RectangleF plotArea, System.Drawing.RectangleF axisBounds, object owner)
+        {
+            ResolveAxisContext(context, axis, graphics, area, plotArea, axisBounds, owner);
+            // The && binds tighter than ||, so the NaN test applies only to the axis-value clause.
+            if (context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF == Fennoro.Components.Graphing.GraphContextType.Invalid || context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF == Fennoro.Components.Graphing.GraphContextType.AxisMax || context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF == Fennoro.Components.Graphing.GraphContextType.AxisMin || context.OCOLPLGPBMFNNEIJIGAJDNPDGCNOAIHOCODH is OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG && !float.IsNaN(((OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG)context.OCOLPLGPBMFNNEIJIGAJDNPDGCNOAIHOCODH).IKJDOAIJLHBBPJJOGKLFIKCPIBEAKKPAHFOA))
+            {
+                return;
+            }
+            previous = context;
+            context = new GKBJOOGNIKNFLFBBFBKEAKIFEMLOBLEJDOAP(previous.KJONFKJBEBFOPOMOIGOMPGCILFIAHPBJABFL());
+            context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF = Fennoro.Components.Graphing.GraphContextType.Invalid;
+        }
+
+        /// <summary>
+        /// Writes the hit result into context. Outside axisBounds the result is always Invalid.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        protected static void ResolveAxisContext(GKBJOOGNIKNFLFBBFBKEAKIFEMLOBLEJDOAP context, Fennoro.Components.Graphing.Axis axis, System.Drawing.Graphics graphics, System.Drawing.RectangleF area, System.Drawing.RectangleF plotArea, System.Drawing.RectangleF axisBounds, object owner)
+        {
+            if (axisBounds.Contains(context.IIEOBBDCBHPELDNKLNHBEKHELBNNIDPNLHCH))
+            {
+                OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG axisValue;
+                context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF = axis.GetContext(graphics, area, context.IIEOBBDCBHPELDNKLNHBEKHELBNNIDPNLHCH, out axisValue);
+                // A point on no axis part still counts for the owner, but only if it lies inside
+                // plotArea. The type stays Invalid in that case.
+                if (context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF == Fennoro.Components.Graphing.GraphContextType.Invalid)
+                {
+                    if (!plotArea.Contains(context.IIEOBBDCBHPELDNKLNHBEKHELBNNIDPNLHCH))
+                    {
+                        context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF = Fennoro.Components.Graphing.GraphContextType.Invalid;
+                        return;
+                    }
+                    context.DEHOOBKHFEPODOHAHPNFJHNLPJJGNILDBGOJ = owner;
+                    return;
+                }
+                // On an axis hit, both the axis and the value under the pointer are stored.
+                context.DEHOOBKHFEPODOHAHPNFJHNLPJJGNILDBGOJ = axis;
+                context.OCOLPLGPBMFNNEIJIGAJDNPDGCNOAIHOCODH = axisValue;
+                return;
+            }
+            context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF = Fennoro.Components.Graphing.GraphContextType.Invalid;
+        }
+
+        /// <summary>
+        /// Returns start minus current for the primary and the secondary axis pair, both in the
+        /// start graph's units. For example, a start of (10, 5) and a current of (12, 3) give an
+        /// offset of (-2, 2).
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        protected void GetDragOffsets(GKBJOOGNIKNFLFBBFBKEAKIFEMLOBLEJDOAP start, GKBJOOGNIKNFLFBBFBKEAKIFEMLOBLEJDOAP current, out System.Drawing.SizeF primaryOffset, out System.Drawing.SizeF secondaryOffset)
+        {
+            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = start.MGHLNBPENKCGJIDFJJLLEEKBGHKEMDDHIJJD();
+            System.Drawing.PointF pointF;
+            System.Drawing.PointF pointF2;
+            // The two contexts are compared by reference. Only when both lie on the same graph are
+            // the current points used as they stand.
+            if ((object)singleLineGraph == (object)current.MGHLNBPENKCGJIDFJJLLEEKBGHKEMDDHIJJD())
+            {
+                pointF = current.MNLEBFADDNIDBGMJPFCDIPEPKBCELKEAHKBH();
+                pointF2 = current.KHAACIKMLKAEPCIPFMOMFHMEMCFDEFIIFNKP();
+            }
+            else
+            {
+                // When the pointer has left the start graph, the current mouse location is mapped
+                // through the start graph's area. This keeps both ends of the drag in one
+                // coordinate system.
+                System.Drawing.Rectangle graphArea = singleLineGraph.GraphArea;
+                System.Drawing.RectangleF rect = new System.Drawing.RectangleF((float)graphArea.X, (float)graphArea.Y, (float)graphArea.Width, (float)graphArea.Height);
+                pointF = singleLineGraph.MouseLocToGraphPoint(current.IIEOBBDCBHPELDNKLNHBEKHELBNNIDPNLHCH, Fennoro.Components.Graphing.AxisSide.Primary, Fennoro.Components.Graphing.AxisSide.Primary, rect);
+                pointF2 = singleLineGraph.MouseLocToGraphPoint(current.IIEOBBDCBHPELDNKLNHBEKHELBNNIDPNLHCH, Fennoro.Components.Graphing.AxisSide.Secondary, Fennoro.Components.Graphing.AxisSide.Secondary, rect);
+            }
+            primaryOffset = new System.Drawing.SizeF(start.MNLEBFADDNIDBGMJPFCDIPEPKBCELKEAHKBH().X - pointF.X, start.MNLEBFADDNIDBGMJPFCDIPEPKBCELKEAHKBH().Y - pointF.Y);
+            secondaryOffset = new System.Drawing.SizeF(start.KHAACIKMLKAEPCIPFMOMFHMEMCFDEFIIFNKP().X - pointF2.X, start.KHAACIKMLKAEPCIPFMOMFHMEMCFDEFIIFNKP().Y - pointF2.Y);
+        }
+
+        /// <summary>
+        /// Builds a rectangle from two corners given in any order, so width and height are never
+        /// negative. For example, (5, 8) and (2, 3) give left 2, top 3, width 3, height 5. Equal
+        /// coordinates give a zero size.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private System.Drawing.Rectangle NormalizeRectangle(System.Drawing.Point a, System.Drawing.Point b)
+        {
+            int left;
+            int right;
+            if (a.X < b.X)
+            {
+                left = a.X;
+                right = b.X;
+            }
+            else
+            {
+                left = b.X;
+                right = a.X;
+            }
+            int top;
+            int bottom;
+            if (a.Y < b.Y)
+            {
+                top = a.Y;
+                bottom = b.Y;
+            }
+            else
+            {
+                top = b.Y;
+                bottom = a.Y;
+            }
+            return System.Drawing.Rectangle.FromLTRB(left, top, right, bottom);
+        }
+
+        /// <summary>
+        /// Float counterpart of the integer overload, with the same ordering rules.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private System.Drawing.RectangleF NormalizeRectangle(System.Drawing.PointF a, System.Drawing.PointF b)
+        {
+            float num;
+            float num2;
+            if (a.X < b.X)
+            {
+                num = a.X;
+                num2 = b.X;
+            }
+            else
+            {
+                num = b.X;
+                num2 = a.X;
+            }
+            float num3;
+            float num4;
+            if (a.Y < b.Y)
+            {
+                num3 = a.Y;
+                num4 = b.Y;
+            }
+            else
+            {
+                num3 = b.Y;
+                num4 = a.Y;
+            }
+            return System.Drawing.RectangleF.FromLTRB(num, num3, num2, num4);
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+namespace DRARENEX
+{
+	
+	/// <summary>
+	/// Carries the row just queued by the table so RowAdded handlers can read it before it is
+	/// merged.
+	/// </summary>
+	public class DFBBDLKFHICNBMHLOFMBBDIIPOBPMNNANCLF : EventArgs
+	{
+		private FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL row;
+
+		public DFBBDLKFHICNBMHLOFMBBDIIPOBPMNNANCLF(FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL row)
+		{
+			HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
+			SetRow(row);
+		}
+
+		public FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL NIMCPDDCJGOEALDOKIPAIAHCFCCEKDHAPONA()
+		{
+			return row;
+		}
+
+		private void SetRow(FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL value)
+		{
+			row = value;
+		}
+	}
+}

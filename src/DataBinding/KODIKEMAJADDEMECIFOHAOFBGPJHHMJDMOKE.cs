@@ -1,0 +1,312 @@
+using System;
+using System.Linq.Expressions;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using Synchronization;
+
+namespace DataBinding
+{
+  using ObservableCollections;
+  using Fennoro.Log.Data;
+
+  /// <summary>
+  /// Entry point of the fluent property binding. Choose a source with From or a target with To.
+  /// Each has overloads for a monitor, a closed expression, or an expression over the owner.
+  /// </summary>
+  public interface IPropertyBindingExpression<TOwner>
+  {
+    IPropertyBindingSource<TOwner, TSrc> From<TSrc>(IMonitor<TSrc> sourceMonitor);
+    IPropertyBindingSource<TOwner, TSrc> From<TSrc>(Expression<Func<TSrc>> sourceExpr);
+    IPropertyBindingSource<TOwner, TSrc> From<TSrc>(Expression<Func<TOwner, TSrc>> sourceExpr);
+    IPropertyBindingTarget<TOwner, TDst> To<TDst>(ISettableMonitor<TDst> target);
+    IPropertyBindingTarget<TOwner, TDst> To<TDst>(Expression<Func<TDst>> targetExpr);
+    IPropertyBindingTarget<TOwner, TDst> To<TDst>(Expression<Func<TOwner, TDst>> targetExpr);
+  }
+
+  /// <summary>
+  /// A monitor that can also be written. It is disposable, so whoever creates it must dispose it.
+  /// </summary>
+  public interface ISettableMonitor<T> : IMonitor<T>, ISettable, IDisposable
+  {
+    void SetValue(T value);
+  }
+
+
+  /// <summary>
+  /// Creates every kind of binding. Disposing the manager is the owner's hook for releasing what it
+  /// created.
+  /// </summary>
+  public interface IBindingManager : IDisposable
+  {
+    IPropertyBindingExpression<TOwner> GetPropertyBindingExpression<TOwner>(TOwner owner);
+    IListBindingExpression<TOwner> GetListBindingExpression<TOwner>(TOwner owner);
+    /// <summary>
+    /// Returns an IDisposable. Keep it and dispose it to end the binding.
+    /// </summary>
+    IDisposable CreateSimpleListBinding<TSrc, TDst>(ObservableCollections.IObservableList<TSrc> sourceList, IList<TDst> targetList, Func<TSrc, TDst> converter);
+
+    IBindingVariable<T> CreateBindingVariable<T>();
+
+    IEventBindingExpression<TBindingOwner> GetEventBindingExpression<TBindingOwner>(TBindingOwner owner);
+    IDictionaryItemsEventBindingExpression<TBindingOwner> GetDictionaryItemsEventBindingExpression<TBindingOwner>(TBindingOwner owner);
+
+    ITwoWayBindingExpression<TOwner> GetTwoWayBindingExpression<TOwner>(TOwner owner);
+  }
+
+  public interface IDictionaryItemsEventBindingExpression<TBindingOwner>
+  {
+    /// <summary>
+    /// The class constraint on TValue applies to every ToDict overload and to the binding it
+    /// returns.
+    /// </summary>
+    IDictionaryItemsEventSource<TBindingOwner, TKey, TValue> ToDict<TKey, TValue>(IMonitor<IDictObservable<TKey, TValue>> dictMonitor) where TValue : class;
+    IDictionaryItemsEventSource<TBindingOwner, TKey, TValue> ToDict<TKey, TValue>(Expression<Func<IDictObservable<TKey, TValue>>> dictExpr) where TValue : class;
+    IDictionaryItemsEventSource<TBindingOwner, TKey, TValue> ToDict<TKey, TValue>(Expression<Func<TBindingOwner, IDictObservable<TKey, TValue>>> dictExpr) where TValue : class;
+  }
+
+  public interface IDictionaryItemsEventBinding<TBindingOwner, TKey, TValue> where TValue : class
+  {
+    /// <summary>
+    /// Returns the owner so the fluent chain can go on. The handler is passed the binding's
+    /// IDisposable.
+    /// </summary>
+    TBindingOwner Add(Action<IDisposable> bindingHandler);
+  }
+
+  public interface IEventBindingExpression<TBindingOwner>
+  {
+    /// <summary>
+    /// Event owners must be reference types, so a handler can be attached to one instance and
+    /// detached from it.
+    /// </summary>
+    IEventOwnerBinding<TBindingOwner, TEventOwner> ToOwner<TEventOwner>(IMonitor<TEventOwner> eventOwnerMonitor) where TEventOwner : class;
+    IEventOwnerBinding<TBindingOwner, TEventOwner> ToOwner<TEventOwner>(Expression<Func<TEventOwner>> eventOwnerExpr) where TEventOwner : class;
+    IEventOwnerBinding<TBindingOwner, TEventOwner> ToOwner<TEventOwner>(Expression<Func<TBindingOwner, TEventOwner>> eventOwnerExpr) where TEventOwner : class;
+  }
+
+  public interface ITwoWayBindingExpression<TOwner>
+  {
+    ITwoWayBinding<TOwner, T> From<T>(Expression<Func<T>> sourceExpr);
+    ITwoWayBinding<TOwner, T> From<T>(Expression<Func<TOwner, T>> sourceExpr);
+  }
+
+
+  public interface IConvertedListBindingSource<TOwner, TSrc, TDst>
+  {
+    IListBinding<TOwner, TSrc, TDst> To(Expression<Func<IList>> targetExpr);
+    IListBinding<TOwner, TSrc, TDst> To(Expression<Func<TOwner, IList>> targetExpr);
+    IListBinding<TOwner, TSrc, TDst> To(Expression<Func<IList<TDst>>> targetExpr);
+    IListBinding<TOwner, TSrc, TDst> To(Expression<Func<TOwner, IList<TDst>>> targetExpr);
+    IListBinding<TOwner, TSrc, TDst> To(IList<TDst> targetList);
+  }
+
+  public interface IEventOwnerBinding<TBindingOwner, TEventOwner> where TEventOwner : class
+  {
+    /// <summary>
+    /// Both actions are required, so a handler attached to an owner can be detached again.
+    /// </summary>
+    IEventHandlerBinding<TBindingOwner, TEventOwner> Handler(Action<TEventOwner> attachHandler, Action<TEventOwner> detachHandler);
+  }
+
+  public interface IListBindingSource<TOwner, TSrc>
+  {
+    /// <summary>
+    /// The converter overloads either take only the source item or also receive the owner.
+    /// </summary>
+    IConvertedListBindingSource<TOwner, TSrc, TDst> WithConversion<TDst>(Func<TSrc, TDst> converter);
+    IConvertedListBindingSource<TOwner, TSrc, TDst> WithConversion<TDst>(Func<TOwner, TSrc, TDst> converter);
+    IListBinding<TOwner, TSrc, TSrc> To(IList<TSrc> targetList);
+    IListBinding<TOwner, TSrc, TSrc> To(Expression<Func<IList>> targetExpr);
+    IListBinding<TOwner, TSrc, TSrc> To(Expression<Func<TOwner, IList>> targetExpr);
+    IListBinding<TOwner, TSrc, TSrc> To(Expression<Func<IList<TSrc>>> targetExpr);
+    IListBinding<TOwner, TSrc, TSrc> To(Expression<Func<TOwner, IList<TSrc>>> targetExpr);
+  }
+
+  public interface IListBindingExpression<TOwner>
+  {
+    IListBindingSource<TOwner, TSrc> From<TSrc>(Expression<Func<TOwner, IObservableList<TSrc>>> sourceExpr);
+    IListBindingSource<TOwner, TSrc> From<TSrc>(Expression<Func<IObservableList<TSrc>>> sourceExpr);
+    IListBindingSource<TOwner, TSrc> From<TSrc>(IObservableList<TSrc> sourceList);
+    /// <summary>
+    /// Also accepts a monitor of a plain enumerable, for sources that are not observable lists.
+    /// </summary>
+    IListBindingSource<TOwner, TSrc> From<TSrc>(IMonitor<IEnumerable<TSrc>> sourceBinding);
+  }
+
+  public interface ITripleInputBinding<TOwner, TIn1, TIn2, TIn3, TDst>
+  {
+    /// <summary>
+    /// The result is typed TDst to TDst because the function has already produced the final value.
+    /// </summary>
+    IPropertyBinding<TOwner, TDst, TDst> WithFunc(Func<TIn1, TIn2, TIn3, TDst> func);
+  }
+
+  public interface IListBinding<TOwner, TSrc, TDst>
+  {
+    /// <summary>
+    /// Add returns the owner. GetBinding returns the binding itself as an IDisposable.
+    /// </summary>
+    TOwner Add();
+    IDisposable GetBinding();
+  }
+
+  public interface IPropertyBinding<TOwner, TSrc, TDst>
+  {
+    IPropertyBinding<TOwner, TSrc, TDst> WithTrigger<TTrigger>(Expression<Func<TTrigger>> triggerExpr);
+    IPropertyBinding<TOwner, TSrc, TDst> WithTrigger<TTrigger>(Expression<Func<TOwner, TTrigger>> triggerExpr);
+    IPropertyBinding<TOwner, TSrc, TDst> WithTriggers<TTriggerOwner, TTrigger>(IEnumerable<TTriggerOwner> owners, Expression<Func<TTriggerOwner, TTrigger>> triggerPropExpr);
+    /// <summary>
+    /// The type is TSrc, so the default stands in for a source value before any conversion.
+    /// </summary>
+    IPropertyBinding<TOwner, TSrc, TDst> WithDefault(TSrc defaultValue);
+    IPropertyBinding<TOwner, TSrc, TDst> AndTarget(Expression<Func<TDst>> targetExpr);
+    IPropertyBinding<TOwner, TSrc, TDst> AndTarget(Expression<Func<TOwner, TDst>> targetExpr);
+    IPropertyBinding<TOwner, TSrc, TDst> AndTarget(Action<TDst> targetSetter);
+    IPropertyBinding<TOwner, TSrc, TDst> AndTarget(Action<TOwner, TDst> targetSetter);
+    IPropertyBinding<TOwner, TSrc, TDst> WithUpdateLatch(UpdateLatch latch);
+    IPropertyBinding<TOwner, TSrc, TDst> WithSynchronizingObject(ISynchronizeInvoke si);
+    /// <summary>
+    /// Ends the chain and returns the owner. bindingAction receives the binding's IDisposable.
+    /// </summary>
+    TOwner Add(Action<IDisposable> bindingAction);
+  }
+
+  public interface IConvertiblePropertyBinding<TOwner, TSrc, TDst> : IPropertyBinding<TOwner, TSrc, TDst>
+  {
+    IPropertyBinding<TOwner, TSrc, TDst> WithConversion(Func<TSrc, TDst> converter);
+    IPropertyBinding<TOwner, TSrc, TDst> WithConversion(Func<TOwner, TSrc, TDst> converter);
+  }
+
+  public interface IDoubleInputBinding<TOwner, TIn1, TIn2, TDst>
+  {
+    /// <summary>
+    /// The predicate sees both inputs. It can return false to stop an update.
+    /// </summary>
+    IDoubleInputBinding<TOwner, TIn1, TIn2, TDst> WithUpdateCondition(Func<TIn1, TIn2, bool> predicate);
+    /// <summary>
+    /// The result is typed TDst to TDst because the function has already produced the final value.
+    /// </summary>
+    IPropertyBinding<TOwner, TDst, TDst> WithFunc(Func<TIn1, TIn2, TDst> func);
+  }
+}
+
+namespace Fennoro.Collection
+{
+  public enum DictionaryChangedAction { AddKey, RemoveKey, ChangeKeyValue, Clear }
+}
+
+namespace Fennoro.Components
+{
+  public enum DeactivatedCause { Completed, LostFocus, Cancelled }
+}
+
+namespace Fennoro.Components.Imaging
+{
+  public enum ImageType { Standard, Still, PreTest, PostTest, Invalid }
+}
+
+namespace Fennoro.Log.Data
+{
+  using DataBinding;
+
+  public interface IUnitSettingsCore
+  {
+    UnitSystem? DefaultUnitType { get; set; }
+    Dictionary<string, string> CustomUnits { get; set; }
+    void Save();
+  }
+
+  /// <summary>
+  /// Speed carries a DescriptionAttribute. Code that reads descriptions shows "Speed/Velocity"
+  /// rather than the member name.
+  /// </summary>
+  public enum UnitType { Distance, Pressure, Conductivity, Voltage, Angle, Ratio, Time, [Description("Speed/Velocity")]Speed, Temperature, Flow, Resistance, Amps, Percentage };
+  public enum UnitSystem { English, Metric, Neutral };
+  public enum ColumnTypeRel { None, Min, Max, ConvUnits, Baseline, Alias };
+  public enum ColumnDisplayType { Standard, OipSingleImageDisplay, OipMultiImageDisplay };
+  public enum LogValueTypeChangedKind { Availability, Values };
+
+  /// <summary>
+  /// Invalid is written last but is explicitly -1. The other members are numbered from EC = 0 by
+  /// position. Inserting a member shifts the value of every member after it.
+  /// </summary>
+  public enum LogType
+  {
+    EC, Hpt, Mip, MipResponse, HptDissipation, Cpt, HptPermeameter, HptPermeameterTime, ECTime, MipHpt, MipHptTime,
+    FFD, FFDHpt, FFDTime, FFDHptTime, CptGregg, Veris, MipTimeLog, OpticalEC, Oip, OipTime, OipHpt, OipHptTime, ShearWave,
+    Invalid = -1
+  }
+
+  /// <summary>
+  /// The underlying type is short, so values must fit in 16 bits. None is explicitly -1. Every
+  /// other member's value depends on its position.
+  /// </summary>
+  public enum ColumnType : short
+  {
+    Depth, EC, Rop, RopHpt, HptMin, HptMax, FlowMin, FlowMax, LineMin, LineMax, LineMip, TempMin, TempMax,
+    Det1Min, Det1Max, Det2Min, Det2Max, Det3Min, Det3Max, Det4Min, Det4Max, Det1, Det2, Det3, Det4,
+    Temp, Time, Hpt, Flow, Pump, RopCpt, TipPress, PorePress, Friction, Tilt,
+    BotFlowMax, BotFlowMin, PermFlowMax, PermFlowMin, BotLineMax, BotLineMin, PermLineMax, PermLineMin, DiffPressMax, DiffPressMin,
+    Line, BotFlow, PermFlow, BotLine, PermLine, DiffPress, K, DiffPressBaseline,
+    DepthConv, RopConv, LineMipConv, HptMinConv, HptMaxConv, LineMinConv, LineMaxConv, HptConv, LineConv,
+    HptAvg, FlowAvg, LineAvg, BotFlowAvg, PermFlowAvg, BotLineAvg, PermLineAvg, DiffPressAvg, HptAvgConv, LineAvgConv,
+    TopTrans, TopTransMax, TopTransMin, TopTransAvg, TopFlow, TopFlowMax, TopFlowMin, TopFlowAvg,
+    TopLine, TopLineMax, TopLineMin, TopLineAvg, BotTrans, BotTransMax, BotTransMin, BotTransAvg,
+    TopTransBaseline, BotTransBaseline, PermFlowBaseline, ContResist, IsoResist, RawVolts, RawAmps, RawStringPot, MipFlow, HptDepth,
+    LFFDMin, LFFDMax, HFFDMin, HFFDMax, RFFDMin, RFFDMax, HFFD, LFFD, RFFD, DupEC,
+    Force, Red, IR, MoistSense, TempMoist, Speed, Nitrate, RawMoist, OM, CEC, MoistPer, SandPer, ClayPer, SiltPer, FPS,
+    Fluorescence, Fluorescence2, OpticalPower, Photodiode, ShearWave, ShearWaveMin, ShearWaveMax, ShearWaveAvg,
+    None = -1
+  }
+}
+
+namespace Fennoro.Log.Data.Seismic
+{
+  public enum ArrivalTimeSelectionType { Min, Max, Intersect }
+  public enum ButterworthFilters { None, TwoPole, FourPole }
+  public enum StrikeDirection { Left, Right }
+}
+
+namespace Fennoro.Components.Graphing.ImageDisplay
+{
+  public enum DisplayImageType { Captured, Analyzed, Overlayed };
+  public enum ImageDisplaySetting { ShowLargest, Minimum2, Minimum3 };
+}
+
+namespace Fennoro.Log.Data.Optical
+{
+  /// <summary>
+  /// Off appears in both optical state enums with different numeric values, so the two cannot be
+  /// cast into each other.
+  /// </summary>
+  public enum OpticalStateGeneral { NoLighting, MainLighting, SecondaryLighting, TertiaryLighting, Off }
+  public enum FilterRangeType { Hue, Saturation, Value }
+  public enum OpticalStateSpecific { Camera, Camera265nm, Camera300nm, CameraVisible, Off, None, CameraIR, Camera275nm, Camera520nm, Camera525nm, Camera505nm }
+}
+
+
+namespace Microsoft.Practices.ObjectBuilder2
+{
+  using System;
+
+  public enum BuilderStage
+  {
+    PreCreation,
+    Creation,
+    Initialization,
+    PostInitialization,
+  }
+
+  internal delegate void DynamicBuildPlanMethod(IBuilderContext context);
+
+  public interface IBuildKeyMappingPolicy : IBuilderPolicy
+  {
+    NamedTypeBuildKey Map(NamedTypeBuildKey buildKey, IBuilderContext context);
+  }
+
+  public interface IBuildPlanCreatorPolicy : IBuilderPolicy
+  {
+    IBuildPlanPolicy CreatePlan(IBuilderContext context, NamedTypeBuildKey buildKey);
+  }
+}

@@ -1,0 +1,409 @@
+namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
+{
+    using System;
+    using System.Collections.Generic;
+    using System.ComponentModel;
+    using System.Linq;
+    using System.Collections.Specialized;
+    using System.Runtime.CompilerServices;
+
+    public class WizardController : FKENJDNGPCHCDGAPDOOFEIKMNBMDADAMHBPA
+    {
+        private MPNNFANHLJBIIBECAFNKFMOBCGADENACBDBB wizard;
+        private JFMMPKICJPFPJGMEHNHJNANGCHAOMBBIONKL<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME> pages;
+        private bool allowEarlyFinish;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public WizardController()
+        {
+            this.pages = new JFMMPKICJPFPJGMEHNHJNANGCHAOMBBIONKL<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>();
+            this.allowEarlyFinish = true;
+            this.pages.CollectionChanged += new NotifyCollectionChangedEventHandler(this.OnPagesChanged);
+            this.pages.Clearing += new EventHandler(this.OnPagesClearing);
+        }
+
+        public MPNNFANHLJBIIBECAFNKFMOBCGADENACBDBB Wizard
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return this.wizard;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                // The wizard can be assigned only once. Handlers are attached with no way to
+                // detach them, so swapping wizards would leave stale subscriptions.
+                if (this.wizard != null)
+                {
+                    throw new InvalidOperationException(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(0x63fe));
+                }
+                this.wizard = value;
+                if (this.wizard != null)
+                {
+                    this.wizard.Showing += new EventHandler(this.OnWizardShowing);
+                    this.wizard.NextClicked += new EventHandler(this.OnWizardNextClicked);
+                    this.wizard.BackClicked += new EventHandler(this.OnWizardBackClicked);
+                    this.wizard.UsePrevClicked += new EventHandler(this.OnWizardUsePrevClicked);
+                    this.wizard.Hiding += new EventHandler(this.OnWizardHiding);
+                    this.wizard.Finishing += new CancelEventHandler(this.OnWizardFinishing);
+                    // The wizard's pages are rebuilt from this list so the two lists start with
+                    // the same indices. Later edits keep them matched in OnPagesChanged.
+                    this.wizard.Pages.Clear();
+                    foreach (AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME wpc in this.pages)
+                    {
+                        this.wizard.Pages.Add(wpc.KAEPAGCMCIEDKPMFECPNKPCEEHMDFKNAEIOJ());
+                    }
+                }
+            }
+        }
+
+        public IList<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME> Pages
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return this.pages;
+            }
+        }
+
+        public AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME ActivePage
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                if ((this.wizard == null) || (this.wizard.ActivePage == null))
+                {
+                    return null;
+                }
+                // First throws if the wizard's active page belongs to none of these pages.
+                return this.pages.First<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(new Func<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME, bool>(this.IsActivePage));
+            }
+        }
+
+        public int ActivePageIndex
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                if ((this.wizard == null) || (this.wizard.ActivePage == null))
+                {
+                    return -1;
+                }
+                // The index is the count of pages before the active one. It equals Count when no
+                // page matches, which is then treated as an error.
+                int num = this.pages.TakeWhile<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(new Func<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME, bool>(this.IsNotActivePage)).Count<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>();
+                if (num >= this.pages.Count)
+                {
+                    throw new InvalidOperationException(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(0x643a));
+                }
+                return num;
+            }
+        }
+
+        public bool AllowEarlyFinish
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return this.allowEarlyFinish;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (value != this.allowEarlyFinish)
+                {
+                    this.allowEarlyFinish = value;
+                    // The buttons are only recomputed while the wizard is showing, since no page
+                    // is active otherwise.
+                    if ((this.wizard != null) && this.wizard.IsActive)
+                    {
+                        this.UpdateButtons();
+                    }
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnPagesClearing(object a, EventArgs b)
+        {
+            foreach (AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME wpc in this.pages)
+            {
+                this.DetachPage(wpc);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnPagesChanged(object a, NotifyCollectionChangedEventArgs b)
+        {
+            // The page list cannot change while the wizard is showing, because the wizard's own
+            // page list and the active index would drift apart.
+            if ((this.wizard != null) && this.wizard.IsActive)
+            {
+                throw new InvalidOperationException(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(0x6480));
+            }
+            // Reset is rejected, since its args carry no old items to detach. Clearing is handled
+            // by OnPagesClearing before the list empties.
+            if (b.Action == NotifyCollectionChangedAction.Reset)
+            {
+                throw new NotSupportedException();
+            }
+            if ((b.Action == NotifyCollectionChangedAction.Remove) || (b.Action == NotifyCollectionChangedAction.Replace))
+            {
+                foreach (AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME wpc in b.OldItems)
+                {
+                    this.DetachPage(wpc);
+                }
+                if (this.wizard != null)
+                {
+                    for (int i = 0; i < b.OldItems.Count; i++)
+                    {
+                        // Removing at the same starting index repeatedly drops a contiguous range,
+                        // because each removal shifts the next page into that slot.
+                        this.wizard.Pages.RemoveAt(b.OldStartingIndex);
+                    }
+                }
+            }
+            if ((b.Action == NotifyCollectionChangedAction.Add) || (b.Action == NotifyCollectionChangedAction.Replace))
+            {
+                foreach (AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME wpc2 in b.NewItems)
+                {
+                    this.AttachPage(wpc2);
+                }
+                if (this.wizard != null)
+                {
+                    int newStartingIndex = b.NewStartingIndex;
+                    foreach (AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME wpc3 in b.NewItems)
+                    {
+                        // New pages are inserted at increasing positions so the wizard's order
+                        // matches this list's order.
+                        this.wizard.Pages.Insert(newStartingIndex++, wpc3.KAEPAGCMCIEDKPMFECPNKPCEEHMDFKNAEIOJ());
+                    }
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void AttachPage(AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME a)
+        {
+            a.NextAllowedChanged += new EventHandler(this.OnPageNextAllowedChanged);
+            a.BackAllowedChanged += new EventHandler(this.OnPageBackAllowedChanged);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void DetachPage(AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME a)
+        {
+            a.NextAllowedChanged -= new EventHandler(this.OnPageNextAllowedChanged);
+            a.BackAllowedChanged -= new EventHandler(this.OnPageBackAllowedChanged);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnPageBackAllowedChanged(object a, EventArgs b)
+        {
+            AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME gpbcpd = a as AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME;
+            // Only the active page's back permission feeds the Back button, so changes on other
+            // pages are ignored.
+            if ((gpbcpd != null) && ((object)gpbcpd == (object)this.ActivePage))
+            {
+                this.UpdateButtons();
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnPageNextAllowedChanged(object a, EventArgs b)
+        {
+            AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME gpbcpd = a as AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME;
+            if (gpbcpd != null)
+            {
+                // A later page changing its next permission affects Finish under early finish.
+                // That is why changes on the active page or any page after it refresh the buttons.
+                if (this.pages.IndexOf(gpbcpd) >= this.ActivePageIndex)
+                {
+                    this.UpdateButtons();
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnWizardShowing(object a, EventArgs b)
+        {
+            foreach (AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME wpc in this.Pages)
+            {
+                wpc.MKEPHIKLAGIMJKNLIKJEDKAAPPDJLKIFDKNA();
+                wpc.Reset();
+            }
+            // After every page is reset, the first page not marked as skipped becomes active. This
+            // throws if all pages are skipped.
+            this.SetActivePage(this.pages.First<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(wpc => !wpc.AGLGDPDNFKCOODIBAPKGAKINGEEMMINLEOCN()));
+            // This handler is attached to the first active page on every Showing and is never
+            // removed.
+            this.ActivePage.NextAllowedChanged += new EventHandler(this.OnActivePageNextAllowedChanged);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnWizardCompleted(object a, EventArgs b)
+        {
+            this.ActivePage.OnNextOrFinished();
+            this.SetActivePage(null);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnWizardFinishing(object a, CancelEventArgs b)
+        {
+            // The active page may cancel finishing. Only when it does not is the page completed
+            // and deactivated.
+            this.ActivePage.HBCGIELODKLLLIJHLIIGOGIOJINBPHAAHHPC(b);
+            if (!b.Cancel)
+            {
+                this.ActivePage.OnNextOrFinished();
+                this.SetActivePage(null);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnWizardHiding(object a, EventArgs b)
+        {
+            this.ActivePage.DCNGBEKMHDKCAHBELNANHMGBIADCMKOMNCLL();
+            this.SetActivePage(null);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnWizardBackClicked(object a, EventArgs b)
+        {
+            int num = this.ActivePageIndex;
+            // The leaving page gets the same call as on Hiding before the active page changes.
+            this.pages[num].DCNGBEKMHDKCAHBELNANHMGBIADCMKOMNCLL();
+            // Back walks the pages before the active one in reverse and lands on the nearest page
+            // not marked as skipped. Pages marked as skipped in between are passed over and are
+            // not reset.
+            this.SetActivePage(this.pages.Take<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(num).Reverse<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>().First<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(wpc => !wpc.AGLGDPDNFKCOODIBAPKGAKINGEEMMINLEOCN()));
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnWizardNextClicked(object a, EventArgs b)
+        {
+            CancelEventArgs e = new CancelEventArgs();
+            // A page that cancels the event stays active and nothing else changes.
+            int num = this.ActivePageIndex;
+            this.pages[num].HBCGIELODKLLLIJHLIIGOGIOJINBPHAAHHPC(e);
+            if (!e.Cancel)
+            {
+                this.pages[num].OnNextOrFinished();
+                // The page right after the active one is reset even when it is marked as skipped.
+                // When the active page is the last one, First throws, because nothing follows it.
+                this.pages.Skip<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(num + 1).First<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>().Reset();
+                // Beyond the page after the active one, the pages one, two and three places before
+                // the last page are also reset, counted from the index of the last page. With six
+                // pages, for example, that is indices 4, 3 and 2. If there are fewer than four
+                // pages, Skip receives a negative count and starts at the first page.
+                this.pages.Skip<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>((this.pages.IndexOf(this.pages.Last<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>()) - 1)).First<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>().Reset();
+                this.pages.Skip<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>((this.pages.IndexOf(this.pages.Last<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>()) - 2)).First<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>().Reset();
+                this.pages.Skip<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>((this.pages.IndexOf(this.pages.Last<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>()) - 3)).First<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>().Reset();
+                // Each page's skip flag is read again after OnNextOrFinished, so the current page
+                // can change which later pages are skipped. If no page remains, the wizard
+                // finishes at once instead of moving on.
+                if (this.pages.Skip<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(num + 1).Any<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(wpc => !wpc.AGLGDPDNFKCOODIBAPKGAKINGEEMMINLEOCN()))
+                {
+                    this.SetActivePage(this.pages.Skip<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(num + 1).First<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(wpc => !wpc.AGLGDPDNFKCOODIBAPKGAKINGEEMMINLEOCN()));
+                }
+                else
+                {
+                    // FinishAllowed is set before ClickFinished, so finishing goes ahead even when
+                    // AllowEarlyFinish or page state had turned the button off.
+                    this.Wizard.FinishAllowed = true;
+                    this.Wizard.ClickFinished();
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnWizardUsePrevClicked(object a, EventArgs b)
+        {
+            int num = this.ActivePageIndex;
+            this.pages[num].ADHCIAAMDNGPNEFBMKPJPBBAHDDIICOOLIMP();
+            // If any unskipped page follows, this takes the normal Next path, including its
+            // validation. Otherwise the wizard finishes.
+            if (this.pages.Skip<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(num + 1).Any<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(wpc => !wpc.AGLGDPDNFKCOODIBAPKGAKINGEEMMINLEOCN()))
+            {
+                this.OnWizardNextClicked(a, b);
+            }
+            else
+            {
+                this.Wizard.ClickFinished();
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SetActivePage(AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME a)
+        {
+            if (a == null)
+            {
+                this.wizard.ActivePage = null;
+            }
+            else
+            {
+                a.JFPBOKODCGLDDCAAJKIKKHDFKBEPCGLPJMNB();
+                this.wizard.ActivePage = a.KAEPAGCMCIEDKPMFECPNKPCEEHMDFKNAEIOJ();
+                // The page is handed a callback, so its state changes refresh the buttons while it
+                // is active.
+                a.OANDENMKMKHIMIOAHBLNHFGGNPIPLEOLLJLP(new Action(this.OnPageStateChanged));
+            }
+            // The buttons are refreshed after every change of active page, including clearing it.
+            this.UpdateButtons();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void UpdateButtons()
+        {
+            if (this.wizard != null)
+            {
+                int num = this.ActivePageIndex;
+                // A negative index means no page is showing, so every navigation button is turned
+                // off.
+                if (num < 0)
+                {
+                    this.wizard.BackAllowed = false;
+                    this.wizard.NextAllowed = false;
+                    this.wizard.FinishAllowed = false;
+                }
+                else
+                {
+                    // Back needs the page's own permission and at least one unskipped page before
+                    // it. Otherwise there would be nothing to return to.
+                    this.wizard.BackAllowed = this.pages[num].BackAllowed && this.pages.Take<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(num).Any<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(wpc => !wpc.AGLGDPDNFKCOODIBAPKGAKINGEEMMINLEOCN());
+                    // Next is likewise only offered when an unskipped page lies ahead.
+                    this.wizard.NextAllowed = this.pages[num].NextAllowed && this.pages.Skip<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(num + 1).Any<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(wpc => !wpc.AGLGDPDNFKCOODIBAPKGAKINGEEMMINLEOCN());
+                    this.wizard.UsePreviousTestAllowed = this.pages[num].FNOHHELMJPHCEILOIDLLBPENFIEPLIBGPPFH();
+                    // With early finish on, Finish is enabled when every page from the active one
+                    // onward either allows next or is skipped. With it off, the active page must
+                    // allow next and no unskipped page may follow it.
+                    this.wizard.FinishAllowed = this.AllowEarlyFinish ? this.pages.Skip<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(num).All<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(wpc => wpc.NextAllowed || wpc.AGLGDPDNFKCOODIBAPKGAKINGEEMMINLEOCN()) : (this.pages[num].NextAllowed && ((this.pages.Skip<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(num + 1).FirstOrDefault<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(wpc => !wpc.AGLGDPDNFKCOODIBAPKGAKINGEEMMINLEOCN()) == null)));
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool IsActivePage(AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME a)
+        {
+            return (this.wizard.ActivePage == a.KAEPAGCMCIEDKPMFECPNKPCEEHMDFKNAEIOJ());
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool IsNotActivePage(AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME a)
+        {
+            return !(this.wizard.ActivePage == a.KAEPAGCMCIEDKPMFECPNKPCEEHMDFKNAEIOJ());
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnActivePageNextAllowedChanged(object a, EventArgs b)
+        {
+            this.UpdateButtons();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnPageStateChanged()
+        {
+            this.UpdateButtons();
+        }
+    }
+}

@@ -1,0 +1,347 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Windows.Forms;
+using Fennoro.Components.Graphing;
+using Fennoro.Log.Data.Seismic;
+using ZenneNo;
+
+namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC
+{
+	public partial class KKADOLAACAHBKEHDPICHCFDDAPKGBEIIPFPF : Form
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ArmButtonClicked(object sender, EventArgs e)
+		{
+			// The current depth is first passed through one conversion and then handed over
+			// together with the stored field, before the device is armed.
+			CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.NOOMIHIDHMMDNLFAMJALNBBKPNFFCBIOMNBN(JOEBNBHGNOKIFHGDAFHBBCLEBCHADCKECIFO(MMOGJHJJPIMKMBJHCOBMDDNDAJGKALEDJHFH()), LBGDAOJGBILEFOAEGDOBBKNMICLAGNPEJGLH);
+			PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.LBLBNHBFHDBOJLCBIBAJFENOPODANFEOMLPD();
+			HEBPMJIOLJCKIPDMLHJDPIBJDKFJLLIILMKB(LoggingState.Armed);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void GainSelectionChanged(object sender, EventArgs e)
+		{
+			// A red label marks the gain as sent but not yet confirmed. The label is expected to
+			// change once a gain message comes back.
+			MNPDPODDBKEPOCLBIIFEPLMCOHEANEEJMIDK.BackColor = Color.Red;
+			PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.MAPGMDNMOJNFAOBMDEKNGFFAAJOJKEMCIEKP((Gain)PILGONMGIJIGEBEPGJLKLFPKMCHFHNHFPNFK.SelectedItem);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void NumericValueChanged(object sender, EventArgs e)
+		{
+			CCGPBCHMOFOMEEDGMJJCLFLDMBLDBLKCGCOE.BackColor = Color.Red;
+			PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.NLMKLMCIGFJABHNIHINIMIDCBPACLPIMAMEB((int)MEJGOIGDKLGABGDCOIMAFMKOOPGEDLIBNFKC.Value);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void NumericKeyPressed(object sender, KeyPressEventArgs e)
+		{
+			char keyChar = e.KeyChar;
+			int digit;
+			// Only digit keys mark the sample value as pending. Control keys such as Backspace do
+			// not.
+			if (int.TryParse(keyChar.ToString(), out digit))
+			{
+				CCGPBCHMOFOMEEDGMJJCLFLDMBLDBLKCGCOE.BackColor = Color.Red;
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ActionButtonClicked(object sender, EventArgs e)
+		{
+			FBNNPBBJMGHNPMMIKBCHLIJHOMKHPCOFPJED();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void StartButtonVisibleChanged(object sender, EventArgs e)
+		{
+			// The two buttons are kept mutually exclusive, so exactly one of them is visible at a
+			// time.
+			EGFNDMDFIGOABPPNNKAFBDOPKDFIHKCGMLNG.Visible = !KGHOPBDCBCNAICNLJJNBOAIHBHEPPAJFLKPK.Visible;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void RefreshButtonClicked(object sender, EventArgs e)
+		{
+			GHGPBPHCJOKIEDJCNIACPNMNBFMGEINPNEPP(IMGKFOLJCECAGJEJLANNLAMIKBKKGAAJHOJJ, EEJFOOOCOMIBBLHNNCANBIDHFEKAJFGDBNHD);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void TriggerButtonEnabledChanged(object sender, EventArgs e)
+		{
+			// The colour name is resolved at runtime when the control is enabled; when it is
+			// disabled it is shown light green.
+			FHFHJNFHNJFKAEJGGEDJIAKGAPJMMNGEMJAG.BackColor = FHFHJNFHNJFKAEJGGEDJIAKGAPJMMNGEMJAG.Enabled ? Color.FromName(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(698)) : Color.LightGreen;
+			FHFHJNFHNJFKAEJGGEDJIAKGAPJMMNGEMJAG.ForeColor = FHFHJNFHNJFKAEJGGEDJIAKGAPJMMNGEMJAG.Enabled ? Color.Black : Color.WhiteSmoke;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void StrikeSelectionChanged(object sender, EventArgs e)
+		{
+			Strike = KKCHMMLFGPDOHLODPGEIDLBMCBICNEPDADPA.IDJPFNFEAPLKGHIFBINJAPNGIEEEOCCBFAPB;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void StrikeSelectorVisibleChanged(object sender, EventArgs e)
+		{
+			// The second selector is shown only when the first is visible and both left and right
+			// strikes are taken.
+			KDEAHABKBDAGBANJFOFLFNJCHEGKAJCGCHCA.Visible = KKCHMMLFGPDOHLODPGEIDLBMCBICNEPDADPA.Visible && POECBKLLFNOHJANEODDIKMHGIDOJIJCPLJCL && DDFFKFJEHFCGANCOGNNBEJMGAMPNBKMOEBPE;
+		}
+		public event EventHandler Notification
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			add
+			{
+				// This is a lock-free subscribe. It retries the compare-exchange until no other
+				// thread has replaced the delegate between the read and the swap.
+				EventHandler eventHandler = this.MKAJLEOLGLADKCNOMMOGLABCDEFKMEMFNEDE;
+				EventHandler eventHandler2;
+				do
+				{
+					eventHandler2 = eventHandler;
+					EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler2, value);
+					eventHandler = Interlocked.CompareExchange<EventHandler>(ref this.MKAJLEOLGLADKCNOMMOGLABCDEFKMEMFNEDE, value2, eventHandler2);
+				}
+				while (eventHandler != eventHandler2);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			remove
+			{
+				// This is a lock-free unsubscribe, using the same retry loop as add.
+				EventHandler eventHandler = this.MKAJLEOLGLADKCNOMMOGLABCDEFKMEMFNEDE;
+				EventHandler eventHandler2;
+				do
+				{
+					eventHandler2 = eventHandler;
+					EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler2, value);
+					eventHandler = Interlocked.CompareExchange<EventHandler>(ref this.MKAJLEOLGLADKCNOMMOGLABCDEFKMEMFNEDE, value2, eventHandler2);
+				}
+				while (eventHandler != eventHandler2);
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void AcquisitionFinished(object sender, EventArgs e)
+		{
+			// The handler is copied to a local first, so an unsubscribe on another thread cannot
+			// null it between the check and the call.
+			EventHandler eventHandler = this.MKAJLEOLGLADKCNOMMOGLABCDEFKMEMFNEDE;
+			if (eventHandler != null)
+			{
+				eventHandler(this, e);
+			}
+			// This can be raised off the UI thread. In that case the work is marshalled through
+			// Invoke and the button is not enabled here.
+			if (base.InvokeRequired)
+			{
+				base.Invoke(new Action(this.IHGKNGGDFHGKHCPNGFFBDIONGAHPAKEPMBFM));
+				return;
+			}
+			KGHOPBDCBCNAICNLJJNBOAIHBHEPPAJFLKPK.Enabled = true;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void AcquisitionNotified(object sender, EventArgs e)
+		{
+			EventHandler eventHandler = this.MKAJLEOLGLADKCNOMMOGLABCDEFKMEMFNEDE;
+			if (eventHandler != null)
+			{
+				// This notification is forwarded with a null sender, unlike AcquisitionFinished,
+				// which passes this form.
+				eventHandler(null, e);
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void AppendToDesktopFile(object sender, string message)
+		{
+			// The file sits in a subfolder of the current user's desktop. The folder is created on
+			// first use.
+			string text = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(716), EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(754));
+			if (!Directory.Exists(Path.GetDirectoryName(text)))
+			{
+				Directory.CreateDirectory(Path.GetDirectoryName(text));
+			}
+			// The second argument opens the file in append mode, so earlier messages are kept. The
+			// file is opened and closed for each message.
+			using (StreamWriter streamWriter = new StreamWriter(text, true))
+			{
+				streamWriter.WriteLine(message);
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void StatusMessageReceived(object sender, string message)
+		{
+			// Only one specific status message, and only while a log is open, moves the state to
+			// Waiting.
+			if (message == EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(772) && this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log != null)
+			{
+				if (!this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.IMNMOPENOJCAIMKJBCCJGEHPHGKJIMAGPFMP())
+				{
+					this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.DGANKLDPDPEFFNHFJFEECJKGICEAPEJIGFPD();
+				}
+				HEBPMJIOLJCKIPDMLHJDPIBJDKFJLLIILMKB(LoggingState.Waiting);
+			}
+			// Status can arrive from a worker thread, so the label update is marshalled to the UI
+			// thread. The message is still passed on to the log afterwards on the calling thread.
+			if (base.InvokeRequired)
+			{
+				base.Invoke(new Action(delegate
+				{
+					this.JKAPAFGKPPDLHJHCJBCJAAMNNFOPDPPOOJPP(message);
+				}));
+			}
+			else
+			{
+				this.JKAPAFGKPPDLHJHCJBCJAAMNNFOPDPPOOJPP(message);
+			}
+			this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.FLPMFOIKCPGMGBCLHDILOEIMAKOIMAEPBIGG(message);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void GainMessageReceived(object sender, string message)
+		{
+			this.FHNLOGGNFGGJFONFMPGIFPGGCCNJICFHKBBE(this.MNPDPODDBKEPOCLBIIFEPLMCOHEANEEJMIDK, new Action(delegate
+			{
+				this.HEPGMGMELJIHMIHIDIENKJMBOKAGOFBOAGDA.Text = message;
+			}));
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void SampleMessageReceived(object sender, string message)
+		{
+			this.FHNLOGGNFGGJFONFMPGIFPGGCCNJICFHKBBE(this.CCGPBCHMOFOMEEDGMJJCLFLDMBLDBLKCGCOE, new Action(delegate
+			{
+				this.PIOBBKMMONJFPCABIIEKFBBIDKHDCLMKPAEE.Text = message;
+			}));
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void SampleProgressReceived(object sender, FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ.NDDEIKMKKFPAHNHFOJHAOLJIJHFNMGOALCGA e)
+		{
+			// This gives the elapsed time relative to the trigger: samples divided by rate, minus
+			// the pretrigger time. For example, 1500 samples at 1000 Hz with 0.5 s pretrigger
+			// gives 1.0 s. Values before the trigger are negative.
+			float seconds = (float)e.INHNAONBMGCFAJCBHGADCCGEDLJHDOIEEGFE() / (float)e.Strike.SampleRate - e.Strike.PretriggerTime;
+			this.KMEIOLKIHCCPMNIEDGOPMGCKANCNNEBBDIIC.Invoke(new Action(delegate
+			{
+				this.KMEIOLKIHCCPMNIEDGOPMGCKANCNNEBBDIIC.CurrentValue = seconds;
+			}));
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void StrikeAdded(object sender, EIFNFCBBMPOFHENLOAEEBNFDKJIHKAKDNGFP.FDBAEJKCNDKJIEHFPIMFHCJPIPBGKCHLHFGA e)
+		{
+			this.KMEIOLKIHCCPMNIEDGOPMGCKANCNNEBBDIIC.Invoke(new Action(delegate
+			{
+				this.KMEIOLKIHCCPMNIEDGOPMGCKANCNNEBBDIIC.AddValue();
+			}));
+			// A failed check after a strike is added switches the screen to error checking before
+			// the strike is shown.
+			if (!this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.DIECPDNJDMOEBKCEBCJAIHCFANKNLJEKHEAN())
+			{
+				HEBPMJIOLJCKIPDMLHJDPIBJDKFJLLIILMKB(LoggingState.ErrorChecking);
+			}
+			this.GHGPBPHCJOKIEDJCNIACPNMNBFMGEINPNEPP(e);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void StrikeRemoved(object sender, FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ.GFDNFGJJCNDDDDLCFMDBIBJEMBMPJDDOHMJL e)
+		{
+			this.KMEIOLKIHCCPMNIEDGOPMGCKANCNNEBBDIIC.Invoke(new Action(delegate
+			{
+				this.KMEIOLKIHCCPMNIEDGOPMGCKANCNNEBBDIIC.RemoveValue();
+			}));
+			// Removing a strike always goes back to error checking.
+			HEBPMJIOLJCKIPDMLHJDPIBJDKFJLLIILMKB(LoggingState.ErrorChecking);
+			this.GHGPBPHCJOKIEDJCNIACPNMNBFMGEINPNEPP(e.LFEMLGPIBHANLKIFEBNHABONHILBKBGPHLNE(), e.BCFLBNDAJDPLADBHHFNLCHBMJALCPEDBGBMK());
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void OpenLog(string path)
+		{
+			this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.MAMINMCECOGBJCMPMJMJFDDIEADHFKFMBDOF(path);
+			using (FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ.OKOONMLCGBAHOJCOGHBMODJFBCEBHKNJHPLP openFileDialog = new FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ.OKOONMLCGBAHOJCOGHBMODJFBCEBHKNJHPLP(true))
+			{
+				DRARENEX.EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC csachModel = DRARENEX.BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP[EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(806)];
+				DRARENEX.EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC csachModel2 = DRARENEX.BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP[this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.PreferredUnits ?? EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(814)];
+				DRARENEX.EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC csachModel3 = DRARENEX.BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP[this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.IncrementUnit ?? EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(822)];
+				double num = csachModel.PCFCDNCLKIDDMIBMMHMOOMAFBFJANJBMBDBD(csachModel2);
+				double num2 = csachModel.PCFCDNCLKIDDMIBMMHMOOMAFBFJANJBMBDBD(csachModel3);
+				// Offsets are stored in one unit and converted to the log's preferred unit for
+				// display. PreferredUnits may be null, so a fallback unit key is used for the
+				// factor lookup.
+				openFileDialog.XOffset = (float)(this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.OffsetX * num);
+				openFileDialog.YOffset = (float)(this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.OffsetY * num);
+				openFileDialog.OffsetUnit = this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.PreferredUnits;
+				// StrikeConfiguration is a bit mask: bit 1 is the left strike and bit 2 is the
+				// right strike. A value of 3 takes both.
+				openFileDialog.TakeLeftStrike = ((this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.StrikeConfiguration & 1) == 1);
+				openFileDialog.TakeRightStrike = ((this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.StrikeConfiguration & 2) == 2);
+				openFileDialog.Increment = this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.DefaultIncrement;
+				openFileDialog.DepthUnit = this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.IncrementUnit;
+				// When the dialog is cancelled, the log opened above is released and the screen
+				// stays as it was. None of the controls below are shown.
+				if (openFileDialog.ShowDialog() == DialogResult.Cancel)
+				{
+					this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.IMPIOGCIBKPELANHNOJCEPOPCMHKHENGBKHG();
+					return;
+				}
+				this.PIOBBKMMONJFPCABIIEKFBBIDKHDCLMKPAEE.Text = Path.GetFileName(this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.FileName);
+				this.EGCKJGAJONLPCANFJDGKJDJGFOAEEJEDNFOP(openFileDialog.DepthUnit ?? EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(830));
+				this.BANFFKPPIGNDCGIODABDDGDNGPNEPEAJMIJK = this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.OffsetZ;
+				this.OHOMOIHFICNECKJBHJCFIMLLNHBMEBOFGFPO = openFileDialog.Increment;
+				// This must run before the fields are overwritten at 256, so it reads the
+				// left/right flags left over from earlier state, not the values chosen in the
+				// dialog.
+				Strike = (this.DDFFKFJEHFCGANCOGNNBEJMGAMPNBKMOEBPE ? StrikeDirection.Left : StrikeDirection.Right);
+				EIFNFCBBMPOFHENLOAEEBNFDKJIHKAKDNGFP.FDBAEJKCNDKJIEHFPIMFHCJPIPBGKCHLHFGA lastStrike = this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.Last;
+				// The last recorded depth is converted from the stored unit into the log's
+				// increment unit before it becomes the current depth. For example, a stored depth
+				// of 10 with a factor of 3.28 gives 32.8.
+				this.JLHGLNPKKGJDENGAAKHPPENEDLOGMBEGDIFE((float)((double)lastStrike.Depth * num2));
+				// If the last strike was Right, or right strikes are not taken, that depth is
+				// complete and the next depth is one increment further on. Otherwise the same
+				// depth is kept, and only the right strike remains to be taken there.
+				if (lastStrike.Direction == StrikeDirection.Right || !openFileDialog.TakeRightStrike)
+				{
+					this.JLHGLNPKKGJDENGAAKHPPENEDLOGMBEGDIFE(this.MMOGJHJJPIMKMBJHCOBMDDNDAJGKALEDJHFH() + this.OHOMOIHFICNECKJBHJCFIMLLNHBMEBOFGFPO);
+				}
+				else
+				{
+					Strike = StrikeDirection.Right;
+				}
+				this.DDFFKFJEHFCGANCOGNNBEJMGAMPNBKMOEBPE = openFileDialog.TakeLeftStrike;
+				this.POECBKLLFNOHJANEODDIKMHGIDOJIJCPLJCL = openFileDialog.TakeRightStrike;
+			}
+			this.KGHOPBDCBCNAICNLJJNBOAIHBHEPPAJFLKPK.Visible = false;
+			this.KKCHMMLFGPDOHLODPGEIDLBMCBICNEPDADPA.Visible = true;
+			this.LEFGJNMEPHHCPEDFOBKKLCOADFNEBJGPFJKN.Visible = true;
+			this.JIMNLPAICCOBOANMADDAFBMGOBMAHOMOFFGF.Visible = true;
+			this.HEPGMGMELJIHMIHIDIENKJMBOKAGOFBOAGDA.Visible = true;
+			this.JJALFKIIACOKLDPOLHNJBGPHMOLCECOBONCO.Visible = true;
+			this.FPLOAKOABILINAHCACILPJLAMNMKNNBOMHOH.Visible = true;
+			this.EDCJANKIAGIDJMFIPJGCCJJADOPEFGOFLNHF.Visible = true;
+			this.INEDJBBMKOMLCJNFIIKGBACNDJOKONBNCNNC.Visible = true;
+			this.FHFHJNFHNJFKAEJGGEDJIAKGAPJMMNGEMJAG.Enabled = true;
+			this.LEFGJNMEPHHCPEDFOBKKLCOADFNEBJGPFJKN.Visible = true;
+			// The handlers are detached while the defaults are set at 273 and 278. Setting those
+			// defaults would otherwise send gain and sample values to the device and flag their
+			// labels red.
+			this.MEJGOIGDKLGABGDCOIMAFMKOOPGEDLIBNFKC.ValueChanged -= this.NumericValueChanged;
+			this.PILGONMGIJIGEBEPGJLKLFPKMCHFHNHFPNFK.SelectedIndexChanged -= this.GainSelectionChanged;
+			this.PILGONMGIJIGEBEPGJLKLFPKMCHFHNHFPNFK.Visible = true;
+			this.PILGONMGIJIGEBEPGJLKLFPKMCHFHNHFPNFK.SelectedIndex = 0;
+			this.AOALKCMGIAOIDBDEDAHCKGCGJAAENMKNCACM.Visible = true;
+			this.MNPDPODDBKEPOCLBIIFEPLMCOHEANEEJMIDK.Visible = true;
+			this.BPOEFBEADFOPNHABHMFBOGMHOOHHAJNPLKCM.Visible = true;
+			this.MEJGOIGDKLGABGDCOIMAFMKOOPGEDLIBNFKC.Visible = true;
+			// This decimal constructor takes lo, mid, hi and flags; these values give the whole
+			// number 200 with scale 0.
+			this.MEJGOIGDKLGABGDCOIMAFMKOOPGEDLIBNFKC.Value = new decimal(new int[]
+			{
+				200,
+				0,
+				0,
+				0
+			});
+			this.CCGPBCHMOFOMEEDGMJJCLFLDMBLDBLKCGCOE.Visible = true;
+			// The handlers are reattached only after the defaults are in place, so from here on
+			// only user changes are forwarded.
+			this.MEJGOIGDKLGABGDCOIMAFMKOOPGEDLIBNFKC.ValueChanged += this.NumericValueChanged;
+			this.PILGONMGIJIGEBEPGJLKLFPKMCHFHNHFPNFK.SelectedIndexChanged += this.GainSelectionChanged;
+			this.GHGPBPHCJOKIEDJCNIACPNMNBFMGEINPNEPP();
+			this.PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.GLKAEGCMPEHECIACPNEDGKLIMIBLPCMPPCJN();
+			this.PIOBBKMMONJFPCABIIEKFBBIDKHDCLMKPAEE.Visible = true;
+		}
+	}
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Linq.Expressions;
+using System.Runtime.CompilerServices;
+using EPLDNPHEGOOHMHLLJGHNGMDOPEIGCIAMFDDL;
+using HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA;
+
+namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+{
+    /// <summary>
+    /// Builds a binding between two expressions for one value source and returns its owner, so
+    /// calls can be chained.
+    /// </summary>
+    public class ExpressionSourceInitializer<TOwner, T> : AAMPLENNKJJBDCHLKGIKOCCKJDABKIOKONNB<TOwner, T>
+    {
+        private readonly DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, ExpressionSource<T>> _initParams;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ExpressionSourceInitializer(DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, ExpressionSource<T>> initParams)
+        {
+            HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
+            this._initParams = initParams;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public TOwner Add(Action<IDisposable> bindingHandler)
+        {
+            // The first wrapped expression comes from the source held in the init parameters, the
+            // second from its ValueExpression.
+            MDNDBBFIJEDOJKMOMBKJJENHNALLGKIHANGP<T> binding = new MDNDBBFIJEDOJKMOMBKJJENHNALLGKIHANGP<T>(new OHEAGGEJCNDAIHIJGNALPKJKMOBMMMJLNLAP<T>(this._initParams.HFCDJLKKOOBKDOEMPEGDCODOIONNBIAKEECF.PHBCIGHFDCLJPGHKOOAPHFEFACJAMOJIGPHG), new OHEAGGEJCNDAIHIJGNALPKJKMOBMMMJLNLAP<T>(this._initParams.HFCDJLKKOOBKDOEMPEGDCODOIONNBIAKEECF.ValueExpression));
+            // The callback is optional. With null, the binding is built but not passed on.
+            if (bindingHandler != null)
+            {
+                bindingHandler(binding);
+            }
+            // Returns the owner, not the binding, so a caller wanting the binding must supply a
+            // handler.
+            return this._initParams.MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG;
+        }
+    }
+}

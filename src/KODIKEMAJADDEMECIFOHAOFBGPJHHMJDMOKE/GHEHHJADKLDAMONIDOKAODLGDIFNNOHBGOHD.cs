@@ -1,0 +1,104 @@
+using System;
+using System.Linq.Expressions;
+using System.Runtime.CompilerServices;
+
+namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+{
+    /// <summary>
+    /// Starting point for a binding on one owner; each From or To overload turns its argument into
+    /// a monitor and returns a builder for the other side.
+    /// </summary>
+    public class GHEHHJADKLDAMONIDOKAODLGDIFNNOHBGOHD<TOwner> : KDEINEKIPILPGKJEGFELKBFLJLBLILOGMKIA<TOwner>
+    {
+        private readonly TOwner _owner;
+        private readonly JKCHOFKFNDOJKOKJPKBGNKHICOFJKDMODPMO _monitorFactory;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public GHEHHJADKLDAMONIDOKAODLGDIFNNOHBGOHD(TOwner owner, JKCHOFKFNDOJKOKJPKBGNKHICOFJKDMODPMO monitorFactory)
+        {
+            HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
+            _owner = owner;
+            _monitorFactory = monitorFactory;
+        }
+
+        /// <summary>
+        /// Binds the owner using a source monitor instance.
+        /// </summary>
+        /// <typeparam name="TSrc">The type of the source value.</typeparam>
+        /// <param name="sourceMonitor">Source monitor that monitoring a value.</param>
+        /// <returns>Created binding builder.</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public CEFGLIFOPALFLGHBKHOJHDJEJLDNFFMIPCMN<TOwner, TSrc> From<TSrc>(ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TSrc> sourceMonitor)
+        {
+            // A new builder is made on each call, so separate From calls on one instance produce
+            // separate bindings.
+            return new PMNIMBGKBJMPOODBOMNDPODNDBPCECEGMDEM<TOwner, TSrc>(_owner, sourceMonitor, _monitorFactory);
+        }
+
+        /// <summary>
+        /// Binds the owner using a captured or static source property expression.
+        /// </summary>
+        /// <typeparam name="TSrc">The type of the source value.</typeparam>
+        /// <param name="sourceExpr">The source property expression.</param>
+        /// <returns>Created binding builder.</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public CEFGLIFOPALFLGHBKHOJHDJEJLDNFFMIPCMN<TOwner, TSrc> From<TSrc>(Expression<Func<TSrc>> sourceExpr)
+        {
+            // An expression without a parameter is turned into a monitor without the owner, since
+            // any instance it reads is captured inside the expression itself.
+            return From(OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI<TSrc>(sourceExpr));
+        }
+
+        /// <summary>
+        /// Binds the owner using an instance property expression.
+        /// </summary>
+        /// <typeparam name="TSrc">The type of the source value.</typeparam>
+        /// <param name="sourceExpr">The source property expression.</param>
+        /// <returns>Created binding builder.</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public CEFGLIFOPALFLGHBKHOJHDJEJLDNFFMIPCMN<TOwner, TSrc> From<TSrc>(Expression<Func<TOwner, TSrc>> sourceExpr)
+        {
+            // An expression with a parameter is evaluated against the stored owner, so the monitor
+            // follows that owner's property.
+            return From(_monitorFactory.GHKMINLFENBHLAFOIAHGFMELJGPNKBMLPDBB<TOwner, TSrc>(sourceExpr, _owner));
+        }
+
+        /// <summary>
+        /// Binds the owner using a target monitor instance.
+        /// </summary>
+        /// <typeparam name="TDst">The type of the destination value.</typeparam>
+        /// <param name="target">Destination monitor that monitoring a value.</param>
+        /// <returns>Created binding builder.</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DPJKOBFFJOGJKFNKCNFBLCCCFNONLGHNAJAJ<TOwner, TDst> To<TDst>(KFAHAPEPAIONDEICLMNKGBPEKLDDBMCJNBCC<TDst> target)
+        {
+            return new GDOHIPCAOMIJDJNHCLMJBDMJNBICJCIMFNKK<TOwner, TDst>(_owner, target, _monitorFactory);
+        }
+
+        /// <summary>
+        /// Binds the owner using a captured or static target property expression.
+        /// </summary>
+        /// <typeparam name="TDst">The type of the destination value.</typeparam>
+        /// <param name="targetExpr">The target property expresssion.</param>
+        /// <returns>Created binding builder.</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DPJKOBFFJOGJKFNKCNFBLCCCFNONLGHNAJAJ<TOwner, TDst> To<TDst>(Expression<Func<TDst>> targetExpr)
+        {
+            // Converted the same way as the source expression, but by the target-side conversion,
+            // since the value here is written rather than only read.
+            return To(OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.CKKAHPGHIFHJMBHMLDEPOBFHIOPAKADMPLIG<TDst>(targetExpr));
+        }
+
+        /// <summary>
+        /// Binds the owner using an instance property expression.
+        /// </summary>
+        /// <typeparam name="TDst">The type of the destination value.</typeparam>
+        /// <param name="targetExpr">The target property expresssion.</param>
+        /// <returns>Created binding builder.</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DPJKOBFFJOGJKFNKCNFBLCCCFNONLGHNAJAJ<TOwner, TDst> To<TDst>(Expression<Func<TOwner, TDst>> targetExpr)
+        {
+            return To(_monitorFactory.GHKMINLFENBHLAFOIAHGFMELJGPNKBMLPDBB<TOwner, TDst>(targetExpr, _owner));
+        }
+    }
+}

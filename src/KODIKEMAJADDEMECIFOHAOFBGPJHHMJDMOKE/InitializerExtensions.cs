@@ -1,0 +1,21 @@
+using System.Linq.Expressions;
+using System.Runtime.CompilerServices;
+using DMOKMPNPLGMFMJMFOOFFKIKMCBIEOLIPOLCI;
+using EPLDNPHEGOOHMHLLJGHNGMDOPEIGCIAMFDDL;
+using HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA;
+
+namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+{
+    /// <summary>
+    /// Completes an initializer chain without registering a binding handler and returns the owner.
+    /// </summary>
+    public static class InitializerExtensions
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static TOwner Done<TOwner, T>(this AAMPLENNKJJBDCHLKGIKOCCKJDABKIOKONNB<TOwner, T> initializer)
+        {
+            // Passing null makes Add build the binding without handing it to any callback.
+            return initializer.Add(null);
+        }
+    }
+}

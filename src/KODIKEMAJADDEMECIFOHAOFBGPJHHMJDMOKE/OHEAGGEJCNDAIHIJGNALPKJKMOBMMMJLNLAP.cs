@@ -1,0 +1,138 @@
+using System;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+{
+    /// <summary>
+    /// Caches the bound member's value both as T and boxed. The dirty flag defers re-reading until
+    /// a getter needs the value.
+    /// </summary>
+    public class OHEAGGEJCNDAIHIJGNALPKJKMOBMMMJLNLAP<T> : GCIHJPIHDLJEGIHJPOCNEIMAPNHMJJPBKHOI, ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<T>, KFAHAPEPAIONDEICLMNKGBPEKLDDBMCJNBCC<T>, IDisposable, INPHNIMJMAMAMEIALJKFAPLHFDEAHNAMPGON
+    {
+        private T cachedValue;
+        private object cachedBoxedValue;
+        private bool isValueDirty;
+        object INPHNIMJMAMAMEIALJKFAPLHFDEAHNAMPGON.Value
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                if (isValueDirty)
+                {
+                    RefreshCachedValue();
+                }
+                return cachedBoxedValue;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void SetValueDirty()
+        {
+            isValueDirty = true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void UpdateParent()
+        {
+            // Presence and value are captured before base.UpdateParent runs, so the checks below
+            // compare against the state before the update.
+            bool hadValue = HasValue;
+            // The interface getter refreshes a dirty cache first, so oldValue is not stale.
+            object oldValue = ((INPHNIMJMAMAMEIALJKFAPLHFDEAHNAMPGON)this).Value;
+            base.UpdateParent();
+            isValueDirty = false;
+            if (!HasValue)
+            {
+                cachedBoxedValue = null;
+                cachedValue = default(T);
+                // Going from a value to none raises the event once. Going from none to none raises
+                // nothing.
+                if (hadValue)
+                {
+                    OnValueChanged();
+                }
+            }
+            else
+            {
+                cachedBoxedValue = FKOKFPEFNOKLJCLJKGJPPPGCKNOIAENNMOMM();
+                cachedValue = (T)cachedBoxedValue;
+                // Boxed values are compared with Equals. Null to non-null counts as a change, and
+                // an equal value raises no event.
+                if ((((oldValue == null) ? (cachedBoxedValue != null) : (!oldValue.Equals(cachedBoxedValue)))))
+                {
+                    OnValueChanged();
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void SetValue(T value)
+        {
+            // With no control, or when already on its thread, the write happens synchronously.
+            if (AOAEBOBAJGDGNJGKCKAOCLBCBKALJENLMOMC() == null || !AOAEBOBAJGDGNJGKCKAOCLBCBKALJENLMOMC().InvokeRequired)
+            {
+                ApplyValue(value);
+                return;
+            }
+            // BeginInvoke returns at once, so the member may still hold the old value when
+            // SetValue returns.
+            AOAEBOBAJGDGNJGKCKAOCLBCBKALJENLMOMC().BeginInvoke((Action)delegate
+            {
+                ApplyValue(value);
+            }, new object[0]);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ApplyValue(T value)
+        {
+            // Without a target object the write is dropped silently.
+            if (OKJIPBKNKCAHNNHOMNBMDAFKNKAJHAAINBFE() == null)
+            {
+                return;
+            }
+            if (OFKCKIECNJJOBFBEHBFHLBDKHLONEGGAPPEB is FieldInfo)
+            {
+                ((FieldInfo)OFKCKIECNJJOBFBEHBFHLBDKHLONEGGAPPEB).SetValue(OKJIPBKNKCAHNNHOMNBMDAFKNKAJHAAINBFE(), value);
+                return;
+            }
+            if (OFKCKIECNJJOBFBEHBFHLBDKHLONEGGAPPEB is PropertyInfo)
+            {
+                ((PropertyInfo)OFKCKIECNJJOBFBEHBFHLBDKHLONEGGAPPEB).SetValue(OKJIPBKNKCAHNNHOMNBMDAFKNKAJHAAINBFE(), value, null);
+                return;
+            }
+            // Only fields and properties can be written. Any other member kind throws here.
+            throw new InvalidOperationException(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(9582));
+        }
+
+        public T Value
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                if (isValueDirty)
+                {
+                    RefreshCachedValue();
+                }
+                return cachedValue;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void RefreshCachedValue()
+        {
+            cachedBoxedValue = FKOKFPEFNOKLJCLJKGJPPPGCKNOIAENNMOMM();
+            T newValue;
+            if (!HasValue)
+            {
+                newValue = default(T);
+            }
+            else
+            {
+                newValue = (T)cachedBoxedValue;
+            }
+            cachedValue = newValue;
+            isValueDirty = false;
+        }
+    }
+}

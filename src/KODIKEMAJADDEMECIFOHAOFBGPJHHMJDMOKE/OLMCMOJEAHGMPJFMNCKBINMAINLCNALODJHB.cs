@@ -1,0 +1,54 @@
+using System;
+using System.Linq.Expressions;
+using System.Runtime.CompilerServices;
+
+namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+{
+    /// <summary>
+    /// Builds a single binding lazily from the stored parameters and hands back the owner, so
+    /// binding setup can be chained from the owner.
+    /// </summary>
+    public class OLMCMOJEAHGMPJFMNCKBINMAINLCNALODJHB<TOwner, TSrc, TDst> : MBDOHFPJLKPHPJDHPOJJDMAGEFDIFFFBGLKF<TOwner, TSrc, TDst>
+    {
+        private readonly DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, OEMCAMENIBBCKKMCPCGMFLGMLLEDGDDDFHJD<TSrc, TDst>> _bindingParams;
+        private HCGILGHNHKHFNBGHMCCKKNOMAMGKBFFINFDD<TSrc, TDst> _binding;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public OLMCMOJEAHGMPJFMNCKBINMAINLCNALODJHB(DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, OEMCAMENIBBCKKMCPCGMFLGMLLEDGDDDFHJD<TSrc, TDst>> bindingParams)
+        {
+            HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
+            _bindingParams = bindingParams;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public TOwner Add()
+        {
+            // The binding is created on the first call only; later calls reuse it, so the ready
+            // notification is raised once per instance.
+            if (_binding == null) InitializeBinding();
+            return _bindingParams.MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public IDisposable GetBinding()
+        {
+            // Shares the same lazy creation as Add, so whichever of the two is called first builds
+            // the binding and the other reuses it.
+            if (_binding == null) InitializeBinding();
+            return _binding;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void InitializeBinding()
+        {
+            // Assign the field before raising the notification, so that anything reacting to it
+            // and calling back into GetBinding or Add sees the existing binding instead of
+            // building a second one.
+            _binding =
+                new HCGILGHNHKHFNBGHMCCKKNOMAMGKBFFINFDD<TSrc, TDst>(_bindingParams.HFCDJLKKOOBKDOEMPEGDCODOIONNBIAKEECF);
+
+            // Binded event should be raised in AFTER the binding is initialized
+            _bindingParams.HCIJHNJPBAAILFMICBBEFLICLKHOMNGONIDD(_binding);
+        }
+    }
+}

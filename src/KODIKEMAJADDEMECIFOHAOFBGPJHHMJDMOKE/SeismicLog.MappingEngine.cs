@@ -1,0 +1,29 @@
+using System.Linq.Expressions;
+namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+{
+/// <summary>
+/// Base for wiring a single computed result into _target; derived classes supply the result
+/// element.
+/// </summary>
+public abstract class JLJKKJEMINEDCHHAPEFBIBKBCAFNPKEOAJIE<TOwner, TDst>
+{
+    private readonly TOwner _owner;
+    private readonly KFAHAPEPAIONDEICLMNKGBPEKLDDBMCJNBCC<TDst> _target;
+    private readonly JKCHOFKFNDOJKOKJPKBGNKHICOFJKDMODPMO _context;
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    protected JLJKKJEMINEDCHHAPEFBIBKBCAFNPKEOAJIE(TOwner owner, KFAHAPEPAIONDEICLMNKGBPEKLDDBMCJNBCC<TDst> target, JKCHOFKFNDOJKOKJPKBGNKHICOFJKDMODPMO context)
+    {
+        HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
+        _owner = owner;
+        _target = target;
+        _context = context;
+    }
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    protected NBICKJHLLHKOACEFAMKGEJAHEPNADLFCCLPH<TOwner, TDst, TDst> CDLBPCCOPKJHFCGMIMDIABNGNKMJPAKDJMDF(ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TDst> funcResult)
+    {
+        // The identity conversion passes the result through unchanged, so TDst is both source and
+        // destination type and no mapping step runs.
+        return new MLEMKNHANBNKFBPGIAOHHHLKDLIJOLOEPEMO<TOwner, TDst, TDst>(_owner, funcResult, (v) => _target.SetValue(v), (v) => v, _context);
+    }
+}
+}

@@ -1,0 +1,36 @@
+namespace SeismicLog.Binding {
+    using System;
+    using System.Linq.Expressions;
+    using System.Runtime.CompilerServices;
+    /// <summary>
+    /// Fluent entry point: each ToDict overload resolves the dictionary source to a ValueMonitor
+    /// and starts a handler selection for the same owner.
+    /// </summary>
+    public class BindingBuilder<TBindingOwner> : IBindingBuilder<TBindingOwner> {
+        private readonly TBindingOwner bindingOwner;
+        private readonly ExpressionBinder binder;
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public BindingBuilder(TBindingOwner bindingOwner, ExpressionBinder binder) =>
+          (this.bindingOwner, this.binder) = (bindingOwner, binder);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public IDictHandlerSelector<TBindingOwner, TKey, TValue> ToDict<TKey, TValue>(ValueMonitor<ObservableCollections.ObservableDictionary<TKey, TValue>> dictMonitor) where TValue : class =>
+          new DictHandlerSelector<TBindingOwner, TKey, TValue>(bindingOwner, dictMonitor);
+
+        /// <summary>
+        /// Wraps a parameterless expression in a monitor; no binder or owner is involved in
+        /// resolving it.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public IDictHandlerSelector<TBindingOwner, TKey, TValue> ToDict<TKey, TValue>(Expression<Func<ObservableCollections.ObservableDictionary<TKey, TValue>>> dictExpr) where TValue : class =>
+          ToDict<TKey, TValue>(ExpressionMonitor.Create<ObservableCollections.ObservableDictionary<TKey, TValue>>(dictExpr));
+
+        /// <summary>
+        /// The owner is passed to the binder so the expression is evaluated against this builder's
+        /// owner.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public IDictHandlerSelector<TBindingOwner, TKey, TValue> ToDict<TKey, TValue>(Expression<Func<TBindingOwner, ObservableCollections.ObservableDictionary<TKey, TValue>>> dictExpr) where TValue : class =>
+          ToDict<TKey, TValue>(binder.Bind<TBindingOwner, ObservableCollections.ObservableDictionary<TKey, TValue>>(dictExpr, bindingOwner));
+    }
+}

@@ -1,0 +1,12 @@
+namespace SeismicLog.Binding {
+    using System.Runtime.CompilerServices;
+    /// <summary>
+    /// Build ends the chain without keeping the binding: passing null to Add still creates it, but
+    /// nothing is handed back for later disposal.
+    /// </summary>
+    public static class DictBindingInitializerExtensions {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static TBindingOwner Build<TBindingOwner, TKey, TValue>(this IDictBindingInitializer<TBindingOwner, TKey, TValue> initializer) where TValue : class =>
+          initializer.Add(null);
+    }
+}

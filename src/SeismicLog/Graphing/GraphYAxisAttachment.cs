@@ -1,0 +1,78 @@
+using System;
+using System.Runtime.Serialization;
+using Microsoft.Practices.Unity;
+
+namespace SeismicLog.Graphing {
+	[Serializable()]
+	public class GraphYAxisAttachment : GraphAttachmentBase, IGraphAttachment, IGraphComponent, ISerializable, IDisposable {
+		private bool isDetached;
+		private AxisController yAxisController;
+		private AxisController altYAxisController;
+		private float gridYSpacing;
+		private SeismicGraph GetGraph() {
+			return (SeismicGraph)GetAttachedGraph();
+		}
+		[InjectionConstructor]
+		public GraphYAxisAttachment() {
+			RuntimeSupport.Current.EnsureInitialized();
+		}
+		public GraphYAxisAttachment(SeismicGraph graph) {
+			RuntimeSupport.Current.EnsureInitialized();
+			AttachToGraph(graph, true);
+		}
+		protected GraphYAxisAttachment(SerializationInfo info, StreamingContext context) : base(info, context) {
+			RuntimeSupport.Current.EnsureInitialized();
+			FieldSerializer.Default.ReadFields(this, typeof(GraphYAxisAttachment), info, context);
+		}
+		public override void GetObjectData(SerializationInfo info, StreamingContext context) {
+			base.GetObjectData(info, context);
+			FieldSerializer.Default.WriteFields(this, typeof(GraphYAxisAttachment), info, context);
+		}
+		public void AttachToGraph(SeismicGraph graph, bool attach) {
+			SetGraph(graph, attach);
+			if(attach) {
+				// Both controllers are created together on the first attach and reused afterwards,
+				// so the branch at line 49 relies on an earlier attach.
+				if(yAxisController == null) {
+					yAxisController = new AxisController(graph.YAxis);
+					altYAxisController = new AxisController(graph.AltYAxis);
+				}
+				else {
+					yAxisController.AttachToAxis(graph.YAxis, true);
+					altYAxisController.AttachToAxis(graph.AltYAxis, true);
+				}
+				// On attach the graph's current spacing is adopted, so line 52 writes back the
+				// same value; on the other path line 52 pushes the stored spacing to the graph.
+				gridYSpacing = graph.GridYSpacing;
+			}
+			else {
+				yAxisController.AttachToAxis(graph.YAxis, false);
+				altYAxisController.AttachToAxis(graph.AltYAxis, false);
+			}
+			graph.GridYSpacing = gridYSpacing;
+			graph.GridYSpacingChanged += OnGridYSpacingChanged;
+		}
+		public override void DetachFromGraph() {
+			if(isDetached) {
+				return;
+			}
+			// The flag is set before the graph check, so any later call returns at once even when
+			// this one found no graph.
+			isDetached = true;
+			if(GetGraph() == null) {
+				return;
+			}
+			// Axes and the event hook are released before the base detach, while GetGraph still
+			// returns the graph.
+			yAxisController.DetachFromAxis();
+			altYAxisController.DetachFromAxis();
+			GetGraph().GridYSpacingChanged -= OnGridYSpacingChanged;
+			base.DetachFromGraph();
+		}
+		private void OnGridYSpacingChanged(object sender, EventArgs e) {
+			// Keeps the stored spacing in step with the graph so that GetObjectData saves the
+			// current value.
+			gridYSpacing = GetGraph().GridYSpacing;
+		}
+	}
+}

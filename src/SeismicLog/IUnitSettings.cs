@@ -1,0 +1,45 @@
+namespace SeismicLog {
+    using System;
+    using System.Drawing.Imaging;
+    using System.Windows.Forms;
+    using Fennoro.Log.Data;
+    
+    /// <summary>
+    /// Unit preferences: one unit system by default, with specified units by unit type or by column
+    /// overriding it.
+    /// </summary>
+    public interface IUnitSettings {
+        UnitSystem DefaultUnitType {
+            get;
+            set;
+        }
+        
+        event EventHandler<DefaultUnitTypeChangedEventArgs> DefaultUnitTypeChanged;
+        
+        event EventHandler<TypeSpecifiedUnitChangedEventArgs> DefaultTypeSpecifiedUnitChanged;
+        
+        event EventHandler<ColumnSpecifiedUnitChangedEventArgs> DefaultColumnSpecifiedUnitChanged;
+        
+        ICustomUnitCollection CustomUnits {
+            get;
+        }
+        
+        /// <summary>
+        /// Returns the unit that applies to the measurable.
+        /// </summary>
+        IUnit GetUnit(IMeasurable p0);
+        
+        void SpecifyUnit(UnitType p0, IUnit p1);
+        
+        /// <summary>
+        /// Pair with GetSpecifiedUnit to tell a specified unit from the default.
+        /// </summary>
+        Boolean HasSpecifiedUnit(IMeasurable p0);
+        
+        IUnit GetSpecifiedUnit(IMeasurable p0);
+        
+        void SpecifyUnit(ColumnType p0, IUnit p1);
+        
+        Boolean HasSpecifiedUnit(ColumnType p0);
+    }
+}
