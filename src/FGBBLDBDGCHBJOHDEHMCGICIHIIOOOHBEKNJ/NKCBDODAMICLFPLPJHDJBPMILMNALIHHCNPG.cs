@@ -7,8 +7,26 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
 	using System.Runtime.CompilerServices;
 	using System.CodeDom.Compiler;
 
-	partial class NKCBDODAMICLFPLPJHDJBPMILMNALIHHCNPG : OFHBHNNGGKEAFPKLILPDDPONOJENCOGAHANM
+	partial class NKCBDODAMICLFPLPJHDJBPMILMNALIHHCNPG : WizardPanel
 	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		NKCBDODAMICLFPLPJHDJBPMILMNALIHHCNPG () : base ("Offsets")
+		{
+			InitializeComponent ();
+			ArrangeControls ();
+		}
+		/// <summary>
+		/// Layout passes raised while InitializeComponent sets the designer positions are
+		/// dropped; they run once ArrangeControls has placed the controls.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected override void OnLayout (LayoutEventArgs e)
+		{
+			if(layoutDone)
+			{
+				base.OnLayout (e);
+			}
+		}
 		/// <summary>
 		/// Builds the page from the settings object it is given. The controls' starting values are
 		/// copied into that object at once, so it matches the page even if the user never touches a
@@ -118,9 +136,9 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
 			// pass until ResumeLayout.
 			this.SuspendLayout();
 			layoutDone = true;
-			offsetGroupBox.Location = new Point(IDLGNJOBPLHBLFMCJHELDPPMAPPCHFADPIDB(), BDIPEAIGFDKPDICBKHNBNNFJJFCNILAMKCMK());
+			offsetGroupBox.Location = new Point(GetContentLeft(), GetContentTop());
 			offsetUnitLabel.Size = offsetUnitLabel.PreferredSize;
-			xOffsetLabel.Size = xOffsetLabel.Size;
+			xOffsetLabel.Size = xOffsetLabel.PreferredSize;
 			yOffsetLabel.Size = xOffsetLabel.Size;
 			primaryOffsetUnitRadio.Size = primaryOffsetUnitRadio.PreferredSize;
 			secondaryOffsetUnitRadio.Size = secondaryOffsetUnitRadio.PreferredSize;
@@ -169,10 +187,10 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
 			// right box 10 + 58 + 10 = 78 in the example.
 			rightStrikeCheckBox.Location = new Point(gap + leftStrikeCheckBox.Right, leftStrikeCheckBox.Top);
 			strikeGroupBox.Location = new Point(depthGroupBox.Left, depthGroupBox.Bottom + 8);
-			LJHKNHGLBKOGGMLFDHIBDFLEHJMEIEKDEJNJ(depthGroupBox.Right + 8);
+			SetContentWidth(depthGroupBox.Right + 8);
 			// The height runs from the same top coordinate used for the offset group to whichever
 			// column ends lower.
-			BCJKCMKDOKEOIBGFPDLPAOJNCGINDIPNACPD(Math.Max(offsetGroupBox.Bottom, strikeGroupBox.Bottom) - BDIPEAIGFDKPDICBKHNBNNFJJFCNILAMKCMK());
+			SetContentHeight(Math.Max(offsetGroupBox.Bottom, strikeGroupBox.Bottom) - GetContentTop());
 			this.ResumeLayout();
 		}
 		/// <summary>
@@ -246,10 +264,10 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
 		{
 			offsetGroupBox = new System.Windows.Forms.GroupBox();
 			yOffsetUnitLabel = new System.Windows.Forms.Label();
-			yOffsetUpDown = new KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC.GCKCGNGBCPDMGINKAFNPCFJPJHLMLLMCPLLL();
+			yOffsetUpDown = new KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC.PlainNumericUpDown();
 			yOffsetLabel = new System.Windows.Forms.Label();
 			xOffsetUnitLabel = new System.Windows.Forms.Label();
-			xOffsetUpDown = new KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC.GCKCGNGBCPDMGINKAFNPCFJPJHLMLLMCPLLL();
+			xOffsetUpDown = new KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC.PlainNumericUpDown();
 			xOffsetLabel = new System.Windows.Forms.Label();
 			secondaryOffsetUnitRadio = new System.Windows.Forms.RadioButton();
 			primaryOffsetUnitRadio = new System.Windows.Forms.RadioButton();
@@ -258,7 +276,7 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
 			spareGroupBox = new System.Windows.Forms.GroupBox();
 			secondaryDepthUnitRadio = new System.Windows.Forms.RadioButton();
 			primaryDepthUnitRadio = new System.Windows.Forms.RadioButton();
-			incrementUpDown = new KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC.GCKCGNGBCPDMGINKAFNPCFJPJHLMLLMCPLLL();
+			incrementUpDown = new KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC.PlainNumericUpDown();
 			strikeGroupBox = new System.Windows.Forms.GroupBox();
 			rightStrikeCheckBox = new System.Windows.Forms.CheckBox();
 			leftStrikeCheckBox = new System.Windows.Forms.CheckBox();
@@ -517,10 +535,10 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
 		bool layoutDone;
 		System.Windows.Forms.GroupBox offsetGroupBox;
 		System.Windows.Forms.Label yOffsetUnitLabel;
-		KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC.GCKCGNGBCPDMGINKAFNPCFJPJHLMLLMCPLLL yOffsetUpDown;
+		KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC.PlainNumericUpDown yOffsetUpDown;
 		System.Windows.Forms.Label yOffsetLabel;
 		System.Windows.Forms.Label xOffsetUnitLabel;
-		KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC.GCKCGNGBCPDMGINKAFNPCFJPJHLMLLMCPLLL xOffsetUpDown;
+		KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC.PlainNumericUpDown xOffsetUpDown;
 		System.Windows.Forms.Label xOffsetLabel;
 		System.Windows.Forms.RadioButton secondaryOffsetUnitRadio;
 		System.Windows.Forms.RadioButton primaryOffsetUnitRadio;
@@ -529,7 +547,7 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
 		System.Windows.Forms.GroupBox spareGroupBox;
 		System.Windows.Forms.RadioButton secondaryDepthUnitRadio;
 		System.Windows.Forms.RadioButton primaryDepthUnitRadio;
-		KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC.GCKCGNGBCPDMGINKAFNPCFJPJHLMLLMCPLLL incrementUpDown;
+		KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC.PlainNumericUpDown incrementUpDown;
 		System.Windows.Forms.GroupBox strikeGroupBox;
 		System.Windows.Forms.CheckBox rightStrikeCheckBox;
 		System.Windows.Forms.CheckBox leftStrikeCheckBox;

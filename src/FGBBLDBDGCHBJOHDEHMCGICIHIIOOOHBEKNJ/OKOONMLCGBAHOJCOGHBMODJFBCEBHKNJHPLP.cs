@@ -15,18 +15,18 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
     /// </summary>
     public class OKOONMLCGBAHOJCOGHBMODJFBCEBHKNJHPLP : Form, HLEELCLMKJKNECMFNPDDMGMCOGHHFKPEONGI
     {
-        IList<OFHBHNNGGKEAFPKLILPDDPONOJENCOGAHANM> pages;
-        OFHBHNNGGKEAFPKLILPDDPONOJENCOGAHANM currentPage;
+        IList<WizardPanel> pages;
+        WizardPanel currentPage;
         public event EventHandler PFBKKIDLGJANBLLOKOIDPMEKBMHMPCPAECID;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        OFHBHNNGGKEAFPKLILPDDPONOJENCOGAHANM GetCurrentPage ()
+        WizardPanel GetCurrentPage ()
         {
             return currentPage;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        void SetCurrentPage (OFHBHNNGGKEAFPKLILPDDPONOJENCOGAHANM a)
+        void SetCurrentPage (WizardPanel a)
         {
             // Clearing first keeps exactly one page hosted in pagePanel.
             pagePanel.Controls.Clear ();
@@ -49,24 +49,24 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
         public OKOONMLCGBAHOJCOGHBMODJFBCEBHKNJHPLP (bool isSegy=false)
         {
             InitializeComponent ();
-            pages = new List<OFHBHNNGGKEAFPKLILPDDPONOJENCOGAHANM> ();
-            var firstPage = new OHKKFEHGIELJELHFKIFHGMNNJGCOKDLHADAA (this);
+            pages = new List<WizardPanel> ();
+            var firstPage = new LogAcq.ProjectInfoPage (this);
             // This is the span of the button row, measured from the designer positions:
             // finishButton.Right 566 minus cancelButton.Left 226 gives 340. It needs
             // InitializeComponent to have run first.
-            firstPage.CKAELKPCJBDJJFCGDFEBOLILHGAJIPFBLHEI (finishButton.Right- cancelButton.Left);
+            firstPage.SetMinimumContentWidth (finishButton.Right- cancelButton.Left);
             pages.Add (firstPage);
             var secondPage = new IOLKIFEAPFOINNGNHBDBGKPOMJBMLGHAJFDK (this);
-            secondPage.CKAELKPCJBDJJFCGDFEBOLILHGAJIPFBLHEI (finishButton.Right- cancelButton.Left);
+            secondPage.SetMinimumContentWidth (finishButton.Right- cancelButton.Left);
             pages.Add (secondPage);
             var thirdPage = new NKCBDODAMICLFPLPJHDJBPMILMNALIHHCNPG (this);
-            thirdPage.CKAELKPCJBDJJFCGDFEBOLILHGAJIPFBLHEI (finishButton.Right- cancelButton.Left);
+            thirdPage.SetMinimumContentWidth (finishButton.Right- cancelButton.Left);
             thirdPage.ENNPACJLMMHPAILPLIDIEBPDFNPJNGMJDBHK (!isSegy);
             pages.Add (thirdPage);
             if (isSegy){
                 // pages[0] and pages[1] rely on the add order above, first page then second page.
-                pages [0].PJALDAFBIBEBHGCIGHIBLLPLBJJGECCEAONB();
-                pages [1].PJALDAFBIBEBHGCIGHIBLLPLBJJGECCEAONB();
+                pages [0].DisallowGoBack();
+                pages [1].DisallowGoBack();
             }
         }
 
@@ -88,7 +88,7 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
             base.OnShown(e);
             // First throws InvalidOperationException if no page passes the test, so at least one
             // page must pass when the form is shown.
-            SetCurrentPage (pages.First (x=>x.CEIFGIOHJIMCEEDABGAIGDECLEFPLCDDCNEK ()));
+            SetCurrentPage (pages.First (x=>x.GetCanGoBack ()));
             UpdateButtons ();
         }
 
@@ -141,19 +141,19 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
             backButton.Enabled = GetPreviousPage ()!=null;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        OFHBHNNGGKEAFPKLILPDDPONOJENCOGAHANM GetNextPage (){
+        WizardPanel GetNextPage (){
             // SkipWhile keeps the current page and everything after it. FirstOrDefault then skips
             // the current page itself and returns the first later page that passes
-            // CEIFGIOHJIMCEEDABGAIGDECLEFPLCDDCNEK. Take pages A, B, C with B current and C
+            // GetCanGoBack. Take pages A, B, C with B current and C
             // failing that test: the result is null, so B shows Finish instead of Next. With no
             // current page, the first passing page in the list is returned.
             var a = pages.SkipWhile (x=>GetCurrentPage ()!=null&&GetCurrentPage ()!=x);
             if (a == null)
                 return null;
-            return a.FirstOrDefault (x=>x!=GetCurrentPage ()&&x.CEIFGIOHJIMCEEDABGAIGDECLEFPLCDDCNEK ());
+            return a.FirstOrDefault (x=>x!=GetCurrentPage ()&&x.GetCanGoBack ());
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        OFHBHNNGGKEAFPKLILPDDPONOJENCOGAHANM GetPreviousPage ()
+        WizardPanel GetPreviousPage ()
         {
             // TakeWhile keeps only the pages before the current one. Reversing the list makes the
             // search find the nearest earlier page that passes the test. With no current page the
@@ -161,15 +161,15 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
             var a = pages.TakeWhile (x=>GetCurrentPage ()!=null&&GetCurrentPage ()!=x);
             if (a == null)
                 return null;
-            return a.Reverse (). FirstOrDefault (next=>next.CEIFGIOHJIMCEEDABGAIGDECLEFPLCDDCNEK ());
+            return a.Reverse (). FirstOrDefault (next=>next.GetCanGoBack ());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void DPCDFCIGJOPKGGNOFIAMONLEBPGMFMDEBGPD (OFHBHNNGGKEAFPKLILPDDPONOJENCOGAHANM x)
+        public void DPCDFCIGJOPKGGNOFIAMONLEBPGMFMDEBGPD (WizardPanel x)
         {
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void MONCAALFIFEGJMOHLJDPCKPFPMIAFBLHMADA (OFHBHNNGGKEAFPKLILPDDPONOJENCOGAHANM x)
+        public void MONCAALFIFEGJMOHLJDPCKPFPMIAFBLHMADA (WizardPanel x)
         {
             // Recomputes the button states from the current page.
             UpdateButtons ();

@@ -8,8 +8,6 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Drawing.Text;
 using System.Xml.Serialization;
-using BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE;
-using ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM;
 namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
 {
     public class WizardPanel : System.Windows.Forms.UserControl

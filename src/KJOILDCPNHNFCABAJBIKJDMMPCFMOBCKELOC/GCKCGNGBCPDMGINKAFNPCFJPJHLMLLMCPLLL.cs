@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
@@ -9,7 +10,7 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC {
 		/// A number box whose arrow buttons are hidden, and which can set its decimal places to fit
 		/// the value.
 		/// </summary>
-		public class GCKCGNGBCPDMGINKAFNPCFJPJHLMLLMCPLLL : NumericUpDown
+		public class PlainNumericUpDown : NumericUpDown
 		{
 			private bool autoDecimalPlaces;
 
@@ -50,6 +51,21 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC {
 				this.Controls[1].Size = base.ClientSize;
 			}
 			
+			/// <summary>
+			/// The width of the largest value plus the arrow buttons while they show, and the
+			/// one-line height. The wizard pages size the box from this.
+			/// </summary>
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public override Size GetPreferredSize(Size proposedSize)
+			{
+				int width = TextRenderer.MeasureText(this.Maximum.ToString("F" + this.DecimalPlaces, CultureInfo.CurrentCulture), this.Font).Width + 4;
+				if (this.Controls[0].Visible)
+				{
+					width += this.Controls[0].Width;
+				}
+				return new Size(width, this.PreferredHeight);
+			}
+			
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public bool FJDFPNGDHOAJEHMGIMHCAPDGGNGLCIMBIEOG()
 			{
@@ -62,8 +78,17 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC {
 				this.autoDecimalPlaces = value;
 			}
 			
+			/// <summary>
+			/// Shows or hides the arrow buttons, the first child control.
+			/// </summary>
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public GCKCGNGBCPDMGINKAFNPCFJPJHLMLLMCPLLL()
+			public void SetUpDownButtonsVisible(bool visible)
+			{
+				this.Controls[0].Visible = visible;
+			}
+			
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public PlainNumericUpDown()
 			{
 				HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
 				this.autoDecimalPlaces = true;

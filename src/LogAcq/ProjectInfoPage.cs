@@ -1,3 +1,5 @@
+using EIFNFCBBMPOFHENLOAEEBNFDKJIHKAKDNGFP;
+using FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ;
 using SeismicData;
 using System;
 using System.IO;
@@ -6,10 +8,10 @@ using System.Windows.Forms;
 
 namespace LogAcq
 {
-    partial class ProjectInfoPage : WizardPage
+    partial class ProjectInfoPage : WizardPanel
     {
         private bool layoutReady;
-        private LogHeader logHeader;
+        private HLEELCLMKJKNECMFNPDDMGMCOGHHFKPEONGI logHeader;
         private Label companyLabel;
         private Label operatorLabel;
         private Label projectLabel;
@@ -25,7 +27,14 @@ namespace LogAcq
         private Label fileLabel;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public ProjectInfoPage(LogHeader header) : this()
+        private ProjectInfoPage() : base("Project")
+        {
+            InitializeComponent();
+            ArrangeControls();
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public ProjectInfoPage(HLEELCLMKJKNECMFNPDDMGMCOGHHFKPEONGI header) : this()
         {
             AppRuntime.Instance.EnsureInitialized();
             logHeader = header;
