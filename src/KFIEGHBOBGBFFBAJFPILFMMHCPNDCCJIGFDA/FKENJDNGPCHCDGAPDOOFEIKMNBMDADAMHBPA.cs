@@ -1,0 +1,10 @@
+namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
+{
+    /// <summary>
+    /// Base of the wizard controller: a component, so a form can hold the controller in its
+    /// component container.
+    /// </summary>
+    public class FKENJDNGPCHCDGAPDOOFEIKMNBMDADAMHBPA : System.ComponentModel.Component
+    {
+    }
+}
