@@ -30,8 +30,8 @@ namespace SeismicLog
         public AcquisitionDevice(IContainer container)
         {
             this.readLock = new object();
-            this.channel1Regex = new Regex("(?s)<I ADC=1 VALUE=([^]*)");
-            this.channel2Regex = new Regex("(?s)<I ADC=2 VALUE=([^]*)");
+            this.channel1Regex = new Regex("(?s)<I ADC=1 VALUE=([^>]*)");
+            this.channel2Regex = new Regex("(?s)<I ADC=2 VALUE=([^>]*)");
             if (container != null)
             {
                 container.Add(this);

@@ -1,0 +1,94 @@
+// Stand-in for the two members of System.IO.Ports.SerialPort that Mono does not implement:
+// setting ReceivedBytesThreshold throws NotImplementedException there, and DataReceived is never
+// raised. AcquisitionDevice (namespace SeismicLog) names SerialPort without a namespace, so it gets
+// this subclass. On the .NET Framework both members go straight to the real SerialPort; on Mono
+// the threshold is kept here and a watcher thread raises DataReceived when that many bytes wait.
+namespace SeismicLog
+{
+    using System;
+    using System.IO.Ports;
+    using System.Threading;
+
+    internal class SerialPort : System.IO.Ports.SerialPort
+    {
+        private static readonly bool onMono = Type.GetType("Mono.Runtime") != null;
+        private int receivedBytesThreshold = 1;
+        private SerialDataReceivedEventHandler dataReceived;
+        private Thread watcher;
+        private bool disposed;
+
+        public new int ReceivedBytesThreshold
+        {
+            get { return onMono ? this.receivedBytesThreshold : base.ReceivedBytesThreshold; }
+            set
+            {
+                if (onMono)
+                {
+                    this.receivedBytesThreshold = value;
+                }
+                else
+                {
+                    base.ReceivedBytesThreshold = value;
+                }
+            }
+        }
+
+        public new event SerialDataReceivedEventHandler DataReceived
+        {
+            add
+            {
+                if (!onMono)
+                {
+                    base.DataReceived += value;
+                    return;
+                }
+                lock (this)
+                {
+                    this.dataReceived += value;
+                    if (this.watcher == null)
+                    {
+                        this.watcher = new Thread(new ThreadStart(this.Watch)) { IsBackground = true };
+                        this.watcher.Start();
+                    }
+                }
+            }
+            remove
+            {
+                if (!onMono)
+                {
+                    base.DataReceived -= value;
+                    return;
+                }
+                lock (this)
+                {
+                    this.dataReceived -= value;
+                }
+            }
+        }
+
+        private void Watch()
+        {
+            while (!this.disposed)
+            {
+                Thread.Sleep(10);
+                SerialDataReceivedEventHandler handler = this.dataReceived;
+                try
+                {
+                    if ((handler != null) && this.IsOpen && (this.BytesToRead >= this.receivedBytesThreshold))
+                    {
+                        handler(this, null);
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            this.disposed = true;
+            base.Dispose(disposing);
+        }
+    }
+}
