@@ -7,25 +7,24 @@ using System.IO.Compression;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
-using System.Windows;
-using EIFNFCBBMPOFHENLOAEEBNFDKJIHKAKDNGFP;
-using FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ;
+using System.Windows.Forms;
+using Fennoro.Log.Data.Seismic;
 
 namespace FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ
 {
-    public class ShearWaveLogRecorder
+    internal class ShearWaveLogRecorder
     {
         private ShearWaveLog _log;
         private List<string> _rawLines;
         private ShearWaveStrike _currentStrike;
-        private OFEEGJJEJEBLIDPBJIJHEMKCAIBCLCPPJLEJ _stack;
+        private ShearWaveStrikeStack _stack;
         private bool _receivingData;
         private string _workingDirectory;
-        private EventHandler<FDBAEJKCNDKJIEHFPIMFHCJPIPBGKCHLHFGA> _strikeCompleted;
+        private EventHandler<ShearWaveStrike> _strikeCompleted;
         private EventHandler<NDDEIKMKKFPAHNHFOJHAOLJIJHFNMGOALCGA> _dataReceived;
         private EventHandler<GFDNFGJJCNDDDDLCFMDBIBJEMBMPJDDOHMJL> _stackStrikeCompleted;
 
-        public ECHJDLHJMEKPEKIELJCKFNNHDECGIPDFKPCO Log
+        public ShearWaveLog Log
         {
             get { return _log; }
         }
@@ -44,28 +43,28 @@ namespace FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ
         /// Lock-free subscription: the handler list is rebuilt and swapped in with CompareExchange,
         /// and the loop retries if another thread changed it in the meantime.
         /// </summary>
-        public event EventHandler<FDBAEJKCNDKJIEHFPIMFHCJPIPBGKCHLHFGA> StrikeCompleted
+        public event EventHandler<ShearWaveStrike> StrikeCompleted
         {
             add
             {
-                EventHandler<FDBAEJKCNDKJIEHFPIMFHCJPIPBGKCHLHFGA> handler = _strikeCompleted;
-                EventHandler<FDBAEJKCNDKJIEHFPIMFHCJPIPBGKCHLHFGA> handler2;
+                EventHandler<ShearWaveStrike> handler = _strikeCompleted;
+                EventHandler<ShearWaveStrike> handler2;
                 do
                 {
                     handler2 = handler;
-                    EventHandler<FDBAEJKCNDKJIEHFPIMFHCJPIPBGKCHLHFGA> value2 = (EventHandler<FDBAEJKCNDKJIEHFPIMFHCJPIPBGKCHLHFGA>)Delegate.Combine(handler2, value);
+                    EventHandler<ShearWaveStrike> value2 = (EventHandler<ShearWaveStrike>)Delegate.Combine(handler2, value);
                     handler = System.Threading.Interlocked.CompareExchange(ref _strikeCompleted, value2, handler2);
                 }
                 while ((object)handler != handler2);
             }
             remove
             {
-                EventHandler<FDBAEJKCNDKJIEHFPIMFHCJPIPBGKCHLHFGA> handler = _strikeCompleted;
-                EventHandler<FDBAEJKCNDKJIEHFPIMFHCJPIPBGKCHLHFGA> handler2;
+                EventHandler<ShearWaveStrike> handler = _strikeCompleted;
+                EventHandler<ShearWaveStrike> handler2;
                 do
                 {
                     handler2 = handler;
-                    EventHandler<FDBAEJKCNDKJIEHFPIMFHCJPIPBGKCHLHFGA> value2 = (EventHandler<FDBAEJKCNDKJIEHFPIMFHCJPIPBGKCHLHFGA>)Delegate.Remove(handler2, value);
+                    EventHandler<ShearWaveStrike> value2 = (EventHandler<ShearWaveStrike>)Delegate.Remove(handler2, value);
                     handler = System.Threading.Interlocked.CompareExchange(ref _strikeCompleted, value2, handler2);
                 }
                 while ((object)handler != handler2);
@@ -170,11 +169,11 @@ namespace FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ
         {
             if (_stack == null)
             {
-                _stack = new OFEEGJJEJEBLIDPBJIJHEMKCAIBCLCPPJLEJ();
+                _stack = new ShearWaveStrikeStack();
             }
             if (_currentStrike != null)
             {
-                _stack.EFINELLEEEFJCIHNNKPHNIDPCKLLECNBEHEJ(_currentStrike);
+                _stack.AddStrike(_currentStrike);
                 string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(_log.FileName);
                 // Raw file name is log name, depth to one decimal place, and the first letter of
                 // the direction, for example "Site1.12.5m.L.raw". The file is opened for append,
@@ -194,7 +193,7 @@ namespace FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ
             _currentStrike = new ShearWaveStrike
             {
                 Depth = ((_currentStrike == null) ? _stack.Depth : _currentStrike.Depth),
-                Direction = ((_currentStrike == null) ? _stack.GELPPOBOHCEFAIJMJPOEDDLHDLENIBMLKGIO() : _currentStrike.Direction)
+                Direction = ((_currentStrike == null) ? _stack.Direction : _currentStrike.Direction)
             };
         }
 
@@ -208,7 +207,7 @@ namespace FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ
             if (_stack != null)
             {
                 StackStrike();
-                _log.Add(_stack.LEDEALLHLPFGGNCFGBGGAPOPKHDIMIELPFDI());
+                _log.Add(_stack.GetStackedStrike());
                 _stack = null;
             }
             else
@@ -239,7 +238,7 @@ namespace FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ
             _currentStrike = null;
             if (IsStacking())
             {
-                _strikeCompleted?.Invoke(this, _stack.LEDEALLHLPFGGNCFGBGGAPOPKHDIMIELPFDI());
+                _strikeCompleted?.Invoke(this, (ShearWaveStrike)_stack.GetStackedStrike());
             }
         }
 
@@ -254,7 +253,7 @@ namespace FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ
                 return;
             }
             string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(_log.FileName);
-            File.Delete(Path.Combine(_workingDirectory, "Data", string.Format("{0}.{1:0.0}m.{2}.raw", fileNameWithoutExtension, _stack.Depth, _stack.GELPPOBOHCEFAIJMJPOEDDLHDLENIBMLKGIO().ToString().First())));
+            File.Delete(Path.Combine(_workingDirectory, "Data", string.Format("{0}.{1:0.0}m.{2}.raw", fileNameWithoutExtension, _stack.Depth, _stack.Direction.ToString().First())));
             _stack = null;
         }
 
@@ -272,13 +271,11 @@ namespace FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ
             {
                 // While data is being received, "stop" is kept in the raw lines but otherwise
                 // ignored. A later "start" line ends the strike and raises the completed event.
-                if (line == "stop\r\n")
+                if (line == "stop")
                 {
                     return;
                 }
-                // The comparisons include "\r\n", so only lines passed in with their line ending
-                // still attached will match these markers.
-                if (line == "start\r\n")
+                if (line == "start")
                 {
                     _receivingData = false;
                     if (IsStacking())
@@ -287,7 +284,7 @@ namespace FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ
                     }
                     else
                     {
-                        _strikeCompleted?.Invoke(this, (FDBAEJKCNDKJIEHFPIMFHCJPIPBGKCHLHFGA)_currentStrike);
+                        _strikeCompleted?.Invoke(this, (ShearWaveStrike)_currentStrike);
                     }
                 }
                 // Channels comes from an earlier "Chan" header line. If no such line arrived,
@@ -379,7 +376,7 @@ namespace FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ
         /// </summary>
         public string StartLog(string sourcePath)
         {
-            ECHJDLHJMEKPEKIELJCKFNNHDECGIPDFKPCO sourceLog;
+            ShearWaveLog sourceLog;
             try
             {
                 sourceLog = LoadLog(sourcePath);
@@ -450,7 +447,7 @@ namespace FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ
         /// A ".log" path is read as a zip archive holding a ".log" entry. Any other path is read
         /// directly as serialized XML.
         /// </summary>
-        public static ECHJDLHJMEKPEKIELJCKFNNHDECGIPDFKPCO LoadLog(string path)
+        public static ShearWaveLog LoadLog(string path)
         {
             if (Path.GetExtension(path) == ".log")
             {
@@ -475,9 +472,9 @@ namespace FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ
             }
         }
 
-        private static ECHJDLHJMEKPEKIELJCKFNNHDECGIPDFKPCO LoadLog(Stream stream)
+        private static ShearWaveLog LoadLog(Stream stream)
         {
-            return (ECHJDLHJMEKPEKIELJCKFNNHDECGIPDFKPCO)new DataContractSerializer(typeof(ShearWaveLog)).ReadObject(stream);
+            return (ShearWaveLog)new DataContractSerializer(typeof(ShearWaveLog)).ReadObject(stream);
         }
 
         /// <summary>
