@@ -8,6 +8,7 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using EIFNFCBBMPOFHENLOAEEBNFDKJIHKAKDNGFP;
 using Fennoro.Log.Data.Seismic;
 
 namespace FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ
