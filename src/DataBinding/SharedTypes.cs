@@ -74,7 +74,7 @@ namespace Fennoro.Log.Data.Seismic
 {
   public enum ArrivalTimeSelectionType { Min, Max, Intersect }
   public enum ButterworthFilters { None, TwoPole, FourPole }
-  public enum StrikeDirection { Left, Right }
+  public enum StrikeDirection { Left, Right, North, Transverse }
 }
 
 namespace Fennoro.Components.Graphing.ImageDisplay

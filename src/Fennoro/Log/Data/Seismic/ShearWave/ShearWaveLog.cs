@@ -1,3 +1,4 @@
+using Fennoro.Log.Export;
 using Fennoro.Log.Serializatrion;
 using System;
 using System.Collections;
@@ -313,7 +314,7 @@ namespace Fennoro.Log.Data.Seismic.ShearWave
             _tests[strike.Depth].Add(strike);
         }
         /// <summary>
-        /// Each strike is written by its own CsvExporter call, shallowest depth first and left side
+        /// Each strike is written by its own ShearWaveCSVExporter call, shallowest depth first and left side
         /// before right.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -326,17 +327,17 @@ namespace Fennoro.Log.Data.Seismic.ShearWave
                 int i = 0;
                 foreach (var strike in depthTest.Value.LeftStrikes)
                 {
-                    CsvExporter.Export(path, this, (ShearWaveStrike)strike, i++, generateSubfolder);
+                    ShearWaveCSVExporter.Save(path, this, (ShearWaveStrike)strike, i++, generateSubfolder);
                 }
                 i = 0;
                 foreach (var strike in depthTest.Value.RightStrikes)
                 {
-                    CsvExporter.Export(path, this, (ShearWaveStrike)strike, i++, generateSubfolder);
+                    ShearWaveCSVExporter.Save(path, this, (ShearWaveStrike)strike, i++, generateSubfolder);
                 }
             }
         }
         /// <summary>
-        /// Each strike is written by its own SgyExporter call, in the same order as the geo export.
+        /// Each strike is written by its own ShearWaveGROExporter call, in the same order as the geo export.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ExportToSpasFileFormat(string path, bool generateSubfolder = true)
@@ -348,12 +349,12 @@ namespace Fennoro.Log.Data.Seismic.ShearWave
                 int i = 0;
                 foreach (var strike in depthTest.Value.LeftStrikes)
                 {
-                    SgyExporter.Export(path, this, (ShearWaveStrike)strike, i++, generateSubfolder);
+                    ShearWaveGROExporter.Save(path, this, (ShearWaveStrike)strike, i++, generateSubfolder);
                 }
                 i = 0;
                 foreach (var strike in depthTest.Value.RightStrikes)
                 {
-                    SgyExporter.Export(path, this, (ShearWaveStrike)strike, i++, generateSubfolder);
+                    ShearWaveGROExporter.Save(path, this, (ShearWaveStrike)strike, i++, generateSubfolder);
                 }
             }
         }
