@@ -7,7 +7,7 @@ namespace ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM {
     /// Each wrapper is handed the source table; what it does with missing keys is decided by the
     /// wrapper type, not here.
     /// </summary>
-    public static class DictionaryExtensions {
+    public static partial class DictionaryExtensions {
         [MethodImpl(MethodImplOptions.NoInlining)]
         static public IDictionary<TKey, TValue> Wrap<TKey, TValue>(this IDictionary<TKey, TValue> dict) {
             return new KEGJGDMGIFHAPLMOPKHHEJALLBDINIAHPMEO<TKey,TValue>(dict);

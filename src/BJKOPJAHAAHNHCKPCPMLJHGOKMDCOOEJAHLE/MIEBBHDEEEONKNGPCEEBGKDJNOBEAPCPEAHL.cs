@@ -9,6 +9,10 @@ namespace BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE
             public T Value;
             public MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node Next;
             [MethodImpl(MethodImplOptions.NoInlining)]
+            public Node() : this(default(T), null)
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
             public Node(T val) : this(val, null)
             {
             }

@@ -1,27 +1,6 @@
-using CECMDOICOOHJPDAACOOONJIFOFHAIDIAKEOB;
-using Fennoro.Log;
-using Fennoro.Log.Analysis;
 using Fennoro.Log.Data;
-using Fennoro.Log.Data.Process;
-using Fennoro.Log.Data.Process.Advanced;
-using Fennoro.Log.Drawing;
-using Fennoro.Log.PlugIn;
-using Fennoro.Log.PlugIn.CurveMaker;
-using Fennoro.Util;
-using Fennoro.Util.Config;
-using Fennoro.Util.Drawing;
-using Fennoro.Util.Extension;
-using Fennoro.Util.Reporting;
-using Fennoro.Util.XML;
-using PileCurve;
 using SeismicLog;
-using System.IO.Compression;
 using System.Runtime.CompilerServices;
-using System.Security.Cryptography;
-using TMPGHNOPMGGHONDNOCGOOGPFJDDMPPMEIPLK;
-using UMMOOFHKHFLCOJPOCBNIABKBPKDJDPNECMDA;
-using UOGLFDKLBNKJCFFAPBNAEKEOUKECDABFCPFM;
-using YNMLKEFAOMKLNCHDMBALAPDMUODECAGKEMIK;
 
 namespace DRARENEX
 {
@@ -62,12 +41,12 @@ namespace DRARENEX
         /// Both units are kept so a listener can convert stored values from old to new without
         /// looking up the prior setting.
         /// </summary>
-        public readonly EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC OldUnit;
-        public readonly EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC NewUnit;
+        public readonly IUnit OldUnit;
+        public readonly IUnit NewUnit;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         #pragma warning disable 1591
-        public UnitTypeChange(UnitType unitType, EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC oldUnit, EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC newUnit)
+        public UnitTypeChange(UnitType unitType, IUnit oldUnit, IUnit newUnit)
         #pragma warning restore 1591
         {
             HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();

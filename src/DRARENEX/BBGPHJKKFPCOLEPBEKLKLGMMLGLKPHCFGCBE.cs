@@ -1,8 +1,9 @@
 using System.Collections.Generic;
+using SeismicLog;
 
 namespace DRARENEX
 {
-	public class BBGPHJKKFPCOLEPBEKLKLGMMLGLKPHCFGCBE : BFEJACNGGPGGNJLBBBMBIHNGKDNLBHKFNNLE
+	public class BBGPHJKKFPCOLEPBEKLKLGMMLGLKPHCFGCBE : IRowLocator
 	{
 		public BBGPHJKKFPCOLEPBEKLKLGMMLGLKPHCFGCBE()
 		{
@@ -14,7 +15,7 @@ namespace DRARENEX
 		/// must be sorted by X ascending; ties between two equally close rows go to the lower
 		/// index.
 		/// </summary>
-		public int GDMBGHNBHEIPLLNLOKIJFDAOHHPLANJLJHDJ(IList<FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL> table, float x)
+		public int FindRowIndex(IList<ILogRow> table, float x)
 		{
 			if (table.Count == 0)
 				return -1;

@@ -2,6 +2,7 @@ using Fennoro.Log.Data;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using SeismicLog;
 
 namespace DRARENEX
 {
@@ -12,7 +13,7 @@ namespace DRARENEX
         /// of the quantity. The base unit of each quantity is the entry with factor 1. Instances
         /// are immutable after construction.
         /// </summary>
-        private class InternalUnitInformation : EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC
+        private class InternalUnitInformation : IUnit
         {
             private UnitType unitType;
             private string symbol;
@@ -57,19 +58,19 @@ namespace DRARENEX
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public double GDGGMMFNHFGHKLKLCCIOIJAGHCCALAIFBNIO()
+            public double GetFactor()
             {
                 return factor;
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public UnitSystem KIEHPBMIIJKFFNJLCNDGBECABNLCAGHDJGOD()
+            public UnitSystem GetUnitSystem()
             {
                 return unitSystem;
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public double PCFCDNCLKIDDMIBMMHMOOMAFBFJANJBMBDBD(EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC other)
+            public double GetConversionFactor(IUnit other)
             {
                 // Factors are only comparable within one quantity. Mixing quantities would give a
                 // meaningless ratio, so this throws instead.
@@ -83,7 +84,7 @@ namespace DRARENEX
                 // converting from ft gives 0.3048 / 1, and 100 ft becomes 30.48 m. Going back
                 // gives 1 / 0.3048, about 3.2808. A zero factor here would produce infinity or NaN
                 // rather than an exception.
-                return other.GDGGMMFNHFGHKLKLCCIOIJAGHCCALAIFBNIO() / this.GDGGMMFNHFGHKLKLCCIOIJAGHCCALAIFBNIO();
+                return other.GetFactor() / this.GetFactor();
             }
 
             /// <summary>
@@ -107,12 +108,12 @@ namespace DRARENEX
         /// Maps each quantity to its units, which are read-only lists in declaration order. Only
         /// quantities that have at least one unit appear as keys.
         /// </summary>
-        public static readonly IDictionary<UnitType, IList<EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC>> PEFBELNAIGGBIEKDMNJOOGIEJLCICAFLMPJD;
+        public static readonly IDictionary<UnitType, IList<IUnit>> PEFBELNAIGGBIEKDMNJOOGIEJLCICAFLMPJD;
         /// <summary>
         /// Maps a symbol to its unit. The lookup is exact and case-sensitive, because the default
         /// string comparer is used.
         /// </summary>
-        public static readonly IDictionary<string, EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC> DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP;
+        public static readonly IDictionary<string, IUnit> DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP;
 
         public const double DKFDCKIFGMLFNHJCDDEEGOPHPOGNDDOIOECM = 2.54;
         public const double BGHNMPFMFAHFFCBDEHPEOLJBFEFCGFCJPDCM = 10;
@@ -139,7 +140,7 @@ namespace DRARENEX
             // with factor 1. A new unit's factor must be stated as units per that base, not per
             // some other unit. Declaration order is kept in the per-quantity lists, so the first
             // unit listed for a quantity comes first there.
-            var units = new List<EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC>
+            var units = new List<IUnit>
             {
                 new InternalUnitInformation(UnitType.Distance, "ft", 1, UnitSystem.English),
                 new InternalUnitInformation(UnitType.Distance, "m", LIMHJPDNAJKONIEBFLNFPKOCLPKNEMHGKJBN, UnitSystem.Metric),
@@ -172,20 +173,20 @@ namespace DRARENEX
                 new InternalUnitInformation(UnitType.Amps, "A", 1),
                 new InternalUnitInformation(UnitType.Amps, "kA", 1000),
                 new InternalUnitInformation(UnitType.Resistance, "Ohm-m", 1),
-                new InternalUnitInformation(UnitType.Resistance, "Ohm-m", 0.001)
+                new InternalUnitInformation(UnitType.Resistance, "kOhm-m", 0.001)
             };
             // Distinct keeps first-seen order, so quantities are grouped in the order they first
             // appear above. Each group is a separate read-only list taken from the complete list,
             // which means adding a unit later to the local list would not reach it.
-            PEFBELNAIGGBIEKDMNJOOGIEJLCICAFLMPJD = ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM.CLONDNKGCJIPBFJGGGIEMJGDMLBFGDEGDOLO.LCCPFCMCIMIMEHAHENAKFNOMLPDNHMDGGLFP<UnitType, IList<EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC>>(units.Select(ut => ut.UnitType).Distinct().Select(ut => new
+            PEFBELNAIGGBIEKDMNJOOGIEJLCICAFLMPJD = ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM.DictionaryExtensions.AsReadOnly<UnitType, IList<IUnit>>(units.Select(ut => ut.UnitType).Distinct().Select(ut => new
             {
                 UnitType = ut,
                 Units = units.Where(ui => ui.UnitType == ut).ToList().AsReadOnly()
-            }).ToDictionary(rec => rec.UnitType, rec => (IList<EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC>)rec.Units));
+            }).ToDictionary(rec => rec.UnitType, rec => (IList<IUnit>)rec.Units));
             // ToDictionary throws if two units produce the same key. This runs in the static
             // constructor, so any exception here leaves the whole class unusable for the life of
             // the process.
-            DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP = ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM.CLONDNKGCJIPBFJGGGIEMJGDMLBFGDEGDOLO.LCCPFCMCIMIMEHAHENAKFNOMLPDNHMDGGLFP<string, EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC>(units.ToDictionary(ui => ui.Symbol));
+            DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP = ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM.DictionaryExtensions.AsReadOnly<string, IUnit>(units.ToDictionary(ui => ui.Symbol));
         }
     }
 }

@@ -6,6 +6,8 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Fennoro.Log.Data;
 using System.Windows.Forms;
+using SeismicLog;
+using SeismicLog.Columns;
 
 namespace DRARENEX
 {
@@ -13,14 +15,14 @@ namespace DRARENEX
     /// Writes a log as text, converting each column from the log's native unit system; converters
     /// are built once on first write.
     /// </summary>
-    public class DCPKLKCPNFMHMMEBEFNDLLCMIDDACDKJBAOB : PLBKOMHFADAKCMNJJDIPKEDFNJLMHHHKMNOP
+    public class DCPKLKCPNFMHMMEBEFNDLLCMIDDACDKJBAOB : IRangeWriter
     {
-        private readonly AENJNMDFGFFBJPLFEIJIPHHBBLNKFBCLPBPL formatter;
-        private readonly DEHBCOCNJINCGNAKKGHKKOAENOECCIFPBGJB columnRegistry;
-        private IList<HEMFEJDLHOEKNOKPKEKGBHGCCFBPEIOLGDKJ> converters;
-        private KPOMIJACMDLIHNJMOKFACJEDIGOMGJIMIGMG log;
+        private readonly ILogDataWriter formatter;
+        private readonly ColumnInfoProviderBase columnRegistry;
+        private IList<IUnitConverter> converters;
+        private ILog log;
 
-        public DCPKLKCPNFMHMMEBEFNDLLCMIDDACDKJBAOB(AENJNMDFGFFBJPLFEIJIPHHBBLNKFBCLPBPL formatter, DEHBCOCNJINCGNAKKGHKKOAENOECCIFPBGJB columnRegistry)
+        public DCPKLKCPNFMHMMEBEFNDLLCMIDDACDKJBAOB(ILogDataWriter formatter, ColumnInfoProviderBase columnRegistry)
         {
             HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
             if (formatter == null || columnRegistry == null)
@@ -32,7 +34,7 @@ namespace DRARENEX
         /// <summary>
         /// The log can be attached only once and must be set before any write.
         /// </summary>
-        public DCPKLKCPNFMHMMEBEFNDLLCMIDDACDKJBAOB IBHLNGFEOCLOEJKJPKLHCABKNNEBLFGLKDBO(KPOMIJACMDLIHNJMOKFACJEDIGOMGJIMIGMG log)
+        public DCPKLKCPNFMHMMEBEFNDLLCMIDDACDKJBAOB IBHLNGFEOCLOEJKJPKLHCABKNNEBLFGLKDBO(ILog log)
         {
             if (this.log != null)
                 throw new InvalidOperationException();
@@ -42,36 +44,36 @@ namespace DRARENEX
             return this;
         }
 
-        public void FKHAHAKLJOONGANFCNGNGLCMNKLEGAENEOOA(StreamWriter writer)
+        public void WriteHeader(StreamWriter writer)
         {
             if (converters == null)
                 CreateConverters();
-            formatter.FKHAHAKLJOONGANFCNGNGLCMNKLEGAENEOOA(writer, converters);
+            formatter.WriteHeader(writer, converters);
         }
 
-        public void HPFGFJBEGDPPHONFFHHCPLIADCDHJJMJNMPN(StreamWriter writer, float from, float to)
+        public void WriteRange(StreamWriter writer, float from, float to)
         {
             if (converters == null)
                 CreateConverters();
             // Invariant culture keeps decimal separators the same whatever the machine locale.
-            formatter.HPFGFJBEGDPPHONFFHHCPLIADCDHJJMJNMPN(writer, log, from, to, converters, CultureInfo.InvariantCulture);
+            formatter.WriteRange(writer, log, from, to, converters, CultureInfo.InvariantCulture);
         }
 
-        public void OFELNPKKFGGKKFJKIJGCAKDDCFIBMAOEDPFJ(StreamWriter writer, float from, float to, bool option)
+        public void WriteRows(StreamWriter writer, float from, float to, bool option)
         {
             if (converters == null)
                 CreateConverters();
-            formatter.OFELNPKKFGGKKFJKIJGCAKDDCFIBMAOEDPFJ(writer, log, from, to, converters, CultureInfo.InvariantCulture, option);
+            formatter.WriteRows(writer, log, from, to, converters, CultureInfo.InvariantCulture, option);
         }
 
         private void CreateConverters()
         {
-            UnitSystem unitSystem = log.MIEHPKPIIAEKIAALHAIEFKHCPOHBFBDCDKMP().ILFJJIHEPPGMOEPINGHFNECPDMAGDCCIKILN();
-            IEnumerable<ColumnType> columnTypes = log.GLPNODEGLOBCKLJGOLBEEKHFAMMLMBAGHGNO().NMOHLPBLKJHOFCELBNGPJLPKGOEMHFDEKDPP();
+            UnitSystem unitSystem = log.GetTypeInfo().GetNativeUnitSystem();
+            IEnumerable<ColumnType> columnTypes = log.GetFormat().GetColumns();
             // One converter per column type, in the same order as the columns.
             converters = columnTypes.Select(type => GetConverter(type)).ToList().AsReadOnly();
 
-            foreach (HEMFEJDLHOEKNOKPKEKGBHGCCFBPEIOLGDKJ converter in converters)
+            foreach (IUnitConverter converter in converters)
             {
                 converter.NativeUnitSystem = unitSystem;
                 // Each converter starts at the default unit of the log's own unit system.
@@ -79,9 +81,9 @@ namespace DRARENEX
             }
         }
 
-        private HEMFEJDLHOEKNOKPKEKGBHGCCFBPEIOLGDKJ GetConverter(ColumnType type)
+        private IUnitConverter GetConverter(ColumnType type)
         {
-            return columnRegistry.CFPMDLDHBNOHNGCKNFGKFDBDNJLJEEHHODIG()[type].GetConverter();
+            return columnRegistry.GetColumnInfos()[type].GetConverter();
         }
     }
 }

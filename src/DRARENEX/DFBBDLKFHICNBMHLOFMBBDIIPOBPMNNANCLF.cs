@@ -1,4 +1,6 @@
 using System;
+using SeismicLog;
+
 namespace DRARENEX
 {
 	
@@ -6,22 +8,22 @@ namespace DRARENEX
 	/// Carries the row just queued by the table so RowAdded handlers can read it before it is
 	/// merged.
 	/// </summary>
-	public class DFBBDLKFHICNBMHLOFMBBDIIPOBPMNNANCLF : EventArgs
+	public class RowAddedEventArgs : EventArgs
 	{
-		private FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL row;
+		private ILogRow row;
 
-		public DFBBDLKFHICNBMHLOFMBBDIIPOBPMNNANCLF(FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL row)
+		public RowAddedEventArgs(ILogRow row)
 		{
 			HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
 			SetRow(row);
 		}
 
-		public FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL NIMCPDDCJGOEALDOKIPAIAHCFCCEKDHAPONA()
+		public ILogRow NIMCPDDCJGOEALDOKIPAIAHCFCCEKDHAPONA()
 		{
 			return row;
 		}
 
-		private void SetRow(FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL value)
+		private void SetRow(ILogRow value)
 		{
 			row = value;
 		}

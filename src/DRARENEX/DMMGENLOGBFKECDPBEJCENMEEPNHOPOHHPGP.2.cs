@@ -4,34 +4,36 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using static DRARENEX.DMMGENLOGBFKECDPBEJCENMEEPNHOPOHHPGP;
+using static SeismicLog.Columns.ColumnInfoProvider;
+using DRARENEX;
+using SeismicLog.Numerics;
 
-namespace DRARENEX
+namespace SeismicLog.Columns
 {
-	public partial class DMMGENLOGBFKECDPBEJCENMEEPNHOPOHHPGP :
-		DEHBCOCNJINCGNAKKGHKKOAENOECCIFPBGJB
+	public partial class ColumnInfoProvider :
+		ColumnInfoProviderBase
 	{
-		private partial class BGLLPNEHKGIOLHGBDFHOEKAHAJOINMDCOFHG :
-			NJGKAPEIGJPMCKLNNBFPNHJEFCOBGFHPJPEF, KFNOLOMBDBLDNIIFGMCHLCDHCBODLMKGLFOD, FHEENEDKHDLMGNDJNDHJFNEICFDOCGFHMIPJ, FIFMECHFLOKBKGDHBGNBKGDIKEBELPOFNOIF, IEquatable<FHEENEDKHDLMGNDJNDHJFNEICFDOCGFHMIPJ>, IComparable<KFNOLOMBDBLDNIIFGMCHLCDHCBODLMKGLFOD>
+		private partial class ColumnInfo :
+			ColumnInfoBase, IValueType, IColumnInfo, IMeasurable, IEquatable<IColumnInfo>, IComparable<IValueType>
 		{
-			public FHEENEDKHDLMGNDJNDHJFNEICFDOCGFHMIPJ ParentInfo { [MethodImpl(MethodImplOptions.NoInlining)] get { return KFFPGJPLNLGKMAFEMHEAFPHABKNBPNLICGFN; } [MethodImpl(MethodImplOptions.NoInlining)] private set { KFFPGJPLNLGKMAFEMHEAFPHABKNBPNLICGFN = value; } }
-			public ColumnTypeRel ParentRel { [MethodImpl(MethodImplOptions.NoInlining)] get { return KPMFKLDEHIFDGANDAGNJCINEBMEJEFBKGPKI; } [MethodImpl(MethodImplOptions.NoInlining)] private set { KPMFKLDEHIFDGANDAGNJCINEBMEJEFBKGPKI = value; } }
+			public IColumnInfo ParentInfo { [MethodImpl(MethodImplOptions.NoInlining)] get { return parentInfo; } [MethodImpl(MethodImplOptions.NoInlining)] private set { parentInfo = value; } }
+			public ColumnTypeRel ParentRel { [MethodImpl(MethodImplOptions.NoInlining)] get { return parentRel; } [MethodImpl(MethodImplOptions.NoInlining)] private set { parentRel = value; } }
 
-			public override IDictionary<EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC, FOKHOPEMHHHMCFCALLKOAFEGBDCPNIDMGNJG> UnitParams { [MethodImpl(MethodImplOptions.NoInlining)] get { return JNNONBGDKIINDNDJBCKKAEEKFINLAJEPLPIM; } }
-			public ColumnType RootColumn { [MethodImpl(MethodImplOptions.NoInlining)] get { return KMACODPHMBGKEEPLGGAHEFLCPNBLEEPOBOEP; } [MethodImpl(MethodImplOptions.NoInlining)] private set { KMACODPHMBGKEEPLGGAHEFLCPNBLEEPOBOEP = value; } }
-			public FHEENEDKHDLMGNDJNDHJFNEICFDOCGFHMIPJ RootColumnInfo { [MethodImpl(MethodImplOptions.NoInlining)] get { return PCGMGKJLPNLKNOKFMPAKMFIDAHPDEPEBJKEJ; } [MethodImpl(MethodImplOptions.NoInlining)] private set { PCGMGKJLPNLKNOKFMPAKMFIDAHPDEPEBJKEJ = value; } }
+			public override IDictionary<IUnit, PrecisionValue> UnitParams { [MethodImpl(MethodImplOptions.NoInlining)] get { return unitParams; } }
+			public ColumnType RootColumn { [MethodImpl(MethodImplOptions.NoInlining)] get { return rootColumn; } [MethodImpl(MethodImplOptions.NoInlining)] private set { rootColumn = value; } }
+			public IColumnInfo RootColumnInfo { [MethodImpl(MethodImplOptions.NoInlining)] get { return rootColumnInfo; } [MethodImpl(MethodImplOptions.NoInlining)] private set { rootColumnInfo = value; } }
 
-			public override string UnitHandlerKey { [MethodImpl(MethodImplOptions.NoInlining)] get { return AFAKOGEPBGLICLANEOKLKJOFFMIGECEEMKFD; } }
-			public override IList<ColumnType> RequiredColumns { [MethodImpl(MethodImplOptions.NoInlining)] get { return FCFIBNCEBAIHOHHMMNEJFMMCCNABEFFNBNJB; } }
+			public override string UnitHandlerKey { [MethodImpl(MethodImplOptions.NoInlining)] get { return unitHandlerKey; } }
+			public override IList<ColumnType> RequiredColumns { [MethodImpl(MethodImplOptions.NoInlining)] get { return columnTypes; } }
 			public override UnitType UnitType { [MethodImpl(MethodImplOptions.NoInlining)] get { return EnglishUnit.UnitType; } }
 			public override string ValueTypeKey { [MethodImpl(MethodImplOptions.NoInlining)] get { return OJNLAHHBEOFGEODCHMCKNACBLBCKKLMBJCLF.CFAFNLCJJKOIBMDJMBEGBKLIBHBFPECKLHFA(ColumnType); } }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public override float GetNativeValue(FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL row)
+			public override float GetNativeValue(ILogRow row)
 			{
 				// A row whose log type has no entry for this column yields NaN instead of
 				// throwing, and the cached index is left untouched.
-				if (!row.LogType.AFLACMAOMMKPOBEMGBCDNNGDMGPKAMFCHBEA().ContainsKey(ColumnType))
+				if (!row.LogType.GetColumnIndices().ContainsKey(ColumnType))
 				{
 					return float.NaN;
 				}
@@ -39,27 +41,27 @@ namespace DRARENEX
 				// comes from a different log type instance, so rows of one log type skip the
 				// dictionary lookup. The comparison is by reference, so an equal but distinct log
 				// type still refreshes the cache.
-				if ((object)row.LogType != (object)KOOAOJCKMDCLOHMKHPBCFMDGKCJAAANAOCGE)
+				if ((object)row.LogType != (object)state)
 				{
-					KOOAOJCKMDCLOHMKHPBCFMDGKCJAAANAOCGE = row.LogType;
-					NGDHLDAOJHFOIKMELPJAONIKHKODCDJBJJLJ = KOOAOJCKMDCLOHMKHPBCFMDGKCJAAANAOCGE.AFLACMAOMMKPOBEMGBCDNNGDMGPKAMFCHBEA()[ColumnType];
+					state = row.LogType;
+					index = state.GetColumnIndices()[ColumnType];
 				}
-				return row[NGDHLDAOJHFOIKMELPJAONIKHKODCDJBJJLJ];
+				return row[index];
 			}
 
 			/// <summary>
 			/// Any of the four relative lists triggers InitializeRelatives on first access, so
 			/// reading one fills them all.
 			/// </summary>
-			public IList<ColumnType> Children { [MethodImpl(MethodImplOptions.NoInlining)] get { if (EPOPHNDJLBBNOFDIFEAOPHJDIMHFEFHEPELE == null) {InitializeRelatives();} return EPOPHNDJLBBNOFDIFEAOPHJDIMHFEFHEPELE; } }
-			public IList<FHEENEDKHDLMGNDJNDHJFNEICFDOCGFHMIPJ> ChildrenInfo { [MethodImpl(MethodImplOptions.NoInlining)] get { if (EPOPHNDJLBBNOFDIFEAOPHJDIMHFEFHEPELE == null) {InitializeRelatives();} return PHLDNLJIGIFPPGKPFKMFNOKKJGOGHBCAFDEP; } }
-			public IList<ColumnType> Descendants { [MethodImpl(MethodImplOptions.NoInlining)] get { if (EPOPHNDJLBBNOFDIFEAOPHJDIMHFEFHEPELE == null) {InitializeRelatives();} return KBOELNNJABEAILEGDAGFOFDPPMEADPPFIEGI; } }
-			public IList<FHEENEDKHDLMGNDJNDHJFNEICFDOCGFHMIPJ> DescendantsInfo { [MethodImpl(MethodImplOptions.NoInlining)] get { if (EPOPHNDJLBBNOFDIFEAOPHJDIMHFEFHEPELE == null) {InitializeRelatives();} return AFCIBLFHGLFPJHNMKODBFOCHIKOLAGKJGAOM; } }
+			public IList<ColumnType> Children { [MethodImpl(MethodImplOptions.NoInlining)] get { if (childColumnTypes == null) {InitializeRelatives();} return childColumnTypes; } }
+			public IList<IColumnInfo> ChildrenInfo { [MethodImpl(MethodImplOptions.NoInlining)] get { if (childColumnTypes == null) {InitializeRelatives();} return childColumnInfos; } }
+			public IList<ColumnType> Descendants { [MethodImpl(MethodImplOptions.NoInlining)] get { if (childColumnTypes == null) {InitializeRelatives();} return derivedColumnTypes; } }
+			public IList<IColumnInfo> DescendantsInfo { [MethodImpl(MethodImplOptions.NoInlining)] get { if (childColumnTypes == null) {InitializeRelatives();} return derivedColumnInfos; } }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			private void InitializeRelatives()
 			{
-				Func<FHEENEDKHDLMGNDJNDHJFNEICFDOCGFHMIPJ, bool> thisIsAncestor = null;
+				Func<IColumnInfo, bool> thisIsAncestor = null;
 				// The lambda refers to itself, so it is declared as null first and assigned
 				// afterwards. It walks up ParentInfo until a column with no parent; a cycle in
 				// parent links would recurse without end.
@@ -69,13 +71,13 @@ namespace DRARENEX
 				// list doubles as the "initialized" flag checked by the four getters. All four
 				// lists are read-only snapshots of the column set at first access; columns
 				// registered later do not appear.
-				PHLDNLJIGIFPPGKPFKMFNOKKJGOGHBCAFDEP = MOJPGOGCAPPDGIPFGGAOHNFOFABDKGIILMMM.CFPMDLDHBNOHNGCKNFGKFDBDNJLJEEHHODIG().Values.Where(ci =>
+				childColumnInfos = provider.GetColumnInfos().Values.Where(ci =>
 					this == ci.ParentInfo).ToList().AsReadOnly();
-				EPOPHNDJLBBNOFDIFEAOPHJDIMHFEFHEPELE = PHLDNLJIGIFPPGKPFKMFNOKKJGOGHBCAFDEP.Select(ci =>
+				childColumnTypes = childColumnInfos.Select(ci =>
 					ci.ColumnType).ToList().AsReadOnly();
-				AFCIBLFHGLFPJHNMKODBFOCHIKOLAGKJGAOM = MOJPGOGCAPPDGIPFGGAOHNFOFABDKGIILMMM.CFPMDLDHBNOHNGCKNFGKFDBDNJLJEEHHODIG().Values.Where(ci =>
+				derivedColumnInfos = provider.GetColumnInfos().Values.Where(ci =>
 					thisIsAncestor.Invoke(ci)).ToList().AsReadOnly();
-				KBOELNNJABEAILEGDAGFOFDPPMEADPPFIEGI = AFCIBLFHGLFPJHNMKODBFOCHIKOLAGKJGAOM.Select(ci =>
+				derivedColumnTypes = derivedColumnInfos.Select(ci =>
 					ci.ColumnType).ToList().AsReadOnly();
 			}
 
@@ -84,11 +86,11 @@ namespace DRARENEX
 			/// false.
 			/// </summary>
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public bool Equals(FHEENEDKHDLMGNDJNDHJFNEICFDOCGFHMIPJ other) => this.ColumnType == other.ColumnType;
+			public bool Equals(IColumnInfo other) => this.ColumnType == other.ColumnType;
 		}
 
 		private partial class ShearWaveColumnInfo :
-			BGLLPNEHKGIOLHGBDFHOEKAHAJOINMDCOFHG, KFNOLOMBDBLDNIIFGMCHLCDHCBODLMKGLFOD, FHEENEDKHDLMGNDJNDHJFNEICFDOCGFHMIPJ, LHBNBBNHHBDFENMIDHEOLCJBFNDADGBOEFNP, IEquatable<FHEENEDKHDLMGNDJNDHJFNEICFDOCGFHMIPJ>, IComparable<KFNOLOMBDBLDNIIFGMCHLCDHCBODLMKGLFOD>, FIFMECHFLOKBKGDHBGNBKGDIKEBELPOFNOIF
+			ColumnInfo, IValueType, IColumnInfo, LHBNBBNHHBDFENMIDHEOLCJBFNDADGBOEFNP, IEquatable<IColumnInfo>, IComparable<IValueType>, IMeasurable
 		{
 			/// <summary>
 			/// A child column reads and writes the log through its ShearWaveColumnInfo parent, so
@@ -97,13 +99,13 @@ namespace DRARENEX
 			/// </summary>
 			private HMEKNBIDJPJLIJFFCMOCPFLMKCMLJJBAHNCM _log { [MethodImpl(MethodImplOptions.NoInlining)] get { if (ParentInfo is ShearWaveColumnInfo parent) {return parent._log;} return this._logBackingVariable; } [MethodImpl(MethodImplOptions.NoInlining)] set { if (ParentInfo is ShearWaveColumnInfo parent) {parent._log = value;} this._logBackingVariable = value; } }
 			private int _index;
-			private DMMGENLOGBFKECDPBEJCENMEEPNHOPOHHPGP _outer;
-			private Func<KFNOLOMBDBLDNIIFGMCHLCDHCBODLMKGLFOD, HEMFEJDLHOEKNOKPKEKGBHGCCFBPEIOLGDKJ> _converterFactory;
+			private ColumnInfoProvider _outer;
+			private Func<IValueType, IUnitConverter> _converterFactory;
 			private HMEKNBIDJPJLIJFFCMOCPFLMKCMLJJBAHNCM _logBackingVariable;
 			protected IDictionary<int, LHBNBBNHHBDFENMIDHEOLCJBFNDADGBOEFNP> _childColumns;
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public ShearWaveColumnInfo(JLKKNFDAKKPHDIIMBFPIGBPAPPJFGDLKMLMI init, DMMGENLOGBFKECDPBEJCENMEEPNHOPOHHPGP ci, Func<KFNOLOMBDBLDNIIFGMCHLCDHCBODLMKGLFOD, HEMFEJDLHOEKNOKPKEKGBHGCCFBPEIOLGDKJ> converterFactory) : base(init, ci, converterFactory)
+			public ShearWaveColumnInfo(ColumnDefinition init, ColumnInfoProvider ci, Func<IValueType, IUnitConverter> converterFactory) : base(init, ci, converterFactory)
 			{
 				// -1 is the index for a column built by these constructors; per-offset children
 				// receive their index from a constructor that takes one.
@@ -114,9 +116,22 @@ namespace DRARENEX
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public ShearWaveColumnInfo(ColumnType colType, BGLLPNEHKGIOLHGBDFHOEKAHAJOINMDCOFHG parent, ColumnTypeRel rel, string title, DMMGENLOGBFKECDPBEJCENMEEPNHOPOHHPGP ci, Func<KFNOLOMBDBLDNIIFGMCHLCDHCBODLMKGLFOD, HEMFEJDLHOEKNOKPKEKGBHGCCFBPEIOLGDKJ> converterFactory) : base(colType, parent, rel, title, ci, converterFactory)
+			public ShearWaveColumnInfo(ColumnType colType, ColumnInfo parent, ColumnTypeRel rel, string title, ColumnInfoProvider ci, Func<IValueType, IUnitConverter> converterFactory) : base(colType, parent, rel, title, ci, converterFactory)
 			{
 				this._index = -1;
+				this._outer = ci;
+				this._converterFactory = converterFactory;
+				this._childColumns = new Dictionary<int, LHBNBBNHHBDFENMIDHEOLCJBFNDADGBOEFNP>();
+			}
+
+			/// <summary>
+			/// The column of one velocity index: a unit-conversion child of the shear-wave column,
+			/// so its name comes from the log for that index.
+			/// </summary>
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			public ShearWaveColumnInfo(ShearWaveColumnInfo parent, int index, string title, ColumnInfoProvider ci, Func<IValueType, IUnitConverter> converterFactory) : base(parent.ColumnType, parent, ColumnTypeRel.ConvUnits, title, ci, converterFactory)
+			{
+				this._index = index;
 				this._outer = ci;
 				this._converterFactory = converterFactory;
 				this._childColumns = new Dictionary<int, LHBNBBNHHBDFENMIDHEOLCJBFNDADGBOEFNP>();
@@ -136,7 +151,7 @@ namespace DRARENEX
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public override float GetNativeValue(FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL row)
+			public override float GetNativeValue(ILogRow row)
 			{
 				// Rows from any other kind of log yield NaN, and the shared log is left unchanged.
 				if (!(row.Log is HMEKNBIDJPJLIJFFCMOCPFLMKCMLJJBAHNCM log))
@@ -149,18 +164,18 @@ namespace DRARENEX
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public IEnumerable<KFNOLOMBDBLDNIIFGMCHLCDHCBODLMKGLFOD> GetVelocityValueTypes(HMEKNBIDJPJLIJFFCMOCPFLMKCMLJJBAHNCM log)
+			public IEnumerable<IValueType> GetVelocityValueTypes(HMEKNBIDJPJLIJFFCMOCPFLMKCMLJJBAHNCM log)
 			{
 				// Unlike GetShearWaveVelocities, a null log here throws when the count is read.
 				_log = log;
-				var valueTypes = new List<KFNOLOMBDBLDNIIFGMCHLCDHCBODLMKGLFOD>();
+				var valueTypes = new List<IValueType>();
 				// One value type is produced per index up to the count the log reports, for
 				// example three entries for indices 0, 1 and 2 when the count is 3.
 				for (var i = 0; i < _log.ECFLIDAPIBCKLLMILHKOEFJDEMKPJGHKKFEJ(); i++)
 				{
 					if (_childColumns.ContainsKey(i))
 					{
-						valueTypes.Add((KFNOLOMBDBLDNIIFGMCHLCDHCBODLMKGLFOD) _childColumns[i]);
+						valueTypes.Add((IValueType) _childColumns[i]);
 					}
 					else
 					{

@@ -3,22 +3,22 @@ using System.Collections.Generic;
 using Fennoro.Log.Data;
 using System.Runtime.CompilerServices;
 
-namespace DRARENEX {
-    public partial class DMMGENLOGBFKECDPBEJCENMEEPNHOPOHHPGP : DEHBCOCNJINCGNAKKGHKKOAENOECCIFPBGJB
+namespace SeismicLog.Columns {
+    public partial class ColumnInfoProvider : ColumnInfoProviderBase
     {
         public interface
         LHBNBBNHHBDFENMIDHEOLCJBFNDADGBOEFNP :
-            KFNOLOMBDBLDNIIFGMCHLCDHCBODLMKGLFOD
+            IValueType
         {
             IEnumerable<float[]>
             GetShearWaveVelocities(
                 HMEKNBIDJPJLIJFFCMOCPFLMKCMLJJBAHNCM log
             );
 
-            KFNOLOMBDBLDNIIFGMCHLCDHCBODLMKGLFOD
+            IValueType
             GetVelocityValueType(int index);
 
-            IEnumerable<KFNOLOMBDBLDNIIFGMCHLCDHCBODLMKGLFOD>
+            IEnumerable<IValueType>
             GetVelocityValueTypes(HMEKNBIDJPJLIJFFCMOCPFLMKCMLJJBAHNCM log);
         }
 
@@ -30,7 +30,7 @@ namespace DRARENEX {
 
             float
             NDCJGNMDKDPADFPKGFGFHIOFFJGLCOAPHCIG(ColumnTypeRel parentRel,
-            FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL sample, int index);
+            ILogRow sample, int index);
 
             int
             ECFLIDAPIBCKLLMILHKOEFJDEMKPJGHKKFEJ();
@@ -39,11 +39,11 @@ namespace DRARENEX {
         }
 
         private partial class
-        ShearWaveColumnInfo : BGLLPNEHKGIOLHGBDFHOEKAHAJOINMDCOFHG,
+        ShearWaveColumnInfo : ColumnInfo,
             LHBNBBNHHBDFENMIDHEOLCJBFNDADGBOEFNP
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public KFNOLOMBDBLDNIIFGMCHLCDHCBODLMKGLFOD GetVelocityValueType(int index) {
+            public IValueType GetVelocityValueType(int index) {
                 // With no log attached there are no per-index columns, so this column stands for
                 // every index.
                 if (_log == null)
@@ -60,7 +60,7 @@ namespace DRARENEX {
                 {
                     return
                         new
-                        DMMGENLOGBFKECDPBEJCENMEEPNHOPOHHPGP.ShearWaveColumnInfo(
+                        ColumnInfoProvider.ShearWaveColumnInfo(
                             this,
                             index,
                             _log.GGOFOJDAHKNGCKKPGOECJFNLNFGIFJHMKLNO(index),
@@ -109,16 +109,16 @@ namespace DRARENEX {
         /// </summary>
         public class
         NamedColumnInfo :
-            NJGKAPEIGJPMCKLNNBFPNHJEFCOBGFHPJPEF
+            ColumnInfoBase
         {
-            private FHEENEDKHDLMGNDJNDHJFNEICFDOCGFHMIPJ _baseColInfo;
+            private IColumnInfo _baseColInfo;
 
             private string _name;
 
-            private Func<FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL, float>
+            private Func<ILogRow, float>
             _valueGetter;
 
-            public FHEENEDKHDLMGNDJNDHJFNEICFDOCGFHMIPJ BaseColumnInfo {
+            public IColumnInfo BaseColumnInfo {
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 get { return _baseColInfo; }
             }
@@ -128,8 +128,21 @@ namespace DRARENEX {
             /// </summary>
             [MethodImpl(MethodImplOptions.NoInlining)]
             public NamedColumnInfo(
-                FHEENEDKHDLMGNDJNDHJFNEICFDOCGFHMIPJ baseColInfo, string name
+                IColumnInfo baseColInfo, string name
             ) : this(baseColInfo, name, null) { }
+
+            /// <summary>
+            /// Converters are those of the wrapped column.
+            /// </summary>
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            public NamedColumnInfo(
+                IColumnInfo baseColInfo, string name,
+                Func<ILogRow, float> valueGetter
+            ) : base(valueType => baseColInfo.GetConverter()) {
+                _baseColInfo = baseColInfo;
+                _name = name;
+                _valueGetter = valueGetter;
+            }
 
             public override string Name {
                 [MethodImpl(MethodImplOptions.NoInlining)]
@@ -170,7 +183,7 @@ namespace DRARENEX {
                 get { return _baseColInfo.Parent; }
             }
 
-            public FHEENEDKHDLMGNDJNDHJFNEICFDOCGFHMIPJ ParentInfo {
+            public IColumnInfo ParentInfo {
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 get {
                     return _baseColInfo.ParentInfo;
@@ -192,7 +205,7 @@ namespace DRARENEX {
                 }
             }
 
-            public IList<FHEENEDKHDLMGNDJNDHJFNEICFDOCGFHMIPJ> ChildrenInfo {
+            public IList<IColumnInfo> ChildrenInfo {
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 get {
                     return
@@ -208,7 +221,7 @@ namespace DRARENEX {
                 }
             }
 
-            public IList<FHEENEDKHDLMGNDJNDHJFNEICFDOCGFHMIPJ> DescendantsInfo {
+            public IList<IColumnInfo> DescendantsInfo {
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 get {
                     return
@@ -221,14 +234,14 @@ namespace DRARENEX {
                 get { return _baseColInfo.RootColumn; }
             }
 
-            public FHEENEDKHDLMGNDJNDHJFNEICFDOCGFHMIPJ RootColumnInfo {
+            public IColumnInfo RootColumnInfo {
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 get { return _baseColInfo.RootColumnInfo; }
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             public bool
-            Equals(FHEENEDKHDLMGNDJNDHJFNEICFDOCGFHMIPJ other) {
+            Equals(IColumnInfo other) {
                 // Two named columns match when their wrapped columns are equal, or when one wraps
                 // Fluorescence and the other Fluorescence2, and only if the names are also equal.
                 if (other is NamedColumnInfo) {
@@ -259,12 +272,12 @@ namespace DRARENEX {
             public override bool
             Equals(object other) {
                 // Anything that is not a column description compares as unequal.
-                return this.Equals(other as FHEENEDKHDLMGNDJNDHJFNEICFDOCGFHMIPJ);
+                return this.Equals(other as IColumnInfo);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             public override float
-            GetNativeValue(FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL sample) {
+            GetNativeValue(ILogRow sample) {
                 // A supplied getter replaces the wrapped column's value lookup entirely.
                 return (_valueGetter != null) ?
                     _valueGetter(sample) :
@@ -295,7 +308,7 @@ namespace DRARENEX {
                 }
             }
 
-            public override EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC
+            public override IUnit
             EnglishUnit {
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 get {
@@ -304,18 +317,18 @@ namespace DRARENEX {
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public override EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC
+            public override IUnit
             GetDefaultUnit(UnitSystem unitSystem) {
                 return _baseColInfo.GetDefaultUnit(unitSystem);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             public override bool
-            IsAvailableForLog(KPOMIJACMDLIHNJMOKFACJEDIGOMGJIMIGMG log) {
+            IsAvailableForLog(ILog log) {
                 // Available only when the wrapped column is available and the log records this
                 // alias as the name for that column.
                 return _baseColInfo.IsAvailableForLog(log) &&
-                    (log.EGOPJAOCALIGJNCOIAPKCJAAMBNGOPOLLIHB(_baseColInfo) ==
+                    (log.GetValueTypeTitle(_baseColInfo) ==
                     this._name);
             }
 

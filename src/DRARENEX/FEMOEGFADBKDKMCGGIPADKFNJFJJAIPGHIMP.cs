@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using Fennoro.Log.Data;
+using SeismicLog;
 
 namespace DRARENEX
 {
@@ -10,12 +11,12 @@ namespace DRARENEX
     public class
     ValueTypeEventArgs : EventArgs
     {
-        public KFNOLOMBDBLDNIIFGMCHLCDHCBODLMKGLFOD
+        public IValueType
         ValueType { get; private set; }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ValueTypeEventArgs(
-            KFNOLOMBDBLDNIIFGMCHLCDHCBODLMKGLFOD valueType
+            IValueType valueType
         ) {
             this.ValueType = valueType;
         }

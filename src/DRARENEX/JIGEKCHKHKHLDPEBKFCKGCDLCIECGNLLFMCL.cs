@@ -1,5 +1,7 @@
 using System.IO;
 using System.Runtime.CompilerServices;
+using SeismicLog;
+
 namespace DRARENEX
 {
 	/// <summary>
@@ -9,13 +11,13 @@ namespace DRARENEX
 	{
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void HPFGFJBEGDPPHONFFHHCPLIADCDHJJMJNMPN(this PLBKOMHFADAKCMNJJDIPKEDFNJLMHHHKMNOP data, StreamWriter writer, float from) => 
-                data.HPFGFJBEGDPPHONFFHHCPLIADCDHJJMJNMPN(
+		public static void WriteRange(this IRangeWriter data, StreamWriter writer, float from) => 
+                data.WriteRange(
                     writer, from, float.NaN);
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void OFELNPKKFGGKKFJKIJGCAKDDCFIBMAOEDPFJ(this PLBKOMHFADAKCMNJJDIPKEDFNJLMHHHKMNOP data, StreamWriter writer, float from, bool option) => 
-                data.OFELNPKKFGGKKFJKIJGCAKDDCFIBMAOEDPFJ(
+		public static void WriteRows(this IRangeWriter data, StreamWriter writer, float from, bool option) => 
+                data.WriteRows(
                     writer, from, float.NaN, option);
 	}
 }

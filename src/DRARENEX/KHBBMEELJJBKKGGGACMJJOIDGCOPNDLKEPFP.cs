@@ -1,3 +1,5 @@
+using SeismicLog;
+
 namespace DRARENEX
 {
 	using System;
@@ -7,7 +9,7 @@ namespace DRARENEX
 	/// Event data pairing a text value with a kind; both are set once in the constructor and have
 	/// no setters, so listeners only read them.
 	/// </summary>
-	public class KHBBMEELJJBKKGGGACMJJOIDGCOPNDLKEPFP : EventArgs
+	public class CustomUnitEntryChangedEventArgs : EventArgs
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string KGFLCAOLEMBDFNBMOLCMAILBLNMJKIMPGDNK()
@@ -16,13 +18,13 @@ namespace DRARENEX
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC GCPBKNFEMCHFONFACPKMJFGFDBPHIJLLOJFK()
+		public IUnit GCPBKNFEMCHFONFACPKMJFGFDBPHIJLLOJFK()
 		{
 			return this.kind;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public KHBBMEELJJBKKGGGACMJJOIDGCOPNDLKEPFP(string text, EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC kind)
+		public CustomUnitEntryChangedEventArgs(string text, IUnit kind)
 		{
 			// This static call runs before either field is assigned.
 			HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
@@ -32,6 +34,6 @@ namespace DRARENEX
 
 		private string text;
 
-		private EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC kind;
+		private IUnit kind;
 	}
 }

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using SeismicLog;
 
 namespace DRARENEX
 {
@@ -11,18 +12,18 @@ namespace DRARENEX
 	/// Rows are queued by any caller and merged lazily into a read-only snapshot kept sorted by X,
 	/// dropping rows below the start X.
 	/// </summary>
-	public class LJPIGGEMODKPJIDDAEIAPIACMBJLDAGJFPHK : PLIOGPENHGGGNAANGMPCJGPLEPKCNDKBBOLH
+	public class LJPIGGEMODKPJIDDAEIAPIACMBJLDAGJFPHK : IRowStore
 	{
-		private BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE.MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL> pendingRows = new BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE.MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL>();
+		private BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE.MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<ILogRow> pendingRows = new BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE.MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<ILogRow>();
 		private volatile int merging;
 		private ManualResetEvent mergeDone = new ManualResetEvent(false);
 		private volatile float startX = float.NaN;
-		private IList<FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL> rows = new List<FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL>().AsReadOnly();
-		private readonly BFEJACNGGPGGNJLBBBMBIHNGKDNLBHKFNNLE rowFinder;
-		private KPOMIJACMDLIHNJMOKFACJEDIGOMGJIMIGMG log;
-		public event EventHandler<DFBBDLKFHICNBMHLOFMBBDIIPOBPMNNANCLF> RowAdded;
+		private IList<ILogRow> rows = new List<ILogRow>().AsReadOnly();
+		private readonly IRowLocator rowFinder;
+		private ILog log;
+		public event EventHandler<RowAddedEventArgs> RowAdded;
 
-		public LJPIGGEMODKPJIDDAEIAPIACMBJLDAGJFPHK(BFEJACNGGPGGNJLBBBMBIHNGKDNLBHKFNNLE rowFinder)
+		public LJPIGGEMODKPJIDDAEIAPIACMBJLDAGJFPHK(IRowLocator rowFinder)
 		{
 			HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
 			if (rowFinder == null)
@@ -33,7 +34,7 @@ namespace DRARENEX
 		/// <summary>
 		/// The log can be attached only once; a second call throws.
 		/// </summary>
-		public LJPIGGEMODKPJIDDAEIAPIACMBJLDAGJFPHK DOCNGFIPIMLEDDJHDCCBGAMNLOLNHBIONOAM(KPOMIJACMDLIHNJMOKFACJEDIGOMGJIMIGMG log)
+		public LJPIGGEMODKPJIDDAEIAPIACMBJLDAGJFPHK DOCNGFIPIMLEDDJHDCCBGAMNLOLNHBIONOAM(ILog log)
 		{
 			if (log == null)
 				throw new ArgumentNullException(nameof(log));
@@ -43,9 +44,9 @@ namespace DRARENEX
 			return this;
 		}
 
-		protected virtual void LCMJOACCAHOGMBKPIPDHAHPGDIKOPHMOFJCL(DFBBDLKFHICNBMHLOFMBBDIIPOBPMNNANCLF e)
+		protected virtual void LCMJOACCAHOGMBKPIPDHAHPGDIKOPHMOFJCL(RowAddedEventArgs e)
 		{
-			EventHandler<DFBBDLKFHICNBMHLOFMBBDIIPOBPMNNANCLF> handler = RowAdded;
+			EventHandler<RowAddedEventArgs> handler = RowAdded;
 			if (handler != null)
 				handler(this, e);
 		}
@@ -54,23 +55,23 @@ namespace DRARENEX
 		/// The X column index comes from the log, so the log must be attached first. A row with NaN
 		/// X is rejected because it could not be placed in sorted order.
 		/// </summary>
-		public void GEODEEOBCDHPAMKNBPHBBNFNHFDCGKOCBJPD(List<float> newData)
+		public void AddRow(List<float> newData)
 		{
-			int xColumn = log.GLPNODEGLOBCKLJGOLBEEKHFAMMLMBAGHGNO().AFLACMAOMMKPOBEMGBCDNNGDMGPKAMFCHBEA()[log.MIEHPKPIIAEKIAALHAIEFKHCPOHBFBDCDKMP().NHJDBCOPKAEPNPFDFBIKLHKPIDJNKCJNEHHC()];
+			int xColumn = log.GetFormat().GetColumnIndices()[log.GetTypeInfo().GetDepthColumn()];
 			if (float.IsNaN(newData[xColumn]))
 				throw new InvalidOperationException();
 
-			FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL row = new LogDataRow(newData.AsReadOnly(), log);
+			ILogRow row = new LogDataRow(newData.AsReadOnly(), log);
 			pendingRows.JCFBDOAIGBHLDOOAMIIHDONMNCEAEALFOHPJ(row);
 			// Raised before the row is merged, so handlers that read the rows merge it themselves.
-			LCMJOACCAHOGMBKPIPDHAHPGDIKOPHMOFJCL(new DFBBDLKFHICNBMHLOFMBBDIIPOBPMNNANCLF(row));
+			LCMJOACCAHOGMBKPIPDHAHPGDIKOPHMOFJCL(new RowAddedEventArgs(row));
 		}
 
 		/// <summary>
 		/// Takes effect on the next read, which trims rows below this value; NaN means no lower
 		/// bound.
 		/// </summary>
-		public void KBIKLLFKMBEADIKOFFMABBKJAJCEOPANLFIK(float x)
+		public void AddValue(float x)
 		{
 			startX = x;
 		}
@@ -79,38 +80,38 @@ namespace DRARENEX
 		/// Merges only when rows are pending or the snapshot still starts below the start X,
 		/// otherwise returns the current snapshot unchanged.
 		/// </summary>
-		public IList<FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL> NGIPNKAHMBJBCFDFAPAPNDKDICLKGNLCHPNJ()
+		public IList<ILogRow> GetRows()
 		{
 			float start = startX;
-			IList<FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL> current = rows;
+			IList<ILogRow> current = rows;
 			if (!pendingRows.FHIMKCBMMLEGMADDLBFMJGIOOEIGEGEGALEN() || !float.IsNaN(start) && current.Count > 0 && current[0].X < start)
 				MergePendingRows();
 			return rows;
 		}
 
-		public KPOMIJACMDLIHNJMOKFACJEDIGOMGJIMIGMG LGEOKEOADOKHOCFMEIJMHHKJEIOLDLDJINCK()
+		public ILog GetLog()
 		{
 			return log;
 		}
 
-		public bool IDBPKCIJOBGLAINPBMFLFLODIALOPIGAOJMG(KPOMIJACMDLIHNJMOKFACJEDIGOMGJIMIGMG other)
+		public bool IsCompatibleWith(ILog other)
 		{
 			if (other == null)
 				return false;
 			// Reference comparison: logs with different column definitions objects never match
 			// even when their contents agree.
-			if ((object)log.GLPNODEGLOBCKLJGOLBEEKHFAMMLMBAGHGNO() != (object)other.GLPNODEGLOBCKLJGOLBEEKHFAMMLMBAGHGNO())
+			if ((object)log.GetFormat() != (object)other.GetFormat())
 				return false;
 
-			IList<FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL> ownRows = NGIPNKAHMBJBCFDFAPAPNDKDICLKGNLCHPNJ();
-			IList<FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL> otherRows = other.NGIPNKAHMBJBCFDFAPAPNDKDICLKGNLCHPNJ();
+			IList<ILogRow> ownRows = GetRows();
+			IList<ILogRow> otherRows = other.GetRows();
 			if (ownRows.Count != otherRows.Count)
 				return false;
 
 			for (int rowIndex = 0; rowIndex < ownRows.Count; rowIndex++)
 			{
-				FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL ownRow = ownRows[rowIndex];
-				FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL otherRow = otherRows[rowIndex];
+				ILogRow ownRow = ownRows[rowIndex];
+				ILogRow otherRow = otherRows[rowIndex];
 				if (ownRow.Count != otherRow.Count)
 					return false;
 
@@ -140,14 +141,14 @@ namespace DRARENEX
 
 			try
 			{
-				IList<FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL> current = rows;
-				List<FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL> merged;
+				IList<ILogRow> current = rows;
+				List<ILogRow> merged;
 
 				if (current.Count > 0 && current[0].X < startX)
 				{
 					// The nearest row may lie just below startX, so step past it; e.g. rows 1, 2,
 					// 3 with startX 2.5 give nearest index 1, first kept index 2.
-					int firstKept = rowFinder.GDMBGHNBHEIPLLNLOKIJFDAOHHPLANJLJHDJ(current, startX);
+					int firstKept = rowFinder.FindRowIndex(current, startX);
 					if (current[firstKept].X < startX)
 						firstKept++;
 
@@ -157,7 +158,7 @@ namespace DRARENEX
 					}
 					else
 					{
-						merged = new List<FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL>(current.Count - firstKept + 5);
+						merged = new List<ILogRow>(current.Count - firstKept + 5);
 						merged.AddRange(current.Skip(firstKept));
 					}
 				}
@@ -166,7 +167,7 @@ namespace DRARENEX
 					merged = current.ToList();
 				}
 
-				FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL row;
+				ILogRow row;
 				// Each pending row is inserted into the private copy, so readers keep seeing the
 				// old snapshot until the swap below.
 				while ((row = pendingRows.ENFDBKPACBPGHFMJIINOPMGAMPEDPBOCLBJM()) != null)
@@ -183,7 +184,7 @@ namespace DRARENEX
 			}
 		}
 
-		private void InsertRow(List<FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL> table, FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL row)
+		private void InsertRow(List<ILogRow> table, ILogRow row)
 		{
 			// Rows below the start X are discarded instead of merged.
 			if (!float.IsNaN(startX) && row.X < startX)
@@ -195,8 +196,8 @@ namespace DRARENEX
 				return;
 			}
 
-			int nearest = rowFinder.GDMBGHNBHEIPLLNLOKIJFDAOHHPLANJLJHDJ(table, row.X);
-			FFIMPGLJCPKHMEBEGCLKALDAOIKGILEDKCDL nearestRow = table[nearest];
+			int nearest = rowFinder.FindRowIndex(table, row.X);
+			ILogRow nearestRow = table[nearest];
 			// A row with the same X replaces the existing one, so X stays unique in the table.
 			if (row.X > nearestRow.X)
 				table.Insert(nearest + 1, row);

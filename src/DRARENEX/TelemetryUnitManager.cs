@@ -2,6 +2,8 @@ using Fennoro.Log.Data;
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using SeismicLog;
+using SeismicLog.Numerics;
 
 namespace DRARENEX
 {
@@ -9,19 +11,19 @@ namespace DRARENEX
     /// Keeps the units of registered readings in step with the unit settings and raises UnitChanged
     /// after each settings change.
     /// </summary>
-    public class TelemetryUnitManager : OKKJAENIJKLFJJJALJPOIAFIAIGBMIBENNLE
+    public class TelemetryUnitManager : IUnitService
     {
-        public event EventHandler<ENNCNLDJILGNALEJGKKNHKHEEHPIHFJELONC> UnitChanged;
+        public event EventHandler<FennoroSettingsEventArgs> UnitChanged;
 
-        private List<HEMFEJDLHOEKNOKPKEKGBHGCCFBPEIOLGDKJ> registeredTelemetry;
+        private List<IUnitConverter> registeredTelemetry;
 
-        private readonly HBJBDBOGFMLIIPFEBPLEHBKMOFBKGMGJHCDI unitSettings;
+        private readonly IUnitSettings unitSettings;
 
-        public TelemetryUnitManager(HBJBDBOGFMLIIPFEBPLEHBKMOFBKGMGJHCDI settings)
+        public TelemetryUnitManager(IUnitSettings settings)
         {
             HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
 
-            registeredTelemetry = new List<HEMFEJDLHOEKNOKPKEKGBHGCCFBPEIOLGDKJ>();
+            registeredTelemetry = new List<IUnitConverter>();
             unitSettings = settings;
 
             // The handlers stay subscribed for the life of the settings object, because nothing
@@ -35,14 +37,14 @@ namespace DRARENEX
             unitSettings.DefaultColumnSpecifiedUnitChanged += OnSpecifiedUnitChanged;
         }
 
-        public bool IsCustomUnit(FIFMECHFLOKBKGDHBGNBKGDIKEBELPOFNOIF valueType, UnitSystem unitSystem)
+        public bool HasConversion(IMeasurable valueType, UnitSystem unitSystem)
         {
             // A unit counts as custom whenever the selected unit differs from the default for the
             // given system, whether it came from a custom entry or a specified unit.
             return !(unitSettings.GetUnit(valueType) == valueType.GetDefaultUnit(unitSystem));
         }
 
-        public float GetConversionFactor(FIFMECHFLOKBKGDHBGNBKGDIKEBELPOFNOIF valueType, UnitSystem unitSystem)
+        public float GetConversionFactor(IMeasurable valueType, UnitSystem unitSystem)
         {
             return GetConversionFactor(valueType, valueType.GetDefaultUnit(unitSystem));
         }
@@ -51,24 +53,24 @@ namespace DRARENEX
         /// Returns the factor that converts a value from sourceUnit into the unit currently
         /// selected for the type.
         /// </summary>
-        public float GetConversionFactor(FIFMECHFLOKBKGDHBGNBKGDIKEBELPOFNOIF valueType, EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC sourceUnit)
+        public float GetConversionFactor(IMeasurable valueType, IUnit sourceUnit)
         {
-            return (float)sourceUnit.PCFCDNCLKIDDMIBMMHMOOMAFBFJANJBMBDBD(unitSettings.GetUnit(valueType));
+            return (float)sourceUnit.GetConversionFactor(unitSettings.GetUnit(valueType));
         }
 
-        public float GetIncrement(KFNOLOMBDBLDNIIFGMCHLCDHCBODLMKGLFOD valueType)
+        public float GetDisplayFactor(IValueType valueType)
         {
             var currentUnitSelection = unitSettings.GetUnit(valueType);
-            FOKHOPEMHHHMCFCALLKOAFEGBDCPNIDMGNJG unitParam = null;
+            PrecisionValue unitParam = null;
 
             // A type with no parameters for the selected unit gets a fixed step of 10.
             if (valueType.UnitParams.TryGetValue(currentUnitSelection, out unitParam))
             {
                 // An explicit step, meaning any non-NaN value, overrides the step worked out from
                 // precision.
-                if (!double.IsNaN(unitParam.EDGEKAFPHIMJKOIANAPLBPLBHKKGKDMEIDJF()))
+                if (!double.IsNaN(unitParam.GetValue()))
                 {
-                    return (float)unitParam.EDGEKAFPHIMJKOIANAPLBPLBHKKGKDMEIDJF();
+                    return (float)unitParam.GetValue();
                 }
                 return PrecisionToIncrement(unitParam.Precision);
             }
@@ -76,7 +78,7 @@ namespace DRARENEX
             return 10;
         }
 
-        public void Register(HEMFEJDLHOEKNOKPKEKGBHGCCFBPEIOLGDKJ telemetry)
+        public void RegisterConverter(IUnitConverter telemetry)
         {
             // Registering the same reading twice is a no-op, so it is never updated twice per
             // change.
@@ -85,10 +87,10 @@ namespace DRARENEX
                 return;
             }
 
-            EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC unit;
+            IUnit unit;
             // A custom unit keyed by the type's handler key is used first. If there is none, the
             // unit comes from the settings for this type.
-            if (!((IDictionary<string, EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC>)unitSettings.CustomUnits).TryGetValue(telemetry.ValueType.UnitHandlerKey, out unit))
+            if (!((IDictionary<string, IUnit>)unitSettings.CustomUnits).TryGetValue(telemetry.ValueType.UnitHandlerKey, out unit))
             {
                 unit = unitSettings.GetUnit(telemetry.ValueType);
             }
@@ -99,7 +101,7 @@ namespace DRARENEX
             registeredTelemetry.Add(telemetry);
         }
 
-        public void Unregister(HEMFEJDLHOEKNOKPKEKGBHGCCFBPEIOLGDKJ telemetry)
+        public void UnregisterConverter(IUnitConverter telemetry)
         {
             registeredTelemetry.Remove(telemetry);
         }
@@ -113,11 +115,11 @@ namespace DRARENEX
             return (float)(1.0 * 100 * Math.Pow(10, -precision));
         }
 
-        protected virtual void OnUnitChanged(ENNCNLDJILGNALEJGKKNHKHEEHPIHFJELONC e)
+        protected virtual void OnUnitChanged(FennoroSettingsEventArgs e)
         {
             // Units are pushed to every affected reading before listeners are told. Listeners can
             // then rely on CurrentUnit already holding the new unit.
-            foreach (HEMFEJDLHOEKNOKPKEKGBHGCCFBPEIOLGDKJ tele in registeredTelemetry)
+            foreach (IUnitConverter tele in registeredTelemetry)
             {
                 if (e.UnitHasChanged(tele.ValueType))
                 {
@@ -132,17 +134,17 @@ namespace DRARENEX
             }
         }
 
-        void OnSpecifiedUnitChanged(object sender, EBOEAJFFJMOBEDNJLEOEBCMMJMFADDMDHPAM e)
+        void OnSpecifiedUnitChanged(object sender, UnitTypeChange e)
         {
             OnUnitChanged(new TypeSpecifiedUnitChangedArgs(e, unitSettings));
         }
 
-        void OnSpecifiedUnitChanged(object sender, EIJFHPEBONGIMCKBBIFBMIGBAHNLJGPFANEA e)
+        void OnSpecifiedUnitChanged(object sender, ColumnUnitChange e)
         {
             OnUnitChanged(new ColumnSpecifiedUnitChangedArgs(e, unitSettings));
         }
 
-        void OnCustomUnitEntryChanged(object sender, KHBBMEELJJBKKGGGACMJJOIDGCOPNDLKEPFP e)
+        void OnCustomUnitEntryChanged(object sender, CustomUnitEntryChangedEventArgs e)
         {
             OnUnitChanged(new CustomUnitEntryChangedArgs(e, unitSettings));
         }
@@ -152,18 +154,18 @@ namespace DRARENEX
             OnUnitChanged(new CustomUnitsClearingArgs(unitSettings));
         }
 
-        void OnDefaultUnitTypeChanged(object sender, BALIKHFOFNOGGALGJABICOAJCPMNFNFGGFAH e)
+        void OnDefaultUnitTypeChanged(object sender, UnitSystemChange e)
         {
             OnUnitChanged(new DefaultUnitTypeChangedArgs(unitSettings));
         }
 
         #region Event Args
-        private class CustomUnitEntryChangedArgs : ENNCNLDJILGNALEJGKKNHKHEEHPIHFJELONC
+        private class CustomUnitEntryChangedArgs : FennoroSettingsEventArgs
         {
-            private KHBBMEELJJBKKGGGACMJJOIDGCOPNDLKEPFP entryArgs;
+            private CustomUnitEntryChangedEventArgs entryArgs;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public CustomUnitEntryChangedArgs(KHBBMEELJJBKKGGGACMJJOIDGCOPNDLKEPFP args, HBJBDBOGFMLIIPFEBPLEHBKMOFBKGMGJHCDI settings)
+            public CustomUnitEntryChangedArgs(CustomUnitEntryChangedEventArgs args, IUnitSettings settings)
                 : base(settings)
             {
                 HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
@@ -177,88 +179,88 @@ namespace DRARENEX
                 entryArgs = args;
             }
 
-            public override bool UnitHasChanged(FIFMECHFLOKBKGDHBGNBKGDIKEBELPOFNOIF valueType)
+            public override bool UnitHasChanged(IMeasurable valueType)
             {
                 // Only readings whose handler key matches the edited entry are affected, and only
                 // if the resolved unit actually differs.
                 return this.entryArgs.KGFLCAOLEMBDFNBMOLCMAILBLNMJKIMPGDNK() == valueType.UnitHandlerKey && !(this.GetOldUnit(valueType) == this.GetNewUnit(valueType));
             }
 
-            public override EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC GetOldUnit(FIFMECHFLOKBKGDHBGNBKGDIKEBELPOFNOIF valueType)
+            public override IUnit GetOldUnit(IMeasurable valueType)
             {
                 // A null previous entry means the key had no custom unit, so the default for the
                 // current system is treated as the old unit.
-                return this.entryArgs.GCPBKNFEMCHFONFACPKMJFGFDBPHIJLLOJFK() ?? valueType.GetDefaultUnit(this.KOEPNDCMJKFHFJNMLLALOMGNLJDMPCOCDDPF.DefaultUnitType);
+                return this.entryArgs.GCPBKNFEMCHFONFACPKMJFGFDBPHIJLLOJFK() ?? valueType.GetDefaultUnit(this.settings.DefaultUnitType);
             }
         }
 
-        private class CustomUnitsClearingArgs : ENNCNLDJILGNALEJGKKNHKHEEHPIHFJELONC
+        private class CustomUnitsClearingArgs : FennoroSettingsEventArgs
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public CustomUnitsClearingArgs(HBJBDBOGFMLIIPFEBPLEHBKMOFBKGMGJHCDI settings)
+            public CustomUnitsClearingArgs(IUnitSettings settings)
                 : base(settings)
             {
                 HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
             }
 
-            public override bool UnitHasChanged(FIFMECHFLOKBKGDHBGNBKGDIKEBELPOFNOIF valueType)
+            public override bool UnitHasChanged(IMeasurable valueType)
             {
                 // Only types that had a custom unit before the clear can change. This relies on
                 // Clearing being raised while the entries still exist.
-                return this.KOEPNDCMJKFHFJNMLLALOMGNLJDMPCOCDDPF.CustomUnits.ContainsKey(valueType) && !(this.GetOldUnit(valueType) == this.GetNewUnit(valueType));
+                return this.settings.CustomUnits.ContainsKey(valueType) && !(this.GetOldUnit(valueType) == this.GetNewUnit(valueType));
             }
 
-            public override EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC GetOldUnit(FIFMECHFLOKBKGDHBGNBKGDIKEBELPOFNOIF valueType)
+            public override IUnit GetOldUnit(IMeasurable valueType)
             {
-                if (!this.KOEPNDCMJKFHFJNMLLALOMGNLJDMPCOCDDPF.CustomUnits.ContainsKey(valueType))
+                if (!this.settings.CustomUnits.ContainsKey(valueType))
                 {
-                    return valueType.GetDefaultUnit(this.KOEPNDCMJKFHFJNMLLALOMGNLJDMPCOCDDPF.DefaultUnitType);
+                    return valueType.GetDefaultUnit(this.settings.DefaultUnitType);
                 }
-                return this.KOEPNDCMJKFHFJNMLLALOMGNLJDMPCOCDDPF.CustomUnits[valueType];
+                return this.settings.CustomUnits[valueType];
             }
         }
 
-        private class DefaultUnitTypeChangedArgs : ENNCNLDJILGNALEJGKKNHKHEEHPIHFJELONC
+        private class DefaultUnitTypeChangedArgs : FennoroSettingsEventArgs
         {
             private UnitSystem previousUnitSystem;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public DefaultUnitTypeChangedArgs(HBJBDBOGFMLIIPFEBPLEHBKMOFBKGMGJHCDI settings)
+            public DefaultUnitTypeChangedArgs(IUnitSettings settings)
                 : base(settings)
             {
                 HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
 
                 // The previous system is taken to be the opposite of the current one, so this
                 // assumes only two systems exist and that the event fires after the switch. If
-                // DefaultUnitType is Customary, the old system is reported as SI, and Customary is
+                // DefaultUnitType is English, the old system is reported as Metric, and English is
                 // reported for anything else.
-                this.previousUnitSystem = settings.DefaultUnitType is UnitSystem.Customary ? UnitSystem.SI : UnitSystem.Customary;
+                this.previousUnitSystem = settings.DefaultUnitType is UnitSystem.English ? UnitSystem.Metric : UnitSystem.English;
             }
 
-            public override bool UnitHasChanged(FIFMECHFLOKBKGDHBGNBKGDIKEBELPOFNOIF valueType)
+            public override bool UnitHasChanged(IMeasurable valueType)
             {
                 // Types with a custom unit ignore a change of unit system, because their custom
                 // unit still applies.
-                return !this.KOEPNDCMJKFHFJNMLLALOMGNLJDMPCOCDDPF.CustomUnits.ContainsKey(valueType) && !(this.GetOldUnit(valueType) == this.GetNewUnit(valueType));
+                return !this.settings.CustomUnits.ContainsKey(valueType) && !(this.GetOldUnit(valueType) == this.GetNewUnit(valueType));
             }
 
-            public override EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC GetOldUnit(FIFMECHFLOKBKGDHBGNBKGDIKEBELPOFNOIF valueType)
+            public override IUnit GetOldUnit(IMeasurable valueType)
             {
-                if (!this.KOEPNDCMJKFHFJNMLLALOMGNLJDMPCOCDDPF.CustomUnits.ContainsKey(valueType))
+                if (!this.settings.CustomUnits.ContainsKey(valueType))
                 {
                     return valueType.GetDefaultUnit(this.previousUnitSystem);
                 }
-                return this.KOEPNDCMJKFHFJNMLLALOMGNLJDMPCOCDDPF.CustomUnits[valueType];
+                return this.settings.CustomUnits[valueType];
             }
         }
 
-        private class TypeSpecifiedUnitChangedArgs : ENNCNLDJILGNALEJGKKNHKHEEHPIHFJELONC
+        private class TypeSpecifiedUnitChangedArgs : FennoroSettingsEventArgs
         {
-            private EBOEAJFFJMOBEDNJLEOEBCMMJMFADDMDHPAM changeArgs;
+            private UnitTypeChange changeArgs;
             private Fennoro.Log.Data.UnitSystem unitSystem;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public TypeSpecifiedUnitChangedArgs(EBOEAJFFJMOBEDNJLEOEBCMMJMFADDMDHPAM args, HBJBDBOGFMLIIPFEBPLEHBKMOFBKGMGJHCDI settings)
+            public TypeSpecifiedUnitChangedArgs(UnitTypeChange args, IUnitSettings settings)
                 : base(settings)
             {
                 HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
@@ -267,16 +269,16 @@ namespace DRARENEX
                 this.unitSystem = settings.DefaultUnitType;
             }
 
-            public override bool UnitHasChanged(FIFMECHFLOKBKGDHBGNBKGDIKEBELPOFNOIF valueType)
+            public override bool UnitHasChanged(IMeasurable valueType)
             {
                 // A value type tied to a column whose unit was set explicitly keeps that column
                 // unit, so a change to the unit for its type never applies to it.
-                var telemetryCell = valueType as FHEENEDKHDLMGNDJNDHJFNEICFDOCGFHMIPJ;
+                var telemetryCell = valueType as IColumnInfo;
 
                 if (telemetryCell != null)
                 {
                     ColumnType columnType = telemetryCell.RootColumn;
-                    if (this.KOEPNDCMJKFHFJNMLLALOMGNLJDMPCOCDDPF.HasSpecifiedUnit(columnType))
+                    if (this.settings.HasSpecifiedUnit(columnType))
                     {
                         return false;
                     }
@@ -284,47 +286,47 @@ namespace DRARENEX
 
                 // A change only counts when the event's old and new units differ. If they are
                 // equal, no reading is touched even though the event fired.
-                return this.changeArgs.GJCDLIFHKPFIOCBECNHAEEACJOKLAGMDODEO == valueType.UnitType && !(this.changeArgs.BOLOKOHLOGEMBKKFFNGJOKAKIKFAPOCJDLEP == this.changeArgs.JPCOGDJGLDNHPFBNHLDFNHLFMLNEAALMNOAJ);
+                return this.changeArgs.UnitType == valueType.UnitType && !(this.changeArgs.OldUnit == this.changeArgs.NewUnit);
             }
 
-            public override EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC GetOldUnit(FIFMECHFLOKBKGDHBGNBKGDIKEBELPOFNOIF valueType)
+            public override IUnit GetOldUnit(IMeasurable valueType)
             {
-                if (this.changeArgs.GJCDLIFHKPFIOCBECNHAEEACJOKLAGMDODEO == valueType.UnitType)
+                if (this.changeArgs.UnitType == valueType.UnitType)
                 {
                     // A null old unit means the type had no specified unit before, so the default
                     // for the system active at construction time stands in.
-                    return this.changeArgs.BOLOKOHLOGEMBKKFFNGJOKAKIKFAPOCJDLEP ?? valueType.GetDefaultUnit(this.unitSystem);
+                    return this.changeArgs.OldUnit ?? valueType.GetDefaultUnit(this.unitSystem);
                 }
 
-                if (!this.KOEPNDCMJKFHFJNMLLALOMGNLJDMPCOCDDPF.CustomUnits.ContainsKey(valueType))
+                if (!this.settings.CustomUnits.ContainsKey(valueType))
                 {
                     return valueType.GetDefaultUnit(this.unitSystem);
                 }
-                return this.KOEPNDCMJKFHFJNMLLALOMGNLJDMPCOCDDPF.CustomUnits[valueType];
+                return this.settings.CustomUnits[valueType];
             }
 
-            public override EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC GetNewUnit(FIFMECHFLOKBKGDHBGNBKGDIKEBELPOFNOIF valueType)
+            public override IUnit GetNewUnit(IMeasurable valueType)
             {
                 // A null new unit means the specified unit was removed. The base lookup then
                 // supplies whatever unit now applies from the settings.
-                if (this.changeArgs.GJCDLIFHKPFIOCBECNHAEEACJOKLAGMDODEO == valueType.UnitType &&
-                    this.changeArgs.JPCOGDJGLDNHPFBNHLDFNHLFMLNEAALMNOAJ != null)
+                if (this.changeArgs.UnitType == valueType.UnitType &&
+                    this.changeArgs.NewUnit != null)
                 {
-                    return this.changeArgs.JPCOGDJGLDNHPFBNHLDFNHLFMLNEAALMNOAJ;
+                    return this.changeArgs.NewUnit;
                 }
 
                 return base.GetNewUnit(valueType);
             }
         }
 
-        private class ColumnSpecifiedUnitChangedArgs : ENNCNLDJILGNALEJGKKNHKHEEHPIHFJELONC
+        private class ColumnSpecifiedUnitChangedArgs : FennoroSettingsEventArgs
         {
-            private EIJFHPEBONGIMCKBBIFBMIGBAHNLJGPFANEA changeArgs;
+            private ColumnUnitChange changeArgs;
             private Fennoro.Log.Data.UnitSystem unitSystem;
-            private HBJBDBOGFMLIIPFEBPLEHBKMOFBKGMGJHCDI unitSettings;
+            private IUnitSettings unitSettings;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public ColumnSpecifiedUnitChangedArgs(EIJFHPEBONGIMCKBBIFBMIGBAHNLJGPFANEA args, HBJBDBOGFMLIIPFEBPLEHBKMOFBKGMGJHCDI settings)
+            public ColumnSpecifiedUnitChangedArgs(ColumnUnitChange args, IUnitSettings settings)
                 : base(settings)
             {
                 HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
@@ -334,49 +336,49 @@ namespace DRARENEX
                 this.unitSettings = settings;
             }
 
-            public override bool UnitHasChanged(FIFMECHFLOKBKGDHBGNBKGDIKEBELPOFNOIF valueType)
+            public override bool UnitHasChanged(IMeasurable valueType)
             {
                 // Only column cells can be affected by a column unit change. Every other value
                 // type reports no change.
-                if (!(valueType is FHEENEDKHDLMGNDJNDHJFNEICFDOCGFHMIPJ))
+                if (!(valueType is IColumnInfo))
                 {
                     return false;
                 }
 
-                ColumnType columnType = (valueType as FHEENEDKHDLMGNDJNDHJFNEICFDOCGFHMIPJ).RootColumn;
-                return this.changeArgs.GJCDLIFHKPFIOCBECNHAEEACJOKLAGMDODEO == columnType && !(this.changeArgs.BOLOKOHLOGEMBKKFFNGJOKAKIKFAPOCJDLEP == this.changeArgs.JPCOGDJGLDNHPFBNHLDFNHLFMLNEAALMNOAJ);
+                ColumnType columnType = (valueType as IColumnInfo).RootColumn;
+                return this.changeArgs.ColumnType == columnType && !(this.changeArgs.OldUnit == this.changeArgs.NewUnit);
             }
 
-            public override EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC GetOldUnit(FIFMECHFLOKBKGDHBGNBKGDIKEBELPOFNOIF valueType)
+            public override IUnit GetOldUnit(IMeasurable valueType)
             {
                 // Any unit specified for this value type takes precedence, and the event's old
                 // unit is used first when it is non-null.
                 if (this.unitSettings.HasSpecifiedUnit(valueType))
                 {
-                    return this.changeArgs.BOLOKOHLOGEMBKKFFNGJOKAKIKFAPOCJDLEP ?? this.unitSettings.GetSpecifiedUnit(valueType);
+                    return this.changeArgs.OldUnit ?? this.unitSettings.GetSpecifiedUnit(valueType);
                 }
 
                 // The null-conditional gives null for value types that are not column cells, so
                 // the comparison fails for them and they fall through to the custom or default
                 // unit.
-                if (this.changeArgs.GJCDLIFHKPFIOCBECNHAEEACJOKLAGMDODEO == (valueType as FHEENEDKHDLMGNDJNDHJFNEICFDOCGFHMIPJ)?.RootColumn)
+                if (this.changeArgs.ColumnType == (valueType as IColumnInfo)?.RootColumn)
                 {
-                    return this.changeArgs.BOLOKOHLOGEMBKKFFNGJOKAKIKFAPOCJDLEP ??  valueType.GetDefaultUnit(this.unitSystem);
+                    return this.changeArgs.OldUnit ??  valueType.GetDefaultUnit(this.unitSystem);
                 }
 
-                if (!this.KOEPNDCMJKFHFJNMLLALOMGNLJDMPCOCDDPF.CustomUnits.ContainsKey(valueType))
+                if (!this.settings.CustomUnits.ContainsKey(valueType))
                 {
                     return valueType.GetDefaultUnit(this.unitSystem);
                 }
-                return this.KOEPNDCMJKFHFJNMLLALOMGNLJDMPCOCDDPF.CustomUnits[valueType];
+                return this.settings.CustomUnits[valueType];
             }
 
-            public override EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC GetNewUnit(FIFMECHFLOKBKGDHBGNBKGDIKEBELPOFNOIF valueType)
+            public override IUnit GetNewUnit(IMeasurable valueType)
             {
-                if (this.changeArgs.GJCDLIFHKPFIOCBECNHAEEACJOKLAGMDODEO == (valueType as FHEENEDKHDLMGNDJNDHJFNEICFDOCGFHMIPJ)?.RootColumn &&
-                    this.changeArgs.JPCOGDJGLDNHPFBNHLDFNHLFMLNEAALMNOAJ != null)
+                if (this.changeArgs.ColumnType == (valueType as IColumnInfo)?.RootColumn &&
+                    this.changeArgs.NewUnit != null)
                 {
-                    return this.changeArgs.JPCOGDJGLDNHPFBNHLDFNHLFMLNEAALMNOAJ;
+                    return this.changeArgs.NewUnit;
                 }
 
                 return base.GetNewUnit(valueType);

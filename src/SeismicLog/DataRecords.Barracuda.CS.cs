@@ -11,19 +11,19 @@ namespace SeismicLog
     using System.Linq;
     using System.Globalization;
 
-    public class FieldLogExporter : IFieldLogWriter
+    public class FieldLogExporter : ILogDataWriter
     {
         // Generate some CSV files from the recording logs
 
-        private readonly DataRecords dataRecords;
+        private readonly IRowLocator dataRecords;
 
-        public FieldLogExporter(DataRecords dataRecords)
+        public FieldLogExporter(IRowLocator dataRecords)
         {
             if (dataRecords == null) { throw new ArgumentNullException(); }
             this.dataRecords = dataRecords;
         }
 
-        public void WriteFieldOutput(StreamWriter stream, IEnumerable<ITypedMeasurementConverter> converters)
+        public void WriteHeader(StreamWriter stream, IEnumerable<IUnitConverter> converters)
         {
             var conv = from c in converters select $"{c.ValueType.Name} ({c.CurrentUnit.Symbol})";
             // The micro sign is replaced with 'u' and "Bar" with "Psi" only in header text; row
@@ -31,38 +31,38 @@ namespace SeismicLog
             stream.WriteLine(string.Join("\t", conv.ToArray()).Replace('μ','u').Replace("Bar","Psi"));
         }
 
-        public void WriteLogFieldOutput(StreamWriter stream, IEnumerable<ITypedMeasurementConverter> converters, FieldLog log)
+        public void WritePreamble(StreamWriter stream, IEnumerable<IUnitConverter> converters, ILog log)
         {
             // Names come from the log's own value type rather than the converter's type name, so
             // headers match the log's naming.
-            var conv = from c in converters select $"{log.GetValueType(c.ValueType)} ({c.CurrentUnit.Symbol})";
+            var conv = from c in converters select $"{log.GetValueTypeTitle(c.ValueType)} ({c.CurrentUnit.Symbol})";
             stream.WriteLine(string.Join("\t", conv.ToArray()).Replace('μ','u').Replace("Bar","Psi"));
         }
 
-        public void WriteLogRows(StreamWriter stream, FieldLog log, float from, float to, IEnumerable<ITypedMeasurementConverter> converters)
+        public void WriteRange(StreamWriter stream, ILog log, float from, float to, IEnumerable<IUnitConverter> converters)
         {
             // Current culture affects the decimal separator, so output from this overload differs
             // between machines.
-            WriteLogRows(stream, log, from, to, converters, CultureInfo.CurrentCulture);
+            WriteRange(stream, log, from, to, converters, CultureInfo.CurrentCulture);
         }
 
-        public void WriteLogRows(StreamWriter stream, FieldLog log, float from, float to, IEnumerable<ITypedMeasurementConverter> converters, IFormatProvider formatProvider)
+        public void WriteRange(StreamWriter stream, ILog log, float from, float to, IEnumerable<IUnitConverter> converters, IFormatProvider formatProvider)
         {
             if (stream == null) { throw new ArgumentNullException(nameof(stream)); }
             // Rows are taken filled forwards so each line carries a value in every column, and
             // with no rows nothing is written or flushed.
-            IList<FieldLogRow> data = log.GetRowsFilledForwards();
+            IList<ILogRow> data = log.GetRowsFilledForwards();
             if (data.Count == 0) { return; }
             int start = 0;
             int stop = data.Count - 1;
             // NaN means no bound, so the range falls back to the first or last row.
             if (!float.IsNaN(from))
             {
-                start = dataRecords.GetRowIndex(data, from);
+                start = dataRecords.FindRowIndex(data, from);
             }
             if (!float.IsNaN(to))
             {
-                stop = dataRecords.GetRowIndex(data, to);
+                stop = dataRecords.FindRowIndex(data, to);
             }
             // Both ends are inclusive; if the index for "to" is below the index for "from", no
             // lines are written.
@@ -74,20 +74,20 @@ namespace SeismicLog
             stream.Flush();
         }
 
-        public void WriteGasLogRows(StreamWriter stream, FieldLog log, float from, float to, IEnumerable<ITypedMeasurementConverter> converters, IFormatProvider formatProvider, bool GasColumns)
+        public void WriteRows(StreamWriter stream, ILog log, float from, float to, IEnumerable<IUnitConverter> converters, IFormatProvider formatProvider, bool GasColumns)
         {
             if (stream == null) { throw new ArgumentNullException(nameof(stream)); }
-            IList<FieldLogRow> data = log.GetRowsFilledForwards();
+            IList<ILogRow> data = log.GetRowsFilledForwards();
             if (data.Count == 0) { return; }
             int start = 0;
             int stop = data.Count - 1;
             if (!float.IsNaN(from))
             {
-                start = dataRecords.GetRowIndex(data, from);
+                start = dataRecords.FindRowIndex(data, from);
             }
             if (!float.IsNaN(to))
             {
-                stop = dataRecords.GetRowIndex(data, to);
+                stop = dataRecords.FindRowIndex(data, to);
             }
 
             var GasValueTypeKeys = new string[] { FieldLog.COLUMN_HC_A, FieldLog.COLUMN_HC_B, FieldLog.COLUMN_HC_C, FieldLog.COLUMN_HC_D, FieldLog.COLUMN_HC_E, FieldLog.COLUMN_HC_F, FieldLog.COLUMN_HC_G, FieldLog.COLUMN_HC_H };

@@ -3,6 +3,7 @@ namespace SeismicLog {
     using System.Drawing.Imaging;
     using System.Windows.Forms;
     using Fennoro.Log.Data;
+    using SeismicLog.Events;
     
     /// <summary>
     /// Gives conversion factors and keeps track of the converters in use.
@@ -26,16 +27,16 @@ namespace SeismicLog {
         
         void UnregisterConverter(IUnitConverter p0);
         
-        event EventHandler<UnitChangedEventArgs> UnitChanged;
+        event EventHandler<FennoroSettingsEventArgs> UnitChanged;
     }
     
     public interface IValueTypeHolder {
         /// <summary>
         /// Subscriptions are per log; call StopUpdates with the same log and handler.
         /// </summary>
-        void RequestUpdates(ILog p0, EventHandler<ValueTypeChangedEventArgs> handler);
+        void RequestUpdates(ILog p0, EventHandler<LogValueTypeChangedEventArgs> handler);
         
-        void StopUpdates(ILog p0, EventHandler<ValueTypeChangedEventArgs> handler);
+        void StopUpdates(ILog p0, EventHandler<LogValueTypeChangedEventArgs> handler);
         
         IValueType ValueType {
             get;

@@ -2,6 +2,7 @@ namespace SeismicLog {
     using System;
     using System.Collections;
     using System.Collections.Generic;
+    using DRARENEX;
     using Fennoro.Log.Data;
     
     /// <summary>

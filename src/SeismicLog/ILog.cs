@@ -1,6 +1,7 @@
 namespace SeismicLog {
     using System;
     using System.Collections.Generic;
+    using DRARENEX;
     using Fennoro.Log.Data;
     
     /// <summary>
@@ -23,7 +24,7 @@ namespace SeismicLog {
         
         String GetValueTypeTitle(IValueType p0);
         
-        event EventHandler<ValueTypeTitleChangedEventArgs> ValueTypeTitleChanged;
+        event EventHandler<ValueTypeEventArgs> ValueTypeTitleChanged;
         
         /// <summary>
         /// Tells whether the other log can be shown or combined with this one.

@@ -3,6 +3,7 @@ namespace SeismicLog {
     using System.Drawing.Imaging;
     using System.Windows.Forms;
     using Fennoro.Log.Data;
+    using SeismicLog.Events;
     
     /// <summary>
     /// A view bound to one log that reports when its shown value type changes.
@@ -13,6 +14,6 @@ namespace SeismicLog {
             set;
         }
         
-        event EventHandler<ValueTypeChangedEventArgs> ValueTypeChanged;
+        event EventHandler<LogValueTypeChangedEventArgs> ValueTypeChanged;
     }
 }

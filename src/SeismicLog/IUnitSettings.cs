@@ -2,6 +2,7 @@ namespace SeismicLog {
     using System;
     using System.Drawing.Imaging;
     using System.Windows.Forms;
+    using DRARENEX;
     using Fennoro.Log.Data;
     
     /// <summary>
@@ -14,11 +15,11 @@ namespace SeismicLog {
             set;
         }
         
-        event EventHandler<DefaultUnitTypeChangedEventArgs> DefaultUnitTypeChanged;
+        event EventHandler<UnitSystemChange> DefaultUnitTypeChanged;
         
-        event EventHandler<TypeSpecifiedUnitChangedEventArgs> DefaultTypeSpecifiedUnitChanged;
+        event EventHandler<UnitTypeChange> DefaultTypeSpecifiedUnitChanged;
         
-        event EventHandler<ColumnSpecifiedUnitChangedEventArgs> DefaultColumnSpecifiedUnitChanged;
+        event EventHandler<ColumnUnitChange> DefaultColumnSpecifiedUnitChanged;
         
         ICustomUnitCollection CustomUnits {
             get;

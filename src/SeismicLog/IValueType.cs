@@ -5,6 +5,8 @@ namespace SeismicLog {
     using System.Windows.Forms;
     using Fennoro.Log.Data;
     using Fennoro.Log.Data.CustomDataSets;
+    using SeismicLog.Events;
+    using SeismicLog.Numerics;
     
     /// <summary>
     /// A kind of value that can be shown and converted for a log; ordering uses IComparable.
@@ -18,7 +20,7 @@ namespace SeismicLog {
             get;
         }
         
-        IDictionary<IUnit, UnitParameters> UnitParams {
+        IDictionary<IUnit, PrecisionValue> UnitParams {
             get;
         }
         
@@ -37,9 +39,9 @@ namespace SeismicLog {
         /// <summary>
         /// Pair each request with StopUpdatesForLog using the same log and handler.
         /// </summary>
-        void RequestUpdatesForLog(ILog p0, EventHandler<ValueTypeChangedEventArgs> handler);
+        void RequestUpdatesForLog(ILog p0, EventHandler<LogValueTypeChangedEventArgs> handler);
         
-        void StopUpdatesForLog(ILog p0, EventHandler<ValueTypeChangedEventArgs> handler);
+        void StopUpdatesForLog(ILog p0, EventHandler<LogValueTypeChangedEventArgs> handler);
         
         String RtfReference {
             get;

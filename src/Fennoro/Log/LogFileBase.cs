@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using DRARENEX;
 using Fennoro.Log.Data;
+using SeismicLog;
 
 namespace Fennoro.Log
 {
@@ -8,7 +10,7 @@ namespace Fennoro.Log
     /// This is the class which represents the file. This class
     /// holds the header, log stuff and the table containing the values
     /// </summary>
-    public abstract class LogFileBase : ILogFile
+    public abstract class LogFileBase : ILog
     {
 
         #region Implementation derived methods
@@ -17,7 +19,7 @@ namespace Fennoro.Log
         /// The factory is handed this instance before the constructor finishes, so it must not rely
         /// on anything a subclass sets up later. A null table is rejected.
         /// </summary>
-        protected LogFileBase(Func<ILogFile, LogDataTable> dataTableFactory)
+        protected LogFileBase(Func<ILog, IRowStore> dataTableFactory)
         {
             dataTable = dataTableFactory(this);
             if (dataTable == null)
@@ -33,7 +35,7 @@ namespace Fennoro.Log
         /// The definition can be set only once. A second call throws, even when it passes the same
         /// definition.
         /// </summary>
-        protected void SetDefinition(LogDefinition definition)
+        protected void SetDefinition(ILogFormat definition)
         {
             if (definition == null)
             {
@@ -49,7 +51,7 @@ namespace Fennoro.Log
 
         #endregion
         #region Properties
-        public IList<ILogDataRow> GetRows()
+        public IList<ILogRow> GetRows()
         {
             return dataTable.GetRows();
         }
@@ -79,6 +81,11 @@ namespace Fennoro.Log
             return "";
         }
 
+        public string GetFileName()
+        {
+            return System.IO.Path.GetFileName(filePath);
+        }
+
         public virtual string FilePath
         {
             get
@@ -91,7 +98,7 @@ namespace Fennoro.Log
             }
         }
 
-        public LogDefinition GetDefinition()
+        public ILogFormat GetFormat()
         {
             return definition;
         }
@@ -108,12 +115,12 @@ namespace Fennoro.Log
             }
         }
 
-        public GeneralSection GetGeneral()
+        public ILogTypeInfo GetTypeInfo()
         {
             return definition.General;
         }
 
-        public ILogFile GetSecondaryLog()
+        public ILog GetSecondaryLog()
         {
             return secondaryLog;
         }
@@ -122,7 +129,7 @@ namespace Fennoro.Log
         /// Passing the current secondary log again does nothing and raises no event. Passing null
         /// detaches it.
         /// </summary>
-        public void SetSecondaryLog(ILogFile log)
+        public void SetSecondaryLog(ILog log)
         {
             if(log == secondaryLog)
             {
@@ -130,7 +137,7 @@ namespace Fennoro.Log
             }
             // A secondary log must use the same x column as this log. Otherwise it is refused
             // before any handler is changed.
-            if(log != null && log.GetGeneral().GetXColumn() != GetGeneral().GetXColumn())
+            if(log != null && log.GetTypeInfo().GetDepthColumn() != GetTypeInfo().GetDepthColumn())
             {
                 throw new InvalidOperationException(EncodedStrings.Get(14578));
             }
@@ -153,7 +160,7 @@ namespace Fennoro.Log
         /// </summary>
         private void secondaryLog_ValueTypeTitleChanged(object sender, ValueTypeEventArgs e)
         {
-            OnValueTypeTitleChanged(e.GetValueType());
+            OnValueTypeTitleChanged(e.ValueType);
         }
 
         #endregion
@@ -169,13 +176,13 @@ namespace Fennoro.Log
             }
         }
 
-        public virtual string GetValueTypeTitle(ValueTypeDefinition valueType)
+        public virtual string GetValueTypeTitle(IValueType valueType)
         {
             if(valueType == null)
             {
                 throw new ArgumentNullException();
             }
-            if (!ReferenceEquals(GetDefinition(), valueType) && GetSecondaryLog() != null)
+            if (!valueType.IsAvailableForLog(this) && GetSecondaryLog() != null)
             {
                 return GetSecondaryLog().GetValueTypeTitle(valueType);
             }
@@ -183,14 +190,14 @@ namespace Fennoro.Log
         }
 
 
-        public bool IsCompatible(ILogFile log)
+        public bool IsCompatibleWith(ILog log)
         {
-            return dataTable.IsCompatible(log);
+            return dataTable.IsCompatibleWith(log);
         }
 
         public event EventHandler<ValueTypeEventArgs> ValueTypeTitleChanged;
 
-        protected virtual void OnValueTypeTitleChanged(ValueTypeDefinition valueType)
+        protected virtual void OnValueTypeTitleChanged(IValueType valueType)
         {
             if(ValueTypeTitleChanged != null)
             {
@@ -219,11 +226,11 @@ namespace Fennoro.Log
 
         #region Fields
         private bool definitionSet;
-        protected readonly LogDataTable dataTable;
+        protected readonly IRowStore dataTable;
         private string name;
         private string filePath;
-        private LogDefinition definition;
-        private ILogFile secondaryLog;
+        private ILogFormat definition;
+        private ILog secondaryLog;
         #endregion
     }
 }

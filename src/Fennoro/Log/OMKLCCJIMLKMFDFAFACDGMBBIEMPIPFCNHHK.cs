@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using SeismicLog;
 
 namespace Fennoro.Log
 {
@@ -11,7 +12,7 @@ namespace Fennoro.Log
         /// an empty sequence. The result belongs to the first row's log, and the sequence is
         /// enumerated once per column.
         /// </summary>
-        public static ILogDataRow AverageRow(this IEnumerable<ILogDataRow> rows)
+        public static ILogRow AverageRow(this IEnumerable<ILogRow> rows)
         {
             var first = rows.First();
             return new Fennoro.Log.Data.LogDataRow(
@@ -21,10 +22,10 @@ namespace Fennoro.Log
 
     public static class RowLocatorExtensions
     {
-        public static ILogDataRow FindRow(this IRowLocator locator, IList<ILogDataRow> table, float x)
+        public static ILogRow FindRow(this IRowLocator locator, IList<ILogRow> table, float x)
         {
             // A negative index means no row matches x, and null is returned.
-            int index = locator.FindIndex(table, x);
+            int index = locator.FindRowIndex(table, x);
             if (index < 0)
             {
                 return null;

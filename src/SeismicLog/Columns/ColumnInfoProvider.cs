@@ -2,9 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Fennoro.Log.Data;
-using SeismicLog.Collections;
+using ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM;
+using DRARENEX;
+using SeismicLog.Numerics;
 using SeismicLog.Runtime;
-using UnitParam = SeismicLog.Columns.UnitInfo.UnitParam;
 
 namespace SeismicLog.Columns {
 	public partial class ColumnInfoProvider : ColumnInfoProviderBase {
@@ -34,7 +35,7 @@ namespace SeismicLog.Columns {
 			public IEnumerable<string> GetUnitNames() {
 				return Units.Select(cui => cui.Name);
 			}
-			public void SetUnitNames(IEnumerable<string> value) {
+			public void SetUnitNames(params string[] value) {
 				// The list is evaluated lazily, so each enumeration builds new ColumnUnit objects
 				// with default decimals and limit.
 				Units = value.Select(s => new ColumnUnit() { Name = s });
@@ -70,31 +71,31 @@ namespace SeismicLog.Columns {
 			}
 		}
 
-		private partial class ColumnInfo : ColumnInfoBase, IColumnDescriptor, IColumnInfo, IUnitColumn, IEquatable<IColumnInfo>, IComparable<IColumnDescriptor> {
+		private partial class ColumnInfo : ColumnInfoBase, IValueType, IColumnInfo, IMeasurable, IEquatable<IColumnInfo>, IComparable<IValueType> {
 
-			private readonly Func<IColumnDescriptor, IUnitConverter> converterFactory;
+			private readonly Func<IValueType, IUnitConverter> converterFactory;
 			private ColumnInfoProvider provider;
 			private Fennoro.Log.Data.ColumnType columnType;
 			private readonly string name;
-			private readonly UnitInfo englishUnit;
-			private readonly UnitInfo metricUnit;
+			private readonly IUnit englishUnit;
+			private readonly IUnit metricUnit;
 			private readonly bool acqGraphAnchoredAtZero;
 			private Fennoro.Log.Data.ColumnType parent;
 			private IColumnInfo parentInfo;
 			private Fennoro.Log.Data.ColumnTypeRel parentRel;
-			private readonly IDictionary<UnitInfo, UnitParam> unitParams;
+			private readonly IDictionary<IUnit, PrecisionValue> unitParams;
 			private Fennoro.Log.Data.ColumnType rootColumn;
 			private IColumnInfo rootColumnInfo;
 			private readonly string unitHandlerKey;
 			private readonly IList<ColumnType> columnTypes;
-			private ColumnState state;
+			private ILogFormat state;
 			private int index;
 			private IList<ColumnType> childColumnTypes;
 			private IList<IColumnInfo> childColumnInfos;
 			private IList<ColumnType> derivedColumnTypes;
 			private IList<IColumnInfo> derivedColumnInfos;
 
-			public ColumnInfo(ColumnDefinition definition, ColumnInfoProvider provider, Func<IColumnDescriptor, IUnitConverter> converterFactory) : base(converterFactory) {
+			public ColumnInfo(ColumnDefinition definition, ColumnInfoProvider provider, Func<IValueType, IUnitConverter> converterFactory) : base(converterFactory) {
 				if (provider == null) {
 					// Nothing is checked on the definition, so a null definition fails with a
 					// NullReferenceException instead.
@@ -105,14 +106,14 @@ namespace SeismicLog.Columns {
 				ColumnType = definition.ColumnType;
 				name = definition.Name;
 				acqGraphAnchoredAtZero = definition.AnchoredAtZero;
-				// ToDictionary throws when two units map to the same UnitInfo, so each unit may
+				// ToDictionary throws when two units map to the same IUnit, so each unit may
 				// appear only once in a definition.
-				unitParams = DictionaryExtensions.AsReadOnly(definition.Units.ToDictionary(cui => UnitInfo.ByName[cui.Name], cui => new UnitParam(cui.Decimals, cui.Limit)));
+				unitParams = DictionaryExtensions.AsReadOnly(definition.Units.ToDictionary(cui => BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP[cui.Name], cui => new PrecisionValue(cui.Decimals, cui.Limit)));
 				// The first unit that is Neutral or English wins, so a neutral unit listed before
 				// an English one is used for both systems. First throws if no unit qualifies, and
 				// ByName fails on a name it does not know.
-				englishUnit = definition.Units.Select(cui => UnitInfo.ByName[cui.Name]).First(ui => ui.GetUnitSystem() == UnitSystem.Neutral || ui.GetUnitSystem() == UnitSystem.English);
-				metricUnit = definition.Units.Select(cui => UnitInfo.ByName[cui.Name]).First(ui => ui.GetUnitSystem() == UnitSystem.Neutral || ui.GetUnitSystem() == UnitSystem.Metric);
+				englishUnit = definition.Units.Select(cui => BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP[cui.Name]).First(ui => ui.GetUnitSystem() == UnitSystem.Neutral || ui.GetUnitSystem() == UnitSystem.English);
+				metricUnit = definition.Units.Select(cui => BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP[cui.Name]).First(ui => ui.GetUnitSystem() == UnitSystem.Neutral || ui.GetUnitSystem() == UnitSystem.Metric);
 				Parent = ColumnType.None;
 				ParentInfo = null;
 				ParentRel = ColumnTypeRel.None;
@@ -124,7 +125,7 @@ namespace SeismicLog.Columns {
 					ColumnType
 				}.AsReadOnly();
 			}
-			public ColumnInfo(ColumnType columnType, ColumnInfo parentColumn, ColumnTypeRel relation, string name, ColumnInfoProvider provider, Func<IColumnDescriptor, IUnitConverter> converterFactory) : base(converterFactory) {
+			public ColumnInfo(ColumnType columnType, ColumnInfo parentColumn, ColumnTypeRel relation, string name, ColumnInfoProvider provider, Func<IValueType, IUnitConverter> converterFactory) : base(converterFactory) {
 				if (provider == null) {
 					throw new ArgumentNullException(Strings.Get(42314));
 				}
@@ -177,13 +178,13 @@ namespace SeismicLog.Columns {
 				}
 			}
 
-			public override UnitInfo EnglishUnit {
+			public override IUnit EnglishUnit {
 				get {
 					return englishUnit;
 				}
 			}
 
-			public override UnitInfo MetricUnit {
+			public override IUnit MetricUnit {
 				get {
 					return metricUnit;
 				}

@@ -22,12 +22,12 @@ namespace SeismicLog.Events
         /// <summary>
         /// The sub-detector for which values have changed.
         /// </summary>
-        public readonly SubDetector SubDetector;
+        public readonly IValueType SubDetector;
 
         /// <summary>
         /// The logger whose value type changed.
         /// </summary>
-        public readonly ILogFile Logger;
+        public readonly ILog Logger;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="LogValueTypeChangedEventArgs"/> class.
@@ -36,7 +36,7 @@ namespace SeismicLog.Events
         /// <param name="subdet">The sub-detector for which values changed.</param>
         /// <param name="logger">The logger whose value type changed.</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public LogValueTypeChangedEventArgs(LogValueTypeChangedKind lvtck, SubDetector subdet, ILogFile logger)
+        public LogValueTypeChangedEventArgs(LogValueTypeChangedKind lvtck, IValueType subdet, ILog logger)
         {
             // Runs before any argument check, so it applies even when the arguments would be
             // rejected.

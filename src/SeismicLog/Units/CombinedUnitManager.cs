@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using DRARENEX;
 using Fennoro.Log.Data;
 
 namespace SeismicLog.Units
@@ -7,21 +8,21 @@ namespace SeismicLog.Units
 	/// <summary>
 	/// Internal class, do not use.
 	/// </summary>
-	public sealed class CombinedUnitManager : IDepthUnitManager, IForceUnitManager, IUnitManager
+	public sealed class CombinedUnitManager : IDepthUnitManager, IUnitSettings, IUnitService
 	{
 		/// <summary>
 		/// Depth-type defaults, specified units and custom units come from this manager.
 		/// </summary>
-		private readonly IForceUnitManager forceUnitManager;
+		private readonly IUnitSettings forceUnitManager;
 		/// <summary>
 		/// Standard-unit checks, conversions and unit assignments go to this manager instead.
 		/// </summary>
-		private readonly IUnitManager unitManager;
+		private readonly IUnitService unitManager;
 
 		/// <summary>
 		/// Internal constructor, do not use.
 		/// </summary>
-		public CombinedUnitManager(IForceUnitManager forceUnitManager, IUnitManager unitManager)
+		public CombinedUnitManager(IUnitSettings forceUnitManager, IUnitService unitManager)
 		{
 			// Initialization runs before either manager is stored or subscribed, so the wrapped
 			// managers are only used after it has completed.
@@ -30,11 +31,13 @@ namespace SeismicLog.Units
 			// The wrapped managers keep a reference to this instance through these subscriptions
 			// for as long as they live, because nothing in this class ever unsubscribes.
 			this.forceUnitManager.DefaultUnitTypeChanged += ForceUnitManager_DefaultUnitTypeChanged;
+			this.forceUnitManager.DefaultTypeSpecifiedUnitChanged += ForceUnitManager_DefaultTypeSpecifiedUnitChanged;
+			this.forceUnitManager.DefaultColumnSpecifiedUnitChanged += ForceUnitManager_DefaultColumnSpecifiedUnitChanged;
 			this.unitManager = unitManager;
 			this.unitManager.UnitChanged += UnitManager_UnitChanged;
 		}
 
-		private void ForceUnitManager_DefaultUnitTypeChanged(object sender, ValueChangedEventArgs<UnitSystem> e)
+		private void ForceUnitManager_DefaultUnitTypeChanged(object sender, UnitSystemChange e)
 		{
 			// The event is re-raised with this instance as the sender, so listeners see the
 			// combined manager rather than the inner one, while the event arguments pass through
@@ -45,7 +48,7 @@ namespace SeismicLog.Units
 		/// <summary>
 		/// Sets a default unit for the specified data type in the English unit system.
 		/// </summary>
-		public void SpecifyUnit(UnitType unitType, DepthUnit unit)
+		public void SpecifyUnit(UnitType unitType, IUnit unit)
 		{
 			forceUnitManager.SpecifyUnit(unitType, unit);
 		}
@@ -53,7 +56,7 @@ namespace SeismicLog.Units
 		/// <summary>
 		/// Returns true if a default unit has been specified for the specified depth type.
 		/// </summary>
-		public bool HasSpecifiedUnit(DepthType depthType)
+		public bool HasSpecifiedUnit(IMeasurable depthType)
 		{
 			return forceUnitManager.HasSpecifiedUnit(depthType);
 		}
@@ -62,7 +65,7 @@ namespace SeismicLog.Units
 		/// Gets the specified default depth unit for the specified depth type,
 		/// or Unspecified if no unit has been specified.
 		/// </summary>
-		public DepthUnit GetSpecifiedUnit(DepthType depthType)
+		public IUnit GetSpecifiedUnit(IMeasurable depthType)
 		{
 			return forceUnitManager.GetSpecifiedUnit(depthType);
 		}
@@ -70,7 +73,7 @@ namespace SeismicLog.Units
 		/// <summary>
 		/// Sets a default unit for the specified data type in the English unit system.
 		/// </summary>
-		public void SpecifyUnit(ColumnType columnType, DepthUnit unit)
+		public void SpecifyUnit(ColumnType columnType, IUnit unit)
 		{
 			forceUnitManager.SpecifyUnit(columnType, unit);
 		}
@@ -101,12 +104,12 @@ namespace SeismicLog.Units
 		/// <summary>
 		/// Occurs when the value of <see cref="DefaultUnitType"/> has changed.
 		/// </summary>
-		public event EventHandler<ValueChangedEventArgs<UnitSystem>> DefaultUnitTypeChanged;
+		public event EventHandler<UnitSystemChange> DefaultUnitTypeChanged;
 
 		/// <summary>
 		/// Gets the collection of custom units.
 		/// </summary>
-		public CustomUnitCollection CustomUnits
+		public ICustomUnitCollection CustomUnits
 		{
 			get { return forceUnitManager.CustomUnits; }
 		}
@@ -114,7 +117,7 @@ namespace SeismicLog.Units
 		/// <summary>
 		/// Gets the default unit for a given data type based on the current default unit system.
 		/// </summary>
-		public DepthUnit GetUnit(DepthType depthType)
+		public IUnit GetUnit(IMeasurable depthType)
 		{
 			return forceUnitManager.GetUnit(depthType);
 		}
@@ -122,52 +125,52 @@ namespace SeismicLog.Units
 		/// <summary>
 		/// Returns whether a unit is standard for a data type based on the supplied unit system.
 		/// </summary>
-		public bool IsStandardUnit(DepthType depthType, UnitSystem unitSystem)
+		public bool HasConversion(IMeasurable depthType, UnitSystem unitSystem)
 		{
-			return unitManager.IsStandardUnit(depthType, unitSystem);
+			return unitManager.HasConversion(depthType, unitSystem);
 		}
 
 		/// <summary>
 		/// Converts a unitless value from its standard unit according to a supplied unit system
 		/// into a standard metric unit.
 		/// </summary>
-		public float ToStandardUnit(DepthType depthType, UnitSystem unitSystem)
+		public float GetConversionFactor(IMeasurable depthType, UnitSystem unitSystem)
 		{
-			return unitManager.ToStandardUnit(depthType, unitSystem);
+			return unitManager.GetConversionFactor(depthType, unitSystem);
 		}
 
 		/// <summary>
 		/// Converts a unitless value from a given unit into its standard unit.
 		/// </summary>
-		public float ToStandardUnit(DepthType depthType, DepthUnit unit)
+		public float GetConversionFactor(IMeasurable depthType, IUnit unit)
 		{
-			return unitManager.ToStandardUnit(depthType, unit);
+			return unitManager.GetConversionFactor(depthType, unit);
 		}
 
 		/// <summary>
 		/// Converts a gradient to depth per minute.
 		/// </summary>
-		public float ToDepthPerMinute(Gradient gradient)
+		public float GetDisplayFactor(IValueType gradient)
 		{
-			return unitManager.ToDepthPerMinute(gradient);
+			return unitManager.GetDisplayFactor(gradient);
 		}
 
 		/// <summary>
 		/// Occurs when a unit has been set.
 		/// </summary>
-		public event EventHandler<UnitSetEventArgs> UnitChanged;
+		public event EventHandler<FennoroSettingsEventArgs> UnitChanged;
 
 		/// <summary>
 		/// Occurs when the specified unit for a given <see cref="UnitType"/> has changed.
 		/// </summary>
-		public event EventHandler<DataTypeSpecifiedUnitChangedEventArgs<UnitType>> DefaultTypeSpecifiedUnitChanged;
+		public event EventHandler<UnitTypeChange> DefaultTypeSpecifiedUnitChanged;
 
 		/// <summary>
 		/// Occurs when the value of <see cref="HasSpecifiedUnit(ColumnType)"/> for a given <see cref="ColumnType"/> has changed.
 		/// </summary>
-		public event EventHandler<DataTypeSpecifiedUnitChangedEventArgs<ColumnType>> DefaultColumnSpecifiedUnitChanged;
+		public event EventHandler<ColumnUnitChange> DefaultColumnSpecifiedUnitChanged;
 
-		private void OnUnitChanged(UnitSetEventArgs e)
+		private void OnUnitChanged(FennoroSettingsEventArgs e)
 		{
 			// A handler removed between the null check and the call could leave the field null,
 			// whereas the forwarder for DefaultUnitTypeChanged reads the delegate only once.
@@ -180,27 +183,34 @@ namespace SeismicLog.Units
 		/// <summary>
 		/// Sets the default unit.
 		/// </summary>
-		public void SetUnit(UnitAssignment assignment)
+		public void RegisterConverter(IUnitConverter assignment)
 		{
 			// Both SetUnit and ApplyUnit pass the assignment to the inner manager as it stands,
 			// and any difference between them comes from that manager.
-			unitManager.SetUnit(assignment);
+			unitManager.RegisterConverter(assignment);
 		}
 
 		/// <summary>
 		/// Sets the default unit.
 		/// </summary>
-		public void ApplyUnit(UnitAssignment assignment)
+		public void UnregisterConverter(IUnitConverter assignment)
 		{
-			unitManager.ApplyUnit(assignment);
+			unitManager.UnregisterConverter(assignment);
 		}
 
-		private void UnitManager_UnitChanged(object sender, UnitSetEventArgs e)
+		private void UnitManager_UnitChanged(object sender, FennoroSettingsEventArgs e)
 		{
-			// Only UnitChanged is forwarded from the inner manager.
-			// DefaultTypeSpecifiedUnitChanged and DefaultColumnSpecifiedUnitChanged are never
-			// raised by this class.
 			OnUnitChanged(e);
+		}
+
+		private void ForceUnitManager_DefaultTypeSpecifiedUnitChanged(object sender, UnitTypeChange e)
+		{
+			DefaultTypeSpecifiedUnitChanged?.Invoke(this, e);
+		}
+
+		private void ForceUnitManager_DefaultColumnSpecifiedUnitChanged(object sender, ColumnUnitChange e)
+		{
+			DefaultColumnSpecifiedUnitChanged?.Invoke(this, e);
 		}
 	}
 }

@@ -1,12 +1,14 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using DRARENEX;
+using SeismicLog;
 
 namespace Fennoro.Log.Data
 {
-	public class FennoroUnitSystem : IDictionary<string, IUnitHandler>, IUnitSystem, ICollection<KeyValuePair<string, IUnitHandler>>, IEnumerable, IEnumerable<KeyValuePair<string, IUnitHandler>>
+	public class FennoroUnitSystem : IDictionary<string, IUnit>, ICustomUnitCollection, ICollection<KeyValuePair<string, IUnit>>, IEnumerable, IEnumerable<KeyValuePair<string, IUnit>>
 	{
-		private Dictionary<string, IUnitHandler> units;
+		private Dictionary<string, IUnit> units;
 
 		public event EventHandler Clearing;
 
@@ -28,9 +30,9 @@ namespace Fennoro.Log.Data
 			}
 		}
 
-		public event EventHandler<FennoroUnitHandlerChangeEventArgs> EntryChanged;
+		public event EventHandler<CustomUnitEntryChangedEventArgs> EntryChanged;
 
-		protected virtual void OnEntryChanged(FennoroUnitHandlerChangeEventArgs e)
+		protected virtual void OnEntryChanged(CustomUnitEntryChangedEventArgs e)
 		{
 			if (EntryChanged != null)
 			{
@@ -40,10 +42,10 @@ namespace Fennoro.Log.Data
 
 		public FennoroUnitSystem()
 		{
-			this.units = new Dictionary<string, IUnitHandler>();
+			this.units = new Dictionary<string, IUnit>();
 		}
 
-		public void Add(string key, IUnitHandler value)
+		public void Add(string key, IUnit value)
 		{
 			if (this.units.ContainsKey(key))
 			{
@@ -57,7 +59,7 @@ namespace Fennoro.Log.Data
 			}
 			this.units.Add(key, value);
 			// Passing null as the old handler marks the entry as newly added.
-			this.OnEntryChanged(new FennoroUnitHandlerChangeEventArgs(key, null));
+			this.OnEntryChanged(new CustomUnitEntryChangedEventArgs(key, null));
 		}
 
 		public bool ContainsKey(string key)
@@ -79,18 +81,18 @@ namespace Fennoro.Log.Data
 			{
 				return false;
 			}
-			IUnitHandler oldItem = this.units[key];
+			IUnit oldItem = this.units[key];
 			this.units.Remove(key);
-			this.OnEntryChanged(new FennoroUnitHandlerChangeEventArgs(key, oldItem));
+			this.OnEntryChanged(new CustomUnitEntryChangedEventArgs(key, oldItem));
 			return true;
 		}
 
-		public bool TryGetValue(string key, out IUnitHandler value)
+		public bool TryGetValue(string key, out IUnit value)
 		{
 			return this.units.TryGetValue(key, out value);
 		}
 
-		public ICollection<IUnitHandler> Values
+		public ICollection<IUnit> Values
 		{
 			get
 			{
@@ -98,7 +100,7 @@ namespace Fennoro.Log.Data
 			}
 		}
 
-		public IUnitHandler this[string key]
+		public IUnit this[string key]
 		{
 			get
 			{
@@ -119,13 +121,13 @@ namespace Fennoro.Log.Data
 					this.Remove(key);
 					return;
 				}
-				IUnitHandler oldItem = this.units[key];
+				IUnit oldItem = this.units[key];
 				this.units[key] = value;
-				this.OnEntryChanged(new FennoroUnitHandlerChangeEventArgs(key, oldItem));
+				this.OnEntryChanged(new CustomUnitEntryChangedEventArgs(key, oldItem));
 			}
 		}
 
-		void ICollection<KeyValuePair<string, IUnitHandler>>.Add(KeyValuePair<string, IUnitHandler> item)
+		void ICollection<KeyValuePair<string, IUnit>>.Add(KeyValuePair<string, IUnit> item)
 		{
 			this.Add(item.Key, item.Value);
 		}
@@ -139,14 +141,14 @@ namespace Fennoro.Log.Data
 			this.OnCleared();
 		}
 
-		bool ICollection<KeyValuePair<string, IUnitHandler>>.Contains(KeyValuePair<string, IUnitHandler> item)
+		bool ICollection<KeyValuePair<string, IUnit>>.Contains(KeyValuePair<string, IUnit> item)
 		{
-			return ((ICollection<KeyValuePair<string, IUnitHandler>>)this.units).Contains(item);
+			return ((ICollection<KeyValuePair<string, IUnit>>)this.units).Contains(item);
 		}
 
-		void ICollection<KeyValuePair<string, IUnitHandler>>.CopyTo(KeyValuePair<string, IUnitHandler>[] array, int arrayIndex)
+		void ICollection<KeyValuePair<string, IUnit>>.CopyTo(KeyValuePair<string, IUnit>[] array, int arrayIndex)
 		{
-			((ICollection<KeyValuePair<string, IUnitHandler>>)this.units).CopyTo(array, arrayIndex);
+			((ICollection<KeyValuePair<string, IUnit>>)this.units).CopyTo(array, arrayIndex);
 		}
 
 		public int Count
@@ -165,14 +167,14 @@ namespace Fennoro.Log.Data
 			}
 		}
 
-		bool ICollection<KeyValuePair<string, IUnitHandler>>.Remove(KeyValuePair<string, IUnitHandler> item)
+		bool ICollection<KeyValuePair<string, IUnit>>.Remove(KeyValuePair<string, IUnit> item)
 		{
 			// This matches by reference, not Equals, so only the exact stored handler instance is
 			// removed.
 			return this.ContainsKey(item.Key) && (object)this.units[item.Key] == (object)item.Value && this.Remove(item.Key);
 		}
 
-		public IEnumerator<KeyValuePair<string, IUnitHandler>> GetEnumerator()
+		public IEnumerator<KeyValuePair<string, IUnit>> GetEnumerator()
 		{
 			return this.units.GetEnumerator();
 		}
@@ -182,7 +184,7 @@ namespace Fennoro.Log.Data
 			return this.units.GetEnumerator();
 		}
 
-		private void ValidateUnit(IUnit unit, IUnitHandler handler)
+		private void ValidateUnit(IMeasurable unit, IUnit handler)
 		{
 			if (unit == null)
 			{
@@ -196,28 +198,28 @@ namespace Fennoro.Log.Data
 			}
 		}
 
-		public void Add(IUnit unit, IUnitHandler handler)
+		public void Add(IMeasurable unit, IUnit handler)
 		{
 			this.ValidateUnit(unit, handler);
 			this.Add(unit.UnitHandlerKey, handler);
 		}
 
-		public bool ContainsKey(IUnit unit)
+		public bool ContainsKey(IMeasurable unit)
 		{
 			return this.ContainsKey(unit.UnitHandlerKey);
 		}
 
-		public bool Remove(IUnit unit)
+		public bool Remove(IMeasurable unit)
 		{
 			return this.Remove(unit.UnitHandlerKey);
 		}
 
-		public bool TryGetValue(IUnit unit, out IUnitHandler handler)
+		public bool TryGetValue(IMeasurable unit, out IUnit handler)
 		{
 			return this.TryGetValue(unit.UnitHandlerKey, out handler);
 		}
 
-		public IUnitHandler this[IUnit unit]
+		public IUnit this[IMeasurable unit]
 		{
 			get
 			{
@@ -232,10 +234,10 @@ namespace Fennoro.Log.Data
 	}
 	public abstract class FennoroSettingsEventArgs : EventArgs
 	{
-		protected readonly IUnitSystemSettings settings;
-		public abstract bool UnitHasChanged(IUnit unit);
-		public abstract IUnitHandler GetOldUnit(IUnit unit);
-		public FennoroSettingsEventArgs(IUnitSystemSettings settings)
+		protected readonly IUnitSettings settings;
+		public abstract bool UnitHasChanged(IMeasurable unit);
+		public abstract IUnit GetOldUnit(IMeasurable unit);
+		public FennoroSettingsEventArgs(IUnitSettings settings)
 		{
 			if (settings == null)
 			{
@@ -244,7 +246,7 @@ namespace Fennoro.Log.Data
 			this.settings = settings;
 		}
 
-		public virtual IUnitHandler GetNewUnit(IUnit unit)
+		public virtual IUnit GetNewUnit(IMeasurable unit)
 		{
 			return this.settings.GetUnit(unit);
 		}

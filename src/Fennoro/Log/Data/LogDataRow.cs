@@ -1,24 +1,25 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using SeismicLog;
 
 namespace Fennoro.Log.Data
 {
     /// <summary>
     /// A read-only row of values. Every member that would change it throws NotSupportedException.
     /// </summary>
-    public class LogDataRow : IList<float>, ILogDataRow
+    public class LogDataRow : IList<float>, ILogRow
     {
         private System.Collections.ObjectModel.ReadOnlyCollection<float> list;
-        private ILogFile _log;
+        private ILog _log;
 
         /// <summary>
         /// The number of values must equal the number of columns in the log's definition, so
         /// indices taken from GetColumnIndices stay in range.
         /// </summary>
-        public LogDataRow(System.Collections.ObjectModel.ReadOnlyCollection<float> data, ILogFile log)
+        public LogDataRow(System.Collections.ObjectModel.ReadOnlyCollection<float> data, ILog log)
         {
-            if(data.Count != log.GetDefinition().GetColumns().Count)
+            if(data.Count != log.GetFormat().GetColumns().Count)
             {
                 throw new ArgumentException(EncodedStrings.Get(14700));
             }
@@ -26,15 +27,15 @@ namespace Fennoro.Log.Data
             _log = log;
         }
 
-        public LogDefinition LogType
+        public ILogFormat LogType
         {
             get
             {
-                return _log.GetDefinition();
+                return _log.GetFormat();
             }
         }
 
-        public ILogFile Log
+        public ILog Log
         {
             get
             {
@@ -58,7 +59,7 @@ namespace Fennoro.Log.Data
         {
             get
             {
-                return GetColumn(this.LogType.General.GetXColumn());
+                return GetColumn(this.LogType.General.GetDepthColumn());
             }
         }
 

@@ -1,0 +1,9 @@
+namespace SeismicLog.Units
+{
+	/// <summary>
+	/// Unit settings and unit service in one: what CombinedUnitManager offers.
+	/// </summary>
+	public interface IDepthUnitManager : IUnitSettings, IUnitService
+	{
+	}
+}
