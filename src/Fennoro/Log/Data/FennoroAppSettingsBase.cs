@@ -42,7 +42,7 @@ namespace Fennoro.Log.Data {
                 // Whichever button is pressed, the process is killed afterwards, and the file is
                 // deleted only on OK.
                 if (
-                    System.Windows.MessageBox.Show(
+                    System.Windows.Forms.MessageBox.Show(
                         System.Windows.Forms.Application.ProductName +
                         " has detected that your settings have been corrupted " +
                         "and need to be purged.  Please save any work and restart " +
@@ -50,9 +50,9 @@ namespace Fennoro.Log.Data {
                         " to continue.  " +
                         System.Windows.Forms.Application.ProductName +
                         " will now close.", "Restart Required",
-                        System.Windows.MessageBoxButton.OK,
-                        System.Windows.MessageBoxImage.Hand
-                    ) == System.Windows.MessageBoxResult.OK
+                        System.Windows.Forms.MessageBoxButtons.OK,
+                        System.Windows.Forms.MessageBoxIcon.Hand
+                    ) == System.Windows.Forms.DialogResult.OK
                 ) {
                     System.IO.File.Delete(fileName);
                     System.Diagnostics.Process.GetCurrentProcess().Kill();

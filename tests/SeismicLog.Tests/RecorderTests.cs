@@ -16,7 +16,7 @@ namespace SeismicLog.Tests
         private static ShearWaveLogRecorder StartLog(string folder)
         {
             var recorder = new ShearWaveLogRecorder();
-            using (var wizard = new OKOONMLCGBAHOJCOGHBMODJFBCEBHKNJHPLP(false) { FilePath = Path.Combine(folder, "Site1.log"), OffsetUnit = "Meters", XOffset = 1, Increment = 1, TakeLeftStrike = true, TakeRightStrike = true })
+            using (var wizard = new OKOONMLCGBAHOJCOGHBMODJFBCEBHKNJHPLP(false) { FilePath = Path.Combine(folder, "Site1.log"), OffsetUnit = "m", XOffset = 1, Increment = 1, TakeLeftStrike = true, TakeRightStrike = true })
                 recorder.StartLog(wizard);
             return recorder;
         }
