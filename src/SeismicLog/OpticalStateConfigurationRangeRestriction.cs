@@ -12,23 +12,23 @@ namespace SeismicLog
     /// </summary>
     public class OpticalStateConfigurationRangeRestriction
     {
-        private readonly List<FilterRange> _huerange;
-        private readonly List<FilterRange> _satRange;
-        private readonly List<FilterRange> _valRange;
+        private readonly List<LineFilterRange> _huerange;
+        private readonly List<LineFilterRange> _satRange;
+        private readonly List<LineFilterRange> _valRange;
 
-        public List<FilterRange> HueRange { get { return _huerange; } }
-        public List<FilterRange> SatRange { get { return _satRange; } }
-        public List<FilterRange> ValRange { get { return _valRange; } }
+        public List<LineFilterRange> HueRange { get { return _huerange; } }
+        public List<LineFilterRange> SatRange { get { return _satRange; } }
+        public List<LineFilterRange> ValRange { get { return _valRange; } }
 
         /// <summary>
         /// A null sequence gives an empty list, not an error.
         /// </summary>
-        public OpticalStateConfigurationRangeRestriction(IEnumerable<FilterRange> hue,
-            IEnumerable<FilterRange> sat, IEnumerable<FilterRange> val)
+        public OpticalStateConfigurationRangeRestriction(IEnumerable<LineFilterRange> hue,
+            IEnumerable<LineFilterRange> sat, IEnumerable<LineFilterRange> val)
         {
-            _huerange = new List<FilterRange>();
-            _satRange = new List<FilterRange>();
-            _valRange = new List<FilterRange>();
+            _huerange = new List<LineFilterRange>();
+            _satRange = new List<LineFilterRange>();
+            _valRange = new List<LineFilterRange>();
 
             if (hue != null)
             {
@@ -36,7 +36,7 @@ namespace SeismicLog
                 {
                     // A mistyped range throws partway through the loop; the object is then never
                     // returned, so no half-filled instance escapes.
-                    if (i.RangeType != FilterRangeType.Hue) throw new ArgumentOutOfRangeException();
+                    if (i.FilterType != FilterRangeType.Hue) throw new ArgumentOutOfRangeException();
                     _huerange.Add(i);
                 }
             }
@@ -45,7 +45,7 @@ namespace SeismicLog
             {
                 foreach (var i in sat)
                 {
-                    if (i.RangeType != FilterRangeType.Saturation) throw new ArgumentOutOfRangeException();
+                    if (i.FilterType != FilterRangeType.Saturation) throw new ArgumentOutOfRangeException();
                     _satRange.Add(i);
                 }
             }
@@ -54,7 +54,7 @@ namespace SeismicLog
             {
                 foreach (var i in val)
                 {
-                    if (i.RangeType != FilterRangeType.Value) throw new ArgumentOutOfRangeException();
+                    if (i.FilterType != FilterRangeType.Value) throw new ArgumentOutOfRangeException();
                     _valRange.Add(i);
                 }
             }
@@ -94,13 +94,13 @@ namespace SeismicLog
             return $"HUE:[{EvalRanges(_huerange)}] SAT:[{EvalRanges(_satRange)}] VAL:[{EvalRanges(_valRange)}]";
         }
 
-        private string EvalRanges(List<FilterRange> ranges)
+        private string EvalRanges(List<LineFilterRange> ranges)
         {
             if (ranges.Count > 0)
             {
                 // Example: ranges 10-20 and 30-40 print as "10-20|30-40". The Count check is
                 // needed because Aggregate without a seed throws on an empty sequence.
-                return ranges.Select(item => $"{item.Low}-{item.High}").Aggregate((acc, next) => acc + "|" + next);
+                return ranges.Select(item => $"{item.Min}-{item.Max}").Aggregate((acc, next) => acc + "|" + next);
             }
 
             return "none";
@@ -157,9 +157,9 @@ namespace SeismicLog
         {
             try
             {
-                var h = new List<FilterRange>();
-                var s = new List<FilterRange>();
-                var v = new List<FilterRange>();
+                var h = new List<LineFilterRange>();
+                var s = new List<LineFilterRange>();
+                var v = new List<LineFilterRange>();
 
                 // Reading always starts from the beginning, so the stream must be seekable and
                 // hold nothing before the data.
@@ -175,7 +175,7 @@ namespace SeismicLog
                         // bytes than it wrote cannot misalign the next one.
                         using (var s1 = new MemoryStream(br.ReadBytes(length)))
                         {
-                            h.Add(FilterRange.Deserialize(s1));
+                            h.Add(LineFilterRange.FromStream(s1));
                         }
                     }
 
@@ -185,7 +185,7 @@ namespace SeismicLog
                         var length = br.ReadInt32();
                         using (var s1 = new MemoryStream(br.ReadBytes(length)))
                         {
-                            s.Add(FilterRange.Deserialize(s1));
+                            s.Add(LineFilterRange.FromStream(s1));
                         }
                     }
 
@@ -195,7 +195,7 @@ namespace SeismicLog
                         var length = br.ReadInt32();
                         using (var s1 = new MemoryStream(br.ReadBytes(length)))
                         {
-                            v.Add(FilterRange.Deserialize(s1));
+                            v.Add(LineFilterRange.FromStream(s1));
                         }
                     }
 

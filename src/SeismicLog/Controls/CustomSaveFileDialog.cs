@@ -1,10 +1,11 @@
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;
+using SeismicLog.Dialogs;
 
 namespace SeismicLog.Controls
 {
-    public class CustomSaveFileDialog : FileDialogDecorator, ISaveFileDialog
+    public class CustomSaveFileDialog : FileDialogWrapper, ISaveFileDialog
     {
         public CustomSaveFileDialog(SaveFileDialog dialog):base(dialog)
         {

@@ -67,7 +67,7 @@ namespace SeismicLog.Controls
 
             Rectangle clipBounds = e.Bounds;
             Color background = Enabled ? e.BackColor : SystemColors.Control;
-            int margin = (int)(0.2F * SeismicLog.Common.GraphicsUtilities.GetFontHeight(graphics, Font));
+            int margin = (int)(0.2F * global::Common.Utils.GetFontHeight(graphics, Font));
             clipBounds.Inflate(-margin, -margin);
 
             Pen pen = (Pen)linePen.Clone();

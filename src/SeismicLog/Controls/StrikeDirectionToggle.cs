@@ -15,28 +15,28 @@ namespace SeismicLog.Controls
     private Font unselectedFont;
 
     [Category("User Control Settings")]
-    public Color SelectedColor
+    public Color CheckedBackColor
     {
       get { return selectedColor; }
       set { selectedColor = value; }
     }
 
     [Category("User Control Settings")]
-    public Color UnselectedColor
+    public Color UncheckedBackColor
     {
       get { return unselectedColor; }
       set { unselectedColor = value; }
     }
 
     [Category("User Control Settings")]
-    public Font SelectedFont
+    public Font CheckedFont
     {
       get { return selectedFont; }
       set { selectedFont = value; }
     }
 
     [Category("User Control Settings")]
-    public Font UnselectedFont
+    public Font UncheckedFont
     {
       get { return unselectedFont; }
       set { unselectedFont = value; }
@@ -70,8 +70,8 @@ namespace SeismicLog.Controls
       this.unselectedColor = Color.FromName(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(5284));
       // Both fonts start as the control's Font at construction time; a later change to Font does
       // not reach them.
-      this.SelectedFont = this.Font;
-      this.UnselectedFont = this.Font;
+      this.CheckedFont = this.Font;
+      this.UncheckedFont = this.Font;
 
       SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint, true);
     }
@@ -89,21 +89,21 @@ namespace SeismicLog.Controls
       Rectangle rLeft = new Rectangle(0, 0, this.Width / 2, this.Height);
       Rectangle rRight = new Rectangle(this.Width / 2, 0, this.Width / 2, this.Height);
 
-      using (SolidBrush b = new SolidBrush(SelectedColor))
-      using (SolidBrush f = new SolidBrush(UnselectedColor))
+      using (SolidBrush b = new SolidBrush(CheckedBackColor))
+      using (SolidBrush f = new SolidBrush(UncheckedBackColor))
       {
         // Text background uses the same colour as the fill, so only the font and colour mark the
         // chosen side.
         e.Graphics.FillRectangle(IsLeft ? b : f, rLeft);
         TextRenderer.DrawText(e.Graphics, EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(5302),
-          IsLeft ? SelectedFont : UnselectedFont, rLeft, Color.Black,
-          IsLeft ? SelectedColor : UnselectedColor,
+          IsLeft ? CheckedFont : UncheckedFont, rLeft, Color.Black,
+          IsLeft ? CheckedBackColor : UncheckedBackColor,
           TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
 
         e.Graphics.FillRectangle(IsRight ? b : f, rRight);
         TextRenderer.DrawText(e.Graphics, EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(5314),
-          IsRight ? SelectedFont : UnselectedFont, rRight, Color.Black,
-          IsRight ? SelectedColor : UnselectedColor,
+          IsRight ? CheckedFont : UncheckedFont, rRight, Color.Black,
+          IsRight ? CheckedBackColor : UncheckedBackColor,
           TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
       }
     }

@@ -74,7 +74,7 @@ namespace SeismicLog.Controls
                 csd.ShowDialog();
                 // Only an OK result changes the colour; any other close keeps the current one.
                 if (csd.DialogResult == DialogResult.OK)
-                    Color = csd.Color;
+                    Color = csd.SelectedColor;
 
                 // Repaints after the dialog closes even when the colour is unchanged.
                 this.Invalidate();

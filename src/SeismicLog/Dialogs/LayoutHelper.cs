@@ -1,5 +1,5 @@
-using SeismicLog.Rendering;
-using SeismicLog.Widgets;
+using Common;
+using SeismicLog.Controls;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -60,7 +60,7 @@ public static class LayoutHelper {
 		comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
 		comboBox.Location = location;
 		// Height is one text line plus padding; at a 13.4 px line this gives 14 + 8 = 22.
-		comboBox.Height = (Int32)Math.Ceiling(FontMetrics.GetLineHeight(graphics, font)) + ControlPadding;
+		comboBox.Height = (Int32)Math.Ceiling(Utils.GetFontHeight(graphics, font)) + ControlPadding;
 	}
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -75,7 +75,7 @@ public static class LayoutHelper {
 		control.Name = name;
 		control.Font = font;
 		control.Location = location;
-		control.Height = (Int32)Math.Ceiling(FontMetrics.GetLineHeight(graphics, font)) + ControlPadding;
+		control.Height = (Int32)Math.Ceiling(Utils.GetFontHeight(graphics, font)) + ControlPadding;
 		SetFieldWidth(control, width, graphics);
 	}
 
@@ -95,7 +95,7 @@ public static class LayoutHelper {
 		textBox.Location = location;
 		// A single line of text plus half the padding, so a text box is shorter than a combo box
 		// by 4 pixels.
-		textBox.Height = ControlPadding / 2 + (Int32)Math.Ceiling(FontMetrics.GetLineHeight(graphics, font));
+		textBox.Height = ControlPadding / 2 + (Int32)Math.Ceiling(Utils.GetFontHeight(graphics, font));
 	}
 	
 	// remarkable listbox
@@ -106,7 +106,7 @@ public static class LayoutHelper {
 		listBox.Location = location;
 		// The line height is rounded up before multiplying, so each row gets whole pixels: 5 rows
 		// of a 13.4 px line give 4 + 5 * 14 = 74.
-		listBox.Height = ControlPadding / 2 + items * (Int32)Math.Ceiling(FontMetrics.GetLineHeight(graphics, font));
+		listBox.Height = ControlPadding / 2 + items * (Int32)Math.Ceiling(Utils.GetFontHeight(graphics, font));
 	}
 
 	// non-stylized buttons
@@ -120,18 +120,18 @@ public static class LayoutHelper {
 
 	// stylized buttons
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-	public static void SetupStyledButton(StyledButton button, Point p, String text, String name, Font font, Graphics graphics) {
+	public static void SetupStyledButton(DropDownButton button, Point p, String text, String name, Font font, Graphics graphics) {
 		SizeF strsize = graphics.MeasureString(text, font);
 		// Extra width for the image drawn beside the text; left text alignment keeps the text
 		// clear of it.
-		SetupButton(button, p, (Int32)Math.Ceiling(strsize.Width + 0.30f * strsize.Height) + ControlPadding + StyledButton.GetImageSize((Int32)graphics.DpiX).Width, text, name, font, graphics);
+		SetupButton(button, p, (Int32)Math.Ceiling(strsize.Width + 0.30f * strsize.Height) + ControlPadding + DropDownButton.GetArrowSize((Int32)graphics.DpiX).Width, text, name, font, graphics);
 		button.TextAlign = ContentAlignment.MiddleLeft;
 	}
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	public static void SetupButton(Button button, Point p, Int32 width, String text, String name, Font font, Graphics graphics) {
 		// Height is 1.3 line heights plus padding: a 13 px line gives ceil(16.9) + 8 = 25.
-		SetupButton(button, p, new Size(width, (Int32)Math.Ceiling(1.3f * FontMetrics.GetLineHeight(graphics, font)) + ControlPadding), text, name, font);
+		SetupButton(button, p, new Size(width, (Int32)Math.Ceiling(1.3f * Utils.GetFontHeight(graphics, font)) + ControlPadding), text, name, font);
 	}
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -172,7 +172,7 @@ public static class LayoutHelper {
 		 this means, this function has to be called _after_ the size of a dialog
 		 has been ceded to a control holding a tabctrl
 		*/
-		tabControl.Height = 5 + tabControl.RowCount * (5 + (Int32)Math.Ceiling(FontMetrics.GetLineHeight(graphics, tabControl.Font))) + dest.Height;
+		tabControl.Height = 5 + tabControl.RowCount * (5 + (Int32)Math.Ceiling(Utils.GetFontHeight(graphics, tabControl.Font))) + dest.Height;
 		// The header formula here must stay the same as in GetTabControlClientSize, or fitting and
 		// reading back client size disagree.
 		tabControl.Width = 3 + dest.Width;
@@ -182,7 +182,7 @@ public static class LayoutHelper {
 	public static Size GetTabControlClientSize(TabControl tabControl, Graphics graphics) {
 		// Each tab row takes one line plus 5 pixels, plus 5 pixels overall; more rows leave less
 		// client height.
-		Int32 headerHeight = 5 + tabControl.RowCount * (5 + (Int32)Math.Ceiling(FontMetrics.GetLineHeight(graphics, tabControl.Font)));
+		Int32 headerHeight = 5 + tabControl.RowCount * (5 + (Int32)Math.Ceiling(Utils.GetFontHeight(graphics, tabControl.Font)));
 		Int32 effectiveHeight = tabControl.Height - headerHeight;
 		return new Size(tabControl.Width - 3, effectiveHeight);
 	}

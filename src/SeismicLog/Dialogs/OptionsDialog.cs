@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using SeismicLog.Localization;
 using SeismicLog.Runtime;
+using SeismicLog.Editing;
 using System.ServiceModel;
 
 namespace SeismicLog.Dialogs {
@@ -11,7 +12,7 @@ namespace SeismicLog.Dialogs {
 /// applies them on OK.
 /// </summary>
 public class OptionsDialog : Form {
-	private IOptionsPage optionsPage;
+	private IPropertiesEditor optionsPage;
 	public Button OkButton;
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	private OptionsDialog() {
@@ -19,7 +20,7 @@ public class OptionsDialog : Form {
 	}
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-	public  OptionsDialog(IOptionsPage page) {
+	public  OptionsDialog(IPropertiesEditor page) {
 		Bootstrap.EnsureInitialized();
 
 		ControlBox = false;

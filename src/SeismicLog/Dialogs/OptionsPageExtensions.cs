@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using System.ServiceModel;
+using SeismicLog.Editing;
 
 namespace SeismicLog.Dialogs {
 /// <summary>
@@ -9,7 +10,7 @@ namespace SeismicLog.Dialogs {
 /// </summary>
 public static class OptionsPageExtensions {
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-	public static Size MeasureSize(this IOptionsPage page, Control cont) {
+	public static Size MeasureSize(this IPropertiesEditor page, Control cont) {
 		// The returned size is whatever the page reports after attaching to the container, so
 		// calling this also adds the page's controls to it.
 		return page.AttachToContainer(cont, LayoutHelper.PanelMargin, LayoutHelper.ControlPadding);
@@ -19,7 +20,7 @@ public static class OptionsPageExtensions {
 	/// Creates a tabpage for a controldialog with an appropriate size
 	/// </summary>
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-	public static TabPage CreateTabPage(this IOptionsPage page) {
+	public static TabPage CreateTabPage(this IPropertiesEditor page) {
 		// Passing null keeps the tab page's inherited font.
 		return page.CreateTabPage(null);
 	}
@@ -28,7 +29,7 @@ public static class OptionsPageExtensions {
 	/// Creates a tabpage for a controldialog with an appropriate size
 	/// </summary>
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-	public static TabPage CreateTabPage(this IOptionsPage page, Font font) {
+	public static TabPage CreateTabPage(this IPropertiesEditor page, Font font) {
 		// The font must be set before measuring, because the page's layout reads metrics from the
 		// container's font.
 		TabPage tp = new TabPage(page.Title);
