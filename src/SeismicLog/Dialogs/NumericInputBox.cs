@@ -21,6 +21,44 @@ namespace SeismicLog.Dialogs
 				!char.IsControl(e.KeyChar) &&
 				e.KeyChar != '.');
 		}
+
+		// The base Show overloads wire InputBox's own key handler, so each one is repeated here
+		// with this class's filter in its place.
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public static new InputBoxResult Show(System.String prompt)
+		{
+			return ShowFiltered(delegate { SetFormPrompt(prompt); SetFormCaption(""); });
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public static new InputBoxResult Show(System.String prompt, System.String title)
+		{
+			return ShowFiltered(delegate { SetFormCaption(title); SetFormPrompt(prompt); });
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public static new InputBoxResult Show(System.String prompt, System.String title, System.String defaultText)
+		{
+			return ShowFiltered(delegate { SetFormCaption(title); SetFormPrompt(prompt); SetDefaultValue(defaultText); });
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public static new InputBoxResult Show(System.String prompt, System.String title, System.String defaultText, System.Int32 xPos, System.Int32 yPos)
+		{
+			return ShowFiltered(delegate { SetFormCaption(title); SetFormPrompt(prompt); SetDefaultValue(defaultText); SetXPosition(xPos); SetYPosition(yPos); });
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected static InputBoxResult ShowFiltered(System.Action setUp)
+		{
+			InitializeComponent();
+			txtInput.KeyPress -= new System.Windows.Forms.KeyPressEventHandler(InputBox.txtInput_KeyPress);
+			txtInput.KeyPress += new System.Windows.Forms.KeyPressEventHandler(NumericInputBox.txtInput_KeyPress);
+			setUp();
+			LoadForm();
+			frmInputDialog.ShowDialog();
+			return GetInputResponse();
+		}
 		#endregion
 
 		#region Instance Area
