@@ -6,15 +6,15 @@ using B = System.Runtime.CompilerServices.MethodImplOptions;
 
 using W = System.Windows.Forms;
 
-namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC
+namespace SeismicLog
 {
-    public partial class KKADOLAACAHBKEHDPICHCFDDAPKGBEIIPFPF : W.Form
+    public partial class SeismicForm : W.Form
     {
         /// <summary>
         /// Each matched key sets Handled and returns, so one key press triggers at most one action.
         /// </summary>
         [A(B.NoInlining)]
-        private void OnFormKeyDown(object a, W.KeyEventArgs b)
+        private void SeismicForm_KeyDown(object a, W.KeyEventArgs b)
         {
             // Keys act only while a log is open; with no log, or a null owner, every key passes
             // through unhandled.
@@ -26,28 +26,28 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC
                 {
                     // Visible and Enabled are checked because PerformClick does nothing on a
                     // hidden or disabled button, and the key should then stay unhandled.
-                    if (FHFHJNFHNJFKAEJGGEDJIAKGAPJMMNGEMJAG.Visible && FHFHJNFHNJFKAEJGGEDJIAKGAPJMMNGEMJAG.Enabled)
+                    if (button4.Visible && button4.Enabled)
                     {
-                        FHFHJNFHNJFKAEJGGEDJIAKGAPJMMNGEMJAG.PerformClick();
+                        button4.PerformClick();
                         b.Handled = true;
                         return;
                     }
                 }
-                if (b.KeyCode == W.Keys.F1 && PCKMDAJAJALJPLJDCOAJHLHPBKDDFAFMMNEI.Visible && PCKMDAJAJALJPLJDCOAJHLHPBKDDFAFMMNEI.Enabled)
+                if (b.KeyCode == W.Keys.F1 && button2.Visible && button2.Enabled)
                 {
-                    PCKMDAJAJALJPLJDCOAJHLHPBKDDFAFMMNEI.PerformClick();
+                    button2.PerformClick();
                     b.Handled = true;
                     return;
                 }
-                if (b.KeyCode == W.Keys.F2 && MJFBJKHMPLKAMFOKEJEKLDNLBNMLLAEBNOJE.Visible && MJFBJKHMPLKAMFOKEJEKLDNLBNMLLAEBNOJE.Enabled)
+                if (b.KeyCode == W.Keys.F2 && button3.Visible && button3.Enabled)
                 {
-                    MJFBJKHMPLKAMFOKEJEKLDNLBNMLLAEBNOJE.PerformClick();
+                    button3.PerformClick();
                     b.Handled = true;
                     return;
                 }
-                if (b.KeyCode == W.Keys.F3 && CNPKIAGDBPHGLEJPMIPOJMOIJDOHJFMAFACJ.Visible && CNPKIAGDBPHGLEJPMIPOJMOIJDOHJFMAFACJ.Enabled)
+                if (b.KeyCode == W.Keys.F3 && button5.Visible && button5.Enabled)
                 {
-                    CNPKIAGDBPHGLEJPMIPOJMOIJDOHJFMAFACJ.PerformClick();
+                    button5.PerformClick();
                     b.Handled = true;
                     return;
                 }
@@ -55,25 +55,25 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC
                 // log is open.
                 if (b.KeyCode == W.Keys.F12)
                 {
-                    PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.MHGMDKNLCICDIEMGACIFPPGDJFHGBOBOBNAL();
+                    PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.Trigger();
                     b.Handled = true;
                     return;
                 }
                 // Left and Right set the strike direction directly instead of clicking a button,
                 // but only while that control is usable.
-                if (b.KeyCode == W.Keys.Left && KKCHMMLFGPDOHLODPGEIDLBMCBICNEPDADPA.Visible && KKCHMMLFGPDOHLODPGEIDLBMCBICNEPDADPA.Enabled)
+                if (b.KeyCode == W.Keys.Left && strikeDirectionToggle.Visible && strikeDirectionToggle.Enabled)
                 {
-                    KKCHMMLFGPDOHLODPGEIDLBMCBICNEPDADPA.IDJPFNFEAPLKGHIFBINJAPNGIEEEOCCBFAPB = Fennoro.Log.Data.Seismic.StrikeDirection.Left;
+                    strikeDirectionToggle.Direction = Fennoro.Log.Data.Seismic.StrikeDirection.Left;
                     b.Handled = true;
                     return;
                 }
-                if (b.KeyCode == W.Keys.Right && KKCHMMLFGPDOHLODPGEIDLBMCBICNEPDADPA.Visible && KKCHMMLFGPDOHLODPGEIDLBMCBICNEPDADPA.Enabled)
+                if (b.KeyCode == W.Keys.Right && strikeDirectionToggle.Visible && strikeDirectionToggle.Enabled)
                 {
-                    KKCHMMLFGPDOHLODPGEIDLBMCBICNEPDADPA.IDJPFNFEAPLKGHIFBINJAPNGIEEEOCCBFAPB = Fennoro.Log.Data.Seismic.StrikeDirection.Right;
+                    strikeDirectionToggle.Direction = Fennoro.Log.Data.Seismic.StrikeDirection.Right;
                     b.Handled = true;
                     return;
                 }
-                if (b.KeyCode == W.Keys.Up && JJALFKIIACOKLDPOLHNJBGPHMOLCECOBONCO.Visible && JJALFKIIACOKLDPOLHNJBGPHMOLCECOBONCO.Enabled)
+                if (b.KeyCode == W.Keys.Up && min_nud.Visible && min_nud.Enabled)
                 {
                     // Up and Down shift the current value by one fixed step; any clamping to a
                     // range is left to the setter.
@@ -81,7 +81,7 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC
                     b.Handled = true;
                     return;
                 }
-                if (b.KeyCode == W.Keys.Down && JJALFKIIACOKLDPOLHNJBGPHMOLCECOBONCO.Visible && JJALFKIIACOKLDPOLHNJBGPHMOLCECOBONCO.Enabled)
+                if (b.KeyCode == W.Keys.Down && min_nud.Visible && min_nud.Enabled)
                 {
                     JLHGLNPKKGJDENGAAKHPPENEDLOGMBEGDIFE(MMOGJHJJPIMKMBJHCOBMDDNDAJGKALEDJHFH() - OHOMOIHFICNECKJBHJCFIMLLNHBMEBOFGFPO);
                     b.Handled = true;
@@ -92,22 +92,22 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC
         }
 
         [A(B.NoInlining)]
-        private void OnResetClick(
+        private void button6_Click(
             object a,
             EventArgs b
         )
         {
             // The reset order matters: clear the log state first, then return the selector to its
             // first entry and the numeric value to 200, and only then run the final refresh.
-            PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.CMJAMPIAHKGJIGFJHOFPAAMNMAJAGIFPEPLG();
-            CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.DGANKLDPDPEFFNHFJFEECJKGICEAPEJIGFPD();
-            PILGONMGIJIGEBEPGJLKLFPKMCHFHNHFPNFK.SelectedIndex = 0;
-            MEJGOIGDKLGABGDCOIMAFMKOOPGEDLIBNFKC.Value = new decimal(200);
+            PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.Stop();
+            CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.CancelStrike();
+            comboBox1.SelectedIndex = 0;
+            numeric.Value = new decimal(200);
             GHGPBPHCJOKIEDJCNIACPNMNBFMGEINPNEPP();
         }
 
         [A(B.NoInlining)]
-        private void OnCheckForRecoverableLog(object a, EventArgs b)
+        private void SeismicForm_Shown(object a, EventArgs b)
         {
             // The recovery offer appears only when a temporary path is stored and that folder
             // still exists; a stale path left in settings is ignored without being cleared.
@@ -121,7 +121,7 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC
                         System.Windows.Forms.MessageBoxIcon.Question
                     ) == System.Windows.Forms.DialogResult.Yes)
                 {
-                    MAMINMCECOGBJCMPMJMJFDDIEADHFKFMBDOF(ZenneNo.Properties.Settings.Default.tmpPath);
+                    OpenLog(ZenneNo.Properties.Settings.Default.tmpPath);
                 }
                 else
                 {
@@ -135,7 +135,7 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC
         }
 
         [A(B.NoInlining)]
-        private void OnOpenDialogClick(object a, EventArgs b)
+        private void advancedToolStripMenuItem_Click(object a, EventArgs b)
         {
             using (var dialog = new NEMDNFEEJLEEOCAJLMIGMKHAKBIIGNJFCGPF())
                 dialog.ShowDialog();

@@ -6,8 +6,8 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 
-namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC {
-		public partial class KKADOLAACAHBKEHDPICHCFDDAPKGBEIIPFPF : Form
+namespace SeismicLog {
+		public partial class SeismicForm : Form
 		{
 			private sealed partial class au
 			{
@@ -40,39 +40,39 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC {
                         agw.IJGFJMMELLNKJLKFJCDDBONDBIGNIFKGMICJ.SelectedIndex = 0;
                         selectedIndex = 0;
                     }
-                    EIFNFCBBMPOFHENLOAEEBNFDKJIHKAKDNGFP.ECHJDLHJMEKPEKIELJCKFNNHDECGIPDFKPCO log = agw.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log;
+                    ShearWaveLog log = agw.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log;
                     if (log == null)
                     {
                         agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK.Clear();
-                        agw.GMBIIOGIBPCCFCDAEAEPDBKNFAGHJCEFNALP.GraphLines.Clear();
+                        agw.profileGraph.GraphLines.Clear();
                         return;
                     }
                     // Keeps exactly two reusable lines per logged depth: surplus lines are dropped
                     // from the end and missing ones are created. The loop below indexes 2*num and
                     // 2*num+1 and relies on this count.
-                    while (agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK.Count > log.Count<EIFNFCBBMPOFHENLOAEEBNFDKJIHKAKDNGFP.LNDKEODGABCBCBCPBLGLOMHLNOANMLJCKBEJ>() * 2)
+                    while (agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK.Count > log.Count<ShearWaveDepthTestCollection>() * 2)
                     {
                         AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA item = agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK.Last<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA>();
                         agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK.Remove(item);
                     }
-                    while (agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK.Count < log.Count<EIFNFCBBMPOFHENLOAEEBNFDKJIHKAKDNGFP.LNDKEODGABCBCBCPBLGLOMHLNOANMLJCKBEJ>() * 2)
+                    while (agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK.Count < log.Count<ShearWaveDepthTestCollection>() * 2)
                     {
-                        agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK.Add(agw.GMBIIOGIBPCCFCDAEAEPDBKNFAGHJCEFNALP.GraphLines.IONDIDBIAEPBJCOJHDOHBBFCMGIGJHMHGNHF());
+                        agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK.Add(agw.profileGraph.GraphLines.Add());
                     }
                     // The graph is emptied and then refilled only with lines that get data, so
                     // depths without a left or right trace draw nothing.
-                    agw.GMBIIOGIBPCCFCDAEAEPDBKNFAGHJCEFNALP.GraphLines.Clear();
+                    agw.profileGraph.GraphLines.Clear();
                     bool strikeShown = false;
                     // The strike and stack lines are created once and then reused. Their change
                     // handlers are attached only here, so they are never attached twice.
                     if (agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL == null)
                     {
-                        agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH = agw.GMBIIOGIBPCCFCDAEAEPDBKNFAGHJCEFNALP.GraphLines.IONDIDBIAEPBJCOJHDOHBBFCMGIGJHMHGNHF();
+                        agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH = agw.profileGraph.GraphLines.Add();
                         agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK.Add(agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH);
                         agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH.LineColor = agw.LDMMEJHACFLGBJOJFDPFFPPOBILBFIPMPMAP();
                         agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH.LineWidth = agw.DBCAFFNICMGGEGEIOFOJLBOFICOCICBOLHGE();
                         agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH.Name = string.Format(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(42046), agw.MBHHJHDEBAHMGHELNNDGOBLKNEFPCHGEDIMB(strike?.Depth ?? 0f), agw.DJEBECLGIOMHBEDAACMBDCHCBCOJAPDNEJBJ());
-                        agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL = agw.GMBIIOGIBPCCFCDAEAEPDBKNFAGHJCEFNALP.GraphLines.IONDIDBIAEPBJCOJHDOHBBFCMGIGJHMHGNHF();
+                        agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL = agw.profileGraph.GraphLines.Add();
                         agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL.LineColor = agw.LDMMEJHACFLGBJOJFDPFFPPOBILBFIPMPMAP();
                         agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL.LineStyle = DashStyle.Dot;
                         agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL.LineWidth = agw.DBCAFFNICMGGEGEIOFOJLBOFICOCICBOLHGE();
@@ -85,7 +85,7 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC {
                         agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH.LineColorChanged += new EventHandler(OnStrikeLineColorChanged);
                     }
                     int num = 0;
-                    foreach (EIFNFCBBMPOFHENLOAEEBNFDKJIHKAKDNGFP.LNDKEODGABCBCBCPBLGLOMHLNOANMLJCKBEJ line in log)
+                    foreach (ShearWaveDepthTestCollection line in log)
                     {
                         float num2 = 0f;
                         float num3 = agw.MBHHJHDEBAHMGHELNNDGOBLKNEFPCHGEDIMB(line.Depth);
@@ -130,7 +130,7 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC {
                                 cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.Add(num6, (num5 - min) * 0.8f / num4 - (float)num + 0.1f);
                                 num2 += 1f;
                             }
-                            agw.GMBIIOGIBPCCFCDAEAEPDBKNFAGHJCEFNALP.GraphLines.Add(cjlcljeekhapfjhkckkcpcjepifdjhgoijfa);
+                            agw.profileGraph.GraphLines.Add(cjlcljeekhapfjhkckkcpcjepifdjhgoijfa);
                         }
                         // The sample counter is shared by both traces and must restart before the
                         // right trace is drawn.
@@ -149,7 +149,7 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC {
                                 cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2.Add(num9, (num8 - min2) * 0.8f / num7 - (float)num + 0.1f);
                                 num2 += 1f;
                             }
-                            agw.GMBIIOGIBPCCFCDAEAEPDBKNFAGHJCEFNALP.GraphLines.Add(cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2);
+                            agw.profileGraph.GraphLines.Add(cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2);
                         }
                         // The strike is drawn in the band of the logged depth it matches exactly,
                         // with float equality. Otherwise it is drawn after the loop in a new band
@@ -179,8 +179,8 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC {
                                 }
                                 num2 += 1f;
                             }
-                            agw.GMBIIOGIBPCCFCDAEAEPDBKNFAGHJCEFNALP.GraphLines.Add(agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL);
-                            agw.GMBIIOGIBPCCFCDAEAEPDBKNFAGHJCEFNALP.GraphLines.Add(agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH);
+                            agw.profileGraph.GraphLines.Add(agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL);
+                            agw.profileGraph.GraphLines.Add(agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH);
                             strikeShown = true;
                         }
                         num++;
@@ -208,8 +208,8 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC {
                             }
                             num17 += 1f;
                         }
-                        agw.GMBIIOGIBPCCFCDAEAEPDBKNFAGHJCEFNALP.GraphLines.Add(agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL);
-                        agw.GMBIIOGIBPCCFCDAEAEPDBKNFAGHJCEFNALP.GraphLines.Add(agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH);
+                        agw.profileGraph.GraphLines.Add(agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL);
+                        agw.profileGraph.GraphLines.Add(agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH);
                     }
                     IEnumerable<string> enumerable = log.Select(FormatDepthLabel);
                     // The extra band drawn for the strike gets its own label, so the label count
@@ -222,7 +222,7 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC {
                         });
                     }
                     agw.HCOONAIPLPHJGGIGOGBAPEPHPINOPLJPGNME.Labels = enumerable.ToArray<string>();
-                    agw.GMBIIOGIBPCCFCDAEAEPDBKNFAGHJCEFNALP.AutoScale();
+                    agw.profileGraph.AutoScale();
                     // Bands run from 1 down to 1 - count. With 3 labels the axis spans 1 to -2.
                     agw.HCOONAIPLPHJGGIGOGBAPEPHPINOPLJPGNME.Max = 1f;
                     agw.HCOONAIPLPHJGGIGOGBAPEPHPINOPLJPGNME.Min = (float)(1 - enumerable.Count<string>());
@@ -267,7 +267,7 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC {
 				/// Label for one logged depth, built from its formatted depth.
 				/// </summary>
 				[MethodImpl(MethodImplOptions.NoInlining)]
-				internal string FormatDepthLabel(EIFNFCBBMPOFHENLOAEEBNFDKJIHKAKDNGFP.LNDKEODGABCBCBCPBLGLOMHLNOANMLJCKBEJ x)
+				internal string FormatDepthLabel(ShearWaveDepthTestCollection x)
 				{
 					return string.Format(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(42272), agw.MBHHJHDEBAHMGHELNNDGOBLKNEFPCHGEDIMB(x.Depth), agw.DJEBECLGIOMHBEDAACMBDCHCBCOJAPDNEJBJ());
 				}

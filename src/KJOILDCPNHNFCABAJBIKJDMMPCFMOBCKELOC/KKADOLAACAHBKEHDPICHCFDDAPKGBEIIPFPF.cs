@@ -9,17 +9,17 @@ using Fennoro.Components.Graphing;
 using Fennoro.Log.Data.Seismic;
 using ZenneNo;
 
-namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC
+namespace SeismicLog
 {
-	public partial class KKADOLAACAHBKEHDPICHCFDDAPKGBEIIPFPF : Form
+	public partial class SeismicForm : Form
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ArmButtonClicked(object sender, EventArgs e)
+		private void button4_Click(object sender, EventArgs e)
 		{
 			// The current depth is first passed through one conversion and then handed over
 			// together with the stored field, before the device is armed.
-			CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.NOOMIHIDHMMDNLFAMJALNBBKPNFFCBIOMNBN(JOEBNBHGNOKIFHGDAFHBBCLEBCHADCKECIFO(MMOGJHJJPIMKMBJHCOBMDDNDAJGKALEDJHFH()), LBGDAOJGBILEFOAEGDOBBKNMICLAGNPEJGLH);
-			PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.LBLBNHBFHDBOJLCBIBAJFENOPODANFEOMLPD();
+			CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.StartStrike(JOEBNBHGNOKIFHGDAFHBBCLEBCHADCKECIFO(MMOGJHJJPIMKMBJHCOBMDDNDAJGKALEDJHFH()), LBGDAOJGBILEFOAEGDOBBKNMICLAGNPEJGLH);
+			PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.StartAcquisition();
 			HEBPMJIOLJCKIPDMLHJDPIBJDKFJLLIILMKB(LoggingState.Armed);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -27,17 +27,17 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC
 		{
 			// A red label marks the gain as sent but not yet confirmed. The label is expected to
 			// change once a gain message comes back.
-			MNPDPODDBKEPOCLBIIFEPLMCOHEANEEJMIDK.BackColor = Color.Red;
-			PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.MAPGMDNMOJNFAOBMDEKNGFFAAJOJKEMCIEKP((Gain)PILGONMGIJIGEBEPGJLKLFPKMCHFHNHFPNFK.SelectedItem);
+			strikeMeter.BackColor = Color.Red;
+			PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.SetGain((Gain)comboBox1.SelectedItem);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void NumericValueChanged(object sender, EventArgs e)
+		private void numeric_ValueChanged(object sender, EventArgs e)
 		{
-			CCGPBCHMOFOMEEDGMJJCLFLDMBLDBLKCGCOE.BackColor = Color.Red;
-			PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.NLMKLMCIGFJABHNIHINIMIDCBPACLPIMAMEB((int)MEJGOIGDKLGABGDCOIMAFMKOOPGEDLIBNFKC.Value);
+			hammerMeter.BackColor = Color.Red;
+			PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.SetInterval((int)numeric.Value);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void NumericKeyPressed(object sender, KeyPressEventArgs e)
+		private void numeric_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			char keyChar = e.KeyChar;
 			int digit;
@@ -45,11 +45,11 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC
 			// not.
 			if (int.TryParse(keyChar.ToString(), out digit))
 			{
-				CCGPBCHMOFOMEEDGMJJCLFLDMBLDBLKCGCOE.BackColor = Color.Red;
+				hammerMeter.BackColor = Color.Red;
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ActionButtonClicked(object sender, EventArgs e)
+		private void startButton_Click(object sender, EventArgs e)
 		{
 			FBNNPBBJMGHNPMMIKBCHLIJHOMKHPCOFPJED();
 		}
@@ -58,32 +58,32 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC
 		{
 			// The two buttons are kept mutually exclusive, so exactly one of them is visible at a
 			// time.
-			EGFNDMDFIGOABPPNNKAFBDOPKDFIHKCGMLNG.Visible = !KGHOPBDCBCNAICNLJJNBOAIHBHEPPAJFLKPK.Visible;
+			button1.Visible = !startButton.Visible;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void RefreshButtonClicked(object sender, EventArgs e)
+		private void button7_Click(object sender, EventArgs e)
 		{
 			GHGPBPHCJOKIEDJCNIACPNMNBFMGEINPNEPP(IMGKFOLJCECAGJEJLANNLAMIKBKKGAAJHOJJ, EEJFOOOCOMIBBLHNNCANBIDHFEKAJFGDBNHD);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void TriggerButtonEnabledChanged(object sender, EventArgs e)
+		private void button4_EnabledChanged(object sender, EventArgs e)
 		{
 			// The colour name is resolved at runtime when the control is enabled; when it is
 			// disabled it is shown light green.
-			FHFHJNFHNJFKAEJGGEDJIAKGAPJMMNGEMJAG.BackColor = FHFHJNFHNJFKAEJGGEDJIAKGAPJMMNGEMJAG.Enabled ? Color.FromName(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(698)) : Color.LightGreen;
-			FHFHJNFHNJFKAEJGGEDJIAKGAPJMMNGEMJAG.ForeColor = FHFHJNFHNJFKAEJGGEDJIAKGAPJMMNGEMJAG.Enabled ? Color.Black : Color.WhiteSmoke;
+			button4.BackColor = button4.Enabled ? Color.FromName(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(698)) : Color.LightGreen;
+			button4.ForeColor = button4.Enabled ? Color.Black : Color.WhiteSmoke;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void StrikeSelectionChanged(object sender, EventArgs e)
+		private void strikeDirectionToggle_CheckedChanged(object sender, EventArgs e)
 		{
-			Strike = KKCHMMLFGPDOHLODPGEIDLBMCBICNEPDADPA.IDJPFNFEAPLKGHIFBINJAPNGIEEEOCCBFAPB;
+			Strike = strikeDirectionToggle.Direction;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void StrikeSelectorVisibleChanged(object sender, EventArgs e)
+		private void strikeDirectionToggle_VisibleChanged(object sender, EventArgs e)
 		{
 			// The second selector is shown only when the first is visible and both left and right
 			// strikes are taken.
-			KDEAHABKBDAGBANJFOFLFNJCHEGKAJCGCHCA.Visible = KKCHMMLFGPDOHLODPGEIDLBMCBICNEPDADPA.Visible && POECBKLLFNOHJANEODDIKMHGIDOJIJCPLJCL && DDFFKFJEHFCGANCOGNNBEJMGAMPNBKMOEBPE;
+			didStrikeLeftCheckbox.Visible = strikeDirectionToggle.Visible && POECBKLLFNOHJANEODDIKMHGIDOJIJCPLJCL && DDFFKFJEHFCGANCOGNNBEJMGAMPNBKMOEBPE;
 		}
 		public event EventHandler Notification
 		{
@@ -134,7 +134,7 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC
 				base.Invoke(new Action(this.IHGKNGGDFHGKHCPNGFFBDIONGAHPAKEPMBFM));
 				return;
 			}
-			KGHOPBDCBCNAICNLJJNBOAIHBHEPPAJFLKPK.Enabled = true;
+			startButton.Enabled = true;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void AcquisitionNotified(object sender, EventArgs e)
@@ -171,9 +171,9 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC
 			// Waiting.
 			if (message == EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(772) && this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log != null)
 			{
-				if (!this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.IMNMOPENOJCAIMKJBCCJGEHPHGKJIMAGPFMP())
+				if (!this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.IsIdle())
 				{
-					this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.DGANKLDPDPEFFNHFJFEECJKGICEAPEJIGFPD();
+					this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.CancelStrike();
 				}
 				HEBPMJIOLJCKIPDMLHJDPIBJDKFJLLIILMKB(LoggingState.Waiting);
 			}
@@ -190,22 +190,22 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC
 			{
 				this.JKAPAFGKPPDLHJHCJBCJAAMNNFOPDPPOOJPP(message);
 			}
-			this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.FLPMFOIKCPGMGBCLHDILOEIMAKOIMAEPBIGG(message);
+			this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.ProcessLine(message);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void GainMessageReceived(object sender, string message)
 		{
-			this.FHNLOGGNFGGJFONFMPGIFPGGCCNJICFHKBBE(this.MNPDPODDBKEPOCLBIIFEPLMCOHEANEEJMIDK, new Action(delegate
+			this.FHNLOGGNFGGJFONFMPGIFPGGCCNJICFHKBBE(this.strikeMeter, new Action(delegate
 			{
-				this.HEPGMGMELJIHMIHIDIENKJMBOKAGOFBOAGDA.Text = message;
+				this.label5.Text = message;
 			}));
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SampleMessageReceived(object sender, string message)
 		{
-			this.FHNLOGGNFGGJFONFMPGIFPGGCCNJICFHKBBE(this.CCGPBCHMOFOMEEDGMJJCLFLDMBLDBLKCGCOE, new Action(delegate
+			this.FHNLOGGNFGGJFONFMPGIFPGGCCNJICFHKBBE(this.hammerMeter, new Action(delegate
 			{
-				this.PIOBBKMMONJFPCABIIEKFBBIDKHDCLMKPAEE.Text = message;
+				this.headerLabel.Text = message;
 			}));
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -221,7 +221,7 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC
 			}));
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void StrikeAdded(object sender, EIFNFCBBMPOFHENLOAEEBNFDKJIHKAKDNGFP.FDBAEJKCNDKJIEHFPIMFHCJPIPBGKCHLHFGA e)
+		private void StrikeAdded(object sender, ShearWaveStrike e)
 		{
 			this.KMEIOLKIHCCPMNIEDGOPMGCKANCNNEBBDIIC.Invoke(new Action(delegate
 			{
@@ -229,7 +229,7 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC
 			}));
 			// A failed check after a strike is added switches the screen to error checking before
 			// the strike is shown.
-			if (!this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.DIECPDNJDMOEBKCEBCJAIHCFANKNLJEKHEAN())
+			if (!this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.IsStacking())
 			{
 				HEBPMJIOLJCKIPDMLHJDPIBJDKFJLLIILMKB(LoggingState.ErrorChecking);
 			}
@@ -249,14 +249,14 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OpenLog(string path)
 		{
-			this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.MAMINMCECOGBJCMPMJMJFDDIEADHFKFMBDOF(path);
+			this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.OpenWorkingDirectory(path);
 			using (FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ.OKOONMLCGBAHOJCOGHBMODJFBCEBHKNJHPLP openFileDialog = new FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ.OKOONMLCGBAHOJCOGHBMODJFBCEBHKNJHPLP(true))
 			{
-				DRARENEX.EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC csachModel = DRARENEX.BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP[EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(806)];
-				DRARENEX.EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC csachModel2 = DRARENEX.BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP[this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.PreferredUnits ?? EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(814)];
-				DRARENEX.EFMNBNGDODGOEADJJLEABIEKOHJJIBJBHGKC csachModel3 = DRARENEX.BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP[this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.IncrementUnit ?? EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(822)];
-				double num = csachModel.PCFCDNCLKIDDMIBMMHMOOMAFBFJANJBMBDBD(csachModel2);
-				double num2 = csachModel.PCFCDNCLKIDDMIBMMHMOOMAFBFJANJBMBDBD(csachModel3);
+				IUnit csachModel = DRARENEX.BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP[EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(806)];
+				IUnit csachModel2 = DRARENEX.BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP[this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.PreferredUnits ?? EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(814)];
+				IUnit csachModel3 = DRARENEX.BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP[this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.IncrementUnit ?? EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(822)];
+				double num = csachModel.GetConversionFactor(csachModel2);
+				double num2 = csachModel.GetConversionFactor(csachModel3);
 				// Offsets are stored in one unit and converted to the log's preferred unit for
 				// display. PreferredUnits may be null, so a fallback unit key is used for the
 				// factor lookup.
@@ -273,10 +273,10 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC
 				// stays as it was. None of the controls below are shown.
 				if (openFileDialog.ShowDialog() == DialogResult.Cancel)
 				{
-					this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.IMPIOGCIBKPELANHNOJCEPOPCMHKHENGBKHG();
+					this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.CloseLog();
 					return;
 				}
-				this.PIOBBKMMONJFPCABIIEKFBBIDKHDCLMKPAEE.Text = Path.GetFileName(this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.FileName);
+				this.headerLabel.Text = Path.GetFileName(this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.FileName);
 				this.EGCKJGAJONLPCANFJDGKJDJGFOAEEJEDNFOP(openFileDialog.DepthUnit ?? EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(830));
 				this.BANFFKPPIGNDCGIODABDDGDNGPNEPEAJMIJK = this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.OffsetZ;
 				this.OHOMOIHFICNECKJBHJCFIMLLNHBMEBOFGFPO = openFileDialog.Increment;
@@ -284,7 +284,7 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC
 				// left/right flags left over from earlier state, not the values chosen in the
 				// dialog.
 				Strike = (this.DDFFKFJEHFCGANCOGNNBEJMGAMPNBKMOEBPE ? StrikeDirection.Left : StrikeDirection.Right);
-				EIFNFCBBMPOFHENLOAEEBNFDKJIHKAKDNGFP.FDBAEJKCNDKJIEHFPIMFHCJPIPBGKCHLHFGA lastStrike = this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.Last;
+				ShearWaveStrike lastStrike = this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.Last;
 				// The last recorded depth is converted from the stored unit into the log's
 				// increment unit before it becomes the current depth. For example, a stored depth
 				// of 10 with a factor of 3.28 gives 32.8.
@@ -303,45 +303,45 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC
 				this.DDFFKFJEHFCGANCOGNNBEJMGAMPNBKMOEBPE = openFileDialog.TakeLeftStrike;
 				this.POECBKLLFNOHJANEODDIKMHGIDOJIJCPLJCL = openFileDialog.TakeRightStrike;
 			}
-			this.KGHOPBDCBCNAICNLJJNBOAIHBHEPPAJFLKPK.Visible = false;
-			this.KKCHMMLFGPDOHLODPGEIDLBMCBICNEPDADPA.Visible = true;
-			this.LEFGJNMEPHHCPEDFOBKKLCOADFNEBJGPFJKN.Visible = true;
-			this.JIMNLPAICCOBOANMADDAFBMGOBMAHOMOFFGF.Visible = true;
-			this.HEPGMGMELJIHMIHIDIENKJMBOKAGOFBOAGDA.Visible = true;
-			this.JJALFKIIACOKLDPOLHNJBGPHMOLCECOBONCO.Visible = true;
-			this.FPLOAKOABILINAHCACILPJLAMNMKNNBOMHOH.Visible = true;
-			this.EDCJANKIAGIDJMFIPJGCCJJADOPEFGOFLNHF.Visible = true;
-			this.INEDJBBMKOMLCJNFIIKGBACNDJOKONBNCNNC.Visible = true;
-			this.FHFHJNFHNJFKAEJGGEDJIAKGAPJMMNGEMJAG.Enabled = true;
-			this.LEFGJNMEPHHCPEDFOBKKLCOADFNEBJGPFJKN.Visible = true;
+			this.startButton.Visible = false;
+			this.strikeDirectionToggle.Visible = true;
+			this.label1.Visible = true;
+			this.lblDipTitle.Visible = true;
+			this.label5.Visible = true;
+			this.min_nud.Visible = true;
+			this.lblHammerStrengthTitle.Visible = true;
+			this.max_nud.Visible = true;
+			this.label6.Visible = true;
+			this.button4.Enabled = true;
+			this.label1.Visible = true;
 			// The handlers are detached while the defaults are set at 273 and 278. Setting those
 			// defaults would otherwise send gain and sample values to the device and flag their
 			// labels red.
-			this.MEJGOIGDKLGABGDCOIMAFMKOOPGEDLIBNFKC.ValueChanged -= this.NumericValueChanged;
-			this.PILGONMGIJIGEBEPGJLKLFPKMCHFHNHFPNFK.SelectedIndexChanged -= this.GainSelectionChanged;
-			this.PILGONMGIJIGEBEPGJLKLFPKMCHFHNHFPNFK.Visible = true;
-			this.PILGONMGIJIGEBEPGJLKLFPKMCHFHNHFPNFK.SelectedIndex = 0;
-			this.AOALKCMGIAOIDBDEDAHCKGCGJAAENMKNCACM.Visible = true;
-			this.MNPDPODDBKEPOCLBIIFEPLMCOHEANEEJMIDK.Visible = true;
-			this.BPOEFBEADFOPNHABHMFBOGMHOOHHAJNPLKCM.Visible = true;
-			this.MEJGOIGDKLGABGDCOIMAFMKOOPGEDLIBNFKC.Visible = true;
+			this.numeric.ValueChanged -= this.numeric_ValueChanged;
+			this.comboBox1.SelectedIndexChanged -= this.GainSelectionChanged;
+			this.comboBox1.Visible = true;
+			this.comboBox1.SelectedIndex = 0;
+			this.label3.Visible = true;
+			this.strikeMeter.Visible = true;
+			this.label4.Visible = true;
+			this.numeric.Visible = true;
 			// This decimal constructor takes lo, mid, hi and flags; these values give the whole
 			// number 200 with scale 0.
-			this.MEJGOIGDKLGABGDCOIMAFMKOOPGEDLIBNFKC.Value = new decimal(new int[]
+			this.numeric.Value = new decimal(new int[]
 			{
 				200,
 				0,
 				0,
 				0
 			});
-			this.CCGPBCHMOFOMEEDGMJJCLFLDMBLDBLKCGCOE.Visible = true;
+			this.hammerMeter.Visible = true;
 			// The handlers are reattached only after the defaults are in place, so from here on
 			// only user changes are forwarded.
-			this.MEJGOIGDKLGABGDCOIMAFMKOOPGEDLIBNFKC.ValueChanged += this.NumericValueChanged;
-			this.PILGONMGIJIGEBEPGJLKLFPKMCHFHNHFPNFK.SelectedIndexChanged += this.GainSelectionChanged;
+			this.numeric.ValueChanged += this.numeric_ValueChanged;
+			this.comboBox1.SelectedIndexChanged += this.GainSelectionChanged;
 			this.GHGPBPHCJOKIEDJCNIACPNMNBFMGEINPNEPP();
-			this.PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.GLKAEGCMPEHECIACPNEDGKLIMIBLPCMPPCJN();
-			this.PIOBBKMMONJFPCABIIEKFBBIDKHDCLMKPAEE.Visible = true;
+			this.PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.RequestInfo();
+			this.headerLabel.Visible = true;
 		}
 	}
 }

@@ -5,7 +5,7 @@ namespace SeismicLog {
   static class Program {
     private static volatile SplashFormBase splash;
     private static System.Threading.AutoResetEvent splashReady;
-    private static MainForm mainForm;
+    private static SeismicForm mainForm;
     private static bool allowed;
 
     [STAThread]
@@ -13,8 +13,8 @@ namespace SeismicLog {
       Application.EnableVisualStyles();
       Application.SetCompatibleTextRenderingDefault(false);
 
-      mainForm = new MainForm();
-      mainForm.InitializationCompleted += new EventHandler(MainForm_InitializationCompleted);
+      mainForm = new SeismicForm();
+      mainForm.Notification += new EventHandler(MainForm_InitializationCompleted);
       splashReady = new System.Threading.AutoResetEvent(false);
       SplashScreen();
       System.Threading.Thread.Sleep(100);

@@ -4,6 +4,8 @@ namespace SeismicLog
     using Fennoro.Components.Graphing;
     using Fennoro.Log.Data.Seismic;
     using SeismicLog.GraphPermissionTypes;
+    using SeismicLog.Controls;
+    using KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC;
 
     public partial class SeismicForm : System.Windows.Forms.Form
     {
