@@ -4,6 +4,7 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
+using Fennoro.Log.Data.Seismic.ShearWave;
 
 
 namespace SeismicLog {

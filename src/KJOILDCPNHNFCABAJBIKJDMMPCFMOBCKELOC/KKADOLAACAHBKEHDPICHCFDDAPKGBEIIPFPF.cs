@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Fennoro.Components.Graphing;
 using Fennoro.Log.Data.Seismic;
+using Fennoro.Log.Data.Seismic.ShearWave;
 using ZenneNo;
 
 namespace SeismicLog
