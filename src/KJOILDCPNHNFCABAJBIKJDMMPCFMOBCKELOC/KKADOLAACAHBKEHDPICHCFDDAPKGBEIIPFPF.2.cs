@@ -137,7 +137,7 @@ namespace SeismicLog
         [A(B.NoInlining)]
         private void advancedToolStripMenuItem_Click(object a, EventArgs b)
         {
-            using (var dialog = new NEMDNFEEJLEEOCAJLMIGMKHAKBIIGNJFCGPF())
+            using (var dialog = new DataFilterForm())
                 dialog.ShowDialog();
         }
     }
