@@ -95,3 +95,20 @@ namespace SeismicData
         public void EnsureInitialized() { }
     }
 }
+
+namespace SeismicLog.Runtime
+{
+    public static class ModuleGuard
+    {
+        public static void Initialize() { }
+    }
+}
+
+namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+{
+    public sealed class MethodJitGuard
+    {
+        public static readonly MethodJitGuard Instance = new MethodJitGuard();
+        public void AssertThisMemberWasJitted() { }
+    }
+}

@@ -5,6 +5,8 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Text;
 using System.Xml.Serialization;
 using System.Collections;
+using ObservableCollections;
+using SeismicLog.Collections;
 
 namespace ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM
 {
@@ -12,18 +14,18 @@ namespace ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM
     {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static MNNLDEBMHBDAIGICNHOOMGFJOPAKMAHPNLDP<T> ToCollection<T>(this IEnumerable<T> enumerable)
+        public static IObservableList<T> ToCollection<T>(this IEnumerable<T> enumerable)
         {
             // Fills a new, empty collection from the sequence.
-            return AIGLEGDEKBBNJCBNFHENCBOBHEDDEIGOMBIA.KAEFEHKLKLNLKLKGHOLLPCGPLCFPGLGLBBGK(new EMMHNLFEHDGPFGLPHGFLNALEFFIAMHHBGDAH<T>(), enumerable);
+            return AIGLEGDEKBBNJCBNFHENCBOBHEDDEIGOMBIA.KAEFEHKLKLNLKLKGHOLLPCGPLCFPGLGLBBGK(new ObservableList<T>(), enumerable);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static MNNLDEBMHBDAIGICNHOOMGFJOPAKMAHPNLDP<T> Concatenate<T>(this IEnumerable<T> coll1, IEnumerable<T> coll2)
+        public static IObservableList<T> Concatenate<T>(this IEnumerable<T> coll1, IEnumerable<T> coll2)
         {
             // Inputs that are already this collection type are used as they are; any other input
             // is converted first.
-            MNNLDEBMHBDAIGICNHOOMGFJOPAKMAHPNLDP<T> c = coll1 as MNNLDEBMHBDAIGICNHOOMGFJOPAKMAHPNLDP<T>;
-            MNNLDEBMHBDAIGICNHOOMGFJOPAKMAHPNLDP<T> a = coll2 as MNNLDEBMHBDAIGICNHOOMGFJOPAKMAHPNLDP<T>;
+            IObservableList<T> c = coll1 as IObservableList<T>;
+            IObservableList<T> a = coll2 as IObservableList<T>;
             var b = c;
             return new MEGMAGBMHELEDFJKGOBIAEGHLNJLLJONBGDK<T>(b ?? coll1.ToCollection(), a ?? coll2.ToCollection());
         }

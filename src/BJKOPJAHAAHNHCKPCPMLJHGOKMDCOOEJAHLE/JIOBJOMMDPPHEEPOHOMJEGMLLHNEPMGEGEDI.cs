@@ -6,6 +6,7 @@ using System.Drawing.Text;
 using System.IO.Compression;
 using System.Xml.Serialization;
 using ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM;
+using Synchronization;
 using System.Windows.Forms.VisualStyles;
 
 namespace BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE
@@ -29,7 +30,7 @@ namespace BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE
     /// <summary>
     /// Counts nested suspensions; the guard counts as suspended while the depth is above zero.
     /// </summary>
-    public class SuspendCounter : PAEIGJJDNKKGPCPEDMLMOCBFBOIMECLANLBN
+    public class SuspendCounter : UpdateLatch
     {
         private int depth;
 

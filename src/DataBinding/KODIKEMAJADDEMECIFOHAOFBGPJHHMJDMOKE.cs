@@ -4,10 +4,12 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Synchronization;
+using SeismicLog;
+using SeismicLog.Collections;
+using KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE;
 
 namespace DataBinding
 {
-  using ObservableCollections;
   using Fennoro.Log.Data;
 
   /// <summary>
@@ -44,7 +46,7 @@ namespace DataBinding
     /// <summary>
     /// Returns an IDisposable. Keep it and dispose it to end the binding.
     /// </summary>
-    IDisposable CreateSimpleListBinding<TSrc, TDst>(ObservableCollections.IObservableList<TSrc> sourceList, IList<TDst> targetList, Func<TSrc, TDst> converter);
+    IDisposable CreateSimpleListBinding<TSrc, TDst>(IObservableList<TSrc> sourceList, IList<TDst> targetList, Func<TSrc, TDst> converter);
 
     IBindingVariable<T> CreateBindingVariable<T>();
 
@@ -60,9 +62,9 @@ namespace DataBinding
     /// The class constraint on TValue applies to every ToDict overload and to the binding it
     /// returns.
     /// </summary>
-    IDictionaryItemsEventSource<TBindingOwner, TKey, TValue> ToDict<TKey, TValue>(IMonitor<IDictObservable<TKey, TValue>> dictMonitor) where TValue : class;
-    IDictionaryItemsEventSource<TBindingOwner, TKey, TValue> ToDict<TKey, TValue>(Expression<Func<IDictObservable<TKey, TValue>>> dictExpr) where TValue : class;
-    IDictionaryItemsEventSource<TBindingOwner, TKey, TValue> ToDict<TKey, TValue>(Expression<Func<TBindingOwner, IDictObservable<TKey, TValue>>> dictExpr) where TValue : class;
+    IDictionaryItemsEventSource<TBindingOwner, TKey, TValue> ToDict<TKey, TValue>(IMonitor<IObservableDictionary<TKey, TValue>> dictMonitor) where TValue : class;
+    IDictionaryItemsEventSource<TBindingOwner, TKey, TValue> ToDict<TKey, TValue>(Expression<Func<IObservableDictionary<TKey, TValue>>> dictExpr) where TValue : class;
+    IDictionaryItemsEventSource<TBindingOwner, TKey, TValue> ToDict<TKey, TValue>(Expression<Func<TBindingOwner, IObservableDictionary<TKey, TValue>>> dictExpr) where TValue : class;
   }
 
   public interface IDictionaryItemsEventBinding<TBindingOwner, TKey, TValue> where TValue : class
@@ -189,29 +191,107 @@ namespace DataBinding
     /// </summary>
     IPropertyBinding<TOwner, TDst, TDst> WithFunc(Func<TIn1, TIn2, TDst> func);
   }
+
+  /// <summary>
+  /// A value that can be watched: the typed face of IValueProvider.
+  /// </summary>
+  public interface IMonitor<out T> : IValueProvider
+  {
+    new T Value { get; }
+  }
+
+  public interface ISettable
+  {
+  }
+
+  public interface IPropertyBindingSource<TOwner, TSrc>
+  {
+    IConvertiblePropertyBinding<TOwner, TSrc, TDst> To<TDst>(ISettableMonitor<TDst> target);
+    IConvertiblePropertyBinding<TOwner, TSrc, TDst> To<TDst>(Expression<Func<TDst>> targetExpr);
+    IConvertiblePropertyBinding<TOwner, TSrc, TDst> To<TDst>(Expression<Func<TOwner, TDst>> targetExpr);
+  }
+
+  public interface IPropertyBindingTarget<TOwner, TDst>
+  {
+    IConvertiblePropertyBinding<TOwner, TDst, TDst> From(IMonitor<TDst> sourceElement);
+    IConvertiblePropertyBinding<TOwner, TDst, TDst> From(Expression<Func<TDst>> sourceExpr);
+    IConvertiblePropertyBinding<TOwner, TDst, TDst> From(Expression<Func<TOwner, TDst>> sourceExpr);
+    IConvertiblePropertyBinding<TOwner, TSrc, TDst> From<TSrc>(IMonitor<TSrc> source);
+    IConvertiblePropertyBinding<TOwner, TSrc, TDst> From<TSrc>(Expression<Func<TSrc>> sourceExpr);
+    IConvertiblePropertyBinding<TOwner, TSrc, TDst> From<TSrc>(Expression<Func<TOwner, TSrc>> sourceExpr);
+    IDoubleInputBinding<TOwner, TIn1, TIn2, TDst> From<TIn1, TIn2>(IMonitor<TIn1> param1, IMonitor<TIn2> param2);
+    ITripleInputBinding<TOwner, TIn1, TIn2, TIn3, TDst> From<TIn1, TIn2, TIn3>(IMonitor<TIn1> param1, IMonitor<TIn2> param2, IMonitor<TIn3> param3);
+    ITripleInputBinding<TOwner, TIn1, TIn2, TIn3, TDst> From<TIn1, TIn2, TIn3>(Expression<Func<TOwner, TIn1>> param1Expr, Expression<Func<TIn2>> param2Expr, Expression<Func<TIn3>> param3Expr);
+    BKJGENCNMCNGBEAAMEBJLPELODAKCBLFHKEF<TOwner, TIn1, TIn2, TIn3, TIn4, TDst> From<TIn1, TIn2, TIn3, TIn4>(IMonitor<TIn1> param1, IMonitor<TIn2> param2, IMonitor<TIn3> param3, IMonitor<TIn4> param4);
+    IDoubleInputBinding<TOwner, TIn1, TIn2, TDst> From<TIn1, TIn2>(Expression<Func<TIn1>> param1Expr, Expression<Func<TIn2>> param2Expr);
+    IDoubleInputBinding<TOwner, TIn1, TIn2, TDst> From<TIn1, TIn2>(Expression<Func<TIn1>> param1Expr, Expression<Func<TOwner, TIn2>> param2Expr);
+    IDoubleInputBinding<TOwner, TIn1, TIn2, TDst> From<TIn1, TIn2>(Expression<Func<TOwner, TIn1>> param1Expr, Expression<Func<TIn2>> param2Expr);
+    IDoubleInputBinding<TOwner, TIn1, TIn2, TDst> From<TIn1, TIn2>(Expression<Func<TOwner, TIn1>> param1Expr, Expression<Func<TOwner, TIn2>> param2Expr);
+    ITripleInputBinding<TOwner, TIn1, TIn2, TIn3, TDst> From<TIn1, TIn2, TIn3>(Expression<Func<TIn1>> param1Expr, Expression<Func<TIn2>> param2Expr, Expression<Func<TIn3>> param3Expr);
+    BKJGENCNMCNGBEAAMEBJLPELODAKCBLFHKEF<TOwner, TIn1, TIn2, TIn3, TIn4, TDst> From<TIn1, TIn2, TIn3, TIn4>(Expression<Func<TIn1>> param1Expr, Expression<Func<TIn2>> param2Expr, Expression<Func<TIn3>> param3Expr, Expression<Func<TIn4>> param4Expr);
+  }
+
+  public interface IBindingVariable<T> : ISettableMonitor<T>
+  {
+  }
+
+  public interface IEventHandlerBinding<TBindingOwner, TEventOwner> where TEventOwner : class
+  {
+    TBindingOwner Add(Action<IDisposable> bindingAction);
+  }
+
+  public interface IDictionaryItemsEventSource<TBindingOwner, TKey, TValue> where TValue : class
+  {
+    IDictionaryItemsEventBinding<TBindingOwner, TKey, TValue> Handler(Action<TValue> attachHandler, Action<TValue> detachHandler);
+  }
+
+  /// <summary>
+  /// Second step of a two-way binding: the member that follows the source and writes back to it.
+  /// </summary>
+  public interface ITwoWayBinding<TOwner, T>
+  {
+    AAMPLENNKJJBDCHLKGIKOCCKJDABKIOKONNB<TOwner, T> To(Expression<Func<T>> targetExpr);
+    AAMPLENNKJJBDCHLKGIKOCCKJDABKIOKONNB<TOwner, T> To(Expression<Func<TOwner, T>> targetExpr);
+  }
+
+  /// <summary>
+  /// Turns an expression over an owner into a closed expression over that owner instance.
+  /// </summary>
+  public interface ExpressionBinder
+  {
+    Expression<Func<T>> Bind<TOwner, T>(Expression<Func<TOwner, T>> expr, TOwner owner);
+  }
 }
 
-namespace Microsoft.Practices.ObjectBuilder2
+namespace SeismicLog
 {
-  using System;
+  using System.ComponentModel;
 
-  public enum BuilderStage
+  /// <summary>
+  /// A value that can be watched, untyped.
+  /// </summary>
+  public interface IValueProvider
   {
-    PreCreation,
-    Creation,
-    Initialization,
-    PostInitialization,
+    object Value { get; }
+    Type ValueType { get; }
+    bool HasValue { get; }
+    event EventHandler ValueChanged;
+    void SynchronizingObject(ISynchronizeInvoke synchronizingObject);
   }
+}
 
-  internal delegate void DynamicBuildPlanMethod(IBuilderContext context);
-
-  public interface IBuildKeyMappingPolicy : IBuilderPolicy
+namespace Synchronization
+{
+  /// <summary>
+  /// Suppresses updates while entered (SuspendCounter). Bindings sharing one latch do not feed
+  /// each other's updates back.
+  /// </summary>
+  public interface UpdateLatch
   {
-    NamedTypeBuildKey Map(NamedTypeBuildKey buildKey, IBuilderContext context);
-  }
-
-  public interface IBuildPlanCreatorPolicy : IBuilderPolicy
-  {
-    IBuildPlanPolicy CreatePlan(IBuilderContext context, NamedTypeBuildKey buildKey);
+    void Enter();
+    void Exit();
+    bool GetIsSuspended();
+    void RunSuspended(Action action);
+    void RunIfNotSuspended(Action action);
   }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Runtime.CompilerServices;
 using RuntimeSupport;
+using DataBinding;
+using KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE;
 
 namespace EventBindings
 {
@@ -8,20 +10,20 @@ namespace EventBindings
     /// Last step: builds the binding once, passes it to the caller, and returns the binding owner
     /// so chaining can go on.
     /// </summary>
-    public class EventBindingAdder<TBindingOwner, TEventOwner> : IEventBindingAdder<TBindingOwner, TEventOwner> where TEventOwner : class
+    public class EventBindingAdder<TBindingOwner, TEventOwner> : IEventHandlerBinding<TBindingOwner, TEventOwner> where TEventOwner : class
     {
         private IDisposable _binding;
 
         private readonly TBindingOwner _bindingOwner;
 
-        private readonly IObjectMonitor<TEventOwner> _eventOwnerMonitor;
+        private readonly IMonitor<TEventOwner> _eventOwnerMonitor;
 
         private readonly Action<TEventOwner> _attachHandler;
 
         private readonly Action<TEventOwner> _detachHandler;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public EventBindingAdder(TBindingOwner bindingOwner, IObjectMonitor<TEventOwner> eventOwnerMonitor, Action<TEventOwner> attachHandler,
+        public EventBindingAdder(TBindingOwner bindingOwner, IMonitor<TEventOwner> eventOwnerMonitor, Action<TEventOwner> attachHandler,
             Action<TEventOwner> detachHandler)
         {
             RuntimeInitializer.EnsureInitialized();
@@ -60,7 +62,7 @@ namespace EventBindings
         private void CreateBinding()
         {
             _binding =
-                new EventHandlerBinding<TEventOwner>(_eventOwnerMonitor, _attachHandler,
+                new EventOwnerBinding<TEventOwner>(_eventOwnerMonitor, _attachHandler,
                     _detachHandler);
         }
     }

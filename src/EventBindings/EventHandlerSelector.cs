@@ -1,6 +1,8 @@
 using System;
 using System.Runtime.CompilerServices;
 using RuntimeSupport;
+using DataBinding;
+using KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE;
 
 namespace EventBindings
 {
@@ -8,14 +10,14 @@ namespace EventBindings
     /// Second step: only carries the owner and the monitor forward. Handlers are checked in the
     /// next step, not here.
     /// </summary>
-    public class EventHandlerSelector<TBindingOwner, TEventOwner> : IEventHandlerSelector<TBindingOwner, TEventOwner> where TEventOwner : class
+    public class EventHandlerSelector<TBindingOwner, TEventOwner> : IEventOwnerBinding<TBindingOwner, TEventOwner> where TEventOwner : class
     {
         private readonly TBindingOwner _bindingOwner;
 
-        private readonly IObjectMonitor<TEventOwner> _eventOwnerMonitor;
+        private readonly IMonitor<TEventOwner> _eventOwnerMonitor;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public EventHandlerSelector(TBindingOwner bindingOwner, IObjectMonitor<TEventOwner> eventOwnerMonitor)
+        public EventHandlerSelector(TBindingOwner bindingOwner, IMonitor<TEventOwner> eventOwnerMonitor)
         {
             RuntimeInitializer.EnsureInitialized();
             // The binding owner is not checked here, so a null owner is passed on unchanged when
@@ -30,7 +32,7 @@ namespace EventBindings
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public IEventBindingAdder<TBindingOwner, TEventOwner> Handler(Action<TEventOwner> attachHandler, Action<TEventOwner> detachHandler)
+        public IEventHandlerBinding<TBindingOwner, TEventOwner> Handler(Action<TEventOwner> attachHandler, Action<TEventOwner> detachHandler)
         {
             return new EventBindingAdder<TBindingOwner, TEventOwner>(_bindingOwner, _eventOwnerMonitor, attachHandler,
                 detachHandler);

@@ -2,6 +2,8 @@ using System;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using RuntimeSupport;
+using DataBinding;
+using KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE;
 
 namespace EventBindings
 {
@@ -9,14 +11,14 @@ namespace EventBindings
     /// First step of the fluent chain: holds the binding owner and the monitor factory, and turns
     /// an event-owner source into a handler selector.
     /// </summary>
-    public class EventOwnerSelector<TBindingOwner> : IEventOwnerSelector<TBindingOwner>
+    public class EventOwnerSelector<TBindingOwner> : IEventBindingExpression<TBindingOwner>
     {
         private readonly TBindingOwner _bindingOwner;
 
-        private readonly ObjectMonitorFactory _monitorFactory;
+        private readonly ExpressionBinder _monitorFactory;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public EventOwnerSelector(TBindingOwner bindingOwner, ObjectMonitorFactory monitorFactory)
+        public EventOwnerSelector(TBindingOwner bindingOwner, ExpressionBinder monitorFactory)
         {
             RuntimeInitializer.EnsureInitialized();
             // The cast to object allows a null check on an unconstrained TBindingOwner. Value
@@ -31,19 +33,19 @@ namespace EventBindings
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public IEventHandlerSelector<TBindingOwner, TEventOwner> ToOwner<TEventOwner>(
-            IObjectMonitor<TEventOwner> eventOwnerMonitor) where TEventOwner : class
+        public IEventOwnerBinding<TBindingOwner, TEventOwner> ToOwner<TEventOwner>(
+            IMonitor<TEventOwner> eventOwnerMonitor) where TEventOwner : class
         {
             return new EventHandlerSelector<TBindingOwner, TEventOwner>(
                 _bindingOwner, eventOwnerMonitor);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public IEventHandlerSelector<TBindingOwner, TEventOwner> ToOwner<TEventOwner>(
+        public IEventOwnerBinding<TBindingOwner, TEventOwner> ToOwner<TEventOwner>(
             Expression<Func<TEventOwner>> eventOwnerExpr) where TEventOwner : class
         {
             return ToOwner<TEventOwner>(
-                ObjectMonitor.Create<TEventOwner>(eventOwnerExpr));
+                OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI<TEventOwner>(eventOwnerExpr));
         }
 
         /// <summary>
@@ -51,11 +53,11 @@ namespace EventBindings
         /// from a path on that owner.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public IEventHandlerSelector<TBindingOwner, TEventOwner> ToOwner<TEventOwner>(
+        public IEventOwnerBinding<TBindingOwner, TEventOwner> ToOwner<TEventOwner>(
             Expression<Func<TBindingOwner, TEventOwner>> eventOwnerExpr) where TEventOwner : class
         {
             return ToOwner<TEventOwner>(
-                _monitorFactory.CreateMonitor<TBindingOwner, TEventOwner>(eventOwnerExpr, _bindingOwner));
+                _monitorFactory.Bind<TBindingOwner, TEventOwner>(eventOwnerExpr, _bindingOwner));
         }
     }
 }

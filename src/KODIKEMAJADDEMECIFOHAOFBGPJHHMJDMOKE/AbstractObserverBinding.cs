@@ -12,6 +12,9 @@ using System.Threading;
 
 #endregion
 
+using DataBinding;
+using SeismicLog;
+using SeismicLog.Collections;
 namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 {
     public abstract class AbstractObserverBinding : IDisposable
@@ -67,7 +70,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         }
         private bool hasValue;
         private bool disposed;
-        private readonly INPHNIMJMAMAMEIALJKFAPLHFDEAHNAMPGON parentObserver;
+        private readonly IValueProvider parentObserver;
         private EventInfo changeEvent;
         private object parent;
         private ISynchronizeInvoke synchronizingObject;

@@ -2,6 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq.Expressions;
+using DataBinding;
+using SeismicLog;
+using SeismicLog.Collections;
 
 namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 {
@@ -9,13 +12,13 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 	/// Fluent step that records the target list in the shared binding settings and passes those
 	/// same settings on to the next step.
 	/// </summary>
-	public class CollectionBindingSourceStep<TOwner,TSrc,TDst> : PBKLHMILPKCFJFHKHEGHNKMGIMMLIICNBGEJ<TOwner, TSrc, TDst>
+	public class CollectionBindingSourceStep<TOwner,TSrc,TDst> : IConvertedListBindingSource<TOwner, TSrc, TDst>
 	{
-				readonly DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, OEMCAMENIBBCKKMCPCGMFLGMLLEDGDDDFHJD<TSrc,TDst>> parameters;
+				readonly DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, ListSynchronizerInfo<TSrc,TDst>> parameters;
 
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public CollectionBindingSourceStep
-(DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, OEMCAMENIBBCKKMCPCGMFLGMLLEDGDDDFHJD<TSrc, TDst>> bindingParams)
+(DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, ListSynchronizerInfo<TSrc, TDst>> bindingParams)
 		{
 						// This call runs before the settings are stored, so it happens even if the
 						// step is never used.
@@ -24,10 +27,10 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 		}
 
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public MBDOHFPJLKPHPJDHPOJJDMAGEFDIFFFBGLKF<TOwner, TSrc, TDst> To
+		public IListBinding<TOwner, TSrc, TDst> To
 (Expression<Func<IList>> targetExpr)
 		{
-						parameters.     HFCDJLKKOOBKDOEMPEGDCODOIONNBIAKEECF.    KDLAHKKOAAJNNBBDIMMKCIDHBKAONJACOOPO =     OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI
+						parameters.     HFCDJLKKOOBKDOEMPEGDCODOIONNBIAKEECF.    Context =     OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI
 <IList>
 (targetExpr);
 
@@ -37,22 +40,22 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 		}
 
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public MBDOHFPJLKPHPJDHPOJJDMAGEFDIFFFBGLKF<TOwner, TSrc, TDst> To
+		public IListBinding<TOwner, TSrc, TDst> To
 (Expression<Func<TOwner, IList>> targetExpr)
 		{
 						// The owner-typed expression is first turned into a parameterless one
 						// using the stored owner value, then handed to the parameterless overload,
 						// so the target is stored and the next step built in one place only.
 						return To(parameters.    KHAPAANPPHLFCDDLOIMPHFCFFABECJBOEMCD.
-    GHKMINLFENBHLAFOIAHGFMELJGPNKBMLPDBB
+    Bind
  <TOwner, IList>(targetExpr, parameters.MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG));
 		}
 
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public MBDOHFPJLKPHPJDHPOJJDMAGEFDIFFFBGLKF<TOwner, TSrc, TDst> To
+		public IListBinding<TOwner, TSrc, TDst> To
 (Expression<Func<IList<TDst>>> targetExpr)
 		{
-						parameters.     HFCDJLKKOOBKDOEMPEGDCODOIONNBIAKEECF.    KDLAHKKOAAJNNBBDIMMKCIDHBKAONJACOOPO =     OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI
+						parameters.     HFCDJLKKOOBKDOEMPEGDCODOIONNBIAKEECF.    Context =     OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI
 <IList<TDst>>
 (targetExpr);
 
@@ -61,22 +64,22 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 		}
 
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public MBDOHFPJLKPHPJDHPOJJDMAGEFDIFFFBGLKF<TOwner, TSrc, TDst> To
+		public IListBinding<TOwner, TSrc, TDst> To
 (Expression<Func<TOwner, IList<TDst>>> targetExpr)
 		{
 						return To(parameters.    KHAPAANPPHLFCDDLOIMPHFCFFABECJBOEMCD.
-    GHKMINLFENBHLAFOIAHGFMELJGPNKBMLPDBB
+    Bind
  <TOwner, IList<TDst>>(targetExpr, parameters.MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG));
 		}
 
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public MBDOHFPJLKPHPJDHPOJJDMAGEFDIFFFBGLKF<TOwner, TSrc, TDst> To
+		public IListBinding<TOwner, TSrc, TDst> To
 (IList<TDst> targetList)
 		{
 						// A list instance is kept in a different field from the expression
 						// overloads, which write the expression field; this overload leaves that
 						// expression field unchanged.
-						parameters.     HFCDJLKKOOBKDOEMPEGDCODOIONNBIAKEECF.     NDKNPGBHBNHDMAKJNPLLCOFHAAGLJEAFEOEF =
+						parameters.     HFCDJLKKOOBKDOEMPEGDCODOIONNBIAKEECF.     Target =
 						 targetList
 ;
 

@@ -1,3 +1,6 @@
+using DataBinding;
+using SeismicLog;
+using SeismicLog.Collections;
 namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 {
     using System;
@@ -9,7 +12,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
     /// Caches a value worked out from parameters. Subclasses report whether every parameter is
     /// present and compute the result. While a parameter is missing, the value is default(TResult).
     /// </summary>
-    public abstract class ComputedValue<TResult> : ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TResult>, INPHNIMJMAMAMEIALJKFAPLHFDEAHNAMPGON, IDisposable
+    public abstract class ComputedValue<TResult> : IMonitor<TResult>, IValueProvider, IDisposable
     {
         private TResult cachedValue;
         private bool hasAllParams;
@@ -133,7 +136,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
             }
         }
 
-        object INPHNIMJMAMAMEIALJKFAPLHFDEAHNAMPGON.Value
+        object IValueProvider.Value
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get

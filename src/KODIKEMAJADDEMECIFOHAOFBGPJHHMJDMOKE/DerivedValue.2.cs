@@ -5,6 +5,9 @@ using System.Windows.Forms;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows;
 using Microsoft.Win32;
+using DataBinding;
+using SeismicLog;
+using SeismicLog.Collections;
 
 namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
     /// <summary>
@@ -14,7 +17,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
     /// </summary>
     public class DerivedValue<TIn1,
                               TIn2, TResult> :
-        OJDPFLEKLBKNEHDIKGCOJKKCBNOJOOLIHLFF<TIn1, TResult> {
+        DerivedValue<TIn1, TResult> {
         /*╔══════════╗
           ║ Dynamics ║
           ╚══════════╝  */
@@ -32,7 +35,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
         /*╔══════════╗
           ║ Child(s) ║
           ╚══════════╝  */
-        protected readonly ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn2>
+        protected readonly IMonitor<TIn2>
             Param2;
 
         /*╔══════════════╗
@@ -44,8 +47,8 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
             // This is computed once per closed generic type, so every instance with the same TIn2
             // and TResult shares the flag.
             Param2MayBeEmpty =
-                DLDDDGHPHBAGNMOIIICAFKHBFPHCKNNJILHI<TResult>.
-                LHKJGNLLMJJIHNCMMHMHCAJAENNJHFGCLOGB(typeof(TIn2));
+                ComputedValue<TResult>.
+                IsNullableType(typeof(TIn2));
         }
 
         /// <summary>
@@ -53,8 +56,8 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
         /// delegate alone is stored, and this level's _evaluate stays null.
         /// </summary>
         protected DerivedValue(
-                        ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn1> param1,
-                        ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn2> param2) :
+                        IMonitor<TIn1> param1,
+                        IMonitor<TIn2> param2) :
                     base(param1) {
             HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.
             GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
@@ -72,8 +75,8 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
 
         public DerivedValue(
             Func<TIn1, TIn2, TResult> func,
-            ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn1> param1,
-            ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn2> param2) :
+            IMonitor<TIn1> param1,
+            IMonitor<TIn2> param2) :
             this(param1, param2) {
             HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.
             GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
@@ -83,14 +86,14 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
             _evaluate = func;
             // This runs only after _evaluate is assigned, so any override it reaches already has
             // the delegate.
-            MLKPOPPODOMAFMECNMKMMHOIKFPBNNMFOMJL();
+            InitializeParams();
         }
 
         public DerivedValue(
             Func<TIn1, TIn2, TResult> func,
             Func<TIn1, TIn2, bool> shouldUpdateFunc,
-            ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn1> param1,
-            ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn2> param2) :
+            IMonitor<TIn1> param1,
+            IMonitor<TIn2> param2) :
             this(func, param1, param2) {
             HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.
             GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
@@ -116,7 +119,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
             // Subclasses override this without calling base, since this level's _evaluate is null
             // when a subclass constructor built the object.
             return _evaluate(
-                KOFLBIIHBMOANIDFGPNCOPIKKNJEGFACFJDJ.Value,
+                source.Value,
                 Param2.Value);
         }
 
@@ -124,7 +127,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
             // When no check was supplied, every parameter change leads to an update.
             return _shouldUpdate == null ||
                 _shouldUpdate(
-                    KOFLBIIHBMOANIDFGPNCOPIKKNJEGFACFJDJ.Value,
+                    source.Value,
                     Param2.Value);
         }
 
@@ -168,7 +171,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
         /*╔══════════╗
           ║ Child(s) ║
           ╚══════════╝  */
-        protected readonly ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn3>
+        protected readonly IMonitor<TIn3>
             Param3;
 
         /*╔══════════════╗
@@ -179,8 +182,8 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
             GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
             // This is computed once per closed generic type, for TIn3 and TResult.
             Param3MayBeEmpty =
-                DLDDDGHPHBAGNMOIIICAFKHBFPHCKNNJILHI<TResult>.
-                LHKJGNLLMJJIHNCMMHMHCAJAENNJHFGCLOGB(typeof(TIn3));
+                ComputedValue<TResult>.
+                IsNullableType(typeof(TIn3));
         }
 
         /// <summary>
@@ -188,9 +191,9 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
         /// delegate, so the two-parameter _evaluate and _shouldUpdate stay null.
         /// </summary>
         protected DerivedValue(
-                ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn1> param1,
-                ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn2> param2,
-                ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn3> param3) :
+                IMonitor<TIn1> param1,
+                IMonitor<TIn2> param2,
+                IMonitor<TIn3> param3) :
             base(param1,
                  param2) {
             HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.
@@ -207,9 +210,9 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
 
         public DerivedValue(
             Func<TIn1, TIn2, TIn3, TResult> func,
-            ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn1> param1,
-            ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn2> param2,
-            ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn3> param3) :
+            IMonitor<TIn1> param1,
+            IMonitor<TIn2> param2,
+            IMonitor<TIn3> param3) :
             this(param1, param2, param3) {
             HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.
             GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
@@ -218,15 +221,15 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
             }
             _evaluate = func;
             // As in the two-parameter level, this must follow the _evaluate assignment.
-            MLKPOPPODOMAFMECNMKMMHOIKFPBNNMFOMJL();
+            InitializeParams();
         }
 
         public DerivedValue(
             Func<TIn1, TIn2, TIn3, TResult> func,
             Func<TIn1, TIn2, TIn3, bool> shouldUpdateFunc,
-            ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn1> param1,
-            ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn2> param2,
-            ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn3> param3) :
+            IMonitor<TIn1> param1,
+            IMonitor<TIn2> param2,
+            IMonitor<TIn3> param3) :
             this(func, param1, param2, param3) {
             HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.
             GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
@@ -251,7 +254,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
             // This must not call base.EvaluateResult, whose delegate is null for objects built by
             // this class.
             return _evaluate(
-                KOFLBIIHBMOANIDFGPNCOPIKKNJEGFACFJDJ.Value,
+                source.Value,
                 Param2.Value,
                 Param3.Value);
         }
@@ -261,7 +264,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
             // used.
             return _shouldUpdate == null ||
                 _shouldUpdate(
-                    KOFLBIIHBMOANIDFGPNCOPIKKNJEGFACFJDJ.Value,
+                    source.Value,
                     Param2.Value,
                     Param3.Value);
         }
@@ -305,7 +308,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
         /*╔══════════╗
           ║ Child(s) ║
           ╚══════════╝  */
-        protected readonly ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn4>
+        protected readonly IMonitor<TIn4>
             Param4;
 
         /*╔══════════════╗
@@ -316,8 +319,8 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
             GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
             // This is computed once per closed generic type, for TIn4 and TResult.
             Param4MayBeEmpty =
-                DLDDDGHPHBAGNMOIIICAFKHBFPHCKNNJILHI<TResult>.
-                LHKJGNLLMJJIHNCMMHMHCAJAENNJHFGCLOGB(typeof(TIn4));
+                ComputedValue<TResult>.
+                IsNullableType(typeof(TIn4));
         }
 
         /// <summary>
@@ -325,10 +328,10 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
         /// constructors below assign this level's delegates.
         /// </summary>
         protected DerivedValue(
-                ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn1> param1,
-                ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn2> param2,
-                ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn3> param3,
-                ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn4> param4) :
+                IMonitor<TIn1> param1,
+                IMonitor<TIn2> param2,
+                IMonitor<TIn3> param3,
+                IMonitor<TIn4> param4) :
             base(param1,
                  param2,
                  param3) {
@@ -346,10 +349,10 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
 
         public DerivedValue(
             Func<TIn1, TIn2, TIn3, TIn4, TResult> func,
-            ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn1> param1,
-            ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn2> param2,
-            ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn3> param3,
-            ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn4> param4) :
+            IMonitor<TIn1> param1,
+            IMonitor<TIn2> param2,
+            IMonitor<TIn3> param3,
+            IMonitor<TIn4> param4) :
             this(param1,
                  param2,
                  param3,
@@ -362,16 +365,16 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
             _evaluate = func;
             // This runs after _evaluate is set. _shouldUpdate is still null at this point when the
             // next constructor is used.
-            MLKPOPPODOMAFMECNMKMMHOIKFPBNNMFOMJL();
+            InitializeParams();
         }
 
         public DerivedValue(
             Func<TIn1, TIn2, TIn3, TIn4, TResult> func,
             Func<TIn1, TIn2, TIn3, TIn4, bool> shouldUpdateFunc,
-            ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn1> param1,
-            ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn2> param2,
-            ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn3> param3,
-            ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn4> param4) :
+            IMonitor<TIn1> param1,
+            IMonitor<TIn2> param2,
+            IMonitor<TIn3> param3,
+            IMonitor<TIn4> param4) :
             this(func,
                  param1,
                  param2,
@@ -396,7 +399,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
         protected override TResult EvaluateResult() {
             // Values are read as they stand, including from empty sources whose flag allows it.
             return _evaluate(
-                KOFLBIIHBMOANIDFGPNCOPIKKNJEGFACFJDJ.Value,
+                source.Value,
                 Param2.Value,
                 Param3.Value,
                 Param4.Value);
@@ -406,7 +409,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
             // A null check means every change triggers an update.
             return _shouldUpdate == null ||
                    _shouldUpdate(
-                    KOFLBIIHBMOANIDFGPNCOPIKKNJEGFACFJDJ.Value,
+                    source.Value,
                     Param2.Value,
                     Param3.Value,
                     Param4.Value);

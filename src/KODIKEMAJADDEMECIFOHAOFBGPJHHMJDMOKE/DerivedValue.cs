@@ -1,3 +1,6 @@
+using DataBinding;
+using SeismicLog;
+using SeismicLog.Collections;
 namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 {
     using System;
@@ -10,7 +13,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
     /// </summary>
     public class DerivedValue<TIn, TResult> : ComputedValue<TResult>
     {
-        protected readonly ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn> source;
+        protected readonly IMonitor<TIn> source;
         private readonly System.Func<TIn, TResult> evaluateFunc;
         private readonly System.Func<TIn, bool> shouldUpdateFunc;
         private static readonly bool acceptsNullInput;
@@ -24,7 +27,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected DerivedValue(ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn> param1)
+        protected DerivedValue(IMonitor<TIn> param1)
         {
             if (param1 == null)
             {
@@ -35,7 +38,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public DerivedValue(Func<TIn, TResult> func, ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn> param1) : this(param1)
+        public DerivedValue(Func<TIn, TResult> func, IMonitor<TIn> param1) : this(param1)
         {
             if (func == null)
             {
@@ -47,7 +50,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public DerivedValue(Func<TIn, TResult> func, Func<TIn, bool> shouldUpdateFunc, ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TIn> param1) : this(func, param1)
+        public DerivedValue(Func<TIn, TResult> func, Func<TIn, bool> shouldUpdateFunc, IMonitor<TIn> param1) : this(func, param1)
         {
             // May be null, which means every change recomputes.
             this.shouldUpdateFunc = shouldUpdateFunc;

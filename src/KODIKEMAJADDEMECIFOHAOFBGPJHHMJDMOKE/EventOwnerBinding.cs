@@ -1,3 +1,6 @@
+using DataBinding;
+using SeismicLog;
+using SeismicLog.Collections;
 namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 {
     using System;
@@ -8,14 +11,14 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
     /// </summary>
     public class EventOwnerBinding<TEventOwner> : IDisposable where TEventOwner : class
     {
-        private readonly ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TEventOwner> ownerMonitor;
+        private readonly IMonitor<TEventOwner> ownerMonitor;
         private readonly Action<TEventOwner> attachHandler;
         private readonly Action<TEventOwner> detachHandler;
         private bool disposed;
         private TEventOwner currentOwner;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public EventOwnerBinding(ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TEventOwner> ownerMonitor, Action<TEventOwner> attachHandler, Action<TEventOwner> detachHandler)
+        public EventOwnerBinding(IMonitor<TEventOwner> ownerMonitor, Action<TEventOwner> attachHandler, Action<TEventOwner> detachHandler)
         {
             if (ownerMonitor == null || attachHandler == null || detachHandler == null)
             {

@@ -1,8 +1,10 @@
 using System;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
-using DMOKMPNPLGMFMJMFOOFFKIKMCBIEOLIPOLCI;
 using HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA;
+using DataBinding;
+using SeismicLog;
+using SeismicLog.Collections;
 
 namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 {
@@ -13,9 +15,9 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         /// parameterless expression.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Expression<Func<TRet>> BindParameter<TParam, TRet>(this Expression<Func<TParam, TRet>> expr, JKCHOFKFNDOJKOKJPKBGNKHICOFJKDMODPMO parameterCache, TParam value)
+        public static Expression<Func<TRet>> BindParameter<TParam, TRet>(this Expression<Func<TParam, TRet>> expr, ExpressionBinder parameterCache, TParam value)
         {
-            return parameterCache.GHKMINLFENBHLAFOIAHGFMELJGPNKBMLPDBB<TParam, TRet>(expr, value);
+            return parameterCache.Bind<TParam, TRet>(expr, value);
         }
     }
 }

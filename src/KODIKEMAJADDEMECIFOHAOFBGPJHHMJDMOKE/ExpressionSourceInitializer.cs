@@ -1,8 +1,10 @@
 using System;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
-using EPLDNPHEGOOHMHLLJGHNGMDOPEIGCIAMFDDL;
 using HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA;
+using DataBinding;
+using SeismicLog;
+using SeismicLog.Collections;
 
 namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 {

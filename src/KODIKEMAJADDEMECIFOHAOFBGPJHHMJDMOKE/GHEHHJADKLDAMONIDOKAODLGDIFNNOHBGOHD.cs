@@ -1,6 +1,9 @@
 using System;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
+using DataBinding;
+using SeismicLog;
+using SeismicLog.Collections;
 
 namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 {
@@ -8,13 +11,13 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
     /// Starting point for a binding on one owner; each From or To overload turns its argument into
     /// a monitor and returns a builder for the other side.
     /// </summary>
-    public class GHEHHJADKLDAMONIDOKAODLGDIFNNOHBGOHD<TOwner> : KDEINEKIPILPGKJEGFELKBFLJLBLILOGMKIA<TOwner>
+    public class GHEHHJADKLDAMONIDOKAODLGDIFNNOHBGOHD<TOwner> : IPropertyBindingExpression<TOwner>
     {
         private readonly TOwner _owner;
-        private readonly JKCHOFKFNDOJKOKJPKBGNKHICOFJKDMODPMO _monitorFactory;
+        private readonly ExpressionBinder _monitorFactory;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public GHEHHJADKLDAMONIDOKAODLGDIFNNOHBGOHD(TOwner owner, JKCHOFKFNDOJKOKJPKBGNKHICOFJKDMODPMO monitorFactory)
+        public GHEHHJADKLDAMONIDOKAODLGDIFNNOHBGOHD(TOwner owner, ExpressionBinder monitorFactory)
         {
             HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
             _owner = owner;
@@ -28,7 +31,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         /// <param name="sourceMonitor">Source monitor that monitoring a value.</param>
         /// <returns>Created binding builder.</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public CEFGLIFOPALFLGHBKHOJHDJEJLDNFFMIPCMN<TOwner, TSrc> From<TSrc>(ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TSrc> sourceMonitor)
+        public IPropertyBindingSource<TOwner, TSrc> From<TSrc>(IMonitor<TSrc> sourceMonitor)
         {
             // A new builder is made on each call, so separate From calls on one instance produce
             // separate bindings.
@@ -42,7 +45,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         /// <param name="sourceExpr">The source property expression.</param>
         /// <returns>Created binding builder.</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public CEFGLIFOPALFLGHBKHOJHDJEJLDNFFMIPCMN<TOwner, TSrc> From<TSrc>(Expression<Func<TSrc>> sourceExpr)
+        public IPropertyBindingSource<TOwner, TSrc> From<TSrc>(Expression<Func<TSrc>> sourceExpr)
         {
             // An expression without a parameter is turned into a monitor without the owner, since
             // any instance it reads is captured inside the expression itself.
@@ -56,11 +59,11 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         /// <param name="sourceExpr">The source property expression.</param>
         /// <returns>Created binding builder.</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public CEFGLIFOPALFLGHBKHOJHDJEJLDNFFMIPCMN<TOwner, TSrc> From<TSrc>(Expression<Func<TOwner, TSrc>> sourceExpr)
+        public IPropertyBindingSource<TOwner, TSrc> From<TSrc>(Expression<Func<TOwner, TSrc>> sourceExpr)
         {
             // An expression with a parameter is evaluated against the stored owner, so the monitor
             // follows that owner's property.
-            return From(_monitorFactory.GHKMINLFENBHLAFOIAHGFMELJGPNKBMLPDBB<TOwner, TSrc>(sourceExpr, _owner));
+            return From(_monitorFactory.Bind<TOwner, TSrc>(sourceExpr, _owner));
         }
 
         /// <summary>
@@ -70,7 +73,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         /// <param name="target">Destination monitor that monitoring a value.</param>
         /// <returns>Created binding builder.</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public DPJKOBFFJOGJKFNKCNFBLCCCFNONLGHNAJAJ<TOwner, TDst> To<TDst>(KFAHAPEPAIONDEICLMNKGBPEKLDDBMCJNBCC<TDst> target)
+        public IPropertyBindingTarget<TOwner, TDst> To<TDst>(ISettableMonitor<TDst> target)
         {
             return new GDOHIPCAOMIJDJNHCLMJBDMJNBICJCIMFNKK<TOwner, TDst>(_owner, target, _monitorFactory);
         }
@@ -82,7 +85,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         /// <param name="targetExpr">The target property expresssion.</param>
         /// <returns>Created binding builder.</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public DPJKOBFFJOGJKFNKCNFBLCCCFNONLGHNAJAJ<TOwner, TDst> To<TDst>(Expression<Func<TDst>> targetExpr)
+        public IPropertyBindingTarget<TOwner, TDst> To<TDst>(Expression<Func<TDst>> targetExpr)
         {
             // Converted the same way as the source expression, but by the target-side conversion,
             // since the value here is written rather than only read.
@@ -96,9 +99,9 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         /// <param name="targetExpr">The target property expresssion.</param>
         /// <returns>Created binding builder.</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public DPJKOBFFJOGJKFNKCNFBLCCCFNONLGHNAJAJ<TOwner, TDst> To<TDst>(Expression<Func<TOwner, TDst>> targetExpr)
+        public IPropertyBindingTarget<TOwner, TDst> To<TDst>(Expression<Func<TOwner, TDst>> targetExpr)
         {
-            return To(_monitorFactory.GHKMINLFENBHLAFOIAHGFMELJGPNKBMLPDBB<TOwner, TDst>(targetExpr, _owner));
+            return To(_monitorFactory.Bind<TOwner, TDst>(targetExpr, _owner));
         }
     }
 }

@@ -1,8 +1,9 @@
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
-using DMOKMPNPLGMFMJMFOOFFKIKMCBIEOLIPOLCI;
-using EPLDNPHEGOOHMHLLJGHNGMDOPEIGCIAMFDDL;
 using HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA;
+using DataBinding;
+using SeismicLog;
+using SeismicLog.Collections;
 
 namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 {

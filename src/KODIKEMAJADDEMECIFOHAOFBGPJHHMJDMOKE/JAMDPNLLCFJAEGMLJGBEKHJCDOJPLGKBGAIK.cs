@@ -1,4 +1,7 @@
 using System;
+using DataBinding;
+using SeismicLog;
+using SeismicLog.Collections;
 
 namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 {
@@ -6,30 +9,30 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
     /// Dependency whose converter is optional and can be set at most once through WithConversion.
     /// The constructor always starts it with none.
     /// </summary>
-    public class JAMDPNLLCFJAEGMLJGBEKHJCDOJPLGKBGAIK<TOwner, TSrc, TDst> : MLEMKNHANBNKFBPGIAOHHHLKDLIJOLOEPEMO<TOwner, TSrc, TDst>, NGDHPEDBLJHBMNFFJIIFBEIIONFFPLDPFOHG<TOwner, TSrc, TDst>, NBICKJHLLHKOACEFAMKGEJAHEPNADLFCCLPH<TOwner, TSrc, TDst>
+    public class JAMDPNLLCFJAEGMLJGBEKHJCDOJPLGKBGAIK<TOwner, TSrc, TDst> : MLEMKNHANBNKFBPGIAOHHHLKDLIJOLOEPEMO<TOwner, TSrc, TDst>, IConvertiblePropertyBinding<TOwner, TSrc, TDst>, IPropertyBinding<TOwner, TSrc, TDst>
     {
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public JAMDPNLLCFJAEGMLJGBEKHJCDOJPLGKBGAIK(TOwner owner, ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TSrc> source, Action<TDst> targetSetter, JKCHOFKFNDOJKOKJPKBGNKHICOFJKDMODPMO service)
+		public JAMDPNLLCFJAEGMLJGBEKHJCDOJPLGKBGAIK(TOwner owner, IMonitor<TSrc> source, Action<TDst> targetSetter, ExpressionBinder service)
             : base(owner, source, targetSetter, null, service)
         {
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public NBICKJHLLHKOACEFAMKGEJAHEPNADLFCCLPH<TOwner, TSrc, TDst> WithConversion(Func<TSrc, TDst> converter)
+        public IPropertyBinding<TOwner, TSrc, TDst> WithConversion(Func<TSrc, TDst> converter)
         {
             // Refuses a second converter. Also refuses one while the base method below returns a
             // non-null value.
-            if (null != LDDELACOILAFDDDLNJGNLAHLLBGHMKGBMOKK ||
+            if (null != Converter ||
                 null != BEHCBJNCKOCAHDGBNIFAJJEFHDHIPLJBEHJL())
                 throw new InvalidOperationException();
 
-            LDDELACOILAFDDDLNJGNLAHLLBGHMKGBMOKK = converter;
+            Converter = converter;
 
             return this;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public NBICKJHLLHKOACEFAMKGEJAHEPNADLFCCLPH<TOwner, TSrc, TDst> WithConversion(Func<TOwner, TSrc, TDst> converter)
+        public IPropertyBinding<TOwner, TSrc, TDst> WithConversion(Func<TOwner, TSrc, TDst> converter)
         {
 			// The lambda reads the base member each time the conversion runs, not once here.
 			return WithConversion(srcVal => converter(MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG, srcVal));

@@ -1,5 +1,9 @@
 using Fennoro.Misc.Unity;
-using Microsoft.Practices.Unity;
+using Unity;
+using DataBinding;
+using SeismicLog;
+using SeismicLog.Collections;
+using ObservableCollections;
 
 namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 {
@@ -13,9 +17,9 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 			// resolves each closed interface to the implementation closed over the same type
 			// argument.
 			container
-				.RegisterType<KIDBFAHKCKIBCCMPDCOHIBJCDCOOGHGAAPFC, MFKDABLLFMFCKIBGHDAAEBBNOLMLGEKALAPC>()
-				.RegisterSingleton<JKCHOFKFNDOJKOKJPKBGNKHICOFJKDMODPMO, EIIEKCNJPEIEOMCAOAONIPKGCKEDOHHNEKPL>()
-				.RegisterType(typeof(ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM.MNNLDEBMHBDAIGICNHOOMGFJOPAKMAHPNLDP<>), typeof(ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM.EMMHNLFEHDGPFGLPHGFLNALEFFIAMHHBGDAH<>));
+				.RegisterType<IBindingManager, MFKDABLLFMFCKIBGHDAAEBBNOLMLGEKALAPC>()
+				.RegisterSingleton<ExpressionBinder, EIIEKCNJPEIEOMCAOAONIPKGCKEDOHHNEKPL>()
+				.RegisterType(typeof(IObservableList<>), typeof(ObservableList<>));
         }
     }
 }

@@ -2,13 +2,17 @@ using System;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE;
+using DataBinding;
+using SeismicLog;
+using SeismicLog.Collections;
+
 namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 {
     /// <summary>
     /// First step of the fluent chain. It fixes the source collection and returns a step where a
     /// conversion or a target list is chosen next.
     /// </summary>
-    public class DKLCJAJLMNFEEPEFIGIAKIGCNGKMFILGCLDF<TOwner> : LCKIMNINEILAIBONCEOKHDMIPIHNDFDJFOAA<TOwner>
+    public class DKLCJAJLMNFEEPEFIGIAKIGCNGKMFILGCLDF<TOwner> : IListBindingExpression<TOwner>
     {
         private readonly CIFHIKALGDAADIJPGLCNKAMFMGFJPMHGECOD<TOwner> _bindingParams;
 
@@ -19,31 +23,31 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public PJANGPHCEPGDHOGKJBBMCIMJDIPAFADLCDFL<TOwner, TSrc> From<TSrc>(
-            Expression<Func<TOwner, ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM.MNNLDEBMHBDAIGICNHOOMGFJOPAKMAHPNLDP<TSrc>>> sourceExpr
+        public IListBindingSource<TOwner, TSrc> From<TSrc>(
+            Expression<Func<TOwner, IObservableList<TSrc>>> sourceExpr
         )
         {
             // The owner-relative expression is bound to the stored owner value first, then passed
             // on to another From overload.
-            return this.From<TSrc>(_bindingParams.KHAPAANPPHLFCDDLOIMPHFCFFABECJBOEMCD.GHKMINLFENBHLAFOIAHGFMELJGPNKBMLPDBB<TOwner, ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM.MNNLDEBMHBDAIGICNHOOMGFJOPAKMAHPNLDP<TSrc>>(sourceExpr, _bindingParams.MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG));
+            return this.From<TSrc>(_bindingParams.KHAPAANPPHLFCDDLOIMPHFCFFABECJBOEMCD.Bind<TOwner, IObservableList<TSrc>>(sourceExpr, _bindingParams.MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public PJANGPHCEPGDHOGKJBBMCIMJDIPAFADLCDFL<TOwner, TSrc> From<TSrc>(
-            Expression<Func<ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM.MNNLDEBMHBDAIGICNHOOMGFJOPAKMAHPNLDP<TSrc>>> sourceExpr
+        public IListBindingSource<TOwner, TSrc> From<TSrc>(
+            Expression<Func<IObservableList<TSrc>>> sourceExpr
         )
         {
             // The expression is wrapped before it is stored in the same member that the
             // existing-binding overload fills directly.
             return this.CreateSourceBinding<TSrc>(
 
-                vvv => { vvv.FHFENIOPKGLDKHKIFMJDIKDDNOINNFBDDIKG = OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI<ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM.MNNLDEBMHBDAIGICNHOOMGFJOPAKMAHPNLDP<TSrc>>(sourceExpr); }
+                vvv => { vvv.FHFENIOPKGLDKHKIFMJDIKDDNOINNFBDDIKG = OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI<IObservableList<TSrc>>(sourceExpr); }
             );
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public PJANGPHCEPGDHOGKJBBMCIMJDIPAFADLCDFL<TOwner, TSrc> From<TSrc>(
-            ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM.MNNLDEBMHBDAIGICNHOOMGFJOPAKMAHPNLDP<TSrc> sourceList
+        public IListBindingSource<TOwner, TSrc> From<TSrc>(
+            IObservableList<TSrc> sourceList
         )
         {
             return this.CreateSourceBinding<TSrc>(
@@ -53,8 +57,8 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public PJANGPHCEPGDHOGKJBBMCIMJDIPAFADLCDFL<TOwner, TSrc> From<TSrc>(
-            ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<System.Collections.Generic.IEnumerable<TSrc>> sourceBinding
+        public IListBindingSource<TOwner, TSrc> From<TSrc>(
+            IMonitor<System.Collections.Generic.IEnumerable<TSrc>> sourceBinding
         )
         {
             return this.CreateSourceBinding<TSrc>(
@@ -83,7 +87,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
     /// Second step: the source is fixed. Either add a conversion or go straight to a target, in
     /// which case the item type stays TSrc.
     /// </summary>
-    public class OFFMHBPLMLAIHJNOHDHJCMKEMAKIGODJOODO<TOwner, TSrc> : PJANGPHCEPGDHOGKJBBMCIMJDIPAFADLCDFL<TOwner, TSrc>
+    public class OFFMHBPLMLAIHJNOHDHJCMKEMAKIGODJOODO<TOwner, TSrc> : IListBindingSource<TOwner, TSrc>
     {
         private readonly DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, EAOJELJHMMDDACOAOGBAOAGCGGGOLAEPKIMB<TSrc>> _bindingParams;
 
@@ -94,24 +98,24 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public PBKLHMILPKCFJFHKHEGHNKMGIMMLIICNBGEJ<TOwner, TSrc, TDst> WithConversion<TDst>(
+        public IConvertedListBindingSource<TOwner, TSrc, TDst> WithConversion<TDst>(
             Func<TSrc, TDst> converter
         )
         {
             // The outer initializer configures the new parameters. The inner one only attaches the
             // converter.
-            return new CJOLJFGHMPCEMLOFJDJEJBKMHJLBMBGMCBJE<TOwner, TSrc, TDst>(_bindingParams.OMIOMDILDIMBPKNHNJGOAAGPHGBDMMAJFJJK<OEMCAMENIBBCKKMCPCGMFLGMLLEDGDDDFHJD<TSrc, TDst>>(
+            return new CollectionBindingSourceStep<TOwner, TSrc, TDst>(_bindingParams.OMIOMDILDIMBPKNHNJGOAAGPHGBDMMAJFJJK<ListSynchronizerInfo<TSrc, TDst>>(
 
-                    vvv => vvv.MDMADLJMDGBOJGJIDPFFALKBJBJIKKGGBOCA<OEMCAMENIBBCKKMCPCGMFLGMLLEDGDDDFHJD<TSrc, TDst>>(
+                    vvv => vvv.MDMADLJMDGBOJGJIDPFFALKBJBJIKKGGBOCA<ListSynchronizerInfo<TSrc, TDst>>(
 
-                        www => www.LDDELACOILAFDDDLNJGNLAHLLBGHMKGBMOKK = converter
+                        www => www.Converter = converter
                     )
                 )
             );
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public PBKLHMILPKCFJFHKHEGHNKMGIMMLIICNBGEJ<TOwner, TSrc, TDst> WithConversion<TDst>(
+        public IConvertedListBindingSource<TOwner, TSrc, TDst> WithConversion<TDst>(
             Func<TOwner, TSrc, TDst> converter
         )
         {
@@ -126,7 +130,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         // API methods
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public MBDOHFPJLKPHPJDHPOJJDMAGEFDIFFFBGLKF<TOwner, TSrc, TSrc> To(
+        public IListBinding<TOwner, TSrc, TSrc> To(
             Expression<Func<System.Collections.IList>> targetExpr
         )
         {
@@ -136,17 +140,17 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public MBDOHFPJLKPHPJDHPOJJDMAGEFDIFFFBGLKF<TOwner, TSrc, TSrc> To(
+        public IListBinding<TOwner, TSrc, TSrc> To(
             Expression<Func<TOwner, System.Collections.IList>> targetExpr
         )
         {
             // The owner-relative target is bound to the stored owner value and then handed to
             // another To overload.
-            return To(_bindingParams.KHAPAANPPHLFCDDLOIMPHFCFFABECJBOEMCD.GHKMINLFENBHLAFOIAHGFMELJGPNKBMLPDBB<TOwner, System.Collections.IList>(targetExpr, _bindingParams.MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG));
+            return To(_bindingParams.KHAPAANPPHLFCDDLOIMPHFCFFABECJBOEMCD.Bind<TOwner, System.Collections.IList>(targetExpr, _bindingParams.MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public MBDOHFPJLKPHPJDHPOJJDMAGEFDIFFFBGLKF<TOwner, TSrc, TSrc> To(
+        public IListBinding<TOwner, TSrc, TSrc> To(
             Expression<Func<System.Collections.Generic.IList<TSrc>>> targetExpr
         )
         {
@@ -154,7 +158,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public MBDOHFPJLKPHPJDHPOJJDMAGEFDIFFFBGLKF<TOwner, TSrc, TSrc> To(
+        public IListBinding<TOwner, TSrc, TSrc> To(
             Expression<Func<TOwner, System.Collections.Generic.IList<TSrc>>> targetExpr
         )
         {
@@ -162,7 +166,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public MBDOHFPJLKPHPJDHPOJJDMAGEFDIFFFBGLKF<TOwner, TSrc, TSrc> To(
+        public IListBinding<TOwner, TSrc, TSrc> To(
             System.Collections.Generic.IList<TSrc> targetList
         )
         {

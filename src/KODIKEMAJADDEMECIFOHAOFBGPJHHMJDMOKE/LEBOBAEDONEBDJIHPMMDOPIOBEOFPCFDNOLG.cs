@@ -1,5 +1,8 @@
 using System;
 using System.Runtime.CompilerServices;
+using DataBinding;
+using SeismicLog;
+using SeismicLog.Collections;
 
 namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
     /// <summary>
@@ -8,21 +11,21 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
     /// </summary>
     public class LEBOBAEDONEBDJIHPMMDOPIOBEOFPCFDNOLG<TOwner, TIn1, TIn2, TIn3, TIn4, TDst> : JLJKKJEMINEDCHHAPEFBIBKBCAFNPKEOAJIE<TOwner, TDst>, BKJGENCNMCNGBEAAMEBJLPELODAKCBLFHKEF<TOwner, TIn1, TIn2, TIn3, TIn4, TDst> {
 #pragma warning disable 0414
-        private readonly IARG<TIn1> arg0;
-        private readonly IARG<TIn2> arg1;
-        private readonly IARG<TIn3> arg2;
-        private readonly IARG<TIn4> arg3;
+        private readonly IMonitor<TIn1> arg0;
+        private readonly IMonitor<TIn2> arg1;
+        private readonly IMonitor<TIn3> arg2;
+        private readonly IMonitor<TIn4> arg3;
 #pragma warning restore 0414
         private Func<TIn1, TIn2, TIn3, TIn4, bool> predicate;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public LEBOBAEDONEBDJIHPMMDOPIOBEOFPCFDNOLG(TOwner owner,
-            IEVALUABLE<TDst> target,
-            IEVALUATION_ACTION a,
-            IARG<TIn1> param1,
-            IARG<TIn2> param2,
-            IARG<TIn3> param3,
-            IARG<TIn4> param4) : base(owner, target, a) {
+            ISettableMonitor<TDst> target,
+            ExpressionBinder a,
+            IMonitor<TIn1> param1,
+            IMonitor<TIn2> param2,
+            IMonitor<TIn3> param3,
+            IMonitor<TIn4> param4) : base(owner, target, a) {
             MethodJitGuard.Instance.AssertThisMemberWasJitted();
             // All four inputs are required; one missing input fails construction here rather than
             // later during evaluation.
@@ -43,10 +46,10 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public NBICKJHLLHKOACEFAMKGEJAHEPNADLFCCLPH<TOwner, TDst, TDst> WithFunc(Func<TIn1, TIn2, TIn3, TIn4, TDst> func) {
+        public IPropertyBinding<TOwner, TDst, TDst> WithFunc(Func<TIn1, TIn2, TIn3, TIn4, TDst> func) {
             // Reads the predicate at this moment, so WithUpdateCondition must be called before
             // WithFunc to take effect.
-            return WithCalculation(new DMNMCKEPGOLJEOLGAJAPNNNOALKNPFADOMMM<TIn1, TIn2, TIn3, TIn4, TDst>(func, predicate, this.arg0, this.arg1, this.arg2, this.arg3));
+            return CDLBPCCOPKJHFCGMIMDIABNGNKMJPAKDJMDF(new DerivedValue<TIn1, TIn2, TIn3, TIn4, TDst>(func, predicate, this.arg0, this.arg1, this.arg2, this.arg3));
         }
     }
 }

@@ -1,3 +1,6 @@
+using DataBinding;
+using SeismicLog;
+using SeismicLog.Collections;
 namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
     using System;
     using System.Collections.Generic;
@@ -30,7 +33,27 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
             }
         }
 
-        public MNNLDEBMHBDAIGICNHOOMGFJOPAKMAHPNLDP<TSrc> Source => source;
+        public IObservableList<TSrc> Source {
+            get => source;
+            // The handlers move with the source; the target is refilled from the new one.
+            set {
+                if (source != null) {
+                    source.CollectionChanged -= Source_CollectionChanged;
+                    source.ItemChanged -= Source_CollectionItemChanged;
+                    source.ItemRemoved -= Source_CollectionItemRemoved;
+                    source.ItemInserted -= Source_CollectionItemInserted;
+                }
+                source = value;
+                if (source != null) {
+                    source.CollectionChanged += Source_CollectionChanged;
+                    source.ItemChanged += Source_CollectionItemChanged;
+                    source.ItemRemoved += Source_CollectionItemRemoved;
+                    source.ItemInserted += Source_CollectionItemInserted;
+                }
+                if (list != null)
+                    FillList();
+            }
+        }
 
         void Source_CollectionChanged(Object sender, NotifyCollectionChangedEventArgs e) {
             if (disposed)
@@ -42,27 +65,27 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
                 FillList();
         }
 
-        void Source_CollectionItemChanged(Object sender, DPKDIILJOPEHPMNLABLDCCDOBICKGPADAGFA<TSrc> e) {
+        void Source_CollectionItemChanged(Object sender, ListItemChangedEventArgs<TSrc> e) {
             if (disposed)
                 return;
 
             // Index-based updates assume the target mirrors the source one-to-one at the same
             // positions.
-            list[e.INHNAONBMGCFAJCBHGADCCGEDLJHDOIEEGFE()] = ConvertSource(e.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF());
+            list[e.GetIndex()] = ConvertSource(e.GetItem());
         }
 
-        void Source_CollectionItemRemoved(Object sender, LCEDCJADKNNEAPFJEMLAPKCBOECIBBDGDMII<TSrc> e) {
+        void Source_CollectionItemRemoved(Object sender, ListItemEventArgs<TSrc> e) {
             if (disposed)
                 return;
 
-            list.RemoveAt(e.INHNAONBMGCFAJCBHGADCCGEDLJHDOIEEGFE());
+            list.RemoveAt(e.GetIndex());
         }
 
-        void Source_CollectionItemInserted(Object sender, LCEDCJADKNNEAPFJEMLAPKCBOECIBBDGDMII<TSrc> e) {
+        void Source_CollectionItemInserted(Object sender, ListItemEventArgs<TSrc> e) {
             if (disposed)
                 return;
 
-            list.Insert(e.INHNAONBMGCFAJCBHGADCCGEDLJHDOIEEGFE(), ConvertSource(e.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF()));
+            list.Insert(e.GetIndex(), ConvertSource(e.GetItem()));
         }
 
         /// <summary>
@@ -114,7 +137,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
                 GC.SuppressFinalize(this);
         }
 
-        ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM.MNNLDEBMHBDAIGICNHOOMGFJOPAKMAHPNLDP<TSrc> source;
+        IObservableList<TSrc> source;
         IList<TDst> list;
         readonly Func<TSrc, TDst> converter;
         Boolean disposed;

@@ -1,3 +1,6 @@
+using DataBinding;
+using SeismicLog;
+using SeismicLog.Collections;
 namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
     using System;
     using System.Collections.Generic;
@@ -18,7 +21,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
             IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
         }
 
-        public INPHNIMJMAMAMEIALJKFAPLHFDEAHNAMPGON Context;
+        public IValueProvider Context;
         /// <summary>
         /// Public mutable fields with no validation. Target and Converter may be null here.
         /// </summary>

@@ -1,6 +1,10 @@
 using System;
+using System.Linq.Expressions;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using DataBinding;
+using SeismicLog;
+using SeismicLog.Collections;
 
 namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 {
@@ -8,12 +12,17 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
     /// Caches the bound member's value both as T and boxed. The dirty flag defers re-reading until
     /// a getter needs the value.
     /// </summary>
-    public class OHEAGGEJCNDAIHIJGNALPKJKMOBMMMJLNLAP<T> : GCIHJPIHDLJEGIHJPOCNEIMAPNHMJJPBKHOI, ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<T>, KFAHAPEPAIONDEICLMNKGBPEKLDDBMCJNBCC<T>, IDisposable, INPHNIMJMAMAMEIALJKFAPLHFDEAHNAMPGON
+    public class OHEAGGEJCNDAIHIJGNALPKJKMOBMMMJLNLAP<T> : AbstractObserverBinding, IMonitor<T>, ISettableMonitor<T>, IDisposable, IValueProvider
     {
         private T cachedValue;
         private object cachedBoxedValue;
         private bool isValueDirty;
-        object INPHNIMJMAMAMEIALJKFAPLHFDEAHNAMPGON.Value
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public OHEAGGEJCNDAIHIJGNALPKJKMOBMMMJLNLAP(Expression<Func<T>> expression) : base((MemberExpression)expression.Body)
+        {
+        }
+        object IValueProvider.Value
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
@@ -39,7 +48,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
             // compare against the state before the update.
             bool hadValue = HasValue;
             // The interface getter refreshes a dirty cache first, so oldValue is not stale.
-            object oldValue = ((INPHNIMJMAMAMEIALJKFAPLHFDEAHNAMPGON)this).Value;
+            object oldValue = ((IValueProvider)this).Value;
             base.UpdateParent();
             isValueDirty = false;
             if (!HasValue)
@@ -55,7 +64,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
             }
             else
             {
-                cachedBoxedValue = FKOKFPEFNOKLJCLJKGJPPPGCKNOIAENNMOMM();
+                cachedBoxedValue = ReadMemberValue();
                 cachedValue = (T)cachedBoxedValue;
                 // Boxed values are compared with Equals. Null to non-null counts as a change, and
                 // an equal value raises no event.
@@ -70,14 +79,14 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         public void SetValue(T value)
         {
             // With no control, or when already on its thread, the write happens synchronously.
-            if (AOAEBOBAJGDGNJGKCKAOCLBCBKALJENLMOMC() == null || !AOAEBOBAJGDGNJGKCKAOCLBCBKALJENLMOMC().InvokeRequired)
+            if (GetSynchronizingObject() == null || !GetSynchronizingObject().InvokeRequired)
             {
                 ApplyValue(value);
                 return;
             }
             // BeginInvoke returns at once, so the member may still hold the old value when
             // SetValue returns.
-            AOAEBOBAJGDGNJGKCKAOCLBCBKALJENLMOMC().BeginInvoke((Action)delegate
+            GetSynchronizingObject().BeginInvoke((Action)delegate
             {
                 ApplyValue(value);
             }, new object[0]);
@@ -87,18 +96,18 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         private void ApplyValue(T value)
         {
             // Without a target object the write is dropped silently.
-            if (OKJIPBKNKCAHNNHOMNBMDAFKNKAJHAAINBFE() == null)
+            if (GetParent() == null)
             {
                 return;
             }
-            if (OFKCKIECNJJOBFBEHBFHLBDKHLONEGGAPPEB is FieldInfo)
+            if (member is FieldInfo)
             {
-                ((FieldInfo)OFKCKIECNJJOBFBEHBFHLBDKHLONEGGAPPEB).SetValue(OKJIPBKNKCAHNNHOMNBMDAFKNKAJHAAINBFE(), value);
+                ((FieldInfo)member).SetValue(GetParent(), value);
                 return;
             }
-            if (OFKCKIECNJJOBFBEHBFHLBDKHLONEGGAPPEB is PropertyInfo)
+            if (member is PropertyInfo)
             {
-                ((PropertyInfo)OFKCKIECNJJOBFBEHBFHLBDKHLONEGGAPPEB).SetValue(OKJIPBKNKCAHNNHOMNBMDAFKNKAJHAAINBFE(), value, null);
+                ((PropertyInfo)member).SetValue(GetParent(), value, null);
                 return;
             }
             // Only fields and properties can be written. Any other member kind throws here.
@@ -121,7 +130,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void RefreshCachedValue()
         {
-            cachedBoxedValue = FKOKFPEFNOKLJCLJKGJPPPGCKNOIAENNMOMM();
+            cachedBoxedValue = ReadMemberValue();
             T newValue;
             if (!HasValue)
             {

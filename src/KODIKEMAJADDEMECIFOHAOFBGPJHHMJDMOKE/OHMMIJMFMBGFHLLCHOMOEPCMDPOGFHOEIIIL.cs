@@ -2,6 +2,9 @@ using System;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
+using DataBinding;
+using SeismicLog;
+using SeismicLog.Collections;
 
 namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 {
@@ -16,12 +19,12 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 		static OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL()
 		{
 			ValuePropertyName =
-				DFDHCHFBEICJNEAPPMBAMKBFKIAIOANKAAPG.IIFBDJNEAOBENLOANCNJIMEKBMPGNIHJGPMM<ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<int>, int>(
+				PropertyNameHelper.GetPropertyName<IMonitor<int>, int>(
 					cste => cste.Value);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public static KFAHAPEPAIONDEICLMNKGBPEKLDDBMCJNBCC<TProp> CKKAHPGHIFHJMBHMLDEPOBFHIOPAKADMPLIG<TProp>(Expression<Func<TProp>> expression)
+		public static ISettableMonitor<TProp> CKKAHPGHIFHJMBHMLDEPOBFHIOPAKADMPLIG<TProp>(Expression<Func<TProp>> expression)
         {
             // A member body that reads the value property of a captured dependency returns that
             // dependency itself instead of a wrapper around it.
@@ -31,7 +34,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 
 				// The as cast yields null when the found object is not of the requested type,
 				// which falls back to wrapping the whole expression.
-				var constExpr = TryGetDependencyFromMember(mex) as KFAHAPEPAIONDEICLMNKGBPEKLDDBMCJNBCC<TProp>;
+				var constExpr = TryGetDependencyFromMember(mex) as ISettableMonitor<TProp>;
 
 				if (null != constExpr)
                     return constExpr;
@@ -53,7 +56,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static INPHNIMJMAMAMEIALJKFAPLHFDEAHNAMPGON ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI(Expression expression)
+		internal static IValueProvider ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI(Expression expression)
 		{
 			// Used for the parts of a ConvertTo call, so each part must itself be a member, a
 			// constant or a ConvertTo call.
@@ -61,7 +64,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 				return CreateMemberDependency((MemberExpression)expression);
 
 			if (expression is ConstantExpression)
-				return new GGFFIALECLNIFECBCHCHKDFOBLACPEMMIIFA((ConstantExpression)expression);
+				return new ConstantValue(((ConstantExpression)expression).Type, ((ConstantExpression)expression).Value);
 
 			if (expression is MethodCallExpression)
 			{
@@ -76,13 +79,13 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         }
         
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public static ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TProp> ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI<TProp>(Expression<Func<TProp>> expression)
+		public static IMonitor<TProp> ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI<TProp>(Expression<Func<TProp>> expression)
         {
             if (expression.Body is MemberExpression)
             {
                 var mex = (MemberExpression)expression.Body;
 
-				var constExpr = TryGetDependencyFromMember(mex) as ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TProp>;
+				var constExpr = TryGetDependencyFromMember(mex) as IMonitor<TProp>;
 
 				if (null != constExpr)
 					return constExpr;
@@ -94,7 +97,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
             {
                 var cex = (ConstantExpression)expression.Body;
 
-                return new NMGOGOPMFPKNMAOJDKPPLEMNMMAPODNBLGII<TProp>(cex);
+                return new ConstantValue<TProp>((TProp)cex.Value);
             }
 
             if (expression.Body is MethodCallExpression)
@@ -110,7 +113,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private static INPHNIMJMAMAMEIALJKFAPLHFDEAHNAMPGON TryCreateConversion(MethodCallExpression callExpr)
+		private static IValueProvider TryCreateConversion(MethodCallExpression callExpr)
         {
 			// Matched by name only. The receiver type or one of its interfaces must also close the
 			// generic conversion interface.
@@ -132,7 +135,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private static KFAHAPEPAIONDEICLMNKGBPEKLDDBMCJNBCC<TValue> TryCreateConversion<TValue>(MethodCallExpression callExpr)
+		private static ISettableMonitor<TValue> TryCreateConversion<TValue>(MethodCallExpression callExpr)
         {
 			if (callExpr.Method.Name != "ConvertTo")
 				return null;
@@ -151,11 +154,11 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private static INPHNIMJMAMAMEIALJKFAPLHFDEAHNAMPGON CreateMemberDependency(MemberExpression memberExpr) =>
-			TryGetDependencyFromMember(memberExpr) ?? new IMJKGFCBONDGCBGFBOFOLIDAEPOIFCIBKLNI(memberExpr);
+		private static IValueProvider CreateMemberDependency(MemberExpression memberExpr) =>
+			TryGetDependencyFromMember(memberExpr) ?? new ObserverBindingWrapper(memberExpr);
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private static INPHNIMJMAMAMEIALJKFAPLHFDEAHNAMPGON TryGetDependencyFromMember(MemberExpression memberExpr)
+		private static IValueProvider TryGetDependencyFromMember(MemberExpression memberExpr)
         {
 			// Covers an owner that is a constant or a field of a constant, as a captured local is
 			// inside a lambda closure.
@@ -170,16 +173,16 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 			if (null == memberProp)
 				return null;
 
-			// Example: a property of type int expects ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<int>,
+			// Example: a property of type int expects IMonitor<int>,
 			// matched exactly or through an implemented interface.
-			var expectedType = typeof(ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<>).MakeGenericType(memberProp.PropertyType);
+			var expectedType = typeof(IMonitor<>).MakeGenericType(memberProp.PropertyType);
 
 			if (constExpr.Type == expectedType ||
 				constExpr.Type.GetInterfaces().Contains(expectedType))
 			{
 				// A null captured value casts to null, so callers fall back to a wrapper.
 				if (memberProp.Name == ValuePropertyName)
-					return (INPHNIMJMAMAMEIALJKFAPLHFDEAHNAMPGON)constExpr.Value;
+					return (IValueProvider)constExpr.Value;
 			}
 
 			return null;

@@ -1,6 +1,9 @@
 using System;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
+using DataBinding;
+using SeismicLog;
+using SeismicLog.Collections;
 
 namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 {
@@ -8,13 +11,13 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
     /// Builds a single binding lazily from the stored parameters and hands back the owner, so
     /// binding setup can be chained from the owner.
     /// </summary>
-    public class OLMCMOJEAHGMPJFMNCKBINMAINLCNALODJHB<TOwner, TSrc, TDst> : MBDOHFPJLKPHPJDHPOJJDMAGEFDIFFFBGLKF<TOwner, TSrc, TDst>
+    public class OLMCMOJEAHGMPJFMNCKBINMAINLCNALODJHB<TOwner, TSrc, TDst> : IListBinding<TOwner, TSrc, TDst>
     {
-        private readonly DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, OEMCAMENIBBCKKMCPCGMFLGMLLEDGDDDFHJD<TSrc, TDst>> _bindingParams;
+        private readonly DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, ListSynchronizerInfo<TSrc, TDst>> _bindingParams;
         private HCGILGHNHKHFNBGHMCCKKNOMAMGKBFFINFDD<TSrc, TDst> _binding;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public OLMCMOJEAHGMPJFMNCKBINMAINLCNALODJHB(DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, OEMCAMENIBBCKKMCPCGMFLGMLLEDGDDDFHJD<TSrc, TDst>> bindingParams)
+        public OLMCMOJEAHGMPJFMNCKBINMAINLCNALODJHB(DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, ListSynchronizerInfo<TSrc, TDst>> bindingParams)
         {
             HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
             _bindingParams = bindingParams;

@@ -1,4 +1,7 @@
 using System.Runtime.CompilerServices;
+using DataBinding;
+using SeismicLog;
+using SeismicLog.Collections;
 
 namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 {
@@ -11,7 +14,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         /// Add a new binding from the source monitor to the target monitor and get the owner in the return.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static TOwner IONDIDBIAEPBJCOJHDOHBBFCMGIGJHMHGNHF<TOwner, TSrc, TDst>(this NBICKJHLLHKOACEFAMKGEJAHEPNADLFCCLPH<TOwner, TSrc, TDst> initializer)
+        public static TOwner IONDIDBIAEPBJCOJHDOHBBFCMGIGJHMHGNHF<TOwner, TSrc, TDst>(this IPropertyBinding<TOwner, TSrc, TDst> initializer)
         {
             // Passing null is the default form of Add, where the binding uses no extra argument.
             return initializer.Add(null);

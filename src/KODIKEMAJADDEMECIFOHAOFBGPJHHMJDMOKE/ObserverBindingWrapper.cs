@@ -6,10 +6,13 @@ using System.Runtime.CompilerServices;
 
 #endregion
 
+using DataBinding;
+using SeismicLog;
+using SeismicLog.Collections;
 namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 {
     public class ObserverBindingWrapper :
-        AbstractObserverBinding, INPHNIMJMAMAMEIALJKFAPLHFDEAHNAMPGON
+        AbstractObserverBinding, IValueProvider
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ObserverBindingWrapper(MemberExpression expression) : base(expression)

@@ -1,4 +1,8 @@
 using System.Linq.Expressions;
+using DataBinding;
+using SeismicLog;
+using SeismicLog.Collections;
+
 namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 {
 /// <summary>
@@ -8,10 +12,10 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 public abstract class JLJKKJEMINEDCHHAPEFBIBKBCAFNPKEOAJIE<TOwner, TDst>
 {
     private readonly TOwner _owner;
-    private readonly KFAHAPEPAIONDEICLMNKGBPEKLDDBMCJNBCC<TDst> _target;
-    private readonly JKCHOFKFNDOJKOKJPKBGNKHICOFJKDMODPMO _context;
+    private readonly ISettableMonitor<TDst> _target;
+    private readonly ExpressionBinder _context;
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    protected JLJKKJEMINEDCHHAPEFBIBKBCAFNPKEOAJIE(TOwner owner, KFAHAPEPAIONDEICLMNKGBPEKLDDBMCJNBCC<TDst> target, JKCHOFKFNDOJKOKJPKBGNKHICOFJKDMODPMO context)
+    protected JLJKKJEMINEDCHHAPEFBIBKBCAFNPKEOAJIE(TOwner owner, ISettableMonitor<TDst> target, ExpressionBinder context)
     {
         HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
         _owner = owner;
@@ -19,7 +23,7 @@ public abstract class JLJKKJEMINEDCHHAPEFBIBKBCAFNPKEOAJIE<TOwner, TDst>
         _context = context;
     }
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    protected NBICKJHLLHKOACEFAMKGEJAHEPNADLFCCLPH<TOwner, TDst, TDst> CDLBPCCOPKJHFCGMIMDIABNGNKMJPAKDJMDF(ELPEBEOOBHPGLLMNJFKDPFCBLDDDFCEBOIID<TDst> funcResult)
+    protected IPropertyBinding<TOwner, TDst, TDst> CDLBPCCOPKJHFCGMIMDIABNGNKMJPAKDJMDF(IMonitor<TDst> funcResult)
     {
         // The identity conversion passes the result through unchanged, so TDst is both source and
         // destination type and no mapping step runs.

@@ -1,5 +1,7 @@
 namespace SeismicLog {
-    public class ConstantValue<T> : IValueProvider<T>, IValueProvider, System.IDisposable {
+    using DataBinding;
+
+    public class ConstantValue<T> : IMonitor<T>, IValueProvider, System.IDisposable {
         readonly T value;
 
         public T Value {

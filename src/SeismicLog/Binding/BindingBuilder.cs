@@ -1,12 +1,16 @@
 namespace SeismicLog.Binding {
+    using DataBinding;
+    using KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE;
+    using SeismicLog.Collection;
+    using SeismicLog.Collections;
     using System;
     using System.Linq.Expressions;
     using System.Runtime.CompilerServices;
     /// <summary>
-    /// Fluent entry point: each ToDict overload resolves the dictionary source to a ValueMonitor
+    /// Fluent entry point: each ToDict overload resolves the dictionary source to an IMonitor
     /// and starts a handler selection for the same owner.
     /// </summary>
-    public class BindingBuilder<TBindingOwner> : IBindingBuilder<TBindingOwner> {
+    public class BindingBuilder<TBindingOwner> : IDictionaryItemsEventBindingExpression<TBindingOwner> {
         private readonly TBindingOwner bindingOwner;
         private readonly ExpressionBinder binder;
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -14,7 +18,7 @@ namespace SeismicLog.Binding {
           (this.bindingOwner, this.binder) = (bindingOwner, binder);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public IDictHandlerSelector<TBindingOwner, TKey, TValue> ToDict<TKey, TValue>(ValueMonitor<ObservableCollections.ObservableDictionary<TKey, TValue>> dictMonitor) where TValue : class =>
+        public IDictionaryItemsEventSource<TBindingOwner, TKey, TValue> ToDict<TKey, TValue>(IMonitor<IObservableDictionary<TKey, TValue>> dictMonitor) where TValue : class =>
           new DictHandlerSelector<TBindingOwner, TKey, TValue>(bindingOwner, dictMonitor);
 
         /// <summary>
@@ -22,15 +26,15 @@ namespace SeismicLog.Binding {
         /// resolving it.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public IDictHandlerSelector<TBindingOwner, TKey, TValue> ToDict<TKey, TValue>(Expression<Func<ObservableCollections.ObservableDictionary<TKey, TValue>>> dictExpr) where TValue : class =>
-          ToDict<TKey, TValue>(ExpressionMonitor.Create<ObservableCollections.ObservableDictionary<TKey, TValue>>(dictExpr));
+        public IDictionaryItemsEventSource<TBindingOwner, TKey, TValue> ToDict<TKey, TValue>(Expression<Func<IObservableDictionary<TKey, TValue>>> dictExpr) where TValue : class =>
+          ToDict<TKey, TValue>(OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI<IObservableDictionary<TKey, TValue>>(dictExpr));
 
         /// <summary>
         /// The owner is passed to the binder so the expression is evaluated against this builder's
         /// owner.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public IDictHandlerSelector<TBindingOwner, TKey, TValue> ToDict<TKey, TValue>(Expression<Func<TBindingOwner, ObservableCollections.ObservableDictionary<TKey, TValue>>> dictExpr) where TValue : class =>
-          ToDict<TKey, TValue>(binder.Bind<TBindingOwner, ObservableCollections.ObservableDictionary<TKey, TValue>>(dictExpr, bindingOwner));
+        public IDictionaryItemsEventSource<TBindingOwner, TKey, TValue> ToDict<TKey, TValue>(Expression<Func<TBindingOwner, IObservableDictionary<TKey, TValue>>> dictExpr) where TValue : class =>
+          ToDict<TKey, TValue>(binder.Bind<TBindingOwner, IObservableDictionary<TKey, TValue>>(dictExpr, bindingOwner));
     }
 }

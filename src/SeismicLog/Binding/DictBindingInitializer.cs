@@ -1,19 +1,23 @@
 namespace SeismicLog.Binding {
+    using DataBinding;
+    using KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE;
+    using SeismicLog.Collection;
+    using SeismicLog.Collections;
     using System;
     using System.Runtime.CompilerServices;
 #pragma warning disable CS1591 // Missing XML comment for publicly visible type or member
     /// <summary>
-    /// Final step of the chain: creates one DictHandlerBinding lazily and hands it to callers
+    /// Final step of the chain: creates one DictionaryValuesBinder lazily and hands it to callers
     /// through Add.
     /// </summary>
-    public class DictBindingInitializer<TBindingOwner, TKey, TValue> : IDictBindingInitializer<TBindingOwner, TKey, TValue> where TValue : class {
+    public class DictBindingInitializer<TBindingOwner, TKey, TValue> : IDictionaryItemsEventBinding<TBindingOwner, TKey, TValue> where TValue : class {
         private readonly TBindingOwner bindingOwner;
-        private readonly ValueMonitor<ObservableCollections.ObservableDictionary<TKey, TValue>> dictMonitor;
+        private readonly IMonitor<IObservableDictionary<TKey, TValue>> dictMonitor;
         private readonly Action<TValue> attachHandler;
         private readonly Action<TValue> detachHandler;
         private IDisposable binding;
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public DictBindingInitializer(TBindingOwner bindingOwner, ValueMonitor<ObservableCollections.ObservableDictionary<TKey, TValue>> dictMonitor, Action<TValue> attachHandler, Action<TValue> detachHandler) =>
+        public DictBindingInitializer(TBindingOwner bindingOwner, IMonitor<IObservableDictionary<TKey, TValue>> dictMonitor, Action<TValue> attachHandler, Action<TValue> detachHandler) =>
           (this.bindingOwner, this.dictMonitor, this.attachHandler, this.detachHandler) = (
             bindingOwner,
             dictMonitor,
@@ -25,7 +29,7 @@ namespace SeismicLog.Binding {
             // Repeated Add calls reuse the same binding, so handlers are attached once however
             // many callbacks receive it.
             if (binding == null)
-                binding = new DictHandlerBinding<TKey, TValue>(dictMonitor, attachHandler, detachHandler);
+                binding = new DictionaryValuesBinder<TKey, TValue>(dictMonitor, attachHandler, detachHandler);
             // A null callback still creates the binding; it just is not passed anywhere.
             bindingAction?.Invoke(binding);
             return bindingOwner;

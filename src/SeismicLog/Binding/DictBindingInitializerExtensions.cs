@@ -1,4 +1,8 @@
 namespace SeismicLog.Binding {
+    using DataBinding;
+    using KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE;
+    using SeismicLog.Collection;
+    using SeismicLog.Collections;
     using System.Runtime.CompilerServices;
     /// <summary>
     /// Build ends the chain without keeping the binding: passing null to Add still creates it, but
@@ -6,7 +10,7 @@ namespace SeismicLog.Binding {
     /// </summary>
     public static class DictBindingInitializerExtensions {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static TBindingOwner Build<TBindingOwner, TKey, TValue>(this IDictBindingInitializer<TBindingOwner, TKey, TValue> initializer) where TValue : class =>
+        public static TBindingOwner Build<TBindingOwner, TKey, TValue>(this IDictionaryItemsEventBinding<TBindingOwner, TKey, TValue> initializer) where TValue : class =>
           initializer.Add(null);
     }
 }

@@ -1,4 +1,8 @@
 namespace SeismicLog.Binding {
+    using DataBinding;
+    using KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE;
+    using SeismicLog.Collection;
+    using SeismicLog.Collections;
     using System;
     using System.Runtime.CompilerServices;
 #pragma warning disable CS1591 // Missing XML comment for publicly visible type or member
@@ -6,11 +10,11 @@ namespace SeismicLog.Binding {
     /// Second step of the chain: holds the owner and the monitor until attach and detach handlers
     /// are given.
     /// </summary>
-    public class DictHandlerSelector<TBindingOwner, TKey, TValue> : IDictHandlerSelector<TBindingOwner, TKey, TValue> where TValue : class {
+    public class DictHandlerSelector<TBindingOwner, TKey, TValue> : IDictionaryItemsEventSource<TBindingOwner, TKey, TValue> where TValue : class {
         private readonly TBindingOwner bindingOwner;
-        private readonly ValueMonitor<ObservableCollections.ObservableDictionary<TKey, TValue>> dictMonitor;
+        private readonly IMonitor<IObservableDictionary<TKey, TValue>> dictMonitor;
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public DictHandlerSelector(TBindingOwner bindingOwner, ValueMonitor<ObservableCollections.ObservableDictionary<TKey, TValue>> dictMonitor) {
+        public DictHandlerSelector(TBindingOwner bindingOwner, IMonitor<IObservableDictionary<TKey, TValue>> dictMonitor) {
             // Rejects a null monitor here so the failure surfaces at setup rather than when the
             // binding is created.
             if (dictMonitor is null) throw new ArgumentNullException();
@@ -21,7 +25,7 @@ namespace SeismicLog.Binding {
         /// Handlers are passed on unchecked; null actions reach the initializer as they are.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public IDictBindingInitializer<TBindingOwner, TKey, TValue> Handler(Action<TValue> attachHandler, Action<TValue> detachHandler) =>
+        public IDictionaryItemsEventBinding<TBindingOwner, TKey, TValue> Handler(Action<TValue> attachHandler, Action<TValue> detachHandler) =>
           new DictBindingInitializer<TBindingOwner, TKey, TValue>(bindingOwner, dictMonitor, attachHandler, detachHandler);
     }
 #pragma warning restore CS1591 // Missing XML comment for publicly visible type or member

@@ -1,20 +1,22 @@
 using System;
 namespace SeismicLog.Collection
 {
- using SeismicLog.Collection.Observable;
+ using SeismicLog.Collections;
+ using DataBinding;
+ using KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE;
  public partial class DictionaryValuesBinder<TKey,TValue>:
   IDisposable where TValue:class
  {
   readonly IDisposable dictionaryBinding;
   readonly Action<TValue>attachHandler;
   readonly Action<TValue>detachHandler;
-  ObservableDictionary<TKey,TValue>
+  IObservableDictionary<TKey,TValue>
    dictionary;
   bool disposed;
   [System.Runtime.CompilerServices.
     MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
    ]public DictionaryValuesBinder(
-    IValueMonitor<ObservableDictionary<TKey,TValue>>
+    IMonitor<IObservableDictionary<TKey,TValue>>
      dictMonitor,Action<TValue>attachHandler,Action<TValue>detachHandler)
   {
    RuntimeGuard.Instance.EnsureInitialized();
@@ -26,15 +28,15 @@ namespace SeismicLog.Collection
    // Table swaps are routed through the monitor binder, so a replaced table is detached and the
    // new one attached.
    dictionaryBinding=
-    new ValueMonitorBinder<
-     ObservableDictionary<TKey,TValue>>(dictMonitor,
+    new EventOwnerBinding<
+     IObservableDictionary<TKey,TValue>>(dictMonitor,
      AttachDictionary,
      DetachDictionary);
   }
   [System.Runtime.CompilerServices.
     MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
    ]void DetachDictionary(
-    ObservableDictionary<TKey,TValue>dict)
+    IObservableDictionary<TKey,TValue>dict)
   {
    // Once disposed, a swapped-out table keeps whatever handlers its values already have.
    if(disposed)
@@ -62,7 +64,7 @@ namespace SeismicLog.Collection
    {if(e.OldValue!=null)detachHandler(e.OldValue);}
    if(
     e.Action==
-    Fennoro.Collection.DictionaryChangedAction.Assignment||
+    Fennoro.Collection.DictionaryChangedAction.AddKey||
     e.Action==
     Fennoro.Collection.DictionaryChangedAction.ChangeKeyValue)
    if(e.NewValue!=null)attachHandler(e.NewValue);
@@ -108,7 +110,7 @@ namespace SeismicLog.Collection
    .MethodImplOptions.NoInlining)]
   public static TBindingOwner AddEmpty
    <TBindingOwner,TEventOwner>(
-   this BindingInitializer<TBindingOwner,TEventOwner>
+   this IEventHandlerBinding<TBindingOwner,TEventOwner>
    initializer)where TEventOwner:class
   {return initializer.Add(null);}
  }

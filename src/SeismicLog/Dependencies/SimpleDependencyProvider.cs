@@ -2,6 +2,7 @@ namespace SeismicLog.Dependencies {
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
+    using DataBinding;
 
     /// <Summary>
     /// A simple <c><see cref="T:INotifyValueChanged"/><typeparamref name="T"/></c> sub-dependency provider.
@@ -9,8 +10,8 @@ namespace SeismicLog.Dependencies {
     /// event trigger are invoked asynchronously on that object. Even if the function is called by many threads simultaneously at the same time, the value
     /// changes and event triggers in the same order as the calls of <c><see cref="P:Value"/></c> property setter have been made.</para>
     /// </Summary>
-    public class SimpleDependencyProvider<T> : ISettableDependencyProvider<T>,
-        IDependencyProvider<T>, IGenericNotifyValueChanged<T>, IDisposable, IDependencyProvider {
+    public class SimpleDependencyProvider<T> : ISettableMonitor<T>,
+        IMonitor<T>, IBindingVariable<T>, IDisposable, IValueProvider {
 
         /// <Summary>
         /// Actual dependency value.
@@ -69,7 +70,7 @@ namespace SeismicLog.Dependencies {
         /// <summary>
         /// Sets the <c><see cref="P:Value"/></c> property.
         /// </summary>
-        void ISettableDependencyProvider<T>.SetValue (T value) {
+        void ISettableMonitor<T>.SetValue (T value) {
             // Goes through the Value setter so this path follows the same threading and equality
             // rules.
             Value = value;
@@ -83,7 +84,7 @@ namespace SeismicLog.Dependencies {
         /// <summary>
         /// Gets <see cref="P:Value"/> property wrapped as an <c><see cref="T:Object"/></c> type.
         /// </summary>
-        object IDependencyProvider.Value {get { return Value;} }
+        object IValueProvider.Value {get { return Value;} }
 
         /// <summary>
         /// Always returns <c>true</c>.

@@ -1,18 +1,21 @@
 using System;
 using System.Runtime.CompilerServices;
+using DataBinding;
+using KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE;
+
 namespace SeismicLog.Features {
     /// <summary>
     /// Three-source variant; it has no update condition, so the function is passed to the
     /// calculator without one.
     /// </summary>
-    public class ThreeInputBinding<TOwner, TIn1, TIn2, TIn3, TDst> : BindingBase<TOwner, TDst>, IThreeInputBinding<TOwner, TIn1, TIn2, TIn3, TDst>
+    public class ThreeInputBinding<TOwner, TIn1, TIn2, TIn3, TDst> : JLJKKJEMINEDCHHAPEFBIBKBCAFNPKEOAJIE<TOwner, TDst>, ITripleInputBinding<TOwner, TIn1, TIn2, TIn3, TDst>
     {
-        private readonly IValueSource<TIn1> source1;
-        private readonly IValueSource<TIn2> source2;
-        private readonly IValueSource<TIn3> source3;
+        private readonly IMonitor<TIn1> source1;
+        private readonly IMonitor<TIn2> source2;
+        private readonly IMonitor<TIn3> source3;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ThreeInputBinding(TOwner owner, IValueTarget<TDst> target, BindingOptions options, IValueSource<TIn1> param1, IValueSource<TIn2> param2, IValueSource<TIn3> param3) : base(owner, target, options)
+        public ThreeInputBinding(TOwner owner, ISettableMonitor<TDst> target, ExpressionBinder options, IMonitor<TIn1> param1, IMonitor<TIn2> param2, IMonitor<TIn3> param3) : base(owner, target, options)
         {
             AppRuntime.Instance.EnsureInitialized();
             // All three sources are required; any null throws before the fields are assigned.
@@ -26,9 +29,9 @@ namespace SeismicLog.Features {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public IBindingChain<TOwner, TDst, TDst> WithFunc(Func<TIn1, TIn2, TIn3, TDst> func)
+        public IPropertyBinding<TOwner, TDst, TDst> WithFunc(Func<TIn1, TIn2, TIn3, TDst> func)
         {
-            return WithSum(new ThreeInputCalculator<TIn1, TIn2, TIn3, TDst>(
+            return CDLBPCCOPKJHFCGMIMDIABNGNKMJPAKDJMDF(new DerivedValue<TIn1, TIn2, TIn3, TDst>(
                 func,
                 source1,
                 source2,

@@ -1,18 +1,21 @@
 using System;
 using System.Runtime.CompilerServices;
+using DataBinding;
+using KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE;
+
 namespace SeismicLog.Features {
     /// <summary>
     /// Links two value sources to one target; the target value is computed from both inputs,
     /// optionally only while an update condition holds.
     /// </summary>
-    public class TwoInputBinding<TOwner, TIn1, TIn2, TDst> : BindingBase<TOwner, TDst>, ITwoInputBinding<TOwner, TIn1, TIn2, TDst>
+    public class TwoInputBinding<TOwner, TIn1, TIn2, TDst> : JLJKKJEMINEDCHHAPEFBIBKBCAFNPKEOAJIE<TOwner, TDst>, IDoubleInputBinding<TOwner, TIn1, TIn2, TDst>
     {
-        private readonly IValueSource<TIn1> source1;
-        private readonly IValueSource<TIn2> source2;
+        private readonly IMonitor<TIn1> source1;
+        private readonly IMonitor<TIn2> source2;
         private            Func<TIn1, TIn2, Boolean> updateCondition;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public TwoInputBinding(TOwner owner, IValueTarget<TDst> target, BindingOptions options, IValueSource<TIn1> param1, IValueSource<TIn2> param2) : base(owner, target, options)
+        public TwoInputBinding(TOwner owner, ISettableMonitor<TDst> target, ExpressionBinder options, IMonitor<TIn1> param1, IMonitor<TIn2> param2) : base(owner, target, options)
         {
             AppRuntime.Instance.EnsureInitialized();
             // Both sources are required; a missing one throws before any field is set.
@@ -25,7 +28,7 @@ namespace SeismicLog.Features {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ITwoInputBinding<TOwner, TIn1, TIn2, TDst> WithUpdateCondition(Func<TIn1, TIn2, Boolean> predicate)
+        public IDoubleInputBinding<TOwner, TIn1, TIn2, TDst> WithUpdateCondition(Func<TIn1, TIn2, Boolean> predicate)
         {
             // Only the predicate set before WithFunc reaches the calculator, and a later call
             // replaces an earlier one. Null leaves no condition.
@@ -34,11 +37,11 @@ namespace SeismicLog.Features {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public IBindingChain<TOwner, TDst, TDst> WithFunc(Func<TIn1, TIn2, TDst> func)
+        public IPropertyBinding<TOwner, TDst, TDst> WithFunc(Func<TIn1, TIn2, TDst> func)
         {
             // The current condition is captured here, so calling WithUpdateCondition after
             // WithFunc does not affect this calculator.
-            return WithSum(new TwoInputCalculator<TIn1, TIn2, TDst>(
+            return CDLBPCCOPKJHFCGMIMDIABNGNKMJPAKDJMDF(new DerivedValue<TIn1, TIn2, TDst>(
                 func,
                 updateCondition,
                 source1,

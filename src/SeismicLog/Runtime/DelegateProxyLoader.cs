@@ -17,6 +17,9 @@ namespace SeismicLog.Runtime
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void LoadDelegates(int typemdt)
         {
+            // Protection runtime: the tokens name members of the protected build, not of this one,
+            // so here it does nothing, like the other protection calls (stubs/ProtectionRuntime.cs).
+            return;
             Type type = ManifestModule.ResolveType(33554432 + typemdt);
             foreach (FieldInfo fieldInfo in type.GetFields())
             {
