@@ -252,5 +252,31 @@ namespace SeismicLog.Tests
             Assert.Throws<NotSupportedException>(() => dict.Clear());
             Assert.Equal(new[] { 1 }, inner.Keys);
         }
+    
+        [Fact]
+        public void QueueHandsItemsOverInOrderBetweenTwoThreads()
+        {
+            var queue = new MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<string>();
+            Assert.True(queue.FHIMKCBMMLEGMADDLBFMJGIOOEIGEGEGALEN());
+            Assert.Null(queue.ENFDBKPACBPGHFMJIINOPMGAMPEDPBOCLBJM());
+            queue.JCFBDOAIGBHLDOOAMIIHDONMNCEAEALFOHPJ("a");
+            queue.JCFBDOAIGBHLDOOAMIIHDONMNCEAEALFOHPJ("b");
+            Assert.Equal("a", queue.JPDPGFDMADPKAJBMINCPPDDKGLJHCGJNNFOE());
+            Assert.Equal(new[] { "a", "b", null }, new[] { queue.ENFDBKPACBPGHFMJIINOPMGAMPEDPBOCLBJM(), queue.ENFDBKPACBPGHFMJIINOPMGAMPEDPBOCLBJM(), queue.ENFDBKPACBPGHFMJIINOPMGAMPEDPBOCLBJM() });
+
+            const int count = 50000;
+            var producers = new[] { "x", "y" }.Select(tag => new System.Threading.Thread(() =>
+            {
+                for (int i = 0; i < count; i++)
+                    queue.JCFBDOAIGBHLDOOAMIIHDONMNCEAEALFOHPJ(tag + i);
+            })).ToList();
+            producers.ForEach(t => t.Start());
+            producers.ForEach(t => t.Join());
+            var received = new List<string>();
+            while (!queue.FHIMKCBMMLEGMADDLBFMJGIOOEIGEGEGALEN())
+                received.Add(queue.ENFDBKPACBPGHFMJIINOPMGAMPEDPBOCLBJM());
+            foreach (var tag in new[] { "x", "y" })
+                Assert.Equal(Enumerable.Range(0, count).Select(i => tag + i), received.Where(r => r[0] == tag[0]));
+        }
     }
 }
