@@ -29,8 +29,9 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         IDictionary<float, float>,
         KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG,
         IEnumerable<KeyValuePair<float, float>>,
-        DOPHJCJBIKDHMOKKNKPHLIOKFBLDPAPPKAAM.MBNEEBNLBBGNGBCIBLLBFOFGDJJJKMOIJCHP,
+        SeismicLog.Editing.IPropertiesEditorOwner,
         IComparable,
+        SeismicLog.IGraphLine,
         IEnumerable
     {
         #region Private Variables
@@ -51,7 +52,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         bool lineVisible;
         bool pointsVisible;
         int order;
-        BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE.PGNPNFFJODCDFMNGACFOLCDLEPCPEEGOIGNN.ShapeType pointsShape;
+        Common.Utils.ShapeType pointsShape;
         float pointsSize;
         Color pointsLineColor;
         Color pointsFillColor;
@@ -78,7 +79,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         bool useAltX;
         bool useAltY;
         AMIICHEPAPMPPPJOCAPGFACCFPGCFABLAFOJ propertiesEditor;
-        DOPHJCJBIKDHMOKKNKPHLIOKFBLDPAPPKAAM.BMHNJAHEPIFOBNOHHDDLFKMLMNDAMMIMGJBC propertiesDialog;
+        SeismicLog.Editing.PropertiesDialogForm propertiesDialog;
         List<GraphicsPath> linePaths = new List<GraphicsPath>();
         List<GraphicsPath> fillPaths = new List<GraphicsPath>();
         bool linePathsDirty = true;
@@ -153,16 +154,16 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
             pointsFillColor = (order & 7) > 3 ? Color.White : pointsLineColor;
             pointsPen = new Pen(pointsLineColor, 0f);
             pointsBrush = new SolidBrush(pointsFillColor);
-            pointsShape = (BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE.PGNPNFFJODCDFMNGACFOLCDLEPCPEEGOIGNN.ShapeType)(order & 3);
+            pointsShape = (Common.Utils.ShapeType)(order & 3);
             pointsSize = 3f;
-            pointsPath = BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE.PGNPNFFJODCDFMNGACFOLCDLEPCPEEGOIGNN.OOHGJHKMOGPLNKLAPLKFLEMKNFMLPHAHFOFP(pointsShape, pointsSize);
+            pointsPath = Common.Utils.CreateShapePath(pointsShape, pointsSize);
 
             propertiesEditor = new AMIICHEPAPMPPPJOCAPGFACCFPGCFABLAFOJ(this);
 
             // Both x axes and both y axes are subscribed; the handlers keep only the side this
             // series uses.
-            graph.BBHNNIDNLDGDMEPDMAGKPEMMOIHJLBGLIMED.RangeChanged += new EventHandler(XAxis_RangeChanged);
-            graph.NBFLMMFNNDCDOBKADECIGDOAKMHPJNKKGJMF.RangeChanged += new EventHandler(XAxis_RangeChanged);
+            graph.XAxis.RangeChanged += new EventHandler(XAxis_RangeChanged);
+            graph.AltXAxis.RangeChanged += new EventHandler(XAxis_RangeChanged);
             graph.YAxis.RangeChanged += new EventHandler(YAxis_RangeChanged);
             graph.AltYAxis.RangeChanged += new EventHandler(YAxis_RangeChanged);
         }
@@ -171,7 +172,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 
         #region Public Events
 
-        public event EventHandler<JBKKLFAKFIJJMKLJCJDCGHAMIIPPKNOACBAK<KGHBJPAJPGNJBAEFJFOFAGHJHEMFLBIELCDL>> UserPermissionsNeeded;
+        public event EventHandler<SeismicLog.ValueEventArgs<SeismicLog.GraphPermissionTypes.ZoomPermissions>> UserPermissionsNeeded;
 
         public event EventHandler OrderChanged;
         public event EventHandler VisibleChanged;
@@ -206,7 +207,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 
         #region Protected Methods
 
-        protected virtual void OnUserPermissionsNeeded(JBKKLFAKFIJJMKLJCJDCGHAMIIPPKNOACBAK<KGHBJPAJPGNJBAEFJFOFAGHJHEMFLBIELCDL> e)
+        protected virtual void OnUserPermissionsNeeded(SeismicLog.ValueEventArgs<SeismicLog.GraphPermissionTypes.ZoomPermissions> e)
         { if(UserPermissionsNeeded != null) UserPermissionsNeeded(this, e); }
 
         protected void OnOrderChanged() 
@@ -274,16 +275,16 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         }
 
         ///<exclude/>
-        public KGHBJPAJPGNJBAEFJFOFAGHJHEMFLBIELCDL UserPermissions
+        public SeismicLog.GraphPermissionTypes.ZoomPermissions UserPermissions
         {
             get
             {
-                JBKKLFAKFIJJMKLJCJDCGHAMIIPPKNOACBAK<KGHBJPAJPGNJBAEFJFOFAGHJHEMFLBIELCDL> args =
-                    new JBKKLFAKFIJJMKLJCJDCGHAMIIPPKNOACBAK<KGHBJPAJPGNJBAEFJFOFAGHJHEMFLBIELCDL>();
+                SeismicLog.ValueEventArgs<SeismicLog.GraphPermissionTypes.ZoomPermissions> args =
+                    new SeismicLog.ValueEventArgs<SeismicLog.GraphPermissionTypes.ZoomPermissions>();
                 OnUserPermissionsNeeded(args);
                 // Subscribers may supply permissions through the event arguments; if none does,
                 // the graph's permissions apply.
-                return args.GNIOHOMHBCPHEGPGCLDOLFGOAONEAGHIGJCM() ?? Graph.UserPermissions.AIODHPOCOJMPMPOOPDICGACDDMJIAAGFIEOL();
+                return args.GetValue() ?? Graph.UserPermissions.AIODHPOCOJMPMPOOPDICGACDDMJIAAGFIEOL();
             }
         }
 
@@ -470,7 +471,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
             }
         }
 
-        public BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE.PGNPNFFJODCDFMNGACFOLCDLEPCPEEGOIGNN.ShapeType PointsShape
+        public Common.Utils.ShapeType PointsShape
         {
             get { return pointsShape; }
             set
@@ -478,7 +479,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
                 if(pointsShape != value)
                 {
                     pointsShape = value;
-                    pointsPath = BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE.PGNPNFFJODCDFMNGACFOLCDLEPCPEEGOIGNN.OOHGJHKMOGPLNKLAPLKFLEMKNFMLPHAHFOFP(value, pointsSize);
+                    pointsPath = Common.Utils.CreateShapePath(value, pointsSize);
                     OnPointsShapeChanged();
                     if(visible && pointsVisible)
                     {
@@ -500,7 +501,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
                     if(value <= 0f)
                         throw new ArgumentOutOfRangeException();
                     pointsSize = value;
-                    pointsPath = BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE.PGNPNFFJODCDFMNGACFOLCDLEPCPEEGOIGNN.OOHGJHKMOGPLNKLAPLKFLEMKNFMLPHAHFOFP(pointsShape, value);
+                    pointsPath = Common.Utils.CreateShapePath(pointsShape, value);
                     if(visible && pointsVisible)
                     {
                         graph.DataIsValid = false;
@@ -703,7 +704,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         {
             // Worked out on every read from the log name, file path, inf text and the x axis unit
             // text.
-            get { return NFDDFAPENKMILLOLNLHLIMCBEMHIGKOABKFC.HEPGGEBLNHHCGGFAJNMMFHGCHOKDPOKBENCF.AFCNJHELJOKNIOODDJMDKKCOFLGNMHEFFMOO(LogName, FilePath, InfText, graph.BBHNNIDNLDGDMEPDMAGKPEMMOIHJLBGLIMED.UnitText =="USft"); }
+            get { return NFDDFAPENKMILLOLNLHLIMCBEMHIGKOABKFC.HEPGGEBLNHHCGGFAJNMMFHGCHOKDPOKBENCF.AFCNJHELJOKNIOODDJMDKKCOFLGNMHEFFMOO(LogName, FilePath, InfText, graph.XAxis.UnitText =="USft"); }
         }
         public bool ElevationMode 
         { get { return Graph.ElevationMode; } }
@@ -733,7 +734,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         #region GraphItem Member Implementation
         ///<exclude/>
         public SingleLineGraph Graph { get { return graph; } }
-        DFLIGDNFDDPJIJMENDNFHFJEKIPIPGMJIBGA KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG.ParentGraph { get { return graph; } }
+        public DFLIGDNFDDPJIJMENDNFHFJEKIPIPGMJIBGA ParentGraph { get { return graph; } }
         #endregion
 
         #region Plot-Specific Properties
@@ -772,8 +773,8 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         /// <summary>
         /// Gets the range of plottable X values.
         /// </summary>
-        public PIDIBIPJFADJALIHBHFNMFLPFCNCMLKABFMA XRange
-        { get { return PIDIBIPJFADJALIHBHFNMFLPFCNCMLKABFMA.LMIPKFFHFEBIOFMNJHMPCPKAEAFCMHBOEGKN(MinX, MaxX); } }
+        public AxisRange XRange
+        { get { return AxisRange.FromBounds(MinX, MaxX); } }
 
         /// <summary>
         /// Gets the maximum plottable Y value in <see cref="YRange"/>.
@@ -790,8 +791,8 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         /// <summary>
         /// Gets the range of plottable Y values.
         /// </summary>
-        public PIDIBIPJFADJALIHBHFNMFLPFCNCMLKABFMA YRange
-        { get { return PIDIBIPJFADJALIHBHFNMFLPFCNCMLKABFMA.LMIPKFFHFEBIOFMNJHMPCPKAEAFCMHBOEGKN(MinY, MaxY); } }
+        public AxisRange YRange
+        { get { return AxisRange.FromBounds(MinY, MaxY); } }
 
         // Calculates minimum and maximum Y values based on data in scope of X min and max visible values.
         ///<exclude/>
@@ -809,9 +810,9 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
                     maxY = float.MinValue;
                 }
 
-                PIDIBIPJFADJALIHBHFNMFLPFCNCMLKABFMA currentYRange = GetYRange(XRange);
-                minY = currentYRange.KMHIPLADEFBBEPCIPFLGCEJKBOMELAMBMDKI;
-                maxY = currentYRange.MHCJDKFGGLKIFGPNBAKDEKDECBKBKJLJNFIE;
+                AxisRange currentYRange = GetYRange(XRange);
+                minY = currentYRange.Min;
+                maxY = currentYRange.Max;
 
                 if(minY == float.MaxValue)
                     minY = maxY = float.NaN;
@@ -856,16 +857,16 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
             }
         }
 
-        public DOPHJCJBIKDHMOKKNKPHLIOKFBLDPAPPKAAM.IDEOHANGOCMOMINIBLPOHJDEHNEMKDECGMLB PropertiesEditor
+        public SeismicLog.Editing.IPropertiesEditor PropertiesEditor
         { get { return propertiesEditor; } }
 
-        public DOPHJCJBIKDHMOKKNKPHLIOKFBLDPAPPKAAM.BMHNJAHEPIFOBNOHHDDLFKMLMNDAMMIMGJBC PropertiesDialog
+        public SeismicLog.Editing.PropertiesDialogForm PropertiesDialog
         {
             get
             {
                 // Created on first use and kept for later calls.
                 if(propertiesDialog == null)
-                    propertiesDialog = new DOPHJCJBIKDHMOKKNKPHLIOKFBLDPAPPKAAM.BMHNJAHEPIFOBNOHHDDLFKMLMNDAMMIMGJBC(propertiesEditor);
+                    propertiesDialog = new SeismicLog.Editing.PropertiesDialogForm(propertiesEditor);
                 return propertiesDialog;
             }
         }
@@ -1036,13 +1037,13 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 
             if(useAltX)
             {
-                min = graph.NBFLMMFNNDCDOBKADECIGDOAKMHPJNKKGJMF.Min;
-                max = graph.NBFLMMFNNDCDOBKADECIGDOAKMHPJNKKGJMF.Max;
+                min = graph.AltXAxis.Min;
+                max = graph.AltXAxis.Max;
             }
             else
             {
-                min = graph.BBHNNIDNLDGDMEPDMAGKPEMMOIHJLBGLIMED.Min;
-                max = graph.BBHNNIDNLDGDMEPDMAGKPEMMOIHJLBGLIMED.Max;
+                min = graph.XAxis.Min;
+                max = graph.XAxis.Max;
             }
 
             if(ElevationMode)
@@ -1207,8 +1208,8 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
             if(!pointsVisible) return;
 
             Axis axis = UseAltX ?
-                Graph.NBFLMMFNNDCDOBKADECIGDOAKMHPJNKKGJMF :
-                Graph.BBHNNIDNLDGDMEPDMAGKPEMMOIHJLBGLIMED;
+                Graph.AltXAxis :
+                Graph.XAxis;
 
             PointF[] pointsArray = null;
             PointF[] tmp = new PointF[1];
@@ -1406,8 +1407,8 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
             if(linePaths.Count == 0) return;
 
             Axis axis = UseAltX ?
-                Graph.NBFLMMFNNDCDOBKADECIGDOAKMHPJNKKGJMF :
-                Graph.BBHNNIDNLDGDMEPDMAGKPEMMOIHJLBGLIMED;
+                Graph.AltXAxis :
+                Graph.XAxis;
 
             PointF[] pointsArray = null;
             PointF[] tmp = new PointF[1];
@@ -1574,19 +1575,19 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         /// </summary>
         /// <param name="xRange"></param>
         /// <returns></returns>
-        public PIDIBIPJFADJALIHBHFNMFLPFCNCMLKABFMA GetYRange(PIDIBIPJFADJALIHBHFNMFLPFCNCMLKABFMA xRange)
+        public AxisRange GetYRange(AxisRange xRange)
         {
             int i0, i1;
-            SearchRange(xRange.KMHIPLADEFBBEPCIPFLGCEJKBOMELAMBMDKI, 
-                xRange.MHCJDKFGGLKIFGPNBAKDEKDECBKBKJLJNFIE, out i0, out i1);
+            SearchRange(xRange.Min, 
+                xRange.Max, out i0, out i1);
             // A negative index means the series is empty, so an empty range is returned.
-            if(i0 < 0 || i1 < 0) return PIDIBIPJFADJALIHBHFNMFLPFCNCMLKABFMA.ACBNJIGIOEGNBPHBIAEGHDIKHHCMEFDLOGMP();
+            if(i0 < 0 || i1 < 0) return AxisRange.CreateEmpty();
             // The minMaxValid check stops recursion: CalcMinMaxY calls this method while the cache
             // is invalid, and YRange would call CalcMinMaxY again. Only a valid cache may be
             // reused here.
             if(i0 == 0 && i1 == Count - 1 && minMaxValid) return YRange;
 
-            return Values.Skip(i0).Take(i1 - i0).Aggregate(PIDIBIPJFADJALIHBHFNMFLPFCNCMLKABFMA.ACBNJIGIOEGNBPHBIAEGHDIKHHCMEFDLOGMP(), (a, v) => a.KBKIOPLCMEPHLOCPFFAJGCDPKDLPFEEDIPGE(v));
+            return Values.Skip(i0).Take(i1 - i0).Aggregate(AxisRange.CreateEmpty(), (a, v) => a.Include(v));
         }
 
         ///<exclude/>

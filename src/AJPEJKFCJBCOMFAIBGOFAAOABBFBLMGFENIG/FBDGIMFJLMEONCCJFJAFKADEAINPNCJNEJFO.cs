@@ -75,7 +75,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         /// Leaves the axis untouched unless both bounds are numbers.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void ApplyTo(IEGHLCBFCIMPJDLEAIDDOIGNPNLPCOBJFPLI axis)
+        public void ApplyTo(SeismicLog.IAxis axis)
         {
             if (float.IsNaN(Min) || float.IsNaN(Max))
             {
@@ -87,7 +87,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static AxisRange FromAxis(IEGHLCBFCIMPJDLEAIDDOIGNPNLPCOBJFPLI axis)
+        public static AxisRange FromAxis(SeismicLog.IAxis axis)
         {
             return new AxisRange(axis);
         }

@@ -30,7 +30,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
             CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line;
             Fennoro.Components.Graphing.Axis axis;
             OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG axisValue;
-            if ((line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.BDLJPKONIHEMGKKIHIHHKAKPHCMIANDHHPCP()) != null)
+            if ((line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetGraphLine()) != null)
             {
                 itemCount = KENGGOPBOCJJDKFMDPFANHEBCHLEGPDNLKBM(line);
             }
@@ -38,8 +38,8 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
             {
                 // When the context holds no axis value, a placeholder with an empty rectangle and
                 // a NaN value is passed, so the axis builder always gets an instance.
-                axisValue = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.DLCNGLEGNBJHHELOFMEEKLJNCJFIMAFDAHLN() is OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG
-                    ? (OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG)DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.DLCNGLEGNBJHHELOFMEEKLJNCJFIMAFDAHLN()
+                axisValue = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetDetail() is OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG
+                    ? (OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG)DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetDetail()
                     : new OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG(new System.Drawing.RectangleF(0f, 0f, 0f, 0f), System.Windows.Forms.HorizontalAlignment.Center, 0, float.NaN, null);
                 itemCount = EDIEFMDEMFBOBEBFELBCEDDFEHJLNOOMEDDO(DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Type, axis, axisValue);
             }
@@ -48,7 +48,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
             {
                 JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.Items.Add(new System.Windows.Forms.ToolStripSeparator());
             }
-            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.HFLAFPPPJLPCOCCDEFPICJAPNPOOJJFHPLKO();
+            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetSingleLineGraph();
             // A still image gets its own item set instead of the graph items.
             if (DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Type == Fennoro.Components.Graphing.GraphContextType.StillImage)
             {
@@ -58,7 +58,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
             {
                 // When no single graph is under the pointer, the fallback graph from the context
                 // is used.
-                NMEMEMALCJEAGGBDBGABLGDALKCHKOELNCOD(singleLineGraph == null ? DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.CDPBJBHKBFKFCCKAMLCADDMCBLHOEGJLMNPN() : singleLineGraph);
+                NMEMEMALCJEAGGBDBGABLGDALKCHKOELNCOD(singleLineGraph == null ? DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetLineGraph() : singleLineGraph);
             }
             // Only one trailing separator is removed, so the menu never ends on a divider left by
             // the last section.
@@ -85,21 +85,21 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnToggleLineVisible(object sender, EventArgs args)
         {
-            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.BDLJPKONIHEMGKKIHIHHKAKPHCMIANDHHPCP();
+            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetGraphLine();
             line.LineVisible = !line.LineVisible;
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnTogglePointsVisible(object sender, EventArgs args)
         {
-            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.BDLJPKONIHEMGKKIHIHHKAKPHCMIANDHHPCP();
+            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetGraphLine();
             line.PointsVisible = !line.PointsVisible;
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnToggleFillVisible(object sender, EventArgs args)
         {
-            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.BDLJPKONIHEMGKKIHIHHKAKPHCMIANDHHPCP();
+            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetGraphLine();
             line.FillVisible = !line.FillVisible;
         }
 
@@ -111,9 +111,9 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnBringLineToFront(object sender, EventArgs args)
         {
-            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.BDLJPKONIHEMGKKIHIHHKAKPHCMIANDHHPCP();
-            GHCAHCMOIHFMNMAAMAMPPFAHGCHKEJLHFKFH graphLines = line.DHJHAFOJEINOBKJPJJPFFNDABBFJMANOJDNE().GraphLines;
-            line.Order = ((CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA)(object)graphLines.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(graphLines.Count - 1)).Order + 1;
+            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetGraphLine();
+            SeismicLog.Graphing.KeyedSeriesCollection graphLines = line.Graph.GraphLines;
+            line.Order = ((CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA)(object)graphLines.GetItem(graphLines.Count - 1)).Order + 1;
             // ResetOrder runs after the order is changed, so the collection takes account of the
             // new value.
             graphLines.ResetOrder();
@@ -123,33 +123,33 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         private void OnSendLineToBack(object sender, EventArgs args)
         {
             // Mirror of bring-to-front. If the item at index 0 has order 0, the line gets -1.
-            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.BDLJPKONIHEMGKKIHIHHKAKPHCMIANDHHPCP();
-            GHCAHCMOIHFMNMAAMAMPPFAHGCHKEJLHFKFH graphLines = line.DHJHAFOJEINOBKJPJJPFFNDABBFJMANOJDNE().GraphLines;
-            line.Order = ((CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA)(object)graphLines.NCDBKLBPMOENHIHOIIEIIOFAPKEBKCOFEBLF(0)).Order - 1;
+            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetGraphLine();
+            SeismicLog.Graphing.KeyedSeriesCollection graphLines = line.Graph.GraphLines;
+            line.Order = ((CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA)(object)graphLines.GetItem(0)).Order - 1;
             graphLines.ResetOrder();
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnRemoveLine(object sender, EventArgs args)
         {
-            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.BDLJPKONIHEMGKKIHIHHKAKPHCMIANDHHPCP();
-            line.DHJHAFOJEINOBKJPJJPFFNDABBFJMANOJDNE().GraphLines.Remove((KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG)line);
+            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetGraphLine();
+            line.Graph.GraphLines.Remove((KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG)line);
             // The owning graph's data is marked invalid after the removal, so it is not used as it
             // was before the line went.
-            line.DHJHAFOJEINOBKJPJJPFFNDABBFJMANOJDNE().DataIsValid = false;
+            line.Graph.DataIsValid = false;
             Invalidate();
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnLineProperties(object sender, EventArgs args)
         {
-            DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.BDLJPKONIHEMGKKIHIHHKAKPHCMIANDHHPCP().PropertiesDialog.ShowDialog(BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE.PGNPNFFJODCDFMNGACFOLCDLEPCPEEGOIGNN.GEHDMFALALHLPPHCPBCIILOBDCHDNHGCCMGK(this));
+            DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetGraphLine().PropertiesDialog.ShowDialog(Common.Utils.GetParentForm(this));
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnAxisProperties(object sender, EventArgs args)
         {
-            DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Axis.PropertiesDialog.ShowDialog(BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE.PGNPNFFJODCDFMNGACFOLCDLEPCPEEGOIGNN.GEHDMFALALHLPPHCPBCIILOBDCHDNHGCCMGK(this));
+            DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Axis.PropertiesDialog.ShowDialog(Common.Utils.GetParentForm(this));
         }
 
         /// <summary>
@@ -159,11 +159,11 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnSetAxisMaxHere(object sender, EventArgs args)
         {
-            if (DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Axis == null || !(DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.DLCNGLEGNBJHHELOFMEEKLJNCJFIMAFDAHLN() is OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG))
+            if (DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Axis == null || !(DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetDetail() is OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG))
             {
                 return;
             }
-            DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Axis.Max = ((OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG)DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.DLCNGLEGNBJHHELOFMEEKLJNCJFIMAFDAHLN()).IKJDOAIJLHBBPJJOGKLFIKCPIBEAKKPAHFOA;
+            DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Axis.Max = ((OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG)DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetDetail()).IKJDOAIJLHBBPJJOGKLFIKCPIBEAKKPAHFOA;
         }
 
         /// <summary>
@@ -172,36 +172,36 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnSetAxisMinHere(object sender, EventArgs args)
         {
-            if (DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Axis == null || !(DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.DLCNGLEGNBJHHELOFMEEKLJNCJFIMAFDAHLN() is OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG))
+            if (DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Axis == null || !(DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetDetail() is OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG))
             {
                 return;
             }
-            DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Axis.Min = ((OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG)DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.DLCNGLEGNBJHHELOFMEEKLJNCJFIMAFDAHLN()).IKJDOAIJLHBBPJJOGKLFIKCPIBEAKKPAHFOA;
+            DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Axis.Min = ((OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG)DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetDetail()).IKJDOAIJLHBBPJJOGKLFIKCPIBEAKKPAHFOA;
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnToggleFirstElementVisible(object sender, EventArgs args)
         {
-            BBHNNIDNLDGDMEPDMAGKPEMMOIHJLBGLIMED.Visible = !BBHNNIDNLDGDMEPDMAGKPEMMOIHJLBGLIMED.Visible;
+            XAxis.Visible = !XAxis.Visible;
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnToggleSecondElementVisible(object sender, EventArgs args)
         {
-            NBFLMMFNNDCDOBKADECIGDOAKMHPJNKKGJMF.Visible = !NBFLMMFNNDCDOBKADECIGDOAKMHPJNKKGJMF.Visible;
+            AltXAxis.Visible = !AltXAxis.Visible;
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnToggleYAxis(object sender, EventArgs args)
         {
-            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.HFLAFPPPJLPCOCCDEFPICJAPNPOOJJFHPLKO();
+            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetSingleLineGraph();
             singleLineGraph.YAxis.Visible = !singleLineGraph.YAxis.Visible;
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnToggleAltYAxis(object sender, EventArgs args)
         {
-            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.HFLAFPPPJLPCOCCDEFPICJAPNPOOJJFHPLKO();
+            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetSingleLineGraph();
             singleLineGraph.AltYAxis.Visible = !singleLineGraph.AltYAxis.Visible;
         }
 
@@ -218,7 +218,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnMoveGraphUp(object sender, EventArgs args)
         {
-            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.HFLAFPPPJLPCOCCDEFPICJAPNPOOJJFHPLKO();
+            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetSingleLineGraph();
             // The cast throws if this control is not a StackedLineGraph.
             Fennoro.Components.Graphing.StackedLineGraph stackedLineGraph = (Fennoro.Components.Graphing.StackedLineGraph)(object)this;
             int index = stackedLineGraph.IndexOf(singleLineGraph);
@@ -231,7 +231,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnMoveGraphDown(object sender, EventArgs args)
         {
-            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.HFLAFPPPJLPCOCCDEFPICJAPNPOOJJFHPLKO();
+            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetSingleLineGraph();
             Fennoro.Components.Graphing.StackedLineGraph stackedLineGraph = (Fennoro.Components.Graphing.StackedLineGraph)(object)this;
             int index = stackedLineGraph.IndexOf(singleLineGraph);
             // The last graph never moves down.
@@ -245,13 +245,13 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         private void OnRemoveGraph(object sender, EventArgs args)
         {
             Fennoro.Components.Graphing.StackedLineGraph stackedLineGraph = (Fennoro.Components.Graphing.StackedLineGraph)(object)this;
-            stackedLineGraph.Remove(DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.HFLAFPPPJLPCOCCDEFPICJAPNPOOJJFHPLKO());
+            stackedLineGraph.Remove(DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetSingleLineGraph());
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnGraphProperties(object sender, EventArgs args)
         {
-            DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.HFLAFPPPJLPCOCCDEFPICJAPNPOOJJFHPLKO().PropertiesDialog.ShowDialog(BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE.PGNPNFFJODCDFMNGACFOLCDLEPCPEEGOIGNN.GEHDMFALALHLPPHCPBCIILOBDCHDNHGCCMGK(this));
+            DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetSingleLineGraph().PropertiesDialog.ShowDialog(Common.Utils.GetParentForm(this));
         }
 
         /// <summary>
@@ -259,10 +259,10 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         /// control is hidden, or the context is not AxisMax or AxisMin.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void OnAxisLimitEditDone(object sender, OKCLGIHOBDPOFLFOAGDHEKNBLONOEOKKHMHD.KIILCCHHLBHOBJNPFDIFCKHDPCIAHLKPDMLA args)
+        private void OnAxisLimitEditDone(object sender, SeismicLog.TitleBarTabsEventArgs args)
         {
             Fennoro.Components.Graphing.Axis axis = EPFBCJIGNCPOIDJFDAKBJKMAHMIAOOGKIGFM as Fennoro.Components.Graphing.Axis;
-            if (args.FGHGPEDKNFIHELOIHELDDCHCJEOCPPNNEBCA() || !Visible || (KDMBDCALIDNMKPJJFBEIDCPHCOIPLNPFCLJA != Fennoro.Components.Graphing.GraphContextType.AxisMax && KDMBDCALIDNMKPJJFBEIDCPHCOIPLNPFCLJA != Fennoro.Components.Graphing.GraphContextType.AxisMin))
+            if (args.Cancelled || !Visible || (KDMBDCALIDNMKPJJFBEIDCPHCOIPLNPFCLJA != Fennoro.Components.Graphing.GraphContextType.AxisMax && KDMBDCALIDNMKPJJFBEIDCPHCOIPLNPFCLJA != Fennoro.Components.Graphing.GraphContextType.AxisMin))
             {
                 IODDAHMHPCLLBBGGJKBHEOLHJGCPGAPBDIOH = false;
                 Invalidate();
@@ -285,7 +285,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
                     value *= (float)Math.Pow(10d, (double)axis.Exponent);
                 }
             }
-            else if (!axis.CustomFormatter.EICCMFEGFBCNHMLKKKCCNGGHMBHFOFHGPGAF(BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.Text, out value))
+            else if (!axis.CustomFormatter.TryParseValue(BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.Text, out value))
             {
                 ShowEditError(string.Format(StringTable.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(40674), BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.Text), args);
                 return;
@@ -321,15 +321,15 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         /// every path, so a rejected edit finishes the same way an accepted one does.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void ShowEditError(string message, OKCLGIHOBDPOFLFOAGDHEKNBLONOEOKKHMHD.KIILCCHHLBHOBJNPFDIFCKHDPCIAHLKPDMLA args)
+        private void ShowEditError(string message, SeismicLog.TitleBarTabsEventArgs args)
         {
             // The message box, the refocus and the editor call happen only for this one args
             // value.
-            if (args.JCACOBGJJMLJFECIBELCCLGFABGLFDPDHAAP() == OLHOIBCLODCJBIHFEMCOACNMFEGPNMOLCNLH.ECEEONNANOOKMGFCBACAJEDKMIJJCAIKJBFE)
+            if (args.DeactivatedCause == Fennoro.Components.DeactivatedCause.Completed)
             {
                 System.Windows.Forms.MessageBox.Show(message, StringTable.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(40976), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                 Focus();
-                BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.ADBKADLCEELBLMKIFFOIAFIICGMJIOCCIMME();
+                BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.Activate();
             }
             IODDAHMHPCLLBBGGJKBHEOLHJGCPGAPBDIOH = false;
             Invalidate();
@@ -341,47 +341,47 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         /// replaced by a new Invalid context built from it.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        protected static void ResolveAxisContext(ref GKBJOOGNIKNFLFBBFBKEAKIFEMLOBLEJDOAP context, ref GKBJOOGNIKNFLFBBFBKEAKIFEMLOBLEJDOAP previous, Fennoro.Components.Graphing.Axis axis, System.Drawing.Graphics graphics, System.Drawing.RectangleF area, System.Drawing.RectangleF plotArea, System.Drawing.RectangleF axisBounds, object owner)
+        protected static void ResolveAxisContext(ref SeismicLog.GraphContext context, ref SeismicLog.GraphContext previous, Fennoro.Components.Graphing.Axis axis, System.Drawing.Graphics graphics, System.Drawing.RectangleF area, System.Drawing.RectangleF plotArea, System.Drawing.RectangleF axisBounds, object owner)
         {
             ResolveAxisContext(context, axis, graphics, area, plotArea, axisBounds, owner);
             // The && binds tighter than ||, so the NaN test applies only to the axis-value clause.
-            if (context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF == Fennoro.Components.Graphing.GraphContextType.Invalid || context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF == Fennoro.Components.Graphing.GraphContextType.AxisMax || context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF == Fennoro.Components.Graphing.GraphContextType.AxisMin || context.OCOLPLGPBMFNNEIJIGAJDNPDGCNOAIHOCODH is OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG && !float.IsNaN(((OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG)context.OCOLPLGPBMFNNEIJIGAJDNPDGCNOAIHOCODH).IKJDOAIJLHBBPJJOGKLFIKCPIBEAKKPAHFOA))
+            if (context.contextType == Fennoro.Components.Graphing.GraphContextType.Invalid || context.contextType == Fennoro.Components.Graphing.GraphContextType.AxisMax || context.contextType == Fennoro.Components.Graphing.GraphContextType.AxisMin || context.detail is OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG && !float.IsNaN(((OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG)context.detail).IKJDOAIJLHBBPJJOGKLFIKCPIBEAKKPAHFOA))
             {
                 return;
             }
             previous = context;
-            context = new GKBJOOGNIKNFLFBBFBKEAKIFEMLOBLEJDOAP(previous.KJONFKJBEBFOPOMOIGOMPGCILFIAHPBJABFL());
-            context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF = Fennoro.Components.Graphing.GraphContextType.Invalid;
+            context = new SeismicLog.GraphContext(previous.GetLocation());
+            context.contextType = Fennoro.Components.Graphing.GraphContextType.Invalid;
         }
 
         /// <summary>
         /// Writes the hit result into context. Outside axisBounds the result is always Invalid.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        protected static void ResolveAxisContext(GKBJOOGNIKNFLFBBFBKEAKIFEMLOBLEJDOAP context, Fennoro.Components.Graphing.Axis axis, System.Drawing.Graphics graphics, System.Drawing.RectangleF area, System.Drawing.RectangleF plotArea, System.Drawing.RectangleF axisBounds, object owner)
+        protected static void ResolveAxisContext(SeismicLog.GraphContext context, Fennoro.Components.Graphing.Axis axis, System.Drawing.Graphics graphics, System.Drawing.RectangleF area, System.Drawing.RectangleF plotArea, System.Drawing.RectangleF axisBounds, object owner)
         {
-            if (axisBounds.Contains(context.IIEOBBDCBHPELDNKLNHBEKHELBNNIDPNLHCH))
+            if (axisBounds.Contains(context.location))
             {
                 OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG axisValue;
-                context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF = axis.GetContext(graphics, area, context.IIEOBBDCBHPELDNKLNHBEKHELBNNIDPNLHCH, out axisValue);
+                context.contextType = axis.GetContext(graphics, area, context.location, out axisValue);
                 // A point on no axis part still counts for the owner, but only if it lies inside
                 // plotArea. The type stays Invalid in that case.
-                if (context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF == Fennoro.Components.Graphing.GraphContextType.Invalid)
+                if (context.contextType == Fennoro.Components.Graphing.GraphContextType.Invalid)
                 {
-                    if (!plotArea.Contains(context.IIEOBBDCBHPELDNKLNHBEKHELBNNIDPNLHCH))
+                    if (!plotArea.Contains(context.location))
                     {
-                        context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF = Fennoro.Components.Graphing.GraphContextType.Invalid;
+                        context.contextType = Fennoro.Components.Graphing.GraphContextType.Invalid;
                         return;
                     }
-                    context.DEHOOBKHFEPODOHAHPNFJHNLPJJGNILDBGOJ = owner;
+                    context.target = owner;
                     return;
                 }
                 // On an axis hit, both the axis and the value under the pointer are stored.
-                context.DEHOOBKHFEPODOHAHPNFJHNLPJJGNILDBGOJ = axis;
-                context.OCOLPLGPBMFNNEIJIGAJDNPDGCNOAIHOCODH = axisValue;
+                context.target = axis;
+                context.detail = axisValue;
                 return;
             }
-            context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF = Fennoro.Components.Graphing.GraphContextType.Invalid;
+            context.contextType = Fennoro.Components.Graphing.GraphContextType.Invalid;
         }
 
         /// <summary>
@@ -390,17 +390,17 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         /// offset of (-2, 2).
         /// </summary>
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        protected void GetDragOffsets(GKBJOOGNIKNFLFBBFBKEAKIFEMLOBLEJDOAP start, GKBJOOGNIKNFLFBBFBKEAKIFEMLOBLEJDOAP current, out System.Drawing.SizeF primaryOffset, out System.Drawing.SizeF secondaryOffset)
+        protected void GetDragOffsets(SeismicLog.GraphContext start, SeismicLog.GraphContext current, out System.Drawing.SizeF primaryOffset, out System.Drawing.SizeF secondaryOffset)
         {
-            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = start.MGHLNBPENKCGJIDFJJLLEEKBGHKEMDDHIJJD();
+            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = start.GetContextGraph();
             System.Drawing.PointF pointF;
             System.Drawing.PointF pointF2;
             // The two contexts are compared by reference. Only when both lie on the same graph are
             // the current points used as they stand.
-            if ((object)singleLineGraph == (object)current.MGHLNBPENKCGJIDFJJLLEEKBGHKEMDDHIJJD())
+            if ((object)singleLineGraph == (object)current.GetContextGraph())
             {
-                pointF = current.MNLEBFADDNIDBGMJPFCDIPEPKBCELKEAHKBH();
-                pointF2 = current.KHAACIKMLKAEPCIPFMOMFHMEMCFDEFIIFNKP();
+                pointF = current.GetGraphPoint();
+                pointF2 = current.GetValuePoint();
             }
             else
             {
@@ -409,11 +409,11 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
                 // coordinate system.
                 System.Drawing.Rectangle graphArea = singleLineGraph.GraphArea;
                 System.Drawing.RectangleF rect = new System.Drawing.RectangleF((float)graphArea.X, (float)graphArea.Y, (float)graphArea.Width, (float)graphArea.Height);
-                pointF = singleLineGraph.MouseLocToGraphPoint(current.IIEOBBDCBHPELDNKLNHBEKHELBNNIDPNLHCH, Fennoro.Components.Graphing.AxisSide.Primary, Fennoro.Components.Graphing.AxisSide.Primary, rect);
-                pointF2 = singleLineGraph.MouseLocToGraphPoint(current.IIEOBBDCBHPELDNKLNHBEKHELBNNIDPNLHCH, Fennoro.Components.Graphing.AxisSide.Secondary, Fennoro.Components.Graphing.AxisSide.Secondary, rect);
+                pointF = singleLineGraph.MouseLocToGraphPoint(current.location, Fennoro.Components.Graphing.AxisSide.Primary, Fennoro.Components.Graphing.AxisSide.Primary, rect);
+                pointF2 = singleLineGraph.MouseLocToGraphPoint(current.location, Fennoro.Components.Graphing.AxisSide.Secondary, Fennoro.Components.Graphing.AxisSide.Secondary, rect);
             }
-            primaryOffset = new System.Drawing.SizeF(start.MNLEBFADDNIDBGMJPFCDIPEPKBCELKEAHKBH().X - pointF.X, start.MNLEBFADDNIDBGMJPFCDIPEPKBCELKEAHKBH().Y - pointF.Y);
-            secondaryOffset = new System.Drawing.SizeF(start.KHAACIKMLKAEPCIPFMOMFHMEMCFDEFIIFNKP().X - pointF2.X, start.KHAACIKMLKAEPCIPFMOMFHMEMCFDEFIIFNKP().Y - pointF2.Y);
+            primaryOffset = new System.Drawing.SizeF(start.GetGraphPoint().X - pointF.X, start.GetGraphPoint().Y - pointF.Y);
+            secondaryOffset = new System.Drawing.SizeF(start.GetValuePoint().X - pointF2.X, start.GetValuePoint().Y - pointF2.Y);
         }
 
         /// <summary>

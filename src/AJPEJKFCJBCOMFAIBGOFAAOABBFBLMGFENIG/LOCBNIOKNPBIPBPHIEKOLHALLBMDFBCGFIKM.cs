@@ -10,7 +10,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 	public abstract partial class LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM : System.Windows.Forms.Control, JGMLCPNENHCCOHFNOBPNCGIGFLEDFJMMMDGF, CGNOHOLEFJNELJPNKCKCJAPFCMIDLPHOCMCK
 	{
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private void OAKKJMCPDCGBFOIMPHLHHJDOEBBFPMKCHCED(System.Windows.Forms.MouseEventArgs e, GKBJOOGNIKNFLFBBFBKEAKIFEMLOBLEJDOAP context)
+		private void OAKKJMCPDCGBFOIMPHLHHJDOEBBFPMKCHCED(System.Windows.Forms.MouseEventArgs e, SeismicLog.GraphContext context)
 		{
 			// The stacked graph gets the first chance to consume the move, for example over its
 			// navigation buttons.
@@ -18,21 +18,21 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 				return;
 			if (GraphDragMode.ZoomIn == CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM)
 			{
-				Fennoro.Components.Graphing.SingleLineGraph slg = context.MGHLNBPENKCGJIDFJJLLEEKBGHKEMDDHIJJD();
+				Fennoro.Components.Graphing.SingleLineGraph slg = context.GetContextGraph();
 
 				if (DHIKHMIKADJBFMJDFKJPIFKFELDPOOLMFMEJ)
 				{
 					// A press only counts as a drag once the pointer has moved more than half the
 					// system drag size from the press point. For example, with a 4x4 drag size,
 					// moving 3 pixels on X is enough.
-					if (System.Math.Abs(e.X - DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN.KJONFKJBEBFOPOMOIGOMPGCILFIAHPBJABFL().X) > System.Windows.Forms.SystemInformation.DragSize.Width / 2 ||
-						System.Math.Abs(e.Y - DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN.IIEOBBDCBHPELDNKLNHBEKHELBNNIDPNLHCH.Y) > System.Windows.Forms.SystemInformation.DragSize.Height / 2)
+					if (System.Math.Abs(e.X - DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN.GetLocation().X) > System.Windows.Forms.SystemInformation.DragSize.Width / 2 ||
+						System.Math.Abs(e.Y - DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN.location.Y) > System.Windows.Forms.SystemInformation.DragSize.Height / 2)
 						DHIKHMIKADJBFMJDFKJPIFKFELDPOOLMFMEJ = false;
 				}
 
 				// The zoom box is tracked only while the pointer stays over the same graph it was
 				// started in.
-				if (null == slg || slg != DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN.MGHLNBPENKCGJIDFJJLLEEKBGHKEMDDHIJJD())
+				if (null == slg || slg != DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN.GetContextGraph())
 					return;
 				LKKPFMPJLCLNNBDLOMONJFNDGGGBDBGIGABL = context;
 
@@ -45,8 +45,8 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 			{
 				// Over a line or the plot area the zoom cursor is shown. Elsewhere the default
 				// cursor is used and normal hover handling applies.
-				if (Fennoro.Components.Graphing.GraphContextType.GraphLine == context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF ||
-					Fennoro.Components.Graphing.GraphContextType.GraphArea == context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF)
+				if (Fennoro.Components.Graphing.GraphContextType.GraphLine == context.contextType ||
+					Fennoro.Components.Graphing.GraphContextType.GraphArea == context.contextType)
 					Cursor = IOILPICELOHGCJCNEIIALAFEODGMONBPADNF;
 				else
 				{
@@ -59,7 +59,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private void HKNIDDCOHJPGGHFDBFJOGDGBFCBIGNIOPJDD(System.Windows.Forms.MouseEventArgs e, GKBJOOGNIKNFLFBBFBKEAKIFEMLOBLEJDOAP context)
+		private void HKNIDDCOHJPGGHFDBFJOGDGBFCBIGNIOPJDD(System.Windows.Forms.MouseEventArgs e, SeismicLog.GraphContext context)
 		{
 			if (this is Fennoro.Components.Graphing.StackedLineGraph && CPJLGMGCKJBMLCAFPFPGDEPKFMBKGPIAPKJP(e, context))
 				return;
@@ -70,22 +70,22 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 				LKKPFMPJLCLNNBDLOMONJFNDGGGBDBGIGABL = context;
 				if (DHIKHMIKADJBFMJDFKJPIFKFELDPOOLMFMEJ)
 				{
-					if (System.Math.Abs(e.X - DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN.KJONFKJBEBFOPOMOIGOMPGCILFIAHPBJABFL().X) > SystemInformation.DragSize.Width / 2 ||
-						System.Math.Abs(e.Y - DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN.IIEOBBDCBHPELDNKLNHBEKHELBNNIDPNLHCH.Y) > SystemInformation.DragSize.Height / 2)
+					if (System.Math.Abs(e.X - DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN.GetLocation().X) > SystemInformation.DragSize.Width / 2 ||
+						System.Math.Abs(e.Y - DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN.location.Y) > SystemInformation.DragSize.Height / 2)
 						DHIKHMIKADJBFMJDFKJPIFKFELDPOOLMFMEJ = false;
 				}
 
 				if (!DHIKHMIKADJBFMJDFKJPIFKFELDPOOLMFMEJ)
 				{
-					LFNHNCNFDJKEBGAJGBPDHLOBKIPJDOEEMKOE(DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN, LKKPFMPJLCLNNBDLOMONJFNDGGGBDBGIGABL, out AFKMCEBKGFCKBNFHGBAIDHOEFLDDHAEBMKDB, out FOPMCIJOGMJMOOJBKFDKJGJJKCHKLHMNGIGK);
+					GetDragOffsets(DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN, LKKPFMPJLCLNNBDLOMONJFNDGGGBDBGIGABL, out AFKMCEBKGFCKBNFHGBAIDHOEFLDDHAEBMKDB, out FOPMCIJOGMJMOOJBKFDKJGJJKCHKLHMNGIGK);
 					Invalidate();
 					OnDragOffsetsChanged();
 				}
 			}
 			else if (GraphDragMode.None == CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM)
 			{
-				if (Fennoro.Components.Graphing.GraphContextType.GraphLine == context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF ||
-					Fennoro.Components.Graphing.GraphContextType.GraphArea == context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF)
+				if (Fennoro.Components.Graphing.GraphContextType.GraphLine == context.contextType ||
+					Fennoro.Components.Graphing.GraphContextType.GraphArea == context.contextType)
 					Cursor = HGIALMDJIOCHHBDPPEJEDCECFGKFINAHNKNA;
 				else
 				{
@@ -109,7 +109,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 			// New presses are ignored while a drag, zoom or resize is still in progress.
 			if (!MEDFNOHGBODEDBFBNABCPOCCDKNKIHKFOBJC && GraphDragMode.None == CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM)
 			{
-				GKBJOOGNIKNFLFBBFBKEAKIFEMLOBLEJDOAP context = GetContext(new Point(e.X, e.Y));
+				SeismicLog.GraphContext context = GetContext(new Point(e.X, e.Y));
 
 				// The middle button always pans, whatever the mouse mode.
 				if (MouseButtons.Middle == e.Button)
@@ -136,11 +136,11 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected override void OnMouseWheel(System.Windows.Forms.MouseEventArgs e)
 		{
-			GKBJOOGNIKNFLFBBFBKEAKIFEMLOBLEJDOAP context = GetContext(new Point(e.X, e.Y));
+			SeismicLog.GraphContext context = GetContext(new Point(e.X, e.Y));
 			// A delta below one notch (SystemInformation.MouseWheelScrollDelta) is not turned into
 			// a zoom. For example, with a 120 notch a delta of 40 is only passed to the base
 			// handler.
-			if (null == context.MGHLNBPENKCGJIDFJJLLEEKBGHKEMDDHIJJD() || System.Math.Abs(e.Delta) < System.Windows.Forms.SystemInformation.MouseWheelScrollDelta)
+			if (null == context.GetContextGraph() || System.Math.Abs(e.Delta) < System.Windows.Forms.SystemInformation.MouseWheelScrollDelta)
 				base.OnMouseWheel(e);
 			else
 			{
@@ -179,7 +179,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 			}
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private bool HandleNavigatorMouseDown(System.Windows.Forms.MouseEventArgs e, GKBJOOGNIKNFLFBBFBKEAKIFEMLOBLEJDOAP context)
+		private bool HandleNavigatorMouseDown(System.Windows.Forms.MouseEventArgs e, SeismicLog.GraphContext context)
 		{
 			// This cast throws for other subclasses. Callers check for StackedLineGraph before
 			// calling.
@@ -212,7 +212,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 			return false;
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private void NormalMouseDown(System.Windows.Forms.MouseEventArgs e, GKBJOOGNIKNFLFBBFBKEAKIFEMLOBLEJDOAP context)
+		private void NormalMouseDown(System.Windows.Forms.MouseEventArgs e, SeismicLog.GraphContext context)
 		{
 			if (this is Fennoro.Components.Graphing.StackedLineGraph && HandleNavigatorMouseDown(e, context))
 				return;
@@ -220,22 +220,22 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 			if (MouseButtons.Right == e.Button)
 			{
 				DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK = context;
-				CFGMEEKOGIBNOOBFPMCGFCKLEGHIENFGOJJE();
-				JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.Show(this, DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.IIEOBBDCBHPELDNKLNHBEKHELBNNIDPNLHCH);
+				BuildContextMenu();
+				JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.Show(this, DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.location);
 			}
-			else if (2 == e.Clicks && !BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.CCGDPGMINMBEOADCFHHDMFPIHIBFCNFPEAIF())
+			else if (2 == e.Clicks && !BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.IsActive())
 			{
-				if (Fennoro.Components.Graphing.GraphContextType.AxisMax == context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF ||
-					Fennoro.Components.Graphing.GraphContextType.AxisMin == context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF)
+				if (Fennoro.Components.Graphing.GraphContextType.AxisMax == context.contextType ||
+					Fennoro.Components.Graphing.GraphContextType.AxisMin == context.contextType)
 				{
 					Fennoro.Components.Graphing.Axis axis = context.Axis;
 					// An axis limit can be edited only when the axis permits it.
 					if (!axis.UserPermissions.CMJPIBIFFBEDFBKLJFKFFEIGLNNNDMMLBAOH)
 						return;
 
-					float mn = Fennoro.Components.Graphing.GraphContextType.AxisMax == context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF ? axis.Max : axis.Min;
+					float mn = Fennoro.Components.Graphing.GraphContextType.AxisMax == context.contextType ? axis.Max : axis.Min;
 
-					var trct = (OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG)context.OCOLPLGPBMFNNEIJIGAJDNPDGCNOAIHOCODH;
+					var trct = (OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG)context.detail;
 					Point p = new Point(0, (int)System.Math.Floor(trct.GMBLLIJBAGCIEFHDMGOCKODFIIDJBBLECICD.Top));
 					EFCKKIBNFLJKHJMGNMMHAOADLBIOGADCGODF();
 					// The editor is lined up with the label. A left-aligned label uses its floored
@@ -246,7 +246,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 						(int)((trct.GMBLLIJBAGCIEFHDMGOCKODFIIDJBBLECICD.Right + trct.GMBLLIJBAGCIEFHDMGOCKODFIIDJBBLECICD.Left) / 2.0F));
 
 					EPFBCJIGNCPOIDJFDAKBJKMAHMIAOOGKIGFM = axis;
-					KDMBDCALIDNMKPJJFBEIDCPHCOIPLNPFCLJA = context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF;
+					KDMBDCALIDNMKPJJFBEIDCPHCOIPLNPFCLJA = context.contextType;
 					IODDAHMHPCLLBBGGJKBHEOLHJGCPGAPBDIOH = false;
 					MouseMode = Fennoro.Components.Graphing.GraphMouseMode.Normal;
 
@@ -255,10 +255,10 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 						// The edit box shows the limit in the axis's scaled units. For example,
 						// Max 2500 with Exponent 3 is shown as "2.5".
 						mn /= (float)System.Math.Pow(10, axis.Exponent);
-						BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.ADBKADLCEELBLMKIFFOIAFIICGMJIOCCIMME(mn.ToString(), p, trct.JGMPFIDIBIBGBPDOMMEEAEEBODNDHGEKEJFH);
+						BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.Activate(mn.ToString(), p, trct.JGMPFIDIBIBGBPDOMMEEAEEBODNDHGEKEJFH);
 					}
 					else
-						BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.ADBKADLCEELBLMKIFFOIAFIICGMJIOCCIMME(axis.CustomFormatter.HDJOHALKNMNFINBKPNIEENKIMKAJPCAIPONC(mn, -1), p, trct.JGMPFIDIBIBGBPDOMMEEAEEBODNDHGEKEJFH);
+						BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.Activate(axis.CustomFormatter.FormatValue(mn, -1), p, trct.JGMPFIDIBIBGBPDOMMEEAEEBODNDHGEKEJFH);
 
 					Invalidate();
 				}
@@ -269,7 +269,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 				// handlers below are not gated by it.
 				if (UserPermissions.BCFLBNDAJDPLADBHHFNLCHBMJALCPEDBGBMK().MPEMEPNEBNLNPHDBOAIKPGGOIFDBHHLEMEOG)
 				{
-					if (Fennoro.Components.Graphing.GraphContextType.GraphBorder == context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF)
+					if (Fennoro.Components.Graphing.GraphContextType.GraphBorder == context.contextType)
 					{
 						CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM = GraphDragMode.Resize;
 						DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN = context;
@@ -278,33 +278,33 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 						// drag.
 						BFEEOGICODONHLAEHOICJFPOLCCCKNCJHKAC = ((Fennoro.Components.Graphing.StackedLineGraph)this).ActualProportions;
 					}
-					else if (Fennoro.Components.Graphing.GraphContextType.GraphLine == context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF ||
-						Fennoro.Components.Graphing.GraphContextType.GraphArea == context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF)
+					else if (Fennoro.Components.Graphing.GraphContextType.GraphLine == context.contextType ||
+						Fennoro.Components.Graphing.GraphContextType.GraphArea == context.contextType)
 					{
 						DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK = context;
 						GIKANLBMEIMENMMBJMMMJFDCPLOEFAKJIMON?.Invoke(this, System.EventArgs.Empty);
 					}
 				}
-				if (Fennoro.Components.Graphing.GraphContextType.StillImage == context.BLHDFDENKLKCDOBEFEFELHBNOPKCLIMGILDF)
+				if (Fennoro.Components.Graphing.GraphContextType.StillImage == context.contextType)
 				{
 					DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK = context;
 					// The menu is rebuilt for this context, and its first item runs as the default
 					// action of a single click.
-					CFGMEEKOGIBNOOBFPMCGFCKLEGHIENFGOJJE();
+					BuildContextMenu();
 
 					if (JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.Items.Count > 0)
 						JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.Items[0].PerformClick();
 				}
-				else if (context.FMAPCEEAEMFINHENBOEMDIGHPNJJILHMENLO() is EGHEFHLNDFMIPNJFFACDAKEAJEDHDOAPJJFL.MEOOICJNCPEPOBMPADCNMDLBENOLEECDAPLP)
-					((EGHEFHLNDFMIPNJFFACDAKEAJEDHDOAPJJFL.MEOOICJNCPEPOBMPADCNMDLBENOLEECDAPLP)context.FMAPCEEAEMFINHENBOEMDIGHPNJJILHMENLO()).PDMPOJFNNMMHCCNCNNBFJNNMBOCDNAHLGOMB(e, context);
+				else if (context.GetTarget() is EGHEFHLNDFMIPNJFFACDAKEAJEDHDOAPJJFL.MEOOICJNCPEPOBMPADCNMDLBENOLEECDAPLP)
+					((EGHEFHLNDFMIPNJFFACDAKEAJEDHDOAPJJFL.MEOOICJNCPEPOBMPADCNMDLBENOLEECDAPLP)context.GetTarget()).PDMPOJFNNMMHCCNCNNBFJNNMBOCDNAHLGOMB(e, context);
 			}
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private void ZoomMouseDown(System.Windows.Forms.MouseEventArgs e, GKBJOOGNIKNFLFBBFBKEAKIFEMLOBLEJDOAP context)
+		private void ZoomMouseDown(System.Windows.Forms.MouseEventArgs e, SeismicLog.GraphContext context)
 		{
 			if (this is Fennoro.Components.Graphing.StackedLineGraph && HandleNavigatorMouseDown(e, context))
 				return;
-			if (null != context.MGHLNBPENKCGJIDFJJLLEEKBGHKEMDDHIJJD())
+			if (null != context.GetContextGraph())
 			{
 				if (MouseButtons.Left == e.Button)
 				{
@@ -326,11 +326,11 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 				NormalMouseDown(e, context);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private void DragMouseDown(System.Windows.Forms.MouseEventArgs e, GKBJOOGNIKNFLFBBFBKEAKIFEMLOBLEJDOAP context)
+		private void DragMouseDown(System.Windows.Forms.MouseEventArgs e, SeismicLog.GraphContext context)
 		{
 			if (this is Fennoro.Components.Graphing.StackedLineGraph && HandleNavigatorMouseDown(e, context))
 				return;
-			if (null != context.MGHLNBPENKCGJIDFJJLLEEKBGHKEMDDHIJJD())
+			if (null != context.GetContextGraph())
 			{
 				if (MouseButtons.Left == e.Button || MouseButtons.Middle == e.Button)
 				{
@@ -376,9 +376,9 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 				}
 			}
 
-			GKBJOOGNIKNFLFBBFBKEAKIFEMLOBLEJDOAP loc = this.GetContext(e.Location);
-			if (loc.FMAPCEEAEMFINHENBOEMDIGHPNJJILHMENLO() is EGHEFHLNDFMIPNJFFACDAKEAJEDHDOAPJJFL.DNEFGHPFNPOLNCEHEOPFBBBLANBLADIOLNPE)
-				((EGHEFHLNDFMIPNJFFACDAKEAJEDHDOAPJJFL.DNEFGHPFNPOLNCEHEOPFBBBLANBLADIOLNPE)loc.FMAPCEEAEMFINHENBOEMDIGHPNJJILHMENLO()).LPLMDHECDBJGPIDAEBANGDHHPPBDKDGFJHAO(e);
+			SeismicLog.GraphContext loc = this.GetContext(e.Location);
+			if (loc.GetTarget() is EGHEFHLNDFMIPNJFFACDAKEAJEDHDOAPJJFL.DNEFGHPFNPOLNCEHEOPFBBBLANBLADIOLNPE)
+				((EGHEFHLNDFMIPNJFFACDAKEAJEDHDOAPJJFL.DNEFGHPFNPOLNCEHEOPFBBBLANBLADIOLNPE)loc.GetTarget()).LPLMDHECDBJGPIDAEBANGDHHPPBDKDGFJHAO(e);
 
 			// This state is always cleared, even when the release was not handled above, so the
 			// next press starts from None.

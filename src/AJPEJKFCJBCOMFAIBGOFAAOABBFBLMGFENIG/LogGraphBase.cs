@@ -4,7 +4,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 	/// A graph in which data points are plotted as a function of position of
 	/// the sample along the serial dimension, ie time or depth intervals.
 	/// </summary>
-	public abstract partial class LogGraphBase : System.Windows.Forms.Control, JGMLCPNENHCCOHFNOBPNCGIGFLEDFJMMMDGF, CGNOHOLEFJNELJPNKCKCJAPFCMIDLPHOCMCK
+	public abstract partial class LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM : System.Windows.Forms.Control, JGMLCPNENHCCOHFNOBPNCGIGFLEDFJMMMDGF, CGNOHOLEFJNELJPNKCKCJAPFCMIDLPHOCMCK
 	{
 		//-----Events-----
 
@@ -112,7 +112,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		/// The padding, in graph coordinates, between the first datapoint and the left or
 		/// top border of the graph face (see UsesAutoMargins).  For a vertical LineGraph,
 		/// it is in depth units, and for a horizontal LineGraph, it is in data units.
-		/// This is handled by LogGraphBase.  At this time, this padding cannot differ for
+		/// This is handled by LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM.  At this time, this padding cannot differ for
 		/// each axis.
 		/// </summary>
 		public System.Drawing.SizeF DrawPriOffset
@@ -132,7 +132,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		/// The padding, in graph coordinates, between the last datapoint and the right or
 		/// bottom border of the graph face (see UsesAutoMargins).  For a vertical LineGraph,
 		/// it is in depth units, and for a horizontal LineGraph, it is in data units.
-		/// This is handled by LogGraphBase.  At this time, this padding cannot differ for
+		/// This is handled by LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM.  At this time, this padding cannot differ for
 		/// each axis.
 		/// </summary>
 		public System.Drawing.SizeF DrawAltOffset
@@ -155,7 +155,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		{
 			get
 			{
-				return BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.CCGDPGMINMBEOADCFHHDMFPIHIBFCNFPEAIF();
+				return BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.IsActive();
 			}
 		}
 
@@ -233,7 +233,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		//-----Properties-----
 
 		/// <summary>
-		/// This property pertains to LogGraphBase objects which specify a linear axis.
+		/// This property pertains to LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM objects which specify a linear axis.
 		/// Elevation mode enables you make graphs of things like elevation and depth.
 		/// </summary>
 		/// <remarks>
@@ -303,14 +303,14 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		/// <summary>
 		/// Specifies what this graph is allowed to show and do to the user
 		/// </summary>
-		public virtual OLCOFKPPEOHDGLFOGDBAGJKEHJOKHPALONPO UserPermissions
+		public virtual SeismicLog.GraphPermissionTypes.GraphPermissions UserPermissions
 		{
 			get
 			{
 				// A default permissions object is created on first read, so a graph that never had
 				// permissions assigned still has one.
 				if (JDDMICENCCMACPPDDMHGKLEEKOPLAAKKNABH == null)
-					JDDMICENCCMACPPDDMHGKLEEKOPLAAKKNABH = new OLCOFKPPEOHDGLFOGDBAGJKEHJOKHPALONPO();
+					JDDMICENCCMACPPDDMHGKLEEKOPLAAKKNABH = new SeismicLog.GraphPermissionTypes.GraphPermissions();
 				return JDDMICENCCMACPPDDMHGKLEEKOPLAAKKNABH;
 			}
 			set

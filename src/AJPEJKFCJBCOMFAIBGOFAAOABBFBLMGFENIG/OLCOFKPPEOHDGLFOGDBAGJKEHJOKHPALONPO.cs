@@ -3,13 +3,13 @@ using System.IO.Compression;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 
-namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG {
+namespace SeismicLog.GraphPermissionTypes {
 	/// <summary>
 	/// Display settings for the viewer: seven on/off options, a grid setup and six setting groups.
 	/// The groups can be read and replaced but never set to null; the options are plain public
 	/// fields with no checks.
 	/// </summary>
-	public class OLCOFKPPEOHDGLFOGDBAGJKEHJOKHPALONPO {
+	public class GraphPermissions {
 		
 		
 		public bool PEHJIPBDDFHAAKBNFIALJGKECDMCMMPPBEHG;
@@ -33,7 +33,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG {
 		public bool BMAJFPENMNFLOKOMODHOFEPEGDMAEHCCEIAD;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public OLCOFKPPEOHDGLFOGDBAGJKEHJOKHPALONPO() {
+        public GraphPermissions() {
 			// The static call runs before any field is set, so whatever it does happens while
 			// every option is still false and every group is null; moving it after the assignments
 			// changes what state it could observe.
@@ -50,28 +50,28 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG {
 			// Every group is created here, so the getters never return null unless a setter
 			// accepted one, and the setters refuse null; this keeps every group non-null for the
 			// object's whole life.
-			_mainPart = new MPBICMJOKOPGDJOIAJLCAPNGIIFALNLFHAHK();
-			_grid = new NIKGOBLNNGCPPEBLBGCIHFPNHHGEBJKAKPOI();
-			_extraPart = new KGHBJPAJPGNJBAEFJFOFAGHJHEMFLBIELCDL();
+			_mainPart = new CursorPermissions();
+			_grid = new GridPermissions();
+			_extraPart = new ZoomPermissions();
 			// The four groups share one type but are four separate instances, so changing one
 			// never changes another unless a caller stores the same instance through two setters.
-			_firstSet = new NPFOMFHNJINDFFBLPOBBLLAGOKDNKIMLIJFJ();
-			_secondSet = new NPFOMFHNJINDFFBLPOBBLLAGOKDNKIMLIJFJ();
-			_thirdSet = new NPFOMFHNJINDFFBLPOBBLLAGOKDNKIMLIJFJ();
-			_fourthSet = new NPFOMFHNJINDFFBLPOBBLLAGOKDNKIMLIJFJ();
+			_firstSet = new AxisPermissions();
+			_secondSet = new AxisPermissions();
+			_thirdSet = new AxisPermissions();
+			_fourthSet = new AxisPermissions();
 		}
 		
-		private MPBICMJOKOPGDJOIAJLCAPNGIIFALNLFHAHK _mainPart;
+		private CursorPermissions _mainPart;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        public MPBICMJOKOPGDJOIAJLCAPNGIIFALNLFHAHK BCFLBNDAJDPLADBHHFNLCHBMJALCPEDBGBMK() {
+        public CursorPermissions BCFLBNDAJDPLADBHHFNLCHBMJALCPEDBGBMK() {
 			return _mainPart;
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        public void JLEIJEJHALGHGBKEKHPGLDMHPGGNBACMDJMI(MPBICMJOKOPGDJOIAJLCAPNGIIFALNLFHAHK value) {
+        public void SetCursor(CursorPermissions value) {
 			// Null is refused with NullReferenceException rather than ArgumentNullException, so
 			// callers catching by exception type must expect this one; the previous group stays in
 			// place when the throw happens.
@@ -81,30 +81,30 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG {
 			_mainPart = value;
 		}
 		
-		private KGHBJPAJPGNJBAEFJFOFAGHJHEMFLBIELCDL _extraPart;
+		private ZoomPermissions _extraPart;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        public KGHBJPAJPGNJBAEFJFOFAGHJHEMFLBIELCDL AIODHPOCOJMPMPOOPDICGACDDMJIAAGFIEOL() {
+        public ZoomPermissions AIODHPOCOJMPMPOOPDICGACDDMJIAAGFIEOL() {
 			return _extraPart;
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        public void PHFOEGPCKJPOIIBBCGHAMDFCIGJOMHELPJGK(KGHBJPAJPGNJBAEFJFOFAGHJHEMFLBIELCDL value) {
+        public void SetZoom(ZoomPermissions value) {
 			if (value == null) {
 				throw new System.NullReferenceException();
 			}
 			_extraPart = value;
 		}
 		
-		private NIKGOBLNNGCPPEBLBGCIHFPNHHGEBJKAKPOI _grid;
+		private GridPermissions _grid;
 		
 		/// <summary>
 		/// Unlike the other groups, the grid is exposed as a property, but it keeps the same rule:
 		/// null is refused and the old grid is kept.
 		/// </summary>
-		public NIKGOBLNNGCPPEBLBGCIHFPNHHGEBJKAKPOI Grid {
+		public GridPermissions Grid {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
 				return _grid;
@@ -120,68 +120,68 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG {
 			}
 		}
 		
-		private NPFOMFHNJINDFFBLPOBBLLAGOKDNKIMLIJFJ _firstSet;
+		private AxisPermissions _firstSet;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        public NPFOMFHNJINDFFBLPOBBLLAGOKDNKIMLIJFJ PGHHLABJLCKPEBIJKAMGHMIMCEKIPCBLJAIP() {
+        public AxisPermissions PGHHLABJLCKPEBIJKAMGHMIMCEKIPCBLJAIP() {
 			return _firstSet;
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        public void PGEALONOMBHMOBEACIODIDIGKOGLFEJPMIIN(NPFOMFHNJINDFFBLPOBBLLAGOKDNKIMLIJFJ value) {
+        public void SetXAxis(AxisPermissions value) {
 			if (value == null) {
 				throw new System.NullReferenceException();
 			}
 			_firstSet = value;
 		}
 		
-		private NPFOMFHNJINDFFBLPOBBLLAGOKDNKIMLIJFJ _secondSet;
+		private AxisPermissions _secondSet;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        public NPFOMFHNJINDFFBLPOBBLLAGOKDNKIMLIJFJ LGOOFCBMLHKBCAHDGJGBIAGCOBGBCODNMLPP() {
+        public AxisPermissions LGOOFCBMLHKBCAHDGJGBIAGCOBGBCODNMLPP() {
 			return _secondSet;
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        public void CINEJIEMNODJGKFIKHLPKCNAPPOACIMKJEGD(NPFOMFHNJINDFFBLPOBBLLAGOKDNKIMLIJFJ value) {
+        public void SetYAxis(AxisPermissions value) {
 			if (value == null) {
 				throw new System.NullReferenceException();
 			}
 			_secondSet = value;
 		}
 		
-		private NPFOMFHNJINDFFBLPOBBLLAGOKDNKIMLIJFJ _thirdSet;
+		private AxisPermissions _thirdSet;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        public NPFOMFHNJINDFFBLPOBBLLAGOKDNKIMLIJFJ FHEDNPKOOGOGNDJPJPIBLLALOPPKFNNGNFOA() {
+        public AxisPermissions FHEDNPKOOGOGNDJPJPIBLLALOPPKFNNGNFOA() {
 			return _thirdSet;
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        public void CAHIIKJOBJICJBKPHICOLCEDCNHKCILBINOC(NPFOMFHNJINDFFBLPOBBLLAGOKDNKIMLIJFJ value) {
+        public void SetAltXAxis(AxisPermissions value) {
 			if (value == null) {
 				throw new System.NullReferenceException();
 			}
 			_thirdSet = value;
 		}
 		
-		private NPFOMFHNJINDFFBLPOBBLLAGOKDNKIMLIJFJ _fourthSet;
+		private AxisPermissions _fourthSet;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        public NPFOMFHNJINDFFBLPOBBLLAGOKDNKIMLIJFJ KDKPEIKKFKMMFIBJIBPGFNLOHMIBBBFOIOJA() {
+        public AxisPermissions KDKPEIKKFKMMFIBJIBPGFNLOHMIBBBFOIOJA() {
 			return _fourthSet;
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        public void LNHLJHKDLMIFAFBMBHFDNKLKFFDBMBDMNBAM(NPFOMFHNJINDFFBLPOBBLLAGOKDNKIMLIJFJ value) {
+        public void SetAltYAxis(AxisPermissions value) {
 			if (value == null) {
 				throw new System.NullReferenceException();
 			}

@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using Fennoro.Components.Graphing;
+using GraphLine = AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA;
+using LineGraphBase = AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM;
 
 namespace SeismicLog
 {
@@ -37,6 +39,13 @@ namespace SeismicLog
 		}
 
 		
+		/// <summary>
+		/// A context holding only the pointer location; the graph fills in the rest.
+		/// </summary>
+		internal GraphContext(Point a) : this(a, null, GraphContextType.None, null, PointF.Empty, PointF.Empty)
+		{
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Point GetLocation()
 		{
@@ -116,7 +125,7 @@ namespace SeismicLog
 				}
 				else
 				{
-					result = graphLine.GetGraph();
+					result = graphLine.Graph;
 				}
 				return result;
 			}
@@ -158,7 +167,7 @@ namespace SeismicLog
 					bool flag3 = graphLine != null;
 					if (flag3)
 					{
-						result = graphLine.GetGraph();
+						result = graphLine.Graph;
 					}
 					else
 					{

@@ -116,7 +116,7 @@ namespace SeismicLog.Editing
             using (Graphics graphics = control.CreateGraphics())
             {
                 graphics.PageUnit = GraphicsUnit.Pixel;
-                glyphBounds = Rendering.TextMetrics.GetStringBounds(graphics, "\u0001", host.Font);
+                glyphBounds = global::Common.Utils.MeasureStringExact(graphics, "\u0001", host.Font);
                 emptySize = graphics.MeasureString("00/00/0000|", host.Font);
                 MeasureSpace(graphics);
             }
@@ -753,7 +753,7 @@ namespace SeismicLog.Editing
                 // The event is raised after the lock is released, from a local copy, so a
                 // concurrent remove cannot clear it between the check and the call.
                 var handler = deactivated;
-                if (handler != null) handler(this, new DeactivatedEventArgs(cause));
+                if (handler != null) handler(this, new SeismicLog.TitleBarTabsEventArgs(cause));
             }
         }
         #endregion
@@ -1387,7 +1387,7 @@ namespace SeismicLog.Editing
             {
                 Graphics graphics = control.CreateGraphics();
                 graphics.PageUnit = GraphicsUnit.Pixel;
-                glyphBounds = Rendering.TextMetrics.GetStringBounds(graphics, "\u0001", control.Font);
+                glyphBounds = global::Common.Utils.MeasureStringExact(graphics, "\u0001", control.Font);
                 emptySize = graphics.MeasureString("00/00/0000|", control.Font);
                 MeasureSpace(graphics);
                 graphics.Dispose();
@@ -1452,7 +1452,7 @@ namespace SeismicLog.Editing
                     brush = SystemBrushes.HighlightText;
                 if (text[i] != ' ')
                 {
-                    RectangleF glyph = Rendering.TextMetrics.GetStringBounds(graphics, text.Substring(i, 1), control.Font);
+                    RectangleF glyph = global::Common.Utils.MeasureStringExact(graphics, text.Substring(i, 1), control.Font);
                     graphics.DrawString(text.Substring(i, 1), control.Font, brush, new PointF(characterBounds[i].Left - glyph.Left, characterBounds[i].Top - glyph.Top));
                 }
                 if (i == last)

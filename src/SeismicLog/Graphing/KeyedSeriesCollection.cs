@@ -1,40 +1,41 @@
 using System;
 using System.Collections.Generic;
+using CollectionEvents = ObservableCollections;
 namespace SeismicLog.Graphing
 {
 [System.Reflection.DefaultMember("Item")]
-public class KeyedSeriesCollection : System.Collections.Generic.ICollection<DataSeriesBase>, System.Collections.Generic.IList<DataSeriesBase>, ISeriesCollection, System.Collections.Generic.IEnumerable<DataSeriesBase>, System.Collections.ICollection, System.Collections.IList, System.Collections.IEnumerable
+public class KeyedSeriesCollection : System.Collections.Generic.ICollection<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>, System.Collections.Generic.IList<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>, ISeriesCollection, System.Collections.Generic.IEnumerable<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>, System.Collections.ICollection, System.Collections.IList, System.Collections.IEnumerable
 {
-System.Collections.Generic.List<DataSeriesBase>
+System.Collections.Generic.List<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>
 m_List = null;
 Fennoro.Components.Graphing.SingleLineGraph
 m_Parent = null;
 bool m_ResettingOrder;
-public event System.EventHandler<CollectionEvents.ItemEventArgs<DataSeriesBase>> ItemAdded;
-public event System.EventHandler<CollectionEvents.ItemEventArgs<DataSeriesBase>> ItemRemoved;
+public event System.EventHandler<CollectionEvents.ItemEventArgs<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>> ItemAdded;
+public event System.EventHandler<CollectionEvents.ItemEventArgs<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>> ItemRemoved;
 public event System.EventHandler Cleared;
 public event System.EventHandler Clearing;
 public event System.EventHandler Sorted;
 public KeyedSeriesCollection() : this(null) {
-m_List = new System.Collections.Generic.List<DataSeriesBase>();
+m_List = new System.Collections.Generic.List<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>();
 }
 internal KeyedSeriesCollection(
 Fennoro.Components.Graphing.SingleLineGraph a)
 {
 m_Parent = a;
-m_List = new System.Collections.Generic.List<DataSeriesBase>();
+m_List = new System.Collections.Generic.List<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>();
 }
 public Fennoro.Components.Graphing.SingleLineGraph GetParent()
 {
 return m_Parent;
 }
-IGraph ISeriesCollection.Parent
+AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.DFLIGDNFDDPJIJMENDNFHFJEKIPIPGMJIBGA ISeriesCollection.Parent
 {
 get {
 return m_Parent;
 }
 }
-public KeyedPointSeries Add()
+public AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA Add()
 {
 // A new series is built from the owning graph and takes Count as its position, so the third series
 // gets 2.
@@ -42,7 +43,7 @@ if (m_Parent == null) {
 throw new System.InvalidOperationException(
 );
 }
-KeyedPointSeries a = new KeyedPointSeries(
+AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA a = new AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA(
 m_Parent, Count);
 Add(a);
 return a;
@@ -53,7 +54,7 @@ int b = 0;
 foreach (float e in y) {
 // Value i of y goes to series i under key a. For example, AddPoints(2.5f, 1f, 7f) adds (2.5, 1) to
 // series 0 and (2.5, 7) to series 1, so y must not be longer than Count.
-DataSeriesBase d = (GetItem(b));
+AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG d = (GetItem(b));
 ((System.Collections.Generic.IDictionary<float, float>)d).Add(a, e);
 b++;
 }
@@ -106,7 +107,7 @@ set {
 throw new System.NotSupportedException();
 }
 }
-public DataSeriesBase GetItem(int a)
+public AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG GetItem(int a)
 {
 // Null is returned only when the collection is empty. Any other out-of-range index throws.
 if (m_List.Count == 0) {
@@ -114,13 +115,13 @@ return null;
 }
 return m_List[a];
 }
-public void SetItem(int a, DataSeriesBase b)
+public void SetItem(int a, AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG b)
 {
 m_List[a] = b;
 }
 int System.Collections.IList.Add(object a)
 {
-KeyedPointSeries b = a as KeyedPointSeries;
+AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA b = a as AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA;
 if (b == null) {
 throw new System.InvalidOperationException(
 );
@@ -159,36 +160,36 @@ return ((System.Collections.IList)m_List).IndexOf(a);
 }
 void System.Collections.IList.Insert(int a, object b)
 {
-DataSeriesBase c = b as DataSeriesBase;
+AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG c = b as AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG;
 if (c == null) {
 throw new System.InvalidOperationException(
 );
 }
 Insert(a, c);
 }
-public void Insert(int a, DataSeriesBase b)
+public void Insert(int a, AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG b)
 {
 m_List.Insert(a, b);
 if (ItemAdded != null) {
-CollectionEvents.ItemEventArgs<DataSeriesBase> c=
-new CollectionEvents.ItemEventArgs<DataSeriesBase>(b, a);
+CollectionEvents.ItemEventArgs<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG> c=
+new CollectionEvents.ItemEventArgs<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>(b, a);
 ItemAdded(this, c);
 }
 }
 public void Remove(object a)
 {
-if (!(a is DataSeriesBase)) {
+if (!(a is AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG)) {
 throw new System.InvalidOperationException();
 }
-Remove((DataSeriesBase)a);
+Remove((AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG)a);
 }
-public bool Remove(DataSeriesBase a)
+public bool Remove(AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG a)
 {
-CollectionEvents.ItemEventArgs<DataSeriesBase> b = null;
+CollectionEvents.ItemEventArgs<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG> b = null;
 // The index is captured before removal, because it is gone afterwards. ItemRemoved is raised only
 // if the series was present and a handler is attached.
 if ((m_List.Contains(a) && (ItemRemoved != null))) {
-b = new CollectionEvents.ItemEventArgs<DataSeriesBase>(
+b = new CollectionEvents.ItemEventArgs<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>(
 a, m_List.IndexOf(a));
 }
 bool c = m_List.Remove(a);
@@ -207,10 +208,10 @@ return c;
 }
 public void RemoveAt(int a)
 {
-CollectionEvents.ItemEventArgs<DataSeriesBase> b = null;
+CollectionEvents.ItemEventArgs<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG> b = null;
 // Arguments are built only for a valid index. An invalid one still throws from m_List.RemoveAt.
 if (((a >= 0) && (a < m_List.Count) && (ItemRemoved != null))) {
-b = new CollectionEvents.ItemEventArgs<DataSeriesBase>(m_List[a], a);
+b = new CollectionEvents.ItemEventArgs<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>(m_List[a], a);
 }
 m_List.RemoveAt(a);
 if (GetParent() != null) {
@@ -239,7 +240,7 @@ Sorted(this, System.EventArgs.Empty);
 }
 }
 }
-public bool Contains(DataSeriesBase a)
+public bool Contains(AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG a)
 {
 return m_List.Contains(a);
 }
@@ -248,23 +249,23 @@ public void ResetOrder()
 int a = 0;
 // If setting Order leads back into Sort, this flag keeps the list unchanged until the loop ends.
 m_ResettingOrder = true;
-// Every item must be a KeyedPointSeries or the cast throws. Three series get Order 0, 1 and 2 in
+// Every item must be a AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA or the cast throws. Three series get Order 0, 1 and 2 in
 // list order.
-foreach (DataSeriesBase k in m_List) {
-((KeyedPointSeries)k).Order = a;
+foreach (AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG k in m_List) {
+((AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA)k).Order = a;
 a++;
 }
 m_ResettingOrder = false;
 }
-DataSeriesBase ISeriesCollection.Add()
+AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG ISeriesCollection.Add()
 {
 return Add();
 }
-public int IndexOf(DataSeriesBase a)
+public int IndexOf(AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG a)
 {
 return m_List.IndexOf(a);
 }
-DataSeriesBase System.Collections.Generic.IList<DataSeriesBase>.this[int a]
+AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG System.Collections.Generic.IList<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>.this[int a]
 {
 get {
 // Indexes past the end give null, but a negative index throws.
@@ -277,12 +278,12 @@ set {
 throw new System.NotSupportedException();
 }
 }
-public void Add(DataSeriesBase a)
+public void Add(AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG a)
 {
 m_List.Add(a);
 if (ItemAdded != null) {
-CollectionEvents.ItemEventArgs<DataSeriesBase> b=
-new CollectionEvents.ItemEventArgs<DataSeriesBase>(a, Count-1);
+CollectionEvents.ItemEventArgs<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG> b=
+new CollectionEvents.ItemEventArgs<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>(a, Count-1);
 if (ItemAdded != null) {
 if (GetParent() != null) {
 GetParent().ProcessEvent(
@@ -293,14 +294,14 @@ ItemAdded(this, b);
 }
 }
 }
-public void CopyTo(DataSeriesBase[] a, int b)
+public void CopyTo(AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG[] a, int b)
 {
 m_List.CopyTo(a, b);
 }
-System.Collections.Generic.IEnumerator<DataSeriesBase>
-System.Collections.Generic.IEnumerable<DataSeriesBase>.GetEnumerator()
+System.Collections.Generic.IEnumerator<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>
+System.Collections.Generic.IEnumerable<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>.GetEnumerator()
 {
-return (System.Collections.Generic.IEnumerator<DataSeriesBase>)
+return (System.Collections.Generic.IEnumerator<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>)
 m_List.GetEnumerator();
 }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.Serialization;
 using System.Drawing.Drawing2D;
+using GraphLine = AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA;
 
 namespace Fennoro.Components.Graphing
 {
@@ -37,7 +38,7 @@ namespace Fennoro.Components.Graphing
         string barsAlignment;
 
         bool pointsVisible;
-        Fennoro.Components.Graphing.Shapes.ShapeType pointsShape;
+        Common.Utils.ShapeType pointsShape;
         float pointsSize;
         Color pointsLineColor;
         Color pointsFillColor;
@@ -84,7 +85,7 @@ namespace Fennoro.Components.Graphing
         /// Fields not set here keep their C# defaults: lineStyle is DashStyle.Solid (value 0),
         /// fill, bars and points are hidden, and both baselines are 0.
         /// </summary>
-        [Microsoft.Practices.Unity.InjectionConstructor]
+        [Unity.InjectionConstructor]
         public GraphLineProperties() : base()
         {
             name = "";
@@ -103,7 +104,7 @@ namespace Fennoro.Components.Graphing
             barsWidth = 1.0f;
             barsAlignment = "left";
 
-            pointsShape = Fennoro.Components.Graphing.Shapes.ShapeType.Circle;
+            pointsShape = Common.Utils.ShapeType.Circle;
             pointsSize = 1.0f;
             pointsLineColor = Color.Black;
             pointsFillColor = Color.Black;
@@ -724,10 +725,10 @@ namespace Fennoro.Components.Graphing
             if (this.disposed)
                 return;
 
-            this.disposed = true;
-
             for (int i = graphLines.Count - 1; i >= 0; i--)
                 this.DetachFromGraphLine(graphLines[i]);
+
+            this.disposed = true;
 
             // Finalization is suppressed only on the explicit Dispose path. The finalizer passes
             // false.

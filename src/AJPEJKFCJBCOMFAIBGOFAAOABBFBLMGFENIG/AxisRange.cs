@@ -1,0 +1,17 @@
+using System.Runtime.CompilerServices;
+
+namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
+{
+    public partial struct AxisRange
+    {
+        /// <summary>
+        /// Takes the axis's current limits.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private AxisRange(SeismicLog.IAxis axis)
+        {
+            Min = axis.Min;
+            Max = axis.Max;
+        }
+    }
+}

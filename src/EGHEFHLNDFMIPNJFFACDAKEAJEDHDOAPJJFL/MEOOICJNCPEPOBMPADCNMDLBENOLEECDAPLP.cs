@@ -1,0 +1,10 @@
+namespace EGHEFHLNDFMIPNJFFACDAKEAJEDHDOAPJJFL
+{
+	/// <summary>
+	/// A pane of a graph that handles a left click on itself (an image track).
+	/// </summary>
+	public interface MEOOICJNCPEPOBMPADCNMDLBENOLEECDAPLP
+	{
+		void PDMPOJFNNMMHCCNCNNBFJNNMBOCDNAHLGOMB(System.Windows.Forms.MouseEventArgs e, SeismicLog.GraphContext context);
+	}
+}

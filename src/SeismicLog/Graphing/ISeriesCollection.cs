@@ -1,0 +1,11 @@
+namespace SeismicLog.Graphing
+{
+	/// <summary>
+	/// The line collection of a graph: the graph that owns it, and a way to add a new line.
+	/// </summary>
+	public interface ISeriesCollection
+	{
+		AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.DFLIGDNFDDPJIJMENDNFHFJEKIPIPGMJIBGA Parent { get; }
+		AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG Add();
+	}
+}
