@@ -1587,7 +1587,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
             // reused here.
             if(i0 == 0 && i1 == Count - 1 && minMaxValid) return YRange;
 
-            return Values.Skip(i0).Take(i1 - i0).Aggregate(AxisRange.CreateEmpty(), (a, v) => a.Include(v));
+            return Values.Skip(i0).Take(i1 - i0 + 1).Aggregate(AxisRange.CreateEmpty(), (a, v) => a.Include(v));
         }
 
         ///<exclude/>
@@ -1696,25 +1696,22 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
                     if(i == Count - 1 || float.IsNaN(Values[i + 1]))
                         ShrinkRangeEnd(key, i);
                     else
-                        MergeRanges(key, i);
+                        SplitRange(key, i);
             }
             else
             {
                 // Valid to valid leaves the ranges as they are.
                 if(!float.IsNaN(oldValue)) return;
 
-                if(validRanges.Count <= i - 1)
-                    return;
-
-                if(i == 0 || float.IsNaN(validRanges[i - 1]))
+                if(i == 0 || float.IsNaN(Values[i - 1]))
                 {
-                    if(validRanges.Count == 0 || i == Count - 1 || float.IsNaN(validRanges[i + 1]))
+                    if(i == Count - 1 || float.IsNaN(Values[i + 1]))
                         AddSinglePointRange(key, i);
                     else
                         ExtendRangeStart(key, i);
                 }
                 else
-                    if(i == Count - 1 || float.IsNaN(validRanges[i + 1]))
+                    if(i == Count - 1 || float.IsNaN(Values[i + 1]))
                     ExtendRangeEnd(key, i);
                 else
                     MergeRanges(key, i);
