@@ -513,7 +513,8 @@ namespace Fennoro.Components.Graphing
 							g.DrawLine(pen, p, axisEdge, p, axisEdge + outward * TickLength);
 						else
 							g.DrawLine(pen, axisEdge, p, axisEdge + outward * TickLength, p);
-						g.DrawString(label, font, brush, r.Location);
+						if (!IsBeingEdited((float)v, step))
+							g.DrawString(label, font, brush, r.Location);
 					}
 				}
 
@@ -534,6 +535,18 @@ namespace Fennoro.Components.Graphing
 					}
 				}
 			}
+		}
+
+		/// <summary>
+		/// Whether the label of value is the limit the graph's inline editor is over; the editor
+		/// draws that text itself.
+		/// </summary>
+		bool IsBeingEdited(float value, float step)
+		{
+			if (_parent == null || !_parent.EditorIsActive || _parent.EditingObject != this)
+				return false;
+			float limit = GraphContextType.AxisMax == _parent.EditingType ? max : min;
+			return Math.Abs(value - limit) < step / 2f;
 		}
 
 		/// <summary>
