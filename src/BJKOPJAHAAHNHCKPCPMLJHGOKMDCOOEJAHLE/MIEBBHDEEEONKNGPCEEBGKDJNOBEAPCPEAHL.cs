@@ -24,8 +24,8 @@ namespace BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE
             }
         }
         /// <summary>
-        /// head is a sentinel that is never reassigned here. Items start at head.Next, and the
-        /// queue is empty when that is null.
+        /// head is a sentinel: items start at head.Next, and the queue is empty when that is null.
+        /// A dequeue moves head on to the node it takes, which becomes the new sentinel.
         /// </summary>
         private MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node head;
         private MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node tail;
@@ -77,14 +77,15 @@ namespace BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE
         public T ENFDBKPACBPGHFMJIINOPMGAMPEDPBOCLBJM()
         {
             MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node firstNode;
-            while ((firstNode = head.Next) != null)
+            MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node sentinel;
+            while ((firstNode = (sentinel = head).Next) != null)
             {
-                // If the first node is also the tail, tail moves back to the sentinel so it stops
-                // referring to the node being removed.
-                Interlocked.CompareExchange<MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node>(ref tail, head, firstNode);
+                // If tail still points at the sentinel, a node was linked after it but tail was
+                // not advanced yet: help advance it, so tail never refers to a removed node.
+                Interlocked.CompareExchange<MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node>(ref tail, firstNode, sentinel);
                 // Only the thread whose exchange succeeds takes this node. The others loop and
-                // reload head.Next.
-                if (Interlocked.CompareExchange<MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node>(ref head.Next, firstNode.Next, firstNode) == firstNode)
+                // reload head.
+                if (Interlocked.CompareExchange<MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node>(ref head, firstNode, sentinel) == sentinel)
                 {
                     return firstNode.Value;
                 }

@@ -277,6 +277,21 @@ namespace SeismicLog.Tests
                 received.Add(queue.ENFDBKPACBPGHFMJIINOPMGAMPEDPBOCLBJM());
             foreach (var tag in new[] { "x", "y" })
                 Assert.Equal(Enumerable.Range(0, count).Select(i => tag + i), received.Where(r => r[0] == tag[0]));
+
+            // A consumer draining while the producer adds loses nothing and keeps the order.
+            received.Clear();
+            var producer = new System.Threading.Thread(() =>
+            {
+                for (int i = 0; i < count; i++)
+                    queue.JCFBDOAIGBHLDOOAMIIHDONMNCEAEALFOHPJ("z" + i);
+            });
+            producer.Start();
+            while (received.Count < count && (producer.IsAlive || !queue.FHIMKCBMMLEGMADDLBFMJGIOOEIGEGEGALEN()))
+            {
+                if (!queue.FHIMKCBMMLEGMADDLBFMJGIOOEIGEGEGALEN())
+                    received.Add(queue.ENFDBKPACBPGHFMJIINOPMGAMPEDPBOCLBJM());
+            }
+            Assert.Equal(Enumerable.Range(0, count).Select(i => "z" + i), received);
         }
     }
 }
