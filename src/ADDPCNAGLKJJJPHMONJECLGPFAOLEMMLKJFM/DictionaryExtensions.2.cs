@@ -9,7 +9,7 @@ namespace ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         static public IDictionary<TKey, TValue> AsReadOnly<TKey, TValue>(this IDictionary<TKey, TValue> dict) {
-            return new System.Collections.ObjectModel.ReadOnlyDictionary<TKey, TValue>(dict);
+            return new SeismicLog.Collections.ReadOnlyDictionaryDecorator<TKey, TValue>(dict);
         }
     }
 }
