@@ -30,6 +30,7 @@ namespace SeismicLog.Tests
         }
     }
 
+    [Collection("Acquisition unit")]
     public class AcquisitionTests
     {
         internal static AcquisitionDevice Connect(BlockingCollection<string> lines = null)

@@ -11,6 +11,7 @@ using Xunit;
 
 namespace SeismicLog.Tests
 {
+    [Collection("Acquisition unit")]
     public class RecorderTests
     {
         private static ShearWaveLogRecorder StartLog(string folder)

@@ -1,0 +1,113 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ;
+using Fennoro.Log.Data.Seismic;
+using Fennoro.Log.Data.Seismic.ShearWave;
+using FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ;
+using Xunit;
+
+namespace SeismicLog.Tests
+{
+    [Collection("Acquisition unit")]
+    public class MainWindowTests
+    {
+        static T Field<T>(object target, string name) =>
+            (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+
+        static void Key(SeismicForm form, Keys key) =>
+            typeof(SeismicForm).GetMethod("SeismicForm_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, new KeyEventArgs(key) });
+
+        static bool PumpUntil(Func<bool> done, int milliseconds = 20000)
+        {
+            var end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return done();
+        }
+
+        static object StartSearch(SeismicForm form)
+        {
+            object answer = "none";
+            form.Notification += (s, e) => answer = s;
+            form.StartInitialization();
+            Assert.True(PumpUntil(() => !"none".Equals(answer), 30000), "the search did not end");
+            return answer;
+        }
+
+        [Fact]
+        public void WithoutAUnitTheStartIsRefused()
+        {
+            using (var form = new SeismicForm())
+                Assert.Null(StartSearch(form));
+        }
+
+        [Fact]
+        public void ALogIsStartedRecordedAndClosed()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "main" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            using (new UnitStandIn())
+            using (var form = new SeismicForm())
+            {
+                Assert.Same(form, StartSearch(form));
+                form.Show();
+                var start = Field<Button>(form, "startButton");
+                Assert.True(PumpUntil(() => start.Enabled));
+
+                // New log: the wizard is answered as a user would, with units the unit table knows.
+                var timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    var wizard = Application.OpenForms.OfType<OKOONMLCGBAHOJCOGHBMODJFBCEBHKNJHPLP>().FirstOrDefault(f => f.Visible);
+                    if (wizard == null) return;
+                    timer.Stop();
+                    wizard.FilePath = Path.Combine(folder, "Site2.log");
+                    wizard.OffsetUnit = "m";
+                    wizard.DepthUnit = "m";
+                    wizard.XOffset = 2;
+                    wizard.Increment = 0.5f;
+                    wizard.TakeLeftStrike = wizard.TakeRightStrike = true;
+                    wizard.DialogResult = DialogResult.OK;
+                };
+                timer.Start();
+                start.PerformClick();
+                Assert.False(start.Visible);
+                Assert.NotNull(ZenneNo.Properties.Settings.Default.tmpPath);
+
+                // Gain: the panel is red until the unit echoes it.
+                var gainPanel = Field<Panel>(form, "strikeMeter");
+                Field<ComboBox>(form, "comboBox1").SelectedIndex = 3;
+                Assert.Equal(System.Drawing.Color.Red, gainPanel.BackColor);
+                Assert.True(PumpUntil(() => gainPanel.BackColor != System.Drawing.Color.Red));
+
+                // Arm with A, trigger with F12: the strike arrives and is accepted with F1.
+                var recorder = Field<ShearWaveLogRecorder>(form, "CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG");
+                var accept = Field<Button>(form, "button2");
+                Key(form, Keys.A);
+                Assert.False(recorder.IsIdle());
+                Key(form, Keys.F12);
+                Assert.True(PumpUntil(() => accept.Visible), "no strike came back");
+                Key(form, Keys.F1);
+                ShearWaveStrike strike = recorder.Log.Last;
+                Assert.Equal(0.5f, strike.Depth);
+                Assert.Equal(StrikeDirection.Left, strike.Direction);
+                Assert.Equal(StrikeDirection.Right, Field<Controls.StrikeDirectionToggle>(form, "strikeDirectionToggle").Direction);
+                Assert.Equal(1, Field<Fennoro.Components.Graphing.SingleLineGraph>(form, "profileGraph").GraphLines.Count);
+
+                // Down steps the depth back by the increment; close saves and packages the log.
+                Key(form, Keys.Down);
+                Assert.Equal(0f, (float)typeof(SeismicForm).GetMethod("MMOGJHJJPIMKMBJHCOBMDDNDAJGKALEDJHFH", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null));
+                Field<Button>(form, "button1").PerformClick();
+                Assert.True(File.Exists(Path.Combine(folder, "Site2.log")));
+                Assert.Null(ZenneNo.Properties.Settings.Default.tmpPath);
+                Assert.True(start.Visible);
+            }
+        }
+    }
+}
