@@ -42,6 +42,13 @@ namespace SeismicLog
 
     public static class RuntimeInit
     {
+        public static readonly Runner Instance = new Runner();
+
+        public sealed class Runner
+        {
+            public void Run() { }
+        }
+
         public static class Loader
         {
             public static void Initialize() { }

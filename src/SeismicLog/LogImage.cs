@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
-using EELIOLIJGPIPMDBMAEHEHNCAOANAJMKENJMA;
 
 namespace SeismicLog
 {
@@ -17,6 +16,11 @@ namespace SeismicLog
         public readonly string FilePath;
         public readonly string Name;
         public Fennoro.Log.Data.Optical.OpticalStateSpecific OpticalState;
+        /// <summary>
+        /// When the image was taken, as the image monitor reads it from the file or archive entry;
+        /// images sharing it belong to one capture series.
+        /// </summary>
+        public DateTime Timestamp;
 
         /// <summary>
         /// Maps the stored native depth to the user's unit; it is called on every depth read and
@@ -42,11 +46,11 @@ namespace SeismicLog
             else if (ImageType == Fennoro.Components.Imaging.ImageType.Still)
             {
                 return string.Format(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(26422),
-                    JNBIABFGONEPDFBKNFJJIKMOCDGCGMHECGLG.EFCECJPBGOMCMOBFMNGBGIGOHNANNJENHODB(OpticalState));
+                    FilterWheel.ToFriendlyName(OpticalState));
             }
             else
             {
-                return JNBIABFGONEPDFBKNFJJIKMOCDGCGMHECGLG.EFCECJPBGOMCMOBFMNGBGIGOHNANNJENHODB(OpticalState);
+                return FilterWheel.ToFriendlyName(OpticalState);
             }
         }
 
@@ -114,7 +118,7 @@ namespace SeismicLog
             }
 
             // The optical state is parsed from the remaining suffix even when the type is Invalid.
-            OpticalState = JNBIABFGONEPDFBKNFJJIKMOCDGCGMHECGLG.CANEAMFGOBNCANNLDDLOEJEOJLLNCHBLJGNB(ext.TrimStart('.'));
+            OpticalState = FilterWheel.FromHardwareName(ext.TrimStart('.'));
 
             Match match = Regex.Match(name, EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(26498));
             if (match.Success)

@@ -6,7 +6,7 @@ using System.Drawing.Design;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
-using SeismicLog.Layout;
+using SeismicLog.Dialogs;
 using SeismicLog.Rendering;
 
 namespace SeismicLog.Graphing
@@ -105,7 +105,7 @@ namespace SeismicLog.Graphing
 
                 // Initialize controls
 
-                ControlLayout.InitListBox(seriesList,
+                LayoutHelper.SetupListBox(seriesList,
                     new Point(outerMargin, outerMargin),
                     innerMargin,
                     "propGrid",
@@ -115,10 +115,10 @@ namespace SeismicLog.Graphing
                 seriesList.SelectionMode = SelectionMode.One;
                 seriesList.SelectedIndexChanged += new EventHandler(seriesList_SelectedIndexChanged);
 
-                ControlLayout.InitButton(addButton,
+                LayoutHelper.SetupButton(addButton,
                     new Point(seriesList.Left, seriesList.Bottom + innerMargin),
-                    "GraphLineListBox",
                     "Add",
+                    "GraphLineListBox",
                     this.Font, gdi);
                 addButton.Click += new EventHandler(seriesAdd_Click);
                 // Add, Delete, OK and Cancel grow to the largest of their measured sizes, so all
@@ -129,28 +129,28 @@ namespace SeismicLog.Graphing
 
                 // Placed provisionally from Add's width; it is realigned to the list's right edge
                 // once the common button size is known.
-                ControlLayout.InitButton(delButton,
+                LayoutHelper.SetupButton(delButton,
                     new Point(seriesList.Right - addButton.Width, addButton.Top),
-                    "GraphLineListBox",
                     "Delete",
+                    "GraphLineListBox",
                     this.Font, gdi);
                 delButton.Click += new EventHandler(seriesRemove_Click);
                 btnSize.Width = Math.Max(btnSize.Width, delButton.Width);
                 btnSize.Height = Math.Max(btnSize.Height, delButton.Height);
 
-                ControlLayout.InitButton(upButton,
+                LayoutHelper.SetupButton(upButton,
                     new Point(seriesList.Right + innerMargin, seriesList.Top),
-                    "GraphLineListBox",
                     "\x25b2",
+                    "GraphLineListBox",
                     boldFont, gdi);
                 upButton.Click += new EventHandler(seriesUp_Click);
 
                 // Starts at Up's position and is moved below Up after the two are given a common
                 // size.
-                ControlLayout.InitButton(downButton,
+                LayoutHelper.SetupButton(downButton,
                     new Point(upButton.Left, upButton.Top),
-                    "GraphLineListBox",
                     "\x25bc",
+                    "GraphLineListBox",
                     boldFont, gdi);
                 downButton.Click += new EventHandler(seriesDown_Click);
 
@@ -176,7 +176,7 @@ namespace SeismicLog.Graphing
                 propGrid.HelpVisible = false;
                 propGrid.ToolbarVisible = false;
 
-                ControlLayout.InitButton(okButton,
+                LayoutHelper.SetupButton(okButton,
                     new Point(propGrid.Right, propGrid.Bottom + outerMargin),
                     "OK",
                     "OK",
@@ -186,10 +186,10 @@ namespace SeismicLog.Graphing
                 btnSize.Width = Math.Max(btnSize.Width, okButton.Width);
                 btnSize.Height = Math.Max(btnSize.Height, okButton.Height);
 
-                ControlLayout.InitButton(cancelButton,
+                LayoutHelper.SetupButton(cancelButton,
                     new Point(propGrid.Right, propGrid.Bottom + outerMargin),
-                    "GraphLineListBox",
                     "Cancel",
+                    "GraphLineListBox",
                     this.Font, gdi);
                 cancelButton.DialogResult = DialogResult.Cancel;
                 CancelButton = cancelButton;
@@ -361,7 +361,7 @@ namespace SeismicLog.Graphing
             string name = ((GraphLineStyle)Items[e.Index]).Name;
             String cutName = null;
             int length = name.Length;
-            RectangleF size = GraphicsExtensions.MeasureStringBounds(g, name, this.Font);
+            RectangleF size = Common.Utils.MeasureStringExact(g, name, this.Font);
             // Drops one character at a time and appends "..." until the measured right edge fits
             // inside the item width. For example, a 20-character name that is too wide is tried as
             // 19 characters plus "...", then 18, and so on.
@@ -369,7 +369,7 @@ namespace SeismicLog.Graphing
             {
                 length--;
                 cutName = string.Format("{0}...", name.Substring(0, length));
-                size = GraphicsExtensions.MeasureStringBounds(g, cutName, this.Font);
+                size = Common.Utils.MeasureStringExact(g, cutName, this.Font);
             }
 
             g.FillRectangle(new SolidBrush(e.BackColor), e.Bounds);
