@@ -1,7 +1,6 @@
-using DiagnosticSonic.Modules.SeltalioReport;
-using DiagnosticSonic.Monitoring;
 using Fennoro.Components.Graphing;
 using Fennoro.Components.Imaging;
+using SeismicLog.Imaging;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -16,7 +15,7 @@ namespace SeismicLog
     /// Shows a grid of image entries, one of which may be active. The active entry is the one the
     /// arrow keys change and the one offered for annotation.
     /// </summary>
-    public class ImageListComponent : ImageComponentBase, IImageListComponent, IAnnotationSource
+    public class ImageListComponent : Base_Fennoro_Image_Graph, IImageListComponent, IAnnotationSource
     {
         /// <summary>
         /// Entries are listed in row-major grid order. Each entry owns its own bitmap copy, which
@@ -30,12 +29,12 @@ namespace SeismicLog
         private int activeIndex;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ImageListComponent(Axis horizontalAxis, Axis verticalAxis, IImageProvider imageProvider, IDownholeControlMonitor monitor)
-            : base(horizontalAxis, verticalAxis, imageProvider, monitor)
+        public ImageListComponent(Axis horizontalAxis, Axis verticalAxis, Fennoro_Image_Monitor monitor, StackedLineGraph parent)
+            : base(horizontalAxis, verticalAxis, monitor, parent)
         {
             entries = new List<ImageEntry>();
-            IEnumerable<ImageInfo> availableImages = imageProvider.GetImages();
-            ImageInfo firstImage;
+            IEnumerable<LogImage> availableImages = monitor.GetAllImages();
+            LogImage firstImage;
             if (availableImages != null)
             {
                 firstImage = System.Linq.Enumerable.FirstOrDefault(availableImages);
@@ -52,7 +51,7 @@ namespace SeismicLog
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AddNewImage()
         {
-            AddEntry(System.Linq.Enumerable.FirstOrDefault(ImageProvider.GetImages()));
+            AddEntry(System.Linq.Enumerable.FirstOrDefault(ImageMonitor.GetAllImages()));
             Redraw();
         }
 
@@ -82,12 +81,12 @@ namespace SeismicLog
                     return;
                 }
                 activeIndex = value;
-                RaiseSelectionChanged();
+                UpdateAnnotation();
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void AddEntry(ImageInfo info)
+        private void AddEntry(LogImage info)
         {
             // The entry keeps its own copy of the bitmap, so the loaded image can be disposed here
             // without affecting the entry.
@@ -100,7 +99,7 @@ namespace SeismicLog
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ReplaceActiveImage(ImageInfo info, int index)
+        private void ReplaceActiveImage(LogImage info, int index)
         {
             // This guard returns early on an index past the end, such as after a removal.
             if (ActiveIndex >= entries.Count)
@@ -117,7 +116,7 @@ namespace SeismicLog
             previousEntry.Dispose();
             // The index did not change, so the setter would not fire. The event is raised here
             // instead so listeners still see the new image.
-            RaiseSelectionChanged();
+            UpdateAnnotation();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -168,25 +167,25 @@ namespace SeismicLog
                     string text = "";
                     if (entry.Info != null)
                     {
-                        switch (entry.Info.Type)
+                        switch (entry.Info.ImageType)
                         {
                             case ImageType.PreTest:
-                                text = entry.Info.TestName + EncodedStrings.Default.Get(41286);
+                                text = entry.Info.Name + EncodedStrings.Default.Get(41286);
                                 break;
                             case ImageType.PostTest:
-                                text = entry.Info.TestName + EncodedStrings.Default.Get(41302);
+                                text = entry.Info.Name + EncodedStrings.Default.Get(41302);
                                 break;
                             default:
-                                text = entry.Info.GetDisplayName();
+                                text = entry.Info.GetDescription();
                                 break;
                         }
                     }
-                    RectangleF bounds = DrawCaptionedImage(graphics, new RectangleF(contentArea.Left + (spacing + imageWidth) * (float)column + spacing, contentArea.Top + (5f + imageHeight + fontHeight) * (float)row + 5f, imageWidth, imageHeight + fontHeight), new SizeF(imageWidth, imageHeight), entry.Image, Font, entry.Info?.GetDepthText() + EncodedStrings.Default.Get(41320) + text);
+                    RectangleF bounds = DrawImageWithCaption(graphics, new RectangleF(contentArea.Left + (spacing + imageWidth) * (float)column + spacing, contentArea.Top + (5f + imageHeight + fontHeight) * (float)row + 5f, imageWidth, imageHeight + fontHeight), new SizeF(imageWidth, imageHeight), entry.Image, Font, entry.Info?.GetDepthText() + EncodedStrings.Default.Get(41320) + text);
                     // Bounds saved while drawing are what mouse hits and context lookups test
                     // against. They stay empty until the first draw.
                     entry.Bounds = bounds;
                     // The highlight appears only while this component is selected.
-                    if (index != ActiveIndex || !IsSelected())
+                    if (index != ActiveIndex || !IsActiveGraph())
                     {
                         continue;
                     }
@@ -221,25 +220,25 @@ namespace SeismicLog
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override void Monitor_OnArrowKeyPressed(object sender, ArrowKeyEventArgs e)
+        protected override void Monitor_OnArrowKeyPressed(object sender, KeyPressedEventArgs e)
         {
-            if (!IsSelected() || ActiveIndex < 0 || ActiveIndex >= entries.Count)
+            if (!IsActiveGraph() || ActiveIndex < 0 || ActiveIndex >= entries.Count)
             {
                 return;
             }
             ImageEntry active = entries[ActiveIndex];
-            Keys keyData = e.GetKeyData();
-            IEnumerable<ImageInfo> candidates;
+            Keys keyData = e.GetKey();
+            IEnumerable<LogImage> candidates;
 
             switch (keyData)
             {
                 case Keys.Left:
                     // The list is reversed so the same "next after current" search steps backward.
-                    candidates = System.Linq.Enumerable.Reverse(GetImagesAtDepth(active.Info.Depth));
+                    candidates = System.Linq.Enumerable.Reverse(GetTestImagesAtDepth(active.Info.Depth));
                     // With a single image at this depth there is nothing to cycle to.
                     if (candidates != null && System.Linq.Enumerable.Count(candidates) > 1)
                     {
-                        IEnumerable<ImageInfo> following = System.Linq.Enumerable.Skip(System.Linq.Enumerable.SkipWhile(candidates, image => image.FileName != active.Info.FileName), 1);
+                        IEnumerable<LogImage> following = System.Linq.Enumerable.Skip(System.Linq.Enumerable.SkipWhile(candidates, image => image.FilePath != active.Info.FilePath), 1);
                         // Past the last image, the search wraps to the first one.
                         if (System.Linq.Enumerable.Count(following) == 0)
                         {
@@ -250,10 +249,10 @@ namespace SeismicLog
                     }
                     break;
                 case Keys.Right:
-                    candidates = GetImagesAtDepth(active.Info.Depth);
+                    candidates = GetTestImagesAtDepth(active.Info.Depth);
                     if (candidates != null && System.Linq.Enumerable.Count(candidates) > 1)
                     {
-                        IEnumerable<ImageInfo> following = System.Linq.Enumerable.Skip(System.Linq.Enumerable.SkipWhile(candidates, image => image.FileName != active.Info.FileName), 1);
+                        IEnumerable<LogImage> following = System.Linq.Enumerable.Skip(System.Linq.Enumerable.SkipWhile(candidates, image => image.FilePath != active.Info.FilePath), 1);
                         if (System.Linq.Enumerable.Count(following) == 0)
                         {
                             ReplaceActiveImage(System.Linq.Enumerable.First(candidates), ActiveIndex);
@@ -263,10 +262,10 @@ namespace SeismicLog
                     }
                     break;
                 case Keys.Up:
-                    ReplaceActiveImage(GetImageAbove(active.Info), ActiveIndex);
+                    ReplaceActiveImage(GetPreviousDepthImage(active.Info), ActiveIndex);
                     break;
                 case Keys.Down:
-                    ReplaceActiveImage(GetImageBelow(active.Info), ActiveIndex);
+                    ReplaceActiveImage(GetNextDepthImage(active.Info), ActiveIndex);
                     break;
                 case Keys.Control | Keys.Down:
                     // Stepping past the last entry clears the selection instead of wrapping.
@@ -279,10 +278,10 @@ namespace SeismicLog
                         break;
                     }
                 case Keys.Shift | Keys.Down:
-                    ReplaceActiveImage(GetBottomImage(active.Info), ActiveIndex);
+                    ReplaceActiveImage(GetNextStill(active.Info), ActiveIndex);
                     break;
                 case Keys.Shift | Keys.Up:
-                    ReplaceActiveImage(GetTopImage(active.Info), ActiveIndex);
+                    ReplaceActiveImage(GetPreviousStill(active.Info), ActiveIndex);
                     break;
             }
             // This runs for every arrow key, including unhandled ones, so the view always
@@ -292,28 +291,28 @@ namespace SeismicLog
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override void Monitor_OnArrowKeyReleased(object sender, ArrowKeyEventArgs e)
+        protected override void Monitor_OnArrowKeyReleased(object sender, KeyPressedEventArgs e)
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override void Monitor_OnImageSelectedAtDepth(object sender, ImageDepthEventArgs e)
+        protected override void Monitor_OnImageSelectedAtDepth(object sender, DepthChangedEventArgs e)
         {
             // The incoming image replaces the active entry only while one is active and this
             // component is selected.
-            if (ActiveIndex > -1 && IsSelected())
+            if (ActiveIndex > -1 && IsActiveGraph())
             {
-                ReplaceActiveImage(FindImage(e.Depth), ActiveIndex);
+                ReplaceActiveImage(GetImageInfo(e.Depth), ActiveIndex);
             }
             Redraw();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override void Monitor_OnImageSelectedByName(object sender, ImageNameEventArgs e)
+        protected override void Monitor_OnImageSelectedByName(object sender, TextEventArgs e)
         {
-            if (ActiveIndex > -1 && IsSelected())
+            if (ActiveIndex > -1 && IsActiveGraph())
             {
-                ReplaceActiveImage(FindImage(e.GetImageName()), ActiveIndex);
+                ReplaceActiveImage(GetImageInfo(e.GetText()), ActiveIndex);
             }
             Redraw();
         }
@@ -326,15 +325,15 @@ namespace SeismicLog
             // selection.
             ActiveIndex = entries.IndexOf(System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.Where(entries, entry => entry.Bounds.Contains((PointF)e.Location))));
             // A second click on the already active entry while selected toggles it off.
-            if (previousIndex == ActiveIndex && IsSelected())
+            if (previousIndex == ActiveIndex && IsActiveGraph())
             {
                 ActiveIndex = -1;
-                RaiseSelectionChanged();
+                UpdateAnnotation();
             }
             Redraw();
         }
 
-        public override ImageInfo ImageInfoToAnnotate
+        public override LogImage ImageInfoToAnnotate
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
@@ -366,7 +365,7 @@ namespace SeismicLog
         private class ImageEntry : IDisposable
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public ImageEntry(ImageInfo info, Image image)
+            public ImageEntry(LogImage info, Image image)
             {
                 Info = info;
                 if (image != null)
@@ -377,7 +376,7 @@ namespace SeismicLog
                 }
             }
 
-            internal ImageInfo Info
+            internal LogImage Info
             {
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 get;

@@ -3,6 +3,7 @@ namespace SeismicLog.Imaging
     using Ionic.Zip;
     using Fennoro.Components.Graphing;
     using Fennoro.Components.Imaging;
+    using SeismicLog.SeismogramDisplay.SyntheticDisplay;
     using System;
     using System.Collections.Generic;
     using System.Drawing;
@@ -46,13 +47,13 @@ namespace SeismicLog.Imaging
             );
         protected abstract void DrawContentArea(Graphics g, RectangleF uiElementBounds, RectangleF graphBounds, SizeF offset);
 
-        protected abstract void Monitor_OnArrowKeyPressed(object o, ArrowKeyEventArgs e);
-        protected abstract void Monitor_OnArrowKeyReleased(object o, ArrowKeyEventArgs e);
-        protected abstract void Monitor_OnImageSelectedAtDepth(object o, ImageSelectedAtDepthEventArgs e);
-        protected abstract void Monitor_OnImageSelectedByName(object o, ImageSelectedByNameEventArgs e);
+        protected abstract void Monitor_OnArrowKeyPressed(object o, KeyPressedEventArgs e);
+        protected abstract void Monitor_OnArrowKeyReleased(object o, KeyPressedEventArgs e);
+        protected abstract void Monitor_OnImageSelectedAtDepth(object o, DepthChangedEventArgs e);
+        protected abstract void Monitor_OnImageSelectedByName(object o, TextEventArgs e);
         protected abstract void MouseDownOnImage(MouseEventArgs e);
 
-        public abstract Fennoro_Image_Info ImageInfoToAnnotate { get; }
+        public abstract LogImage ImageInfoToAnnotate { get; }
 
         /// <summary>
         /// With no stacked parent, a graph always counts as its own active graph. Under a parent
@@ -359,7 +360,7 @@ namespace SeismicLog.Imaging
                 // or post-test image exists, whatever its depth.
                 if (ImageMonitor
                         .GetStillImages()
-                        .Any(x => x.Type == ImageType.PreTest || x.Type == ImageType.PostTest))
+                        .Any(x => x.ImageType == ImageType.PreTest || x.ImageType == ImageType.PostTest))
 
                     g.FillRectangle(
                         brush: Brushes.Red,
@@ -380,7 +381,7 @@ namespace SeismicLog.Imaging
 
                 if (ImageMonitor
                         .GetStillImages()
-                        .Any(x => x.Type == ImageType.PreTest || x.Type == ImageType.PostTest))
+                        .Any(x => x.ImageType == ImageType.PreTest || x.ImageType == ImageType.PostTest))
 
                     g.FillRectangle(
                         brush: Brushes.Red,
@@ -704,35 +705,35 @@ namespace SeismicLog.Imaging
         /// rather than by exact double equality. Only Standard images qualify. A miss yields a new
         /// info for that depth instead of null.
         /// </summary>
-        protected Fennoro_Image_Info GetImageInfo(double depth) =>
+        protected LogImage GetImageInfo(double depth) =>
             ImageMonitor.GetAllImages()?.FirstOrDefault(x =>
                 x.Depth.ToString(StringTable.Get(43128)) == depth.ToString(StringTable.Get(43136)) &&
-                x.Type == ImageType.Standard) ??
-            new Fennoro_Image_Info(depth, ImageMonitor.GetDepthInfo);
+                x.ImageType == ImageType.Standard) ??
+            new LogImage(depth, ImageMonitor.GetDepthInfo);
 
         /// <summary>
         /// A miss yields a new info for the name rather than null.
         /// </summary>
-        protected Fennoro_Image_Info GetImageInfo(string imageName) =>
-            ImageMonitor.GetAllImages().FirstOrDefault(x => x.FileName == imageName) ??
-            new Fennoro_Image_Info(imageName, ImageMonitor.GetDepthInfo, false);
+        protected LogImage GetImageInfo(string imageName) =>
+            ImageMonitor.GetAllImages().FirstOrDefault(x => x.FilePath == imageName) ??
+            new LogImage(imageName, ImageMonitor.GetDepthInfo, false);
 
         /// <summary>
         /// Steps by a fixed 0.05 depth units. A null or NaN current starts at 0.05 in both
         /// directions.
         /// </summary>
-        protected Fennoro_Image_Info GetNextDepthImage(Fennoro_Image_Info current) =>
+        protected LogImage GetNextDepthImage(LogImage current) =>
             GetImageInfo(current == null || double.IsNaN(current.Depth) ? 0.05f : current.Depth + 0.05f);
 
-        protected Fennoro_Image_Info GetPreviousDepthImage(Fennoro_Image_Info current) =>
+        protected LogImage GetPreviousDepthImage(LogImage current) =>
             GetImageInfo(current == null || double.IsNaN(current.Depth) ? 0.05f : current.Depth - 0.05f);
 
-        protected Fennoro_Image_Info GetNextStill(Fennoro_Image_Info current)
+        protected LogImage GetNextStill(LogImage current)
         {
 
             // Comparisons against NaN are false. So from a NaN depth, "next" means any still with
             // a real depth, and from a real depth, "previous" also includes NaN-depth stills.
-            IEnumerable<Fennoro_Image_Info> Images = from i
+            IEnumerable<LogImage> Images = from i
                 in ImageMonitor.GetStillImages()
                    where current == null ||
                     i.Depth > current.Depth ||
@@ -751,16 +752,16 @@ namespace SeismicLog.Imaging
                                   select d)
                                  .First();
 
-                IEnumerable<Fennoro_Image_Info> QuickAccess =
+                IEnumerable<LogImage> QuickAccess =
                     from i
                     in FirstGroup
                     where current != null && i.Timestamp == current.Timestamp
                     select i;
 
                 if (QuickAccess.Any())
-                    return GetImageInfo(QuickAccess.First().FileName);
+                    return GetImageInfo(QuickAccess.First().FilePath);
 
-                return GetImageInfo(FirstGroup.First().FileName);
+                return GetImageInfo(FirstGroup.First().FilePath);
 
             }
 
@@ -768,10 +769,10 @@ namespace SeismicLog.Imaging
 
         }
 
-        protected Fennoro_Image_Info GetPreviousStill(Fennoro_Image_Info current)
+        protected LogImage GetPreviousStill(LogImage current)
         {
 
-            IEnumerable<Fennoro_Image_Info> Images = from i
+            IEnumerable<LogImage> Images = from i
                 in ImageMonitor.GetStillImages()
                    where current == null ||
                     i.Depth < current.Depth ||
@@ -788,16 +789,16 @@ namespace SeismicLog.Imaging
                                   select d)
                                  .First();
 
-                IEnumerable<Fennoro_Image_Info> QuickAccess =
+                IEnumerable<LogImage> QuickAccess =
                     from i
                         in FirstGroup
                     where current != null && i.Timestamp == current.Timestamp
                     select i;
 
                 if (QuickAccess.Any())
-                    return GetImageInfo(QuickAccess.First().FileName);
+                    return GetImageInfo(QuickAccess.First().FilePath);
 
-                return GetImageInfo(FirstGroup.First().FileName);
+                return GetImageInfo(FirstGroup.First().FilePath);
 
             }
 
@@ -809,12 +810,12 @@ namespace SeismicLog.Imaging
         /// Returns null when the location, info or file name is missing. A zip location is searched
         /// by exact entry name, and a missing entry gives null.
         /// </summary>
-        protected Image LoadImage(Fennoro_Image_Info info)
+        protected Image LoadImage(LogImage info)
         {
 
             if (string.IsNullOrEmpty(ImageMonitor.GetImageLocation())
                 || info == null
-                || string.IsNullOrEmpty(info.FileName))
+                || string.IsNullOrEmpty(info.FilePath))
 
                 return null;
 
@@ -826,7 +827,7 @@ namespace SeismicLog.Imaging
 
                 ZipEntry entry = zip.
                                  Entries.
-                                 FirstOrDefault(x => x.FileName == info.FileName);
+                                 FirstOrDefault(x => x.FileName == info.FilePath);
 
                 if (entry != null)
                 {
@@ -848,7 +849,7 @@ namespace SeismicLog.Imaging
 
             // The Bitmap copy decouples the result from the loaded image. The intermediate image
             // from FromFile is not disposed here.
-            return new Bitmap(Image.FromFile(Path.Combine(ImageMonitor.GetImageLocation(), info.FileName)));
+            return new Bitmap(Image.FromFile(Path.Combine(ImageMonitor.GetImageLocation(), info.FilePath)));
         }
 
         protected void OnActiveGraphChanged(object sender, EventArgs e)
@@ -880,7 +881,7 @@ namespace SeismicLog.Imaging
 
             if (Graph == null) return;
 
-            Fennoro_Linear_Graph_Annotation capRemove = Graph
+            SyntheticMedia capRemove = Graph
                                                      .Annotations
                                                      .FirstOrDefault(x => x.Name == StringTable.Get(43092));
 
@@ -910,9 +911,9 @@ namespace SeismicLog.Imaging
 
                 // Pre-test images are highlighted green, all others red, with alpha 180 so the
                 // lines beneath stay visible.
-                Color capColor = ImageInfoToAnnotate.Type == ImageType.PreTest ? Color.Green : Color.Red;
+                Color capColor = ImageInfoToAnnotate.ImageType == ImageType.PreTest ? Color.Green : Color.Red;
 
-                Fennoro_Linear_Graph_Annotation capInsert = new Fennoro_Position_Annotation(
+                SyntheticMedia capInsert = new MarkerMedia(
                                                               posCenter,
                                                               Color.FromArgb(180, capColor),
                                                               Graph.XAxisVertical);
@@ -953,16 +954,16 @@ namespace SeismicLog.Imaging
         /// text. Returns null, not an empty sequence, when nothing matches, so callers must check
         /// for null.
         /// </summary>
-        public IEnumerable<Fennoro_Image_Info> GetTestImagesAtDepth(double depth)
+        public IEnumerable<LogImage> GetTestImagesAtDepth(double depth)
         {
 
-            IEnumerable<Fennoro_Image_Info> capResult;
+            IEnumerable<LogImage> capResult;
 
             if (double.IsNaN(depth))
                 capResult = ImageMonitor
                     .GetAllImages()
-                    .Where(t => t.Type == ImageType.PreTest ||
-                    t.Type == ImageType.PostTest);
+                    .Where(t => t.ImageType == ImageType.PreTest ||
+                    t.ImageType == ImageType.PostTest);
 
             else
                 capResult = ImageMonitor
@@ -974,7 +975,7 @@ namespace SeismicLog.Imaging
                 return from t in capResult
                     orderby t.Name,
                             TimestampText.Format(t.Timestamp),
-                            ImageTypeText.Format(t.Type) descending
+                            t.ImageType.GetDescription() descending
                     select t;
 
             return null;
@@ -985,16 +986,16 @@ namespace SeismicLog.Imaging
         /// Same rules as GetTestImagesAtDepth, but restricted to still images. It also returns null
         /// when nothing matches.
         /// </summary>
-        public IEnumerable<Fennoro_Image_Info> GetStillsAtDepth(double depth)
+        public IEnumerable<LogImage> GetStillsAtDepth(double depth)
         {
-            IEnumerable<Fennoro_Image_Info> capResult;
+            IEnumerable<LogImage> capResult;
 
             if (double.IsNaN(depth))
 
                 capResult = ImageMonitor.
                     GetStillImages()
-                    .Where(t => t.Type == ImageType.PreTest ||
-                    t.Type == ImageType.PostTest);
+                    .Where(t => t.ImageType == ImageType.PreTest ||
+                    t.ImageType == ImageType.PostTest);
 
             else
                 capResult = ImageMonitor.
@@ -1007,7 +1008,7 @@ namespace SeismicLog.Imaging
                 return from t in capResult
                     orderby t.Name,
                             TimestampText.Format(t.Timestamp),
-                            ImageTypeText.Format(t.Type) descending
+                            t.ImageType.GetDescription() descending
                     select t;
 
             return null;
