@@ -1,14 +1,12 @@
-using ACKFBCICKDLICBCDBKPMKENHMIANAHPCAAOD;
 using AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG;
-using FEEIDHBKOJLBLCHDPCIEKJHGLHADLMKAPCOD;
 using Fennoro;
 using Fennoro.Components.Graphing;
-using ONJEAIPKBGAIFHDKEAAJNDJLEFGEPDNKFANO;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
 using Fennoro.Components;
+using SeismicLog;
 using System.Drawing.Drawing2D;
 
 namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG {
@@ -24,11 +22,11 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG {
 		/// Keyed by converted axis position; each value keeps the raw grouping key so the stills
 		/// can be re-plotted when the conversion changes.
 		/// </summary>
-		private SortedDictionary<double, KeyValuePair<double, KLCBLANDJNPBPNBLBNNEPPNKFDHGMADANBCJ[]>> _stills;
+		private SortedDictionary<double, KeyValuePair<double, LogImage[]>> _stills;
 
-		private Func<double, NCODOMKJLKENIDEPIHKPNANAJMJGEOICCMHF> _conversion;
+		private Func<double, DisplayDepth> _conversion;
 
-		public void HICDIFKNLMNFBNNDHKJEMFHDHAOGFOIFMGOK(Func<double, NCODOMKJLKENIDEPIHKPNANAJMJGEOICCMHF> conversion)
+		public void HICDIFKNLMNFBNNDHKJEMFHDHAOGFOIFMGOK(Func<double, DisplayDepth> conversion)
 		{
 			_conversion = conversion;
 		}
@@ -37,11 +35,11 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG {
 		/// Does nothing until a conversion is set, so call the conversion setter first.
 		/// ToDictionary throws if two raw keys convert to the same position.
 		/// </summary>
-		public void NNJLECKONDJDMGDENPDINDAFALADDPAKPELI(IEnumerable<KLCBLANDJNPBPNBLBNNEPPNKFDHGMADANBCJ> stills)
+		public void NNJLECKONDJDMGDENPDINDAFALADDPAKPELI(IEnumerable<LogImage> stills)
 		{
 			if (_conversion != null)
 			{
-				_stills = new SortedDictionary<double, KeyValuePair<double, KLCBLANDJNPBPNBLBNNEPPNKFDHGMADANBCJ[]>>(stills.GroupBy((KLCBLANDJNPBPNBLBNNEPPNKFDHGMADANBCJ x) => x.CJIEBJCFLDNDKCDAOGAAGBNNBHLLIOPBILLE).ToDictionary((IGrouping<double, KLCBLANDJNPBPNBLBNNEPPNKFDHGMADANBCJ> x) => _conversion(x.Key).CJIEBJCFLDNDKCDAOGAAGBNNBHLLIOPBILLE, (IGrouping<double, KLCBLANDJNPBPNBLBNNEPPNKFDHGMADANBCJ> x) => new KeyValuePair<double, KLCBLANDJNPBPNBLBNNEPPNKFDHGMADANBCJ[]>(x.Key, x.ToArray())));
+				_stills = new SortedDictionary<double, KeyValuePair<double, LogImage[]>>(stills.GroupBy((LogImage x) => x.Depth).ToDictionary((IGrouping<double, LogImage> x) => _conversion(x.Key).Depth, (IGrouping<double, LogImage> x) => new KeyValuePair<double, LogImage[]>(x.Key, x.ToArray())));
 			}
 		}
 
@@ -53,11 +51,11 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG {
 		{
 			if (_conversion != null && _stills != null)
 			{
-				_stills = new SortedDictionary<double, KeyValuePair<double, KLCBLANDJNPBPNBLBNNEPPNKFDHGMADANBCJ[]>>(_stills.ToDictionary((KeyValuePair<double, KeyValuePair<double, KLCBLANDJNPBPNBLBNNEPPNKFDHGMADANBCJ[]>> x) => _conversion(x.Value.Key).CJIEBJCFLDNDKCDAOGAAGBNNBHLLIOPBILLE, (KeyValuePair<double, KeyValuePair<double, KLCBLANDJNPBPNBLBNNEPPNKFDHGMADANBCJ[]>> x) => x.Value));
+				_stills = new SortedDictionary<double, KeyValuePair<double, LogImage[]>>(_stills.ToDictionary((KeyValuePair<double, KeyValuePair<double, LogImage[]>> x) => _conversion(x.Value.Key).Depth, (KeyValuePair<double, KeyValuePair<double, LogImage[]>> x) => x.Value));
 			}
 		}
 
-		public KLCBLANDJNPBPNBLBNNEPPNKFDHGMADANBCJ[] EDNHODPPEGIBNKENLHFGFKKJLCIILDPGFLKF(float position)
+		public LogImage[] EDNHODPPEGIBNKENLHFGFKKJLCIILDPGFLKF(float position)
 		{
 			// Needs an exact key match; a float position that only nearly equals a stored double
 			// returns null.
@@ -190,7 +188,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG {
 			Matrix transform = CreateTransform(start, end, baseline);
 			// Markers are placed a quarter of the axis depth out from the baseline; only the
 			// along-axis coordinate is used below.
-			PointF[] positions = _stills.Select((KeyValuePair<double, KeyValuePair<double, KLCBLANDJNPBPNBLBNNEPPNKFDHGMADANBCJ[]>> x) => new PointF((float)x.Key, 0.25f)).ToArray();
+			PointF[] positions = _stills.Select((KeyValuePair<double, KeyValuePair<double, LogImage[]>> x) => new PointF((float)x.Key, 0.25f)).ToArray();
 			transform.TransformPoints(positions);
 			if (AxisDirection.Horizontal == _direction)
 			{

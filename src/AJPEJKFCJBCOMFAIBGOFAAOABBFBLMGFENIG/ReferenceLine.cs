@@ -4,10 +4,11 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Fennoro.Components.Graphing;
 using Fennoro;
+using SeismicLog.SeismogramDisplay.SyntheticDisplay;
 
 namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 {
-    public class ReferenceLine : JGALNDIANIAGONBAPIGEJNFBMBGDIPMLCHID
+    public class ReferenceLine : SyntheticMedia
     {
         /// <summary>
         /// One pen is shared by every reference line, so SetPenWidth changes the width of all of

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace SeismicLog.Graphing
 {

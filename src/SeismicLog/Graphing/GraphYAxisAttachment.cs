@@ -1,13 +1,13 @@
 using System;
 using System.Runtime.Serialization;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace SeismicLog.Graphing {
 	[Serializable()]
 	public class GraphYAxisAttachment : GraphAttachmentBase, IGraphAttachment, IGraphComponent, ISerializable, IDisposable {
 		private bool isDetached;
-		private AxisController yAxisController;
-		private AxisController altYAxisController;
+		private AxisSettings yAxisSettings;
+		private AxisSettings altYAxisSettings;
 		private float gridYSpacing;
 		private SeismicGraph GetGraph() {
 			return (SeismicGraph)GetAttachedGraph();
@@ -22,32 +22,32 @@ namespace SeismicLog.Graphing {
 		}
 		protected GraphYAxisAttachment(SerializationInfo info, StreamingContext context) : base(info, context) {
 			RuntimeSupport.Current.EnsureInitialized();
-			FieldSerializer.Default.ReadFields(this, typeof(GraphYAxisAttachment), info, context);
+			SerializationHelper.Default.ReadObject(this, typeof(GraphYAxisAttachment), info, context);
 		}
 		public override void GetObjectData(SerializationInfo info, StreamingContext context) {
 			base.GetObjectData(info, context);
-			FieldSerializer.Default.WriteFields(this, typeof(GraphYAxisAttachment), info, context);
+			SerializationHelper.Default.WriteObject(this, typeof(GraphYAxisAttachment), info, context);
 		}
 		public void AttachToGraph(SeismicGraph graph, bool attach) {
 			SetGraph(graph, attach);
 			if(attach) {
 				// Both controllers are created together on the first attach and reused afterwards,
 				// so the branch at line 49 relies on an earlier attach.
-				if(yAxisController == null) {
-					yAxisController = new AxisController(graph.YAxis);
-					altYAxisController = new AxisController(graph.AltYAxis);
+				if(yAxisSettings == null) {
+					yAxisSettings = new AxisSettings(graph.YAxis);
+					altYAxisSettings = new AxisSettings(graph.AltYAxis);
 				}
 				else {
-					yAxisController.AttachToAxis(graph.YAxis, true);
-					altYAxisController.AttachToAxis(graph.AltYAxis, true);
+					yAxisSettings.AttachToAxis(graph.YAxis, true);
+					altYAxisSettings.AttachToAxis(graph.AltYAxis, true);
 				}
 				// On attach the graph's current spacing is adopted, so line 52 writes back the
 				// same value; on the other path line 52 pushes the stored spacing to the graph.
 				gridYSpacing = graph.GridYSpacing;
 			}
 			else {
-				yAxisController.AttachToAxis(graph.YAxis, false);
-				altYAxisController.AttachToAxis(graph.AltYAxis, false);
+				yAxisSettings.AttachToAxis(graph.YAxis, false);
+				altYAxisSettings.AttachToAxis(graph.AltYAxis, false);
 			}
 			graph.GridYSpacing = gridYSpacing;
 			graph.GridYSpacingChanged += OnGridYSpacingChanged;
@@ -64,8 +64,8 @@ namespace SeismicLog.Graphing {
 			}
 			// Axes and the event hook are released before the base detach, while GetGraph still
 			// returns the graph.
-			yAxisController.DetachFromAxis();
-			altYAxisController.DetachFromAxis();
+			yAxisSettings.DetachFromAxis();
+			altYAxisSettings.DetachFromAxis();
 			GetGraph().GridYSpacingChanged -= OnGridYSpacingChanged;
 			base.DetachFromGraph();
 		}
