@@ -1,5 +1,10 @@
 using System;
+using System.ComponentModel;
 using System.Linq;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
+using SeismicLog.Graphing;
+using SeismicLog.Rendering;
 using Fennoro.Components.Imaging;
 using Fennoro.Log.Data.Optical;
 using Xunit;
@@ -10,6 +15,23 @@ namespace SeismicLog.Tests
     // text: prefix 26484 = still, 26470 = standard, the depth pattern matches "26498".
     public class GraphPartsTests
     {
+        // Plays the user in a modal editor: shows the form, runs the clicks, answers OK.
+        internal class EditorService : IWindowsFormsEditorService, IServiceProvider, ITypeDescriptorContext
+        {
+            public Action<Form> User;
+            public object GetService(Type t) => t == typeof(IWindowsFormsEditorService) ? this : null;
+            public DialogResult ShowDialog(Form form) { form.Show(); User(form); form.Hide(); return DialogResult.OK; }
+            public void CloseDropDown() { }
+            public void DropDownControl(Control control) { }
+            public IContainer Container => null;
+            public object Instance => null;
+            public PropertyDescriptor PropertyDescriptor => null;
+            public bool OnComponentChanging() => true;
+            public void OnComponentChanged() { }
+        }
+
+        static Control Find(Control parent, string text) => parent.Controls.Cast<Control>().First(c => c.Text == text);
+
         static readonly Func<double, DisplayDepth> InFeet = d => new DisplayDepth(d * 3.28084, "ft");
 
         [Fact]
@@ -37,6 +59,33 @@ namespace SeismicLog.Tests
             Assert.Equal(26498, undetected.Depth);
             Assert.Equal(ImageType.Standard, new LogImage("26470 26498.Visible.png", InFeet).ImageType);
             Assert.Equal("26402", new LogImage(12.5, InFeet).GetDescription());
+        }
+    
+        [Fact]
+        public void LineStyleEditorAddsMovesAndDeletes()
+        {
+            var styles = new GraphLineStyleCollection();
+            styles.AddNew().Name = "A";
+            styles.AddNew().Name = "B";
+            var svc = new EditorService();
+            svc.User = form =>
+            {
+                var list = form.Controls.OfType<GraphLineListBox>().Single();
+                Assert.Equal(2, list.Items.Count);
+                ((Button)Find(form, "Add")).PerformClick();
+                Assert.Equal(2, list.SelectedIndex);
+                list.SelectedLine.Name = "C";
+                ((Button)Find(form, "\x25b2")).PerformClick();
+                Assert.Equal(1, list.SelectedIndex);
+                Assert.False(Find(form, "\x25bc").Enabled && list.SelectedIndex == list.Items.Count - 1);
+                list.SelectedIndex = 0;
+                ((Button)Find(form, "Delete")).PerformClick();
+                Assert.Equal(new[] { "C", "B" }, list.Items.Cast<GraphLineStyle>().Select(x => x.Name));
+            };
+            var result = (GraphLineStyleCollection)new GraphLineCollectionEditor().EditValue(svc, svc, styles);
+            Assert.Same(styles, result);
+            Assert.Equal(new[] { "C", "B" }, styles.Select(x => x.Name));
+            Assert.Equal(new[] { 0, 1 }, styles.Select(x => x.Order));
         }
     }
 }

@@ -1,3 +1,4 @@
+using Common;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -361,7 +362,7 @@ namespace SeismicLog.Graphing
             string name = ((GraphLineStyle)Items[e.Index]).Name;
             String cutName = null;
             int length = name.Length;
-            RectangleF size = Common.Utils.MeasureStringExact(g, name, this.Font);
+            RectangleF size = Utils.MeasureStringExact(g, name, this.Font);
             // Drops one character at a time and appends "..." until the measured right edge fits
             // inside the item width. For example, a 20-character name that is too wide is tried as
             // 19 characters plus "...", then 18, and so on.
@@ -369,7 +370,7 @@ namespace SeismicLog.Graphing
             {
                 length--;
                 cutName = string.Format("{0}...", name.Substring(0, length));
-                size = Common.Utils.MeasureStringExact(g, cutName, this.Font);
+                size = Utils.MeasureStringExact(g, cutName, this.Font);
             }
 
             g.FillRectangle(new SolidBrush(e.BackColor), e.Bounds);
