@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using SeismicLog.Graphing;
+using SeismicLog.Imaging;
 using SeismicLog.Rendering;
 using Fennoro.Components.Imaging;
 using Fennoro.Log.Data.Optical;
@@ -86,6 +89,41 @@ namespace SeismicLog.Tests
             Assert.Same(styles, result);
             Assert.Equal(new[] { "C", "B" }, styles.Select(x => x.Name));
             Assert.Equal(new[] { 0, 1 }, styles.Select(x => x.Order));
+        }
+    
+        static string ImageFolder(params string[] names)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            foreach (string name in names)
+                new System.Drawing.Bitmap(40, 30).Save(Path.Combine(dir, name));
+            return dir;
+        }
+
+        [Fact]
+        public void MonitorListsFolderAndZipImagesAndPassesOnlyArrowKeys()
+        {
+            string dir = ImageFolder("26470 26498.Visible.png", "26484 26498.IR.png", "notes.txt");
+            string zip = dir + ".zip";
+            System.IO.Compression.ZipFile.CreateFromDirectory(dir, zip);
+            using var folder = new Fennoro_Image_Monitor(dir, InFeet);
+            using var archive = new Fennoro_Image_Monitor(zip, InFeet);
+            foreach (var monitor in new[] { folder, archive })
+            {
+                Assert.Equal(new[] { "26470 26498.Visible.png", "26484 26498.IR.png" }, monitor.GetAllImages().Select(x => x.FilePath).OrderBy(x => x));
+                Assert.Equal(ImageType.Still, monitor.GetStillImages().Single().ImageType);
+            }
+            var keys = new List<Keys>();
+            folder.OnArrowKeyPressed += (o, e) => keys.Add(e.GetKey());
+            Assert.True(folder.KeyDown(Keys.Shift | Keys.Up));
+            Assert.False(folder.KeyDown(Keys.A));
+            Assert.Equal(Keys.Shift | Keys.Up, Assert.Single(keys));
+            bool added = false;
+            folder.OnImageAdded += (o, e) => added = true;
+            new System.Drawing.Bitmap(4, 3).Save(Path.Combine(dir, "26484 26498.B 13.png"));
+            for (int i = 0; i < 100 && !added; i++) System.Threading.Thread.Sleep(50);
+            Assert.True(added);
+            Assert.Equal(3, folder.GetAllImages().Count());
         }
     }
 }
