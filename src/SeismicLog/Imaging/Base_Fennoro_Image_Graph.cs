@@ -4,6 +4,8 @@ namespace SeismicLog.Imaging
     using Fennoro.Components.Graphing;
     using Fennoro.Components.Imaging;
     using SeismicLog.SeismogramDisplay.SyntheticDisplay;
+    using GraphLine = AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA;
+    using IFennoro_Image_Graph = EGHEFHLNDFMIPNJFFACDAKEAJEDHDOAPJJFL.MEOOICJNCPEPOBMPADCNMDLBENOLEECDAPLP;
     using System;
     using System.Collections.Generic;
     using System.Drawing;
@@ -25,7 +27,7 @@ namespace SeismicLog.Imaging
         /// Shared by every instance. It maps each stacked parent to the image graph that currently
         /// owns the selection highlight on it.
         /// </summary>
-        protected static Dictionary<IStackedLineGraph,
+        protected static Dictionary<StackedLineGraph,
                                   IFennoro_Image_Graph> ActiveGraphs = new();
 
         /// <summary>
@@ -62,7 +64,7 @@ namespace SeismicLog.Imaging
         protected IFennoro_Image_Graph GetActiveGraph()
         {
 
-            if (Parent is not IStackedLineGraph Graph) return this;
+            if (Parent is not StackedLineGraph Graph) return this;
 
             return ActiveGraphs.ContainsKey(Graph) ?
                 ActiveGraphs[Graph] :
@@ -77,7 +79,7 @@ namespace SeismicLog.Imaging
         protected void SetActiveGraph(IFennoro_Image_Graph graph)
         {
 
-            if (Parent is not IStackedLineGraph Graph) return;
+            if (Parent is not StackedLineGraph Graph) return;
 
             if (ActiveGraphs.ContainsKey(Graph))
                 ActiveGraphs[Graph] = graph;
@@ -100,7 +102,7 @@ namespace SeismicLog.Imaging
             Axis xAxis,
             Axis yAxis,
             Fennoro_Image_Monitor monitor,
-            Fennoro_Stacked_Line_Graph parent)
+            StackedLineGraph parent)
             : base(xAxis, yAxis)
         {
 
@@ -320,7 +322,7 @@ namespace SeismicLog.Imaging
             // depth is used.
             if (ElevationMode)
             {
-                Fennoro_Linear_Graph_Line tmpLine = GraphLines.FirstOrDefault();
+                GraphLine tmpLine = GraphLines.OfType<GraphLine>().FirstOrDefault();
 
                 StillPoints = ImageMonitor
                         .GetStillImages()
@@ -496,7 +498,7 @@ namespace SeismicLog.Imaging
 
             // The early return guarantees at least one annotation, so capMatrix is assigned before
             // the final Dispose.
-            if (!(Parent is IStackedLineGraph Graph) ||
+            if (!(Parent is StackedLineGraph Graph) ||
                 Graph.Annotations == null ||
                 Graph.Annotations.Count <= 0)
                 return;
@@ -575,13 +577,13 @@ namespace SeismicLog.Imaging
 
             float StillPosition = InvPoint[0].X;
 
-            Fennoro_Linear_Graph_Line LeftRightLine;
+            GraphLine LeftRightLine;
 
             // The same elevation flip as in drawing. It is undone below before re-projecting, so
             // the comparison happens in depth units.
             if (ElevationMode)
             {
-                LeftRightLine = GraphLines.FirstOrDefault();
+                LeftRightLine = GraphLines.OfType<GraphLine>().FirstOrDefault();
 
                 if (LeftRightLine != null)
                     StillPosition = LeftRightLine.Elevation - StillPosition;
@@ -626,7 +628,7 @@ namespace SeismicLog.Imaging
 
             if (ElevationMode)
             {
-                LeftRightLine = GraphLines.FirstOrDefault();
+                LeftRightLine = GraphLines.OfType<GraphLine>().FirstOrDefault();
 
                 if (LeftRightLine != null)
                     SecondClosestF = LeftRightLine.Elevation - SecondClosestF;
@@ -867,7 +869,7 @@ namespace SeismicLog.Imaging
         protected void UpdateAnnotation()
         {
 
-            if (Parent is not IStackedLineGraph Graph) return;
+            if (Parent is not StackedLineGraph Graph) return;
 
             if (!IsActiveGraph()) return;
 
@@ -876,7 +878,7 @@ namespace SeismicLog.Imaging
 
         }
 
-        protected void RemoveImageAnnotation(IStackedLineGraph Graph)
+        protected void RemoveImageAnnotation(StackedLineGraph Graph)
         {
 
             if (Graph == null) return;
@@ -890,7 +892,7 @@ namespace SeismicLog.Imaging
                 Graph.RemoveAnnotation(capRemove);
         }
 
-        protected void AddImageAnnotation(IStackedLineGraph Graph)
+        protected void AddImageAnnotation(StackedLineGraph Graph)
         {
             if (Graph != null
                 && ImageInfoToAnnotate != null)
@@ -899,9 +901,10 @@ namespace SeismicLog.Imaging
 
                 if (Graph.ElevationMode)
                 {
-                    Fennoro_Linear_Graph_Line firstLine =
+                    GraphLine firstLine =
                         Graph
                         .GraphLines
+                        .OfType<GraphLine>()
                         .FirstOrDefault();
 
                     if (firstLine != null)
@@ -939,13 +942,16 @@ namespace SeismicLog.Imaging
             SetActiveGraph(this);
         }
 
+        void IFennoro_Image_Graph.PDMPOJFNNMMHCCNCNNBFJNNMBOCDNAHLGOMB(MouseEventArgs e, GraphContext context) =>
+            HandleMouseDown(e, context);
+
         public void Redraw()
         {
 
             // Clearing DataIsValid forces the next paint to rebuild instead of reusing cached
             // output.
             DataIsValid = false;
-            (Parent as IStackedLineGraph)?.Invalidate();
+            (Parent as StackedLineGraph)?.Invalidate();
 
         }
 

@@ -27,7 +27,7 @@ namespace Fennoro.Components.Graphing
         /// <param name="type">The type of <see cref="CustomLegendAxis"/> axis to be created.</param>
         /// <param name="side">The side of the <see cref="Graph2D"/> where this <see cref="CustomLegendAxis" /> should be found.</param>
         /// <param name="drawFunction">A delegate to be called when the axis needs to draw itself.</param>
-        public CustomLegendAxis(Graph2D parent, AxisType type, AxisSide side, Action<CustomLegendAxis, Graphics, Font, float, float, float> drawFunction) : base(parent, String.Empty, 0, 10, type, side)
+        public CustomLegendAxis(SingleLineGraph parent, AxisType type, AxisSide side, Action<CustomLegendAxis, Graphics, Font, float, float, float> drawFunction) : base(parent, String.Empty, 0, 10, type, side)
         {
             _drawFunction = drawFunction;
             TextFont = new Font(FontFamily.GenericSansSerif, 12.0f);
@@ -51,7 +51,7 @@ namespace Fennoro.Components.Graphing
             // Depth comes from the font alone, not from what the delegate draws: one text row plus
             // 8 points each side.
             if (Direction == AxisDirection.Horizontal)
-                return g.LabelHeightUsingMeasureString(TextFont) + 16;
+                return SingleLineGraph.MeasureLabelDepth(g, TextFont) + 16;
 
             return 0.0f;
         }

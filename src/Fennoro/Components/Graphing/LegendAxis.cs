@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using GraphLine = AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA;
 
 namespace Fennoro.Components.Graphing
 {
@@ -17,7 +18,7 @@ namespace Fennoro.Components.Graphing
         /// <param name="parent">The parent <see cref="Graph2D"/> to which this <see cref="LegendAxis"/> belongs.</param>
         /// <param name="type">The type of <see cref="LegendAxis"/> axis to be created.</param>
         /// <param name="side">The side of the <see cref="Graph2D"/> where this <see cref="LegendAxis"/> should be found.</param>
-        public LegendAxis(Graph2D parent, AxisType type, AxisSide side) : base(parent, String.Empty, 0, 10, type, side)
+        public LegendAxis(SingleLineGraph parent, AxisType type, AxisSide side) : base(parent, String.Empty, 0, 10, type, side)
         {
             // GetDepth and Draw both measure this one font, so the reserved strip matches the
             // height of the text drawn.
@@ -42,7 +43,7 @@ namespace Fennoro.Components.Graphing
             // One text row plus 8 points each side, matching the 8-point offsets in Draw; an
             // 18-point row reserves 34. Vertical legends reserve nothing.
             if (Direction == AxisDirection.Horizontal)
-                return g.LabelHeightUsingMeasureString(TextFont) + 16;
+                return SingleLineGraph.MeasureLabelDepth(g, TextFont) + 16;
 
             return 0.0f;
         }
@@ -57,7 +58,7 @@ namespace Fennoro.Components.Graphing
         /// <param name="titleOffset">The baseline from which the title of this <see cref="Axis"/> should be drawn.</param>
         public override void Draw(Graphics g, float startAlong, float endAlong, float axisEdge, float titleOffset)
         {
-            var fontSize = g.LabelHeightUsingMeasureString(TextFont);
+            var fontSize = SingleLineGraph.MeasureLabelDepth(g, TextFont);
             const int size = 30;
 
             float pt = (Direction == AxisDirection.Horizontal ? startAlong : axisEdge);
@@ -76,7 +77,7 @@ namespace Fennoro.Components.Graphing
                 var lineY = textBelow ? axisEdge - fontSize / 2 - 8 : axisEdge + fontSize / 2 + 8;
 
                 // now set a label for each line
-                foreach (var line in Parent.GraphLines)
+                foreach (GraphLine line in Parent.GraphLines)
                 {
                     g.DrawString(line.Name, TextFont, Brushes.Black, pt, textY);
                     // The sample box starts 2 points after the measured name.

@@ -11,7 +11,7 @@ namespace Fennoro.Components.Graphing
 		private string[] labels;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public ShearWaveAxis(Graph parent, AxisType type, AxisSide side) : base(parent, "", 0.0f, 10.0f, type, side)
+		public ShearWaveAxis(SingleLineGraph parent, AxisType type, AxisSide side) : base(parent, "", 0.0f, 10.0f, type, side)
 		{
 		}
 
@@ -32,7 +32,7 @@ namespace Fennoro.Components.Graphing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void Draw(Graphics g, float startAlong, float endAlong, float axisEdge, float titleOffset)
 		{
-			float labelDepth = Graph.MeasureLabelDepth(g, this.Parent.Font);
+			float labelDepth = SingleLineGraph.MeasureLabelDepth(g, this.Parent.Font);
 			using (Matrix matrix = this.calcLabelTransform(startAlong, endAlong, axisEdge, labelDepth))
 			{
 				if (this.Labels != null && this.Labels.Length != 0)
@@ -46,7 +46,7 @@ namespace Fennoro.Components.Graphing
 					for (int i = 0; i < this.Labels.Length; i++)
 					{
 						SizeF size = g.MeasureString(this.Labels[i], this.Parent.Font);
-						if (this.Side == AxisSide.Left)
+						if (this.Side == AxisSide.Primary)
 						{
 							// Right-aligns the text 2 units to the left of the axis edge and
 							// centres it vertically on the mapped position.

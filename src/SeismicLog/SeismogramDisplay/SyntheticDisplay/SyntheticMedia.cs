@@ -4,6 +4,7 @@ namespace SeismicLog.SeismogramDisplay.SyntheticDisplay
     using System.Drawing;
     using System.Drawing.Drawing2D;
     using Fennoro.Components.Graphing;
+    using GraphLine = AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA;
 
     public class RangeMedia : SyntheticMedia
     {
@@ -344,7 +345,7 @@ namespace SeismicLog.SeismogramDisplay.SyntheticDisplay
                 visible = value;
         }
 
-        private DisplayLine LinkedLine
+        private GraphLine LinkedLine
         {
             get =>
                 forLine;
@@ -352,7 +353,7 @@ namespace SeismicLog.SeismogramDisplay.SyntheticDisplay
                 forLine = value;
         }
 
-        public DisplayLine ForLine
+        public GraphLine ForLine
         {
             get =>
                 this.LinkedLine;
@@ -423,6 +424,6 @@ namespace SeismicLog.SeismogramDisplay.SyntheticDisplay
         private bool useAltY;
         private string name;
         private bool visible;
-        private DisplayLine forLine;
+        private GraphLine forLine;
     }
 }
