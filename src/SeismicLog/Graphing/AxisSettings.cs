@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
+using Fennoro.Components.Graphing;
 using Unity;
 
 namespace SeismicLog.Graphing
@@ -18,7 +19,7 @@ namespace SeismicLog.Graphing
 		/// stored values onto one.
 		/// </summary>
 		[NonSerialized]
-		private IGraphAxis axis;
+		private Axis axis;
 
 		[NonSerialized]
 		private bool disposed;
@@ -45,7 +46,7 @@ namespace SeismicLog.Graphing
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public AxisSettings(IGraphAxis axis)
+		public AxisSettings(Axis axis)
 		{
 			RuntimeInit.Instance.Run();
 			// The axis must not be null, since its values are read straight away.
@@ -70,7 +71,7 @@ namespace SeismicLog.Graphing
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void AttachToAxis(IGraphAxis axis, bool captureSettings)
+		public void AttachToAxis(Axis axis, bool captureSettings)
 		{
 			if (disposed)
 			{

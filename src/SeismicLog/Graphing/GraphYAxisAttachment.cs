@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 using Unity;
+using SeismicGraph = Fennoro.Components.Graphing.SingleLineGraph;
 
 namespace SeismicLog.Graphing {
 	[Serializable()]
