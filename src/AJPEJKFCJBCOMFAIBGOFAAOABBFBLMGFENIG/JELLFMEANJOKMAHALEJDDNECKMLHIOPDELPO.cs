@@ -16,7 +16,11 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG {
     /// </summary>
     public class JELLFMEANJOKMAHALEJDDNECKMLHIOPDELPO : Axis
 	{
-		private float _depth;
+		/// <summary>
+		/// The strip the axis takes beside the plot, as thick as the image track's still strip;
+		/// it is also the cross-axis scale of the transform, which cannot be inverted at zero.
+		/// </summary>
+		private float _depth = 20f;
 
 		/// <summary>
 		/// Keyed by converted axis position; each value keeps the raw grouping key so the stills
@@ -166,14 +170,14 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG {
 			Matrix result;
 			if (AxisDirection.Horizontal == _direction)
 			{
-				// Elevation mode on a horizontal axis mirrors the scale and anchors Max to the end
+				// Elevation mode on a horizontal axis mirrors the scale and anchors Max to the start
 				// edge.
-				result = new Matrix((_parent.ElevationMode && !_parent.XAxisVertical) ? (0f - scale) : scale, 0f, 0f, 0f - _depth, (!_parent.ElevationMode || _parent.XAxisVertical) ? (start - (float)Min * scale) : ((float)Max * scale + end), baseline);
+				result = new Matrix((_parent.ElevationMode && !_parent.XAxisVertical) ? (0f - scale) : scale, 0f, 0f, 0f - _depth, (!_parent.ElevationMode || _parent.XAxisVertical) ? (start - (float)Min * scale) : ((float)Max * scale + start), baseline);
 			}
 			else
 			{
 				float m = (!_parent.XAxisVertical || _parent.ElevationMode) ? (0f - scale) : scale;
-				float dx = (!_parent.XAxisVertical || _parent.ElevationMode) ? ((float)Max * scale + end) : (start - (float)Min * scale);
+				float dx = (!_parent.XAxisVertical || _parent.ElevationMode) ? ((float)Max * scale + start) : (start - (float)Min * scale);
 				result = new Matrix(0f, m, _depth, 0f, baseline, dx);
 			}
 			return result;

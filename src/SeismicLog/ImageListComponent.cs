@@ -234,7 +234,7 @@ namespace SeismicLog
             {
                 case Keys.Left:
                     // The list is reversed so the same "next after current" search steps backward.
-                    candidates = System.Linq.Enumerable.Reverse(GetTestImagesAtDepth(active.Info.Depth));
+                    candidates = GetTestImagesAtDepth(active.Info.Depth)?.Reverse();
                     // With a single image at this depth there is nothing to cycle to.
                     if (candidates != null && System.Linq.Enumerable.Count(candidates) > 1)
                     {

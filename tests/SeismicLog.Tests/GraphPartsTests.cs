@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -8,9 +11,14 @@ using System.Windows.Forms.Design;
 using SeismicLog.Graphing;
 using SeismicLog.Imaging;
 using SeismicLog.Rendering;
+using SeismicLog.SeismogramDisplay.SyntheticDisplay;
+using AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG;
+using Fennoro.Components.Graphing;
 using Fennoro.Components.Imaging;
 using Fennoro.Log.Data.Optical;
 using Xunit;
+using GraphLine = AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA;
+using GraphView = AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM;
 
 namespace SeismicLog.Tests
 {
@@ -32,6 +40,50 @@ namespace SeismicLog.Tests
             public bool OnComponentChanging() => true;
             public void OnComponentChanged() { }
         }
+
+        /// <summary>A graph painted the way the screen paints it, into a bitmap.</summary>
+        internal class PaintedGraph : SingleLineGraph
+        {
+            public PaintedGraph(Axis x = null, Axis y = null) : base(x, y) { Dock = DockStyle.Fill; }
+            public Bitmap Snapshot() { return Snap(this, OnPaint); }
+        }
+
+        internal class PaintedImageList : ImageListComponent
+        {
+            public PaintedImageList(Fennoro_Image_Monitor monitor, StackedLineGraph parent)
+                : base(new Axis(null, "", 26490, 26510, AxisType.XAxis, AxisSide.Primary), null, monitor, parent) { Dock = DockStyle.Fill; }
+            public Bitmap Snapshot() { return Snap(this, OnPaint); }
+        }
+
+        static Bitmap Snap(Control c, Action<PaintEventArgs> paint)
+        {
+            var bmp = new Bitmap(c.Width, c.Height);
+            using (var g = Graphics.FromImage(bmp))
+                paint(new PaintEventArgs(g, c.ClientRectangle));
+            return bmp;
+        }
+
+        internal static T Show<T>(Form form, T control) where T : Control
+        {
+            form.ClientSize = new Size(500, 360);
+            form.Controls.Add(control);
+            form.Show();
+            return control;
+        }
+
+        static Point Pixel(SingleLineGraph g, float x, float y)
+        {
+            using (var m = g.GetTransform(g.GraphArea, AxisSide.Primary, AxisSide.Primary))
+            {
+                var p = new[] { new PointF(x, y) };
+                m.TransformPoints(p);
+                return Point.Round(p[0]);
+            }
+        }
+
+        static Color At(Bitmap bmp, Point p) => bmp.GetPixel(p.X, p.Y);
+        static bool Dark(Color c) => c.R + c.G + c.B < 200;
+        static int DarkInRow(Bitmap bmp, int y, int x0, int x1) => Enumerable.Range(x0, x1 - x0).Count(x => Dark(bmp.GetPixel(x, y)));
 
         static Control Find(Control parent, string text) => parent.Controls.Cast<Control>().First(c => c.Text == text);
 
@@ -124,6 +176,73 @@ namespace SeismicLog.Tests
             for (int i = 0; i < 100 && !added; i++) System.Threading.Thread.Sleep(50);
             Assert.True(added);
             Assert.Equal(3, folder.GetAllImages().Count());
+        }
+    
+        [Fact]
+        public void OverlaysDrawAtTheirValuesAndFollowTheLinkedLine()
+        {
+            using var form = new Form();
+            var g = Show(form, new PaintedGraph());
+            g.XAxis.Min = 0; g.XAxis.Max = 10; g.YAxis.Min = 0; g.YAxis.Max = 10;
+            GraphLine line = g.GraphLines.Add();
+            var band = new RangeMedia(2, 4, Color.Blue) { ForLine = line };
+            var marker = new MarkerMedia(7, Color.Red, false);
+            g.AddAnnotation(band);
+            g.AddAnnotation(marker);
+            g.AddAnnotation(new ReferenceLine { Y = 5 });
+            var bmp = g.Snapshot();
+            Assert.Equal(Color.Blue.ToArgb(), At(bmp, Pixel(g, 3, 1)).ToArgb());
+            Assert.Equal(Color.Red.ToArgb(), At(bmp, Pixel(g, 7, 1)).ToArgb());
+            Assert.True(DarkInRow(bmp, Pixel(g, 0, 5).Y, Pixel(g, 0.5f, 5).X, Pixel(g, 9.5f, 5).X) > Pixel(g, 4, 0).X - Pixel(g, 0, 0).X);
+            Assert.Equal(0, DarkInRow(bmp, Pixel(g, 0, 6).Y, Pixel(g, 0.5f, 6).X, Pixel(g, 9.5f, 6).X));
+            line.Visible = false;
+            g.RemoveAnnotation(marker);
+            bmp = g.Snapshot();
+            Assert.False(band.Visible);
+            Assert.NotEqual(Color.Blue.ToArgb(), At(bmp, Pixel(g, 3, 1)).ToArgb());
+            Assert.NotEqual(Color.Red.ToArgb(), At(bmp, Pixel(g, 7, 1)).ToArgb());
+        }
+
+        [Fact]
+        public void SpecialAxesDrawLegendsLabelsAndStillMarks()
+        {
+            using var form = new Form();
+            float[] drawn = null;
+            var custom = new CustomLegendAxis(null, AxisType.XAxis, AxisSide.Primary, (axis, gr, font, start, end, edge) => drawn = new[] { start, end, edge });
+            var shear = new ShearWaveAxis(null, AxisType.YAxis, AxisSide.Primary) { Labels = new[] { "AB", "CD" } };
+            var g = Show(form, new PaintedGraph(new LegendAxis(null, AxisType.XAxis, AxisSide.Primary), shear));
+            g.YAxis.Min = -2; g.YAxis.Max = 2;
+            GraphLine red = g.GraphLines.Add();
+            red.Name = "Vs"; red.LineColor = Color.Red; red.LineWidth = 2;
+            GraphLine blue = g.GraphLines.Add();
+            blue.Name = "Vp"; blue.LineColor = Color.Blue; blue.LineWidth = 2;
+            var bmp = g.Snapshot();
+            var legend = Enumerable.Range(g.GraphArea.Left, g.GraphArea.Width).SelectMany(x => Enumerable.Range(g.GraphArea.Bottom - 40, 40).Select(y => new { x, c = bmp.GetPixel(x, y) })).ToList();
+            Assert.True(legend.Where(p => p.c.ToArgb() == Color.Red.ToArgb()).Max(p => p.x) < legend.Where(p => p.c.ToArgb() == Color.Blue.ToArgb()).Min(p => p.x));
+            int left = g.GraphArea.Left;
+            Assert.True(DarkInRow(bmp, Pixel(g, 0, 0.5f).Y, 0, left - 1) > 0);
+            Assert.True(DarkInRow(bmp, Pixel(g, 0, -0.5f).Y, 0, left - 1) > 0);
+            Assert.Equal(0, DarkInRow(bmp, Pixel(g, 0, 1.5f).Y, 0, left - 1));
+
+            var stillsAxis = new JELLFMEANJOKMAHALEJDDNECKMLHIOPDELPO { Min = 0, Max = 10 };
+            using var stillsForm = new Form();
+            var stills = Show(stillsForm, new PaintedGraph(null, stillsAxis));
+            stillsAxis.HICDIFKNLMNFBNNDHKJEMFHDHAOGFOIFMGOK(d => new DisplayDepth(d * 2, "ft"));
+            stillsAxis.NNJLECKONDJDMGDENPDINDAFALADDPAKPELI(new[] { new LogImage(1, InFeet), new LogImage(3, InFeet) });
+            bmp = stills.Snapshot();
+            Point six = Pixel(stills, 0, 6), four = Pixel(stills, 0, 4);
+            Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(six.X + 6, six.Y).ToArgb());
+            Assert.NotEqual(Color.Red.ToArgb(), bmp.GetPixel(four.X + 6, four.Y).ToArgb());
+            var hit = stills.GetGraphContext(new Point(six.X - 5, six.Y + 5), stills.GraphArea);
+            Assert.Equal(GraphContextType.StillImage, hit.Type);
+            Assert.Equal(6f, ((OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG)hit.GetDetail()).IKJDOAIJLHBBPJJOGKLFIKCPIBEAKKPAHFOA);
+            Assert.Equal(3, stillsAxis.EDNHODPPEGIBNKENLHFGFKKJLCIILDPGFLKF(6f).Single().Depth);
+            Assert.NotEqual(GraphContextType.StillImage, stills.GetGraphContext(new Point(four.X - 5, four.Y), stills.GraphArea).Type);
+
+            using var customForm = new Form();
+            var withCustom = Show(customForm, new PaintedGraph(custom));
+            withCustom.Snapshot();
+            Assert.Equal(new float[] { withCustom.GraphArea.Left, withCustom.GraphArea.Right, withCustom.GraphArea.Bottom }, drawn);
         }
     }
 }

@@ -51,7 +51,7 @@ namespace SeismicLog.Imaging
         public IEnumerable<LogImage> GetStillImages() => images.Where(x => x.ImageType != ImageType.Standard);
 
         /// <summary>
-        /// Names that parse to no image type are left out. Each image keeps the name it has inside
+        /// Names that parse to no image type are left out; images at one depth are in name order. Each image keeps the name it has inside
         /// the folder or archive, and the file's time as its timestamp.
         /// </summary>
         private List<LogImage> ReadImages()
@@ -71,7 +71,7 @@ namespace SeismicLog.Imaging
             else
                 found = Enumerable.Empty<LogImage>();
 
-            return found.Where(x => x.ImageType != ImageType.Invalid).OrderBy(x => x.Depth).ToList();
+            return found.Where(x => x.ImageType != ImageType.Invalid).OrderBy(x => x.Depth).ThenBy(x => x.FilePath).ToList();
         }
 
         private void OnFileCreated(object sender, FileSystemEventArgs e)
