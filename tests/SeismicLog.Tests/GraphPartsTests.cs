@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Drawing;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -85,6 +86,22 @@ namespace SeismicLog.Tests
         static bool Dark(Color c) => c.R + c.G + c.B < 200;
         static int DarkInRow(Bitmap bmp, int y, int x0, int x1) => Enumerable.Range(x0, x1 - x0).Count(x => Dark(bmp.GetPixel(x, y)));
 
+        [Serializable]
+        class SavedGraphSettings : GraphSettings
+        {
+            public SavedGraphSettings(GraphView graph) : base(graph) { }
+            protected SavedGraphSettings(SerializationInfo info, StreamingContext context) : base(info, context) { }
+            public void RestoreOnto(GraphView graph) { AttachToGraph(graph, false); }
+        }
+
+        static T RoundTrip<T>(T value)
+        {
+            var stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, value);
+            stream.Position = 0;
+            return (T)new BinaryFormatter().Deserialize(stream);
+        }
+
         static Control Find(Control parent, string text) => parent.Controls.Cast<Control>().First(c => c.Text == text);
 
         static readonly Func<double, DisplayDepth> InFeet = d => new DisplayDepth(d * 3.28084, "ft");
@@ -148,7 +165,12 @@ namespace SeismicLog.Tests
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             foreach (string name in names)
-                new System.Drawing.Bitmap(40, 30).Save(Path.Combine(dir, name));
+                using (var image = new Bitmap(40, 30))
+                {
+                    using (var g = Graphics.FromImage(image))
+                        g.Clear(Color.Lime);
+                    image.Save(Path.Combine(dir, name));
+                }
             return dir;
         }
 
@@ -243,6 +265,72 @@ namespace SeismicLog.Tests
             var withCustom = Show(customForm, new PaintedGraph(custom));
             withCustom.Snapshot();
             Assert.Equal(new float[] { withCustom.GraphArea.Left, withCustom.GraphArea.Right, withCustom.GraphArea.Bottom }, drawn);
+        }
+    
+        [Fact]
+        public void DisplaySettingsFollowTheGraphAndRestoreOntoAnother()
+        {
+            var a = new SingleLineGraph();
+            var b = new SingleLineGraph();
+            a.GraphBackColor = Color.Khaki; a.GridVisible = false; a.GridXSpacing = 2.5f; a.XAxisVertical = true;
+            a.XAxis.Min = 1; a.XAxis.UsesAutoPrecision = false; a.XAxis.Precision = 3; a.XAxis.ForeColor = Color.Navy;
+            a.AltXAxis.UsesAutoPrecision = true; a.AltXAxis.Visible = true;
+            var saved = new SavedGraphSettings(a);
+            a.GridColor = Color.Orange; a.XAxis.Max = 20;
+            var copy = RoundTrip(saved);
+            Assert.True(copy.IsInitialized);
+            copy.RestoreOnto(b);
+            Assert.Equal(new object[] { Color.Khaki.ToArgb(), Color.Orange.ToArgb(), false, 2.5f, true },
+                new object[] { b.GraphBackColor.ToArgb(), b.GridColor.ToArgb(), b.GridVisible, b.GridXSpacing, b.XAxisVertical });
+            Assert.Equal(new object[] { 1f, 20f, 3, false, Color.Navy.ToArgb(), true, true },
+                new object[] { b.XAxis.Min, b.XAxis.Max, b.XAxis.Precision, b.XAxis.UsesAutoPrecision, b.XAxis.ForeColor.ToArgb(), b.AltXAxis.UsesAutoPrecision, b.AltXAxis.Visible });
+            saved.Dispose();
+            Assert.Throws<ObjectDisposedException>(() => RoundTrip(saved));
+        }
+    
+        [Fact]
+        public void ImageTrackDrawsSelectsAndStepsImagesFromAFolderOrAZip()
+        {
+            string dir = ImageFolder("26470 26498.Visible.png", "26484 26498.IR.png");
+            System.IO.Compression.ZipFile.CreateFromDirectory(dir, dir + ".zip");
+            foreach (string location in new[] { dir, dir + ".zip" })
+            {
+                using var monitor = new Fennoro_Image_Monitor(location, d => new DisplayDepth(d, "m"));
+                using var form = new Form();
+                var track = new PaintedImageList(monitor, Show(form, new StackedLineGraph { Dock = DockStyle.Fill }));
+                Assert.Equal("26470 26498.Visible.png", track.ImageInfoToAnnotate.FilePath);
+                var bmp = track.Snapshot();
+                RectangleF area;
+                using (var g = track.CreateGraphics())
+                    area = track.calcGraphArea(g, track.ClientRectangle);
+                Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel((int)(area.Left + area.Width * 8 / 20), (int)area.Bottom - 10).ToArgb());
+                Assert.True(Enumerable.Range(0, bmp.Width).Count(x => bmp.GetPixel(x, (int)(area.Top + area.Height / 2)).ToArgb() == Color.Lime.ToArgb()) > 20);
+            }
+            using var folder = new Fennoro_Image_Monitor(dir, d => new DisplayDepth(d, "m"));
+            using var form2 = new Form();
+            var list = new PaintedImageList(folder, Show(form2, new StackedLineGraph { Dock = DockStyle.Fill }));
+            folder.SelectImage("26484 26498.IR.png");
+            Assert.Equal(ImageType.Still, list.ImageInfoToAnnotate.ImageType);
+            Assert.Contains(((StackedLineGraph)list.Parent).Annotations, x => ((MarkerMedia)x).Location == 26498f);
+            folder.KeyDown(Keys.Down);
+            Assert.Equal(26498.05, list.ImageInfoToAnnotate.Depth, 3);
+            folder.KeyDown(Keys.Left);
+            folder.KeyDown(Keys.Shift | Keys.Up);
+            Assert.Equal("26484 26498.IR.png", list.ImageInfoToAnnotate.FilePath);
+            folder.SelectImage(30.0);
+            Assert.Equal(30.0, list.ImageInfoToAnnotate.Depth);
+            Assert.Null(list.ImageInfoToAnnotate.FilePath);
+        }
+
+        [Fact]
+        public void AxisShowsAsMinMaxTextInAPropertyGrid()
+        {
+            var converter = new AxisConverter();
+            Axis axis = new SingleLineGraph().XAxis;
+            Assert.True(converter.CanConvertTo(null, typeof(string)));
+            Assert.Equal(string.Format(StringTable.Default.Get(28922), 0f, 10f), converter.ConvertTo(null, CultureInfo.InvariantCulture, axis, typeof(string)));
+            Assert.Equal("5", converter.ConvertTo(null, CultureInfo.InvariantCulture, 5, typeof(string)));
+            Assert.True(converter.GetPropertiesSupported(null));
         }
     }
 }

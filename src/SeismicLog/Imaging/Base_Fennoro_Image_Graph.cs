@@ -241,6 +241,12 @@ namespace SeismicLog.Imaging
             if (ImageMonitor == null)
                 return;
 
+            // The layout fills the plot area, the bounds GetContext hit-tests, with the depth axis
+            // beside it.
+            bounds = calcGraphArea(g, bounds);
+            XAxis.DrawBeside(g, bounds);
+            AltXAxis.DrawBeside(g, bounds);
+
             g.DrawRectangle(Pens.Black, Rectangle.Round(bounds));
 
             RectangleF ContentAreaBounds,
