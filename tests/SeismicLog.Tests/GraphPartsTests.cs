@@ -54,6 +54,7 @@ namespace SeismicLog.Tests
             public PaintedImageList(Fennoro_Image_Monitor monitor, StackedLineGraph parent)
                 : base(new Axis(null, "", 26490, 26510, AxisType.XAxis, AxisSide.Primary), null, monitor, parent) { Dock = DockStyle.Fill; }
             public Bitmap Snapshot() { return Snap(this, OnPaint); }
+            public void Press(Keys keys) { if (IsInputKey(keys)) OnKeyDown(new KeyEventArgs(keys)); }
         }
 
         static Bitmap Snap(Control c, Action<PaintEventArgs> paint)
@@ -312,10 +313,10 @@ namespace SeismicLog.Tests
             folder.SelectImage("26484 26498.IR.png");
             Assert.Equal(ImageType.Still, list.ImageInfoToAnnotate.ImageType);
             Assert.Contains(((StackedLineGraph)list.Parent).Annotations, x => ((MarkerMedia)x).Location == 26498f);
-            folder.KeyDown(Keys.Down);
+            list.Press(Keys.Down);
             Assert.Equal(26498.05, list.ImageInfoToAnnotate.Depth, 3);
-            folder.KeyDown(Keys.Left);
-            folder.KeyDown(Keys.Shift | Keys.Up);
+            list.Press(Keys.Left);
+            list.Press(Keys.Shift | Keys.Up);
             Assert.Equal("26484 26498.IR.png", list.ImageInfoToAnnotate.FilePath);
             folder.SelectImage(30.0);
             Assert.Equal(30.0, list.ImageInfoToAnnotate.Depth);

@@ -948,6 +948,25 @@ namespace SeismicLog.Imaging
             SetActiveGraph(this);
         }
 
+        /// <summary>
+        /// Arrow keys pressed on the track go out through the monitor, so every image track that
+        /// listens to it hears them.
+        /// </summary>
+        protected override bool IsInputKey(Keys keyData) =>
+            (keyData & Keys.KeyCode) is Keys.Left or Keys.Right or Keys.Up or Keys.Down || base.IsInputKey(keyData);
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            e.Handled = ImageMonitor.KeyDown(e.KeyData);
+            base.OnKeyDown(e);
+        }
+
+        protected override void OnKeyUp(KeyEventArgs e)
+        {
+            e.Handled = ImageMonitor.KeyUp(e.KeyData);
+            base.OnKeyUp(e);
+        }
+
         void IFennoro_Image_Graph.PDMPOJFNNMMHCCNCNNBFJNNMBOCDNAHLGOMB(MouseEventArgs e, GraphContext context) =>
             HandleMouseDown(e, context);
 
