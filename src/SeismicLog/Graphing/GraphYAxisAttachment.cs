@@ -7,8 +7,8 @@ namespace SeismicLog.Graphing {
 	[Serializable()]
 	public class GraphYAxisAttachment : GraphAttachmentBase, IGraphAttachment, IGraphComponent, ISerializable, IDisposable {
 		private bool isDetached;
-		private AxisSettings yAxisSettings;
-		private AxisSettings altYAxisSettings;
+		private AxisSettings yAxisController;
+		private AxisSettings altYAxisController;
 		private float gridYSpacing;
 		private SeismicGraph GetGraph() {
 			return (SeismicGraph)GetAttachedGraph();
@@ -34,21 +34,21 @@ namespace SeismicLog.Graphing {
 			if(attach) {
 				// Both controllers are created together on the first attach and reused afterwards,
 				// so the branch at line 49 relies on an earlier attach.
-				if(yAxisSettings == null) {
-					yAxisSettings = new AxisSettings(graph.YAxis);
-					altYAxisSettings = new AxisSettings(graph.AltYAxis);
+				if(yAxisController == null) {
+					yAxisController = new AxisSettings(graph.YAxis);
+					altYAxisController = new AxisSettings(graph.AltYAxis);
 				}
 				else {
-					yAxisSettings.AttachToAxis(graph.YAxis, true);
-					altYAxisSettings.AttachToAxis(graph.AltYAxis, true);
+					yAxisController.AttachToAxis(graph.YAxis, true);
+					altYAxisController.AttachToAxis(graph.AltYAxis, true);
 				}
 				// On attach the graph's current spacing is adopted, so line 52 writes back the
 				// same value; on the other path line 52 pushes the stored spacing to the graph.
 				gridYSpacing = graph.GridYSpacing;
 			}
 			else {
-				yAxisSettings.AttachToAxis(graph.YAxis, false);
-				altYAxisSettings.AttachToAxis(graph.AltYAxis, false);
+				yAxisController.AttachToAxis(graph.YAxis, false);
+				altYAxisController.AttachToAxis(graph.AltYAxis, false);
 			}
 			graph.GridYSpacing = gridYSpacing;
 			graph.GridYSpacingChanged += OnGridYSpacingChanged;
@@ -65,8 +65,8 @@ namespace SeismicLog.Graphing {
 			}
 			// Axes and the event hook are released before the base detach, while GetGraph still
 			// returns the graph.
-			yAxisSettings.DetachFromAxis();
-			altYAxisSettings.DetachFromAxis();
+			yAxisController.DetachFromAxis();
+			altYAxisController.DetachFromAxis();
 			GetGraph().GridYSpacingChanged -= OnGridYSpacingChanged;
 			base.DetachFromGraph();
 		}
