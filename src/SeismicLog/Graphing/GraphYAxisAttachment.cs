@@ -1,13 +1,14 @@
 using System;
 using System.Runtime.Serialization;
-using Microsoft.Practices.Unity;
+using Unity;
+using SeismicGraph = Fennoro.Components.Graphing.SingleLineGraph;
 
 namespace SeismicLog.Graphing {
 	[Serializable()]
 	public class GraphYAxisAttachment : GraphAttachmentBase, IGraphAttachment, IGraphComponent, ISerializable, IDisposable {
 		private bool isDetached;
-		private AxisController yAxisController;
-		private AxisController altYAxisController;
+		private AxisSettings yAxisController;
+		private AxisSettings altYAxisController;
 		private float gridYSpacing;
 		private SeismicGraph GetGraph() {
 			return (SeismicGraph)GetAttachedGraph();
@@ -22,11 +23,11 @@ namespace SeismicLog.Graphing {
 		}
 		protected GraphYAxisAttachment(SerializationInfo info, StreamingContext context) : base(info, context) {
 			RuntimeSupport.Current.EnsureInitialized();
-			FieldSerializer.Default.ReadFields(this, typeof(GraphYAxisAttachment), info, context);
+			SerializationHelper.Default.ReadObject(this, typeof(GraphYAxisAttachment), info, context);
 		}
 		public override void GetObjectData(SerializationInfo info, StreamingContext context) {
 			base.GetObjectData(info, context);
-			FieldSerializer.Default.WriteFields(this, typeof(GraphYAxisAttachment), info, context);
+			SerializationHelper.Default.WriteObject(this, typeof(GraphYAxisAttachment), info, context);
 		}
 		public void AttachToGraph(SeismicGraph graph, bool attach) {
 			SetGraph(graph, attach);
@@ -34,8 +35,8 @@ namespace SeismicLog.Graphing {
 				// Both controllers are created together on the first attach and reused afterwards,
 				// so the branch at line 49 relies on an earlier attach.
 				if(yAxisController == null) {
-					yAxisController = new AxisController(graph.YAxis);
-					altYAxisController = new AxisController(graph.AltYAxis);
+					yAxisController = new AxisSettings(graph.YAxis);
+					altYAxisController = new AxisSettings(graph.AltYAxis);
 				}
 				else {
 					yAxisController.AttachToAxis(graph.YAxis, true);
