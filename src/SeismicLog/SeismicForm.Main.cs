@@ -104,8 +104,7 @@ namespace SeismicLog
             tabPage1.Controls.Add(KMEIOLKIHCCPMNIEDGOPMGCKANCNNEBBDIIC);
             tabPage1.Controls.Add(IJGFJMMELLNKJLKFJCDDBONDBIGNIFKGMICJ);
             IJGFJMMELLNKJLKFJCDDBONDBIGNIFKGMICJ.SelectedIndexChanged += button7_Click;
-            HCOONAIPLPHJGGIGOGBAPEPHPINOPLJPGNME = new ShearWaveAxis(profileGraph, AxisType.Y, AxisSide.Left);
-            profileGraph.SetYAxis(HCOONAIPLPHJGGIGOGBAPEPHPINOPLJPGNME);
+            profileGraph.YAxis = HCOONAIPLPHJGGIGOGBAPEPHPINOPLJPGNME = new ShearWaveAxis(profileGraph, AxisType.YAxis, AxisSide.Primary);
             comboBox1.Items.AddRange(new object[] { Gain.G1, Gain.G2, Gain.G5, Gain.G10, Gain.G20, Gain.G50, Gain.G100, Gain.G200, Gain.G500, Gain.G1000 });
             startButton.VisibleChanged += StartButtonVisibleChanged;
 

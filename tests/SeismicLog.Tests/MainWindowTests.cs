@@ -98,7 +98,7 @@ namespace SeismicLog.Tests
                 Assert.Equal(0.5f, strike.Depth);
                 Assert.Equal(StrikeDirection.Left, strike.Direction);
                 Assert.Equal(StrikeDirection.Right, Field<Controls.StrikeDirectionToggle>(form, "strikeDirectionToggle").Direction);
-                Assert.Equal(1, Field<Fennoro.Components.Graphing.SingleLineGraph>(form, "profileGraph").GraphLines.Count);
+                Assert.Single(Field<Fennoro.Components.Graphing.SingleLineGraph>(form, "profileGraph").GraphLines);
 
                 // Down steps the depth back by the increment; close saves and packages the log.
                 Key(form, Keys.Down);

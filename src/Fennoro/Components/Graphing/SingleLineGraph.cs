@@ -49,7 +49,7 @@ namespace Fennoro.Components.Graphing
 
 		public override Axis XAxis { get { return xAxis; } }
 		public override Axis AltXAxis { get { return altXAxis; } }
-		public Axis YAxis { get { return yAxis; } }
+		public Axis YAxis { get { return yAxis; } set { yAxis = value; yAxis.Attach(this); Invalidate(); } }
 		public Axis AltYAxis { get { return altYAxis; } }
 		public override KeyedSeriesCollection GraphLines { get { return graphLines; } }
 
