@@ -6,6 +6,9 @@ using SeismicLog.Numerics;
 using SeismicLog.Sorting;
 using Xunit;
 
+// Windows Forms under Mono takes one UI thread at a time, and the stand-in unit one link: tests run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace SeismicLog.Tests
 {
     public class FoundationTests
