@@ -1,5 +1,7 @@
-// Split from build.cs: the graph interfaces, which wait for the graph classes they name (IAxis,
-// IAnnotation, IGraphLine, ...; see the csproj).
+// Split from build.cs: the graph interfaces. AxisValue is the axis hit record and IAnnotation the
+// overlay the graphs' annotation lists hold.
+using AxisValue = AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG;
+using IAnnotation = SeismicLog.SeismogramDisplay.SyntheticDisplay.SyntheticMedia;
 using SeismicLog.Collections;
 using SeismicLog.Graphing;
 using System;

@@ -53,6 +53,9 @@ namespace SeismicLog.Graphing {
 			graph.GridYSpacing = gridYSpacing;
 			graph.GridYSpacingChanged += OnGridYSpacingChanged;
 		}
+		void IGraphAttachment.AttachToGraph(IGraph graph, bool attach) {
+			AttachToGraph((SeismicGraph)graph, attach);
+		}
 		public override void DetachFromGraph() {
 			if(isDetached) {
 				return;
