@@ -314,7 +314,10 @@ namespace SeismicLog
                 state = value;
                 bool checking = value == LoggingState.ErrorChecking;
                 button2.Visible = button3.Visible = button5.Visible = checking;
-                strikeDirectionToggle.Visible = !checking;
+                foreach (Control control in new Control[] { strikeDirectionToggle, lblDipTitle, min_nud, label5, lblHammerStrengthTitle, max_nud, label6 })
+                {
+                    control.Visible = !checking;
+                }
                 button4.Enabled = value == LoggingState.Waiting;
                 button1.Visible = value == LoggingState.Waiting;
             });
