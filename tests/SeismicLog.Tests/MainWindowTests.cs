@@ -41,10 +41,24 @@ namespace SeismicLog.Tests
         }
 
         [Fact]
-        public void WithoutAUnitTheStartIsRefused()
+        public void WithoutAUnitTheStartIsRefusedAndALeftFolderCanBeForgotten()
         {
             using (var form = new SeismicForm())
+            {
                 Assert.Null(StartSearch(form));
+                ZenneNo.Properties.Settings.Default.tmpPath = Path.GetTempPath();
+                var timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible);
+                    if (box == null) return;
+                    timer.Stop();
+                    box.DialogResult = DialogResult.No;
+                };
+                timer.Start();
+                typeof(SeismicForm).GetMethod("SeismicForm_Shown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
+                Assert.Null(ZenneNo.Properties.Settings.Default.tmpPath);
+            }
         }
 
         [Fact]
@@ -99,6 +113,19 @@ namespace SeismicLog.Tests
                 Assert.Equal(StrikeDirection.Left, strike.Direction);
                 Assert.Equal(StrikeDirection.Right, Field<Controls.StrikeDirectionToggle>(form, "strikeDirectionToggle").Direction);
                 Assert.Single(Field<Fennoro.Components.Graphing.SingleLineGraph>(form, "profileGraph").GraphLines);
+
+                // Stack two strikes on the right (F2), then discard the stack (F3): the log keeps one strike.
+                Key(form, Keys.Space);
+                Key(form, Keys.F12);
+                Assert.True(PumpUntil(() => accept.Visible), "no strike came back");
+                Key(form, Keys.F2);
+                Assert.False(accept.Visible);
+                Key(form, Keys.F12);
+                Assert.True(PumpUntil(() => accept.Visible), "no stacked strike came back");
+                Key(form, Keys.F3);
+                Assert.True(recorder.IsIdle());
+                Assert.False(recorder.IsStacking());
+                Assert.Single(recorder.Log);
 
                 // Down steps the depth back by the increment; close saves and packages the log.
                 Key(form, Keys.Down);
