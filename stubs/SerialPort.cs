@@ -1,6 +1,7 @@
-// Stand-in for the two members of System.IO.Ports.SerialPort that Mono does not implement:
-// setting ReceivedBytesThreshold throws NotImplementedException there, and DataReceived is never
-// raised. AcquisitionDevice (namespace SeismicLog) names SerialPort without a namespace, so it gets
+// Stand-in for the members of System.IO.Ports.SerialPort that Mono does not implement as the
+// program needs: setting ReceivedBytesThreshold throws NotImplementedException there,
+// DataReceived is never raised, and ReadLine waits inside a native poll that Environment.Exit
+// cannot stop, so the process could not end while a port is being read. AcquisitionDevice (namespace SeismicLog) names SerialPort without a namespace, so it gets
 // this subclass. On the .NET Framework both members go straight to the real SerialPort; on Mono
 // the threshold is kept here and a watcher thread raises DataReceived when that many bytes wait.
 namespace SeismicLog
@@ -62,6 +63,36 @@ namespace SeismicLog
                 lock (this)
                 {
                     this.dataReceived -= value;
+                }
+            }
+        }
+
+        public new string ReadLine()
+        {
+            if (!onMono)
+            {
+                return base.ReadLine();
+            }
+            // The wait is spent here, in managed code, and bytes are read only once they are there.
+            var line = new System.Text.StringBuilder();
+            DateTime deadline = DateTime.Now.AddMilliseconds(this.ReadTimeout);
+            while (true)
+            {
+                if (this.BytesToRead > 0)
+                {
+                    line.Append((char)this.ReadByte());
+                    if (line.Length >= this.NewLine.Length && line.ToString(line.Length - this.NewLine.Length, this.NewLine.Length) == this.NewLine)
+                    {
+                        return line.ToString(0, line.Length - this.NewLine.Length);
+                    }
+                }
+                else if (this.ReadTimeout >= 0 && DateTime.Now >= deadline)
+                {
+                    throw new TimeoutException();
+                }
+                else
+                {
+                    Thread.Sleep(5);
                 }
             }
         }
