@@ -7,7 +7,14 @@ namespace ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM {
     /// Each wrapper is handed the source table; what it does with missing keys is decided by the
     /// wrapper type, not here.
     /// </summary>
-    public static partial class DictionaryExtensions {
+    public static class DictionaryExtensions {
+        /// <summary>
+        /// A read-only view of the table: reads go to it, changes throw NotSupportedException.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static public IDictionary<TKey, TValue> AsReadOnly<TKey, TValue>(this IDictionary<TKey, TValue> dict) {
+            return new SeismicLog.Collections.ReadOnlyDictionaryDecorator<TKey, TValue>(dict);
+        }
         [MethodImpl(MethodImplOptions.NoInlining)]
         static public IDictionary<TKey, TValue> Wrap<TKey, TValue>(this IDictionary<TKey, TValue> dict) {
             return new KEGJGDMGIFHAPLMOPKHHEJALLBDINIAHPMEO<TKey,TValue>(dict);
