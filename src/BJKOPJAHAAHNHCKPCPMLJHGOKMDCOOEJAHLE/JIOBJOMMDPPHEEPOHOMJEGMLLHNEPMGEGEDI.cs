@@ -56,10 +56,16 @@ namespace BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RunSuspended(Action action)
         {
-            // Nests with other Enter calls; the depth drops again only after the action returns.
+            // Nests with other Enter calls; the depth drops again once the action returns or throws.
             Enter();
-            action();
-            Exit();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Exit();
+            }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RunIfNotSuspended(Action action)

@@ -84,6 +84,10 @@ namespace SeismicLog.Tests
             latch.RunSuspended(() => holder.Next.Depth = 6);
             Assert.Equal("5", target.Text);
             Assert.Equal(new[] { "-1", "5" }, extra);
+            // An update that throws still ends the suspension.
+            Assert.Throws<InvalidOperationException>(() => latch.RunSuspended(() => throw new InvalidOperationException()));
+            holder.Next.Depth = 7;
+            Assert.Equal("7", target.Text);
         }
 
         [Fact]
