@@ -35,7 +35,7 @@ namespace Common {
             if (text.Length == 0) return new SizeF(0f, 0f);
 			var ranges = new CharacterRange[1];
 			ranges[0] = new CharacterRange(0, text.Length);
-            StringFormat measureFormat = new StringFormat();
+            StringFormat measureFormat = format != null ? (StringFormat)format.Clone() : new StringFormat();
             measureFormat.SetMeasurableCharacterRanges(ranges);
             Region[] regions = g.MeasureCharacterRanges(text, font, layout, measureFormat);
             RectangleF bounds = regions[0].GetBounds(g);
