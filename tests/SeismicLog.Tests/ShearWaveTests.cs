@@ -48,6 +48,8 @@ namespace SeismicLog.Tests
             log.Add(filtered);
             Assert.InRange(filtered.GetChannelData(0).Last(), 9.99f, 10.01f);
             Assert.True(filtered.GetMax(0) < 10.6f);
+            filtered.AppendData(R(10));
+            Assert.Equal(201, filtered.GetChannelData(0).Count());
             log.FilterFrequencyCutoff = 499;
             Assert.True(filtered.GetMax(0) > 10.8f);
             log.Filter = false;

@@ -33,6 +33,7 @@ namespace Fennoro.Log.Data.Seismic.ShearWave
 				// Changing the pre-trigger window changes each channel's baseline, so the cached
 				// shift must be recomputed.
 				_dataIsDirty = true;
+				_filteredData = new List<float>[_channels];
 			}
 		}
 
@@ -239,8 +240,8 @@ namespace Fennoro.Log.Data.Seismic.ShearWave
 				_currentFilteredCutoff = ParentLog.FilterFrequencyCutoff;
 				_invertedFilter = InvertWave;
 			}
-			// Each channel is filtered lazily on first request and reused until the cutoff or
-			// inversion changes.
+			// Each channel is filtered lazily on first request and reused until the cutoff,
+			// inversion, samples or pre-trigger time change.
 			if (_filteredData[channel] == null || _filteredData[channel].Count == 0)
 			{
 				// SampleRate is multiplied by 1000 before being passed as the filter's rate, so
@@ -286,6 +287,7 @@ namespace Fennoro.Log.Data.Seismic.ShearWave
 				_data[i].Add(data[i]);
 			}
 			_dataIsDirty = true;
+			_filteredData = new List<float>[_channels];
 			// Returns the number of samples now held, taken from channel 0.
 			return _data[0]?.Count ?? 0;
 		}
