@@ -281,10 +281,8 @@ namespace SeismicLog
 				this.EGCKJGAJONLPCANFJDGKJDJGFOAEEJEDNFOP(openFileDialog.DepthUnit ?? EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(830));
 				this.BANFFKPPIGNDCGIODABDDGDNGPNEPEAJMIJK = this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.OffsetZ;
 				this.OHOMOIHFICNECKJBHJCFIMLLNHBMEBOFGFPO = openFileDialog.Increment;
-				// This must run before the fields are overwritten at 256, so it reads the
-				// left/right flags left over from earlier state, not the values chosen in the
-				// dialog.
-				Strike = (this.DDFFKFJEHFCGANCOGNNBEJMGAMPNBKMOEBPE ? StrikeDirection.Left : StrikeDirection.Right);
+				// The starting side is taken from the left/right choice made in the dialog.
+				Strike = (openFileDialog.TakeLeftStrike ? StrikeDirection.Left : StrikeDirection.Right);
 				ShearWaveStrike lastStrike = this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.Last;
 				// The last recorded depth is converted from the stored unit into the log's
 				// increment unit before it becomes the current depth. For example, a stored depth
