@@ -165,6 +165,11 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
             disposed = true;
             if (disposing)
             {
+                parentObserver.ValueChanged -= OnParentObserverValueChanged;
+                if (hasValue)
+                {
+                    DetachParent();
+                }
                 GC.SuppressFinalize(this);
             }
         }
@@ -321,7 +326,11 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void RaiseValueChanged()
         {
-            valueChanged(this, EventArgs.Empty);
+            var handler = valueChanged;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private IEnumerable<MemberInfo> GetChangeEventMembers(Type type)
