@@ -73,6 +73,12 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
             this.disposed = true;
             if (disposing)
             {
+                this.ownerMonitor.ValueChanged -= new System.EventHandler(this.OnOwnerValueChanged);
+                if (this.currentOwner != null)
+                {
+                    this.detachHandler(this.currentOwner);
+                    this.currentOwner = null;
+                }
                 GC.SuppressFinalize(this);
             }
         }

@@ -149,6 +149,9 @@ namespace SeismicLog.Tests
             Assert.Equal(new[] { 0, 1 }, new[] { first.Pings(handler), second.Pings(handler) });
             holder.Next = null;
             Assert.Equal(0, second.Pings(handler));
+            holder.Next = first;
+            binding.Dispose();
+            Assert.Equal(0, first.Pings(handler));
         }
 
         [Fact]
