@@ -226,8 +226,10 @@ namespace SeismicLog.Tests
             List<List<int>> groups;
             [SerializedName("label")] string name;
             [NonSerialized] string cache;
+            System.Collections.ObjectModel.ReadOnlyCollection<string> tags = new List<string> { "x", "y" }.AsReadOnly();
             public Fields(int count, string name) { this.count = count; this.name = name; groups = new List<List<int>> { new List<int> { 1, 2 }, new List<int> { 3 } }; cache = name; }
             public string Show() => count + name + cache + string.Join("|", groups.Select(g => string.Join(",", g)));
+            public string Tags() => string.Join(",", tags);
         }
 
         class Table { Dictionary<int, int> map = new Dictionary<int, int>(); }
@@ -241,6 +243,7 @@ namespace SeismicLog.Tests
             var back = (Fields)FormatterServices.GetUninitializedObject(typeof(Fields));
             GenericListSerializer.DeserializeFields(back, typeof(Fields), info, new StreamingContext());
             Assert.Equal("3a1,2|3", back.Show());
+            Assert.Equal("x,y", back.Tags());
             Assert.Throws<SerializationException>(() => GenericListSerializer.SerializeFields(new Table(), typeof(Table), info, new StreamingContext()));
         }
     }

@@ -77,7 +77,7 @@ namespace SeismicLog.Common
         {
             object result = null;
             if (list == null) return null;
-            result = constructor.Invoke(new Type[0]);
+            result = constructor != null ? constructor.Invoke(new Type[0]) : Activator.CreateInstance(listDefinition.MakeGenericType(elementType));
             if (elementType.IsGenericType)
             {
                 // The inner constructor is looked up once per level and reused for every inner
@@ -96,6 +96,7 @@ namespace SeismicLog.Common
                     ((IList)result).Add(item);
                 }
             }
+            if (constructor == null) result = Activator.CreateInstance(readOnlyCollectionDefinition.MakeGenericType(elementType), result);
             return result;
         }
 
