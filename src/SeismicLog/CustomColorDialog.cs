@@ -74,6 +74,7 @@ namespace SeismicLog {
             CenterToScreen();
             // Set after CenterToScreen, so the position passed in by the caller is the one that
             // takes effect.
+            StartPosition = FormStartPosition.Manual;
             Location = new Point(x, y);
             InitializeComponent();
 
