@@ -96,6 +96,8 @@ namespace SeismicLog
             {
                 foreach (DataGridViewRow row in dataGridView.Rows)
                 {
+                    if (!Convert.ToBoolean(row.Cells[5].Value))
+                        continue;
                     // Matches the first entry whose name contains "<station>_waveform_v1.txt";
                     // First throws when no entry matches, so a station listed from a file with
                     // another extension stops the save.

@@ -268,6 +268,9 @@ namespace SeismicLog.Tests
                 {
                     listed = grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))).ToArray();
                     grid.Rows[0].Cells[2].Value = "50";
+                    // Turned to N, ST3 would have lines to give, but it is marked not valid.
+                    grid.Rows[1].Cells[4].Value = "N";
+                    grid.Rows[1].Cells[5].Value = false;
                     All(form).OfType<Button>().Single(b => b.Text == "Save").PerformClick();
                 });
                 form.ShowDialog();
