@@ -154,9 +154,9 @@ public static class LayoutHelper {
 	// anything below a trackbar
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	public static Int32 GetBelowTrackBar(TrackBar trackBar, Graphics graphics) {
-		// Measured from the trackbar's top, not its bottom, so the label height must cover the
-		// trackbar itself as well.
-		return trackBar.Top + GetTrackBarLabelHeight(trackBar, graphics);
+		// Measured from the trackbar's bottom, so the label height covers only the tick labels
+		// below it.
+		return trackBar.Bottom + GetTrackBarLabelHeight(trackBar, graphics);
 	}
 	
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
