@@ -161,8 +161,7 @@ namespace SeismicLog.Editing
                 {
                     if (value == null)
                     {
-                        buffer.Length = 0;
-                        return;
+                        value = string.Empty;
                     }
                     // Copies into the existing buffer, reusing its storage. textValid is cleared
                     // so the cached string and layout are rebuilt.
@@ -577,8 +576,7 @@ namespace SeismicLog.Editing
         #region Caret
         private void UpdateCaret()
         {
-            // The Win32 caret calls must run on the thread that owns the control, and UpdateCaret
-            // is also reached from the repeat timer thread.
+            // The Win32 caret calls must run on the thread that owns the control.
             if (control.InvokeRequired)
                 control.Invoke(new Action(UpdateCaret));
             else
@@ -1203,8 +1201,8 @@ namespace SeismicLog.Editing
         #region Key repeat
         /// <summary>
         /// The first action happens at once. Repeats then come from a thread-pool timer after
-        /// RepeatDelay and every RepeatInterval. Because of that, RepeatKey locks, and the caret
-        /// and invalidation calls marshal to the UI thread.
+        /// RepeatDelay and every RepeatInterval. Because of that, RepeatKey first moves itself onto
+        /// the UI thread, and only there takes the lock.
         /// </summary>
         private void StartKeyRepeat(Keys keyData)
         {
@@ -1227,6 +1225,11 @@ namespace SeismicLog.Editing
         }
         private void RepeatKey(object state)
         {
+            if (control.InvokeRequired)
+            {
+                control.BeginInvoke(new Action<object>(RepeatKey), new object[] { state });
+                return;
+            }
             lock (this)
             {
                 Keys keyCode;
