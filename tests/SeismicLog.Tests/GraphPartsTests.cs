@@ -145,6 +145,9 @@ namespace SeismicLog.Tests
             {
                 var list = form.Controls.OfType<GraphLineListBox>().Single();
                 Assert.Equal(2, list.Items.Count);
+                // Nothing is selected yet, so Delete leaves the list as it is.
+                ((Button)Find(form, "Delete")).PerformClick();
+                Assert.Equal(2, list.Items.Count);
                 ((Button)Find(form, "Add")).PerformClick();
                 Assert.Equal(2, list.SelectedIndex);
                 list.SelectedLine.Name = "C";

@@ -287,6 +287,8 @@ namespace SeismicLog.Graphing
 
             private void seriesRemove_Click(object sender, EventArgs e)
             {
+                if (seriesList.SelectedIndex < 0)
+                    return;
                 GraphLineStyle selectedLine = seriesList.SelectedLine;
 
                 // Delete from form's series list
