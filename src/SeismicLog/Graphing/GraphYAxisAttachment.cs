@@ -52,6 +52,9 @@ namespace SeismicLog.Graphing {
 			}
 			graph.GridYSpacing = gridYSpacing;
 			graph.GridYSpacingChanged += OnGridYSpacingChanged;
+			if(attach) {
+				isDetached = false;
+			}
 		}
 		void IGraphAttachment.AttachToGraph(IGraph graph, bool attach) {
 			AttachToGraph((SeismicGraph)graph, attach);
@@ -60,8 +63,8 @@ namespace SeismicLog.Graphing {
 			if(isDetached) {
 				return;
 			}
-			// The flag is set before the graph check, so any later call returns at once even when
-			// this one found no graph.
+			// The flag is set before the graph check, so any later call returns at once until the
+			// next attach, even when this one found no graph.
 			isDetached = true;
 			if(GetGraph() == null) {
 				return;
