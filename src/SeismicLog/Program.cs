@@ -51,7 +51,7 @@ namespace SeismicLog {
           Environment.Exit(1);
         });
         splashReady.Set();
-        splash.Show();
+        Application.Run(splash);
         splash = null;
         System.Threading.Volatile.Read(ref splashReady).Close();
         splashReady = null;

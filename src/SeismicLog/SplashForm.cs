@@ -5,17 +5,11 @@ using System.Windows.Forms;
 namespace SeismicLog
 {
     /// <summary>
-    /// A splash window that runs its own message loop: Show blocks until the window is closed,
-    /// which is what Program's splash thread waits on. Cancel is raised when the user gives up.
+    /// A splash window, run on Program's splash thread. Cancel is raised when the user gives up.
     /// </summary>
     public class SplashFormBase : Form
     {
         public event EventHandler Cancel;
-
-        public new void Show()
-        {
-            Application.Run(this);
-        }
 
         protected void OnCancel()
         {
