@@ -97,11 +97,11 @@ namespace SeismicLog.SeismogramDisplay.SyntheticDisplay
                     // An infinite end cannot map to a finite pixel, so it is pinned to a clip
                     // edge. Which edge depends on the sign of infinity, flipped when the matrix
                     // element's sign is negative.
-                    pts[0].Y = float.IsNegativeInfinity(left) ^ (elements[2] < 0f) ? graphics.ClipBounds.Top : graphics.ClipBounds.Bottom;
+                    pts[0].Y = float.IsNegativeInfinity(left) ^ (elements[1] < 0f) ? graphics.ClipBounds.Top : graphics.ClipBounds.Bottom;
                 }
                 if (float.IsInfinity(right))
                 {
-                    pts[1].Y = float.IsNegativeInfinity(right) ^ (elements[2] < 0f) ? graphics.ClipBounds.Top : graphics.ClipBounds.Bottom;
+                    pts[1].Y = float.IsNegativeInfinity(right) ^ (elements[1] < 0f) ? graphics.ClipBounds.Top : graphics.ClipBounds.Bottom;
                 }
                 // A flipped axis can put the left end below the right in device space; swapping
                 // keeps the rectangle's height non-negative.
@@ -224,11 +224,11 @@ namespace SeismicLog.SeismogramDisplay.SyntheticDisplay
             {
                 if (float.IsInfinity(num2))
                 {
-                    pts[0].Y = float.IsNegativeInfinity(num2) ^ (elements[2] < 0f) ? graphics.ClipBounds.Top : graphics.ClipBounds.Bottom;
+                    pts[0].Y = float.IsNegativeInfinity(num2) ^ (elements[1] < 0f) ? graphics.ClipBounds.Top : graphics.ClipBounds.Bottom;
                 }
                 if (float.IsInfinity(num3))
                 {
-                    pts[1].Y = float.IsNegativeInfinity(num3) ^ (elements[2] < 0f) ? graphics.ClipBounds.Top : graphics.ClipBounds.Bottom;
+                    pts[1].Y = float.IsNegativeInfinity(num3) ^ (elements[1] < 0f) ? graphics.ClipBounds.Top : graphics.ClipBounds.Bottom;
                 }
                 if (pts[0].Y > pts[1].Y)
                 {
