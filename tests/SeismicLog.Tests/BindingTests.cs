@@ -245,6 +245,12 @@ namespace SeismicLog.Tests
                 Assert.Same(host, host.Container.Resolve<IUnityContainerHost>());
                 Assert.IsType<ObservableList<int>>(host.Container.Resolve<IObservableList<int>>());
             }
+            // Configurers run before the container is first asked for still get it.
+            using (var host = new UnityContainerHost())
+            {
+                host.UpdateContainer();
+                Assert.IsType<MFKDABLLFMFCKIBGHDAAEBBNOLMLGEKALAPC>(host.Container.Resolve<IBindingManager>());
+            }
         }
 
         [Fact]

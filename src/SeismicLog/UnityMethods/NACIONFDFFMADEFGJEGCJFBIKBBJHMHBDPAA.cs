@@ -106,6 +106,7 @@ namespace SeismicLog.UnityMethods
             {
 				throw new ObjectDisposedException(StringTable.Get(41932));
 			}
+			IUnityContainer container = Container;
 			Type ucaType = typeof(UnityConfigurerAttribute);
 			// Only assemblies loaded by now are scanned; ones loaded later are picked up by a
 			// later call.
@@ -120,9 +121,8 @@ namespace SeismicLog.UnityMethods
 						where mi.GetCustomAttributes(ucaType, inherit: false).Length != 0
 						select mi)
 					{
-						// Configurers receive the field, not the Container property, so the
-						// container must already exist.
-						item.Invoke(null, new object[1] { _container });
+						// Configurers receive the container read once above, before scanning.
+						item.Invoke(null, new object[1] { container });
 					}
 					// Marked only after all its configurers succeeded; if one throws, the next
 					// call reruns every configurer of that assembly.
@@ -175,7 +175,7 @@ namespace SeismicLog.UnityMethods
             {
                 return;
             }
-            if (_container != null)
+            if (disposing && _container != null)
             {
                 _container.Dispose();
                 _container = null;
