@@ -126,15 +126,22 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
 
         /// <summary>
         /// Idempotent. After the first call the handlers ignore every event. Only the explicit
-        /// Dispose suppresses the finalizer.
+        /// Dispose takes the handlers off the source and suppresses the finalizer.
         /// </summary>
         protected virtual void Dispose(Boolean disposing) {
             if (disposed)
                 return;
             disposed = true;
 
-            if (disposing)
+            if (disposing) {
+                if (source != null) {
+                    source.CollectionChanged -= Source_CollectionChanged;
+                    source.ItemChanged -= Source_CollectionItemChanged;
+                    source.ItemRemoved -= Source_CollectionItemRemoved;
+                    source.ItemInserted -= Source_CollectionItemInserted;
+                }
                 GC.SuppressFinalize(this);
+            }
         }
 
         IObservableList<TSrc> source;
