@@ -313,7 +313,7 @@ namespace SeismicLog
 			this.label6.Visible = true;
 			this.button4.Enabled = true;
 			this.label1.Visible = true;
-			// The handlers are detached while the defaults are set at 273 and 278. Setting those
+			// The handlers are detached while the gain and interval defaults are set. Setting those
 			// defaults would otherwise send gain and sample values to the device and flag their
 			// labels red.
 			this.numeric.ValueChanged -= this.numeric_ValueChanged;

@@ -33,7 +33,7 @@ namespace SeismicLog.Graphing {
 			SetGraph(graph, attach);
 			if(attach) {
 				// Both controllers are created together on the first attach and reused afterwards,
-				// so the branch at line 49 relies on an earlier attach.
+				// so the detach branch below relies on an earlier attach.
 				if(yAxisController == null) {
 					yAxisController = new AxisSettings(graph.YAxis);
 					altYAxisController = new AxisSettings(graph.AltYAxis);
@@ -42,8 +42,8 @@ namespace SeismicLog.Graphing {
 					yAxisController.AttachToAxis(graph.YAxis, true);
 					altYAxisController.AttachToAxis(graph.AltYAxis, true);
 				}
-				// On attach the graph's current spacing is adopted, so line 52 writes back the
-				// same value; on the other path line 52 pushes the stored spacing to the graph.
+				// On attach the graph's current spacing is adopted, so the assignment below writes
+				// back the same value; on the other path it pushes the stored spacing to the graph.
 				gridYSpacing = graph.GridYSpacing;
 			}
 			else {
