@@ -111,7 +111,7 @@ namespace SeismicLog.Runtime
     }
 }
 
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+namespace DataBinding.Bindings
 {
     public sealed class MethodJitGuard
     {

@@ -1,14 +1,14 @@
-namespace ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM {
+namespace CollectionUtilities {
     using System;
     using System.Collections.Generic;
     using ObservableCollections;
     using SeismicLog.Collections;
 
-    public static class AIGLEGDEKBBNJCBNFHENCBOBHEDDEIGOMBIA {
+    public static class CollectionHelpers {
         /// <summary>
         /// Adds the items to the collection and returns the collection.
         /// </summary>
-        public static TCollection KAEFEHKLKLNLKLKGHOLLPCGPLCFPGLGLBBGK<TCollection, T>(TCollection collection, IEnumerable<T> items) where TCollection : ICollection<T> {
+        public static TCollection AddRange<TCollection, T>(TCollection collection, IEnumerable<T> items) where TCollection : ICollection<T> {
             foreach (T item in items)
                 collection.Add(item);
             return collection;
@@ -18,11 +18,11 @@ namespace ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM {
     /// <summary>
     /// The items of the first list followed by those of the second, kept in step with both.
     /// </summary>
-    public class MEGMAGBMHELEDFJKGOBIAEGHLNJLLJONBGDK<T> : ObservableList<T> {
+    public class ConcatenatedList<T> : ObservableList<T> {
         readonly IObservableList<T> first;
         readonly IObservableList<T> second;
 
-        public MEGMAGBMHELEDFJKGOBIAEGHLNJLLJONBGDK(IObservableList<T> first, IObservableList<T> second) {
+        public ConcatenatedList(IObservableList<T> first, IObservableList<T> second) {
             this.first = first;
             this.second = second;
             Refill();
@@ -39,8 +39,8 @@ namespace ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM {
 
         void Refill() {
             Clear();
-            AIGLEGDEKBBNJCBNFHENCBOBHEDDEIGOMBIA.KAEFEHKLKLNLKLKGHOLLPCGPLCFPGLGLBBGK(this, first);
-            AIGLEGDEKBBNJCBNFHENCBOBHEDDEIGOMBIA.KAEFEHKLKLNLKLKGHOLLPCGPLCFPGLGLBBGK(this, second);
+            CollectionHelpers.AddRange(this, first);
+            CollectionHelpers.AddRange(this, second);
         }
     }
 }

@@ -1,4 +1,4 @@
-namespace ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM {
+namespace CollectionUtilities {
     using System.Collections.Generic;
     using SeismicLog.Collections;
 
@@ -6,24 +6,24 @@ namespace ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM {
     /// A dictionary whose ConvertTo(key) gives the value of that key; a binding expression may read
     /// and write it through ConvertTo.
     /// </summary>
-    public interface AHPJEEMHMDOKLMIIGGLEMHNGLFKKNLNIHPPA<TKey, TValue> : IDictionary<TKey, TValue> {
+    public interface IExtendedDictionary<TKey, TValue> : IDictionary<TKey, TValue> {
         TValue ConvertTo(TKey key);
     }
 
     /// <summary>
     /// Wrap: hands everything on to the wrapped dictionary.
     /// </summary>
-    public class KEGJGDMGIFHAPLMOPKHHEJALLBDINIAHPMEO<TKey, TValue> : DictionaryDecoratorBase<TKey, TValue> {
-        public KEGJGDMGIFHAPLMOPKHHEJALLBDINIAHPMEO(IDictionary<TKey, TValue> dict) : base(dict) { }
+    public class DictionaryWrapper<TKey, TValue> : DictionaryDecoratorBase<TKey, TValue> {
+        public DictionaryWrapper(IDictionary<TKey, TValue> dict) : base(dict) { }
     }
 
     /// <summary>
     /// WithDefaultValue: a missing key reads as the default value.
     /// </summary>
-    public class KNLIAHAJIFLPGLLHEFLPCIICFDHKJHOPGJIE<TKey, TValue> : DictionaryDecoratorBase<TKey, TValue> {
+    public class DefaultValueDictionary<TKey, TValue> : DictionaryDecoratorBase<TKey, TValue> {
         readonly TValue defaultValue;
 
-        public KNLIAHAJIFLPGLLHEFLPCIICFDHKJHOPGJIE(IDictionary<TKey, TValue> dict, TValue defaultValue) : base(dict) {
+        public DefaultValueDictionary(IDictionary<TKey, TValue> dict, TValue defaultValue) : base(dict) {
             this.defaultValue = defaultValue;
         }
 
@@ -37,8 +37,8 @@ namespace ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM {
     /// <summary>
     /// AsExtended.
     /// </summary>
-    public class MIEKHPJMFGABDKBJMFGFFCBEAGIMDMLCEEGG<TKey, TValue> : DictionaryDecoratorBase<TKey, TValue>, AHPJEEMHMDOKLMIIGGLEMHNGLFKKNLNIHPPA<TKey, TValue> {
-        public MIEKHPJMFGABDKBJMFGFFCBEAGIMDMLCEEGG(IDictionary<TKey, TValue> dict) : base(dict) { }
+    public class ExtendedDictionary<TKey, TValue> : DictionaryDecoratorBase<TKey, TValue>, IExtendedDictionary<TKey, TValue> {
+        public ExtendedDictionary(IDictionary<TKey, TValue> dict) : base(dict) { }
 
         public TValue ConvertTo(TKey key) {
             return this[key];
@@ -48,10 +48,10 @@ namespace ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM {
     /// <summary>
     /// WithDefaultValues: a key missing here is read from the defaults.
     /// </summary>
-    public class FBMEJELFNHFDKLOECMMBJCHMPEAPNHFCLLKC<TKey, TValue> : DictionaryDecoratorBase<TKey, TValue> {
+    public class FallbackDictionary<TKey, TValue> : DictionaryDecoratorBase<TKey, TValue> {
         readonly IDictionary<TKey, TValue> defaultValues;
 
-        public FBMEJELFNHFDKLOECMMBJCHMPEAPNHFCLLKC(IDictionary<TKey, TValue> dict, IDictionary<TKey, TValue> defaultValues) : base(dict) {
+        public FallbackDictionary(IDictionary<TKey, TValue> dict, IDictionary<TKey, TValue> defaultValues) : base(dict) {
             this.defaultValues = defaultValues;
         }
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
-namespace ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM {
+namespace CollectionUtilities {
     /// <summary>
     /// Each wrapper is handed the source table; what it does with missing keys is decided by the
     /// wrapper type, not here.
@@ -17,19 +17,19 @@ namespace ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM {
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         static public IDictionary<TKey, TValue> Wrap<TKey, TValue>(this IDictionary<TKey, TValue> dict) {
-            return new KEGJGDMGIFHAPLMOPKHHEJALLBDINIAHPMEO<TKey,TValue>(dict);
+            return new DictionaryWrapper<TKey,TValue>(dict);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         static public IDictionary<TKey, TValue> WithDefaultValue<TKey, TValue>(this IDictionary<TKey, TValue> dict, TValue defaultValue) {
-            return new KNLIAHAJIFLPGLLHEFLPCIICFDHKJHOPGJIE<TKey, TValue>(dict, defaultValue);
+            return new DefaultValueDictionary<TKey, TValue>(dict, defaultValue);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static public AHPJEEMHMDOKLMIIGGLEMHNGLFKKNLNIHPPA<TKey, TValue> AsExtended<TKey, TValue>(this IDictionary<TKey, TValue> dict) {
-            return new MIEKHPJMFGABDKBJMFGFFCBEAGIMDMLCEEGG<TKey, TValue>(dict);
+        static public IExtendedDictionary<TKey, TValue> AsExtended<TKey, TValue>(this IDictionary<TKey, TValue> dict) {
+            return new ExtendedDictionary<TKey, TValue>(dict);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         static public IDictionary<TKey, TValue> WithDefaultValues<TKey, TValue>(this IDictionary<TKey, TValue> dict, IDictionary<TKey, TValue> defaultValues) {
-            return new FBMEJELFNHFDKLOECMMBJCHMPEAPNHFCLLKC<TKey, TValue>(dict, defaultValues);
+            return new FallbackDictionary<TKey, TValue>(dict, defaultValues);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         static public Boolean TryGetTransformed<TKey, TIn, TOut>(this IDictionary<TKey, TIn> dict, TKey key, Func<TIn, TOut> transform, out TOut result) {

@@ -8,7 +8,7 @@ using System.Collections;
 using ObservableCollections;
 using SeismicLog.Collections;
 
-namespace ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM
+namespace CollectionUtilities
 {
     public static class EnumerableExtensions
     {
@@ -17,7 +17,7 @@ namespace ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM
         public static IObservableList<T> ToCollection<T>(this IEnumerable<T> enumerable)
         {
             // Fills a new, empty collection from the sequence.
-            return AIGLEGDEKBBNJCBNFHENCBOBHEDDEIGOMBIA.KAEFEHKLKLNLKLKGHOLLPCGPLCFPGLGLBBGK(new ObservableList<T>(), enumerable);
+            return CollectionHelpers.AddRange(new ObservableList<T>(), enumerable);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static IObservableList<T> Concatenate<T>(this IEnumerable<T> coll1, IEnumerable<T> coll2)
@@ -27,7 +27,7 @@ namespace ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM
             IObservableList<T> c = coll1 as IObservableList<T>;
             IObservableList<T> a = coll2 as IObservableList<T>;
             var b = c;
-            return new MEGMAGBMHELEDFJKGOBIAEGHLNJLLJONBGDK<T>(b ?? coll1.ToCollection(), a ?? coll2.ToCollection());
+            return new ConcatenatedList<T>(b ?? coll1.ToCollection(), a ?? coll2.ToCollection());
         }
     }
 }

@@ -5,11 +5,11 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Text;
 using System.IO.Compression;
 using System.Xml.Serialization;
-using ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM;
+using CollectionUtilities;
 using Synchronization;
 using System.Windows.Forms.VisualStyles;
 
-namespace BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE
+namespace Concurrency
 {
     public static class ObjectExtensions
     {

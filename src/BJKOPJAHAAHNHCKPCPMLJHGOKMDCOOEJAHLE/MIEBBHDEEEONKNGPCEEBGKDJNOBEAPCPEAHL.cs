@@ -1,13 +1,13 @@
 using System.Threading;
 using System.Runtime.CompilerServices;
-namespace BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE
+namespace Concurrency
 {
-    public partial class MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>
+    public partial class LockFreeQueue<T>
     {
         private partial class Node
         {
             public T Value;
-            public MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node Next;
+            public LockFreeQueue<T>.Node Next;
             [MethodImpl(MethodImplOptions.NoInlining)]
             public Node() : this(default(T), null)
             {
@@ -17,7 +17,7 @@ namespace BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE
             {
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public Node(T val, MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node next)
+            public Node(T val, LockFreeQueue<T>.Node next)
             {
                 Value = val;
                 Next = next;
@@ -27,28 +27,28 @@ namespace BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE
         /// head is a sentinel: items start at head.Next, and the queue is empty when that is null.
         /// A dequeue moves head on to the node it takes, which becomes the new sentinel.
         /// </summary>
-        private MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node head;
-        private MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node tail;
+        private LockFreeQueue<T>.Node head;
+        private LockFreeQueue<T>.Node tail;
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL()
+        public LockFreeQueue()
         {
-            head = new MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node();
+            head = new LockFreeQueue<T>.Node();
             tail = head;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public bool FHIMKCBMMLEGMADDLBFMJGIOOEIGEGEGALEN()
+        public bool IsEmpty()
         {
             return head.Next == null;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void JCFBDOAIGBHLDOOAMIIHDONMNCEAEALFOHPJ(T val)
+        public void Enqueue(T val)
         {
-            MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node node = new MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node(val);
-            MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node lastNode;
+            LockFreeQueue<T>.Node node = new LockFreeQueue<T>.Node(val);
+            LockFreeQueue<T>.Node lastNode;
             while (true)
             {
                 lastNode = tail;
-                MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node next = lastNode.Next;
+                LockFreeQueue<T>.Node next = lastNode.Next;
                 // Re-reading tail confirms that lastNode and next form a consistent snapshot. If
                 // tail moved meanwhile, start over.
                 if (tail != lastNode)
@@ -58,7 +58,7 @@ namespace BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE
                 if (next == null)
                 {
                     // Succeeds only if no other thread appended first. Otherwise retry.
-                    if (Interlocked.CompareExchange<MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node>(ref tail.Next, node, null) == null)
+                    if (Interlocked.CompareExchange<LockFreeQueue<T>.Node>(ref tail.Next, node, null) == null)
                     {
                         break;
                     }
@@ -67,25 +67,25 @@ namespace BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE
                 {
                     // Tail lags behind a node another thread linked, so help advance it before
                     // retrying.
-                    Interlocked.CompareExchange<MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node>(ref tail, next, lastNode);
+                    Interlocked.CompareExchange<LockFreeQueue<T>.Node>(ref tail, next, lastNode);
                 }
             }
             // Failure is harmless here, because another thread already advanced tail.
-            Interlocked.CompareExchange<MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node>(ref tail, node, lastNode);
+            Interlocked.CompareExchange<LockFreeQueue<T>.Node>(ref tail, node, lastNode);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public T ENFDBKPACBPGHFMJIINOPMGAMPEDPBOCLBJM()
+        public T Dequeue()
         {
-            MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node firstNode;
-            MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node sentinel;
+            LockFreeQueue<T>.Node firstNode;
+            LockFreeQueue<T>.Node sentinel;
             while ((firstNode = (sentinel = head).Next) != null)
             {
                 // If tail still points at the sentinel, a node was linked after it but tail was
                 // not advanced yet: help advance it, so tail never refers to a removed node.
-                Interlocked.CompareExchange<MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node>(ref tail, firstNode, sentinel);
+                Interlocked.CompareExchange<LockFreeQueue<T>.Node>(ref tail, firstNode, sentinel);
                 // Only the thread whose exchange succeeds takes this node. The others loop and
                 // reload head.
-                if (Interlocked.CompareExchange<MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node>(ref head, firstNode, sentinel) == sentinel)
+                if (Interlocked.CompareExchange<LockFreeQueue<T>.Node>(ref head, firstNode, sentinel) == sentinel)
                 {
                     return firstNode.Value;
                 }
@@ -94,9 +94,9 @@ namespace BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE
             return default(T);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public T JPDPGFDMADPKAJBMINCPPDDKGLJHCGJNNFOE()
+        public T Peek()
         {
-            MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<T>.Node firstNode = head.Next;
+            LockFreeQueue<T>.Node firstNode = head.Next;
             if (firstNode != null)
             {
                 return firstNode.Value;

@@ -178,7 +178,7 @@ namespace DRARENEX
             // Distinct keeps first-seen order, so quantities are grouped in the order they first
             // appear above. Each group is a separate read-only list taken from the complete list,
             // which means adding a unit later to the local list would not reach it.
-            PEFBELNAIGGBIEKDMNJOOGIEJLCICAFLMPJD = ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM.DictionaryExtensions.AsReadOnly<UnitType, IList<IUnit>>(units.Select(ut => ut.UnitType).Distinct().Select(ut => new
+            PEFBELNAIGGBIEKDMNJOOGIEJLCICAFLMPJD = CollectionUtilities.DictionaryExtensions.AsReadOnly<UnitType, IList<IUnit>>(units.Select(ut => ut.UnitType).Distinct().Select(ut => new
             {
                 UnitType = ut,
                 Units = units.Where(ui => ui.UnitType == ut).ToList().AsReadOnly()
@@ -186,7 +186,7 @@ namespace DRARENEX
             // ToDictionary throws if two units produce the same key. This runs in the static
             // constructor, so any exception here leaves the whole class unusable for the life of
             // the process.
-            DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP = ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM.DictionaryExtensions.AsReadOnly<string, IUnit>(units.ToDictionary(ui => ui.Symbol));
+            DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP = CollectionUtilities.DictionaryExtensions.AsReadOnly<string, IUnit>(units.ToDictionary(ui => ui.Symbol));
         }
     }
 }

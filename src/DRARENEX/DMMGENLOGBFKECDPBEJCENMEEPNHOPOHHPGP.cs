@@ -1012,7 +1012,7 @@ namespace SeismicLog.Columns {
             ));
             // The dictionary is passed through this helper before it is stored. The loop below
             // reads the stored collection back, so it has to run after this call.
-            SetColumnInfos (ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM.DictionaryExtensions.AsReadOnly<ColumnType, IColumnInfo> (columns));
+            SetColumnInfos (CollectionUtilities.DictionaryExtensions.AsReadOnly<ColumnType, IColumnInfo> (columns));
             // Unit-converted variants are skipped, so only base columns and their Min, Max, Alias
             // and Baseline variants are handed to the registry. For example, Hpt, HptMin and
             // HptAvg are registered, while HptConv and HptAvgConv are not.

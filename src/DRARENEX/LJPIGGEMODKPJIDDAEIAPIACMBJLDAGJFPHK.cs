@@ -14,7 +14,7 @@ namespace DRARENEX
 	/// </summary>
 	public class LJPIGGEMODKPJIDDAEIAPIACMBJLDAGJFPHK : IRowStore
 	{
-		private BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE.MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<ILogRow> pendingRows = new BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE.MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<ILogRow>();
+		private Concurrency.LockFreeQueue<ILogRow> pendingRows = new Concurrency.LockFreeQueue<ILogRow>();
 		private volatile int merging;
 		private ManualResetEvent mergeDone = new ManualResetEvent(false);
 		private volatile float startX = float.NaN;
@@ -62,7 +62,7 @@ namespace DRARENEX
 				throw new InvalidOperationException();
 
 			ILogRow row = new LogDataRow(newData.AsReadOnly(), log);
-			pendingRows.JCFBDOAIGBHLDOOAMIIHDONMNCEAEALFOHPJ(row);
+			pendingRows.Enqueue(row);
 			// Raised before the row is merged, so handlers that read the rows merge it themselves.
 			LCMJOACCAHOGMBKPIPDHAHPGDIKOPHMOFJCL(new RowAddedEventArgs(row));
 		}
@@ -84,7 +84,7 @@ namespace DRARENEX
 		{
 			float start = startX;
 			IList<ILogRow> current = rows;
-			if (!pendingRows.FHIMKCBMMLEGMADDLBFMJGIOOEIGEGEGALEN() || !float.IsNaN(start) && current.Count > 0 && current[0].X < start)
+			if (!pendingRows.IsEmpty() || !float.IsNaN(start) && current.Count > 0 && current[0].X < start)
 				MergePendingRows();
 			return rows;
 		}
@@ -170,7 +170,7 @@ namespace DRARENEX
 				ILogRow row;
 				// Each pending row is inserted into the private copy, so readers keep seeing the
 				// old snapshot until the swap below.
-				while ((row = pendingRows.ENFDBKPACBPGHFMJIINOPMGAMPEDPBOCLBJM()) != null)
+				while ((row = pendingRows.Dequeue()) != null)
 					InsertRow(merged, row);
 
 				rows = merged.AsReadOnly();

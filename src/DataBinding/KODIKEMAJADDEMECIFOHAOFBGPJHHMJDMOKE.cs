@@ -6,7 +6,7 @@ using System.ComponentModel;
 using Synchronization;
 using SeismicLog;
 using SeismicLog.Collections;
-using KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE;
+using DataBinding.Bindings;
 
 namespace DataBinding
 {
@@ -222,13 +222,13 @@ namespace DataBinding
     IDoubleInputBinding<TOwner, TIn1, TIn2, TDst> From<TIn1, TIn2>(IMonitor<TIn1> param1, IMonitor<TIn2> param2);
     ITripleInputBinding<TOwner, TIn1, TIn2, TIn3, TDst> From<TIn1, TIn2, TIn3>(IMonitor<TIn1> param1, IMonitor<TIn2> param2, IMonitor<TIn3> param3);
     ITripleInputBinding<TOwner, TIn1, TIn2, TIn3, TDst> From<TIn1, TIn2, TIn3>(Expression<Func<TOwner, TIn1>> param1Expr, Expression<Func<TIn2>> param2Expr, Expression<Func<TIn3>> param3Expr);
-    BKJGENCNMCNGBEAAMEBJLPELODAKCBLFHKEF<TOwner, TIn1, TIn2, TIn3, TIn4, TDst> From<TIn1, TIn2, TIn3, TIn4>(IMonitor<TIn1> param1, IMonitor<TIn2> param2, IMonitor<TIn3> param3, IMonitor<TIn4> param4);
+    IQuadrupleInputBinding<TOwner, TIn1, TIn2, TIn3, TIn4, TDst> From<TIn1, TIn2, TIn3, TIn4>(IMonitor<TIn1> param1, IMonitor<TIn2> param2, IMonitor<TIn3> param3, IMonitor<TIn4> param4);
     IDoubleInputBinding<TOwner, TIn1, TIn2, TDst> From<TIn1, TIn2>(Expression<Func<TIn1>> param1Expr, Expression<Func<TIn2>> param2Expr);
     IDoubleInputBinding<TOwner, TIn1, TIn2, TDst> From<TIn1, TIn2>(Expression<Func<TIn1>> param1Expr, Expression<Func<TOwner, TIn2>> param2Expr);
     IDoubleInputBinding<TOwner, TIn1, TIn2, TDst> From<TIn1, TIn2>(Expression<Func<TOwner, TIn1>> param1Expr, Expression<Func<TIn2>> param2Expr);
     IDoubleInputBinding<TOwner, TIn1, TIn2, TDst> From<TIn1, TIn2>(Expression<Func<TOwner, TIn1>> param1Expr, Expression<Func<TOwner, TIn2>> param2Expr);
     ITripleInputBinding<TOwner, TIn1, TIn2, TIn3, TDst> From<TIn1, TIn2, TIn3>(Expression<Func<TIn1>> param1Expr, Expression<Func<TIn2>> param2Expr, Expression<Func<TIn3>> param3Expr);
-    BKJGENCNMCNGBEAAMEBJLPELODAKCBLFHKEF<TOwner, TIn1, TIn2, TIn3, TIn4, TDst> From<TIn1, TIn2, TIn3, TIn4>(Expression<Func<TIn1>> param1Expr, Expression<Func<TIn2>> param2Expr, Expression<Func<TIn3>> param3Expr, Expression<Func<TIn4>> param4Expr);
+    IQuadrupleInputBinding<TOwner, TIn1, TIn2, TIn3, TIn4, TDst> From<TIn1, TIn2, TIn3, TIn4>(Expression<Func<TIn1>> param1Expr, Expression<Func<TIn2>> param2Expr, Expression<Func<TIn3>> param3Expr, Expression<Func<TIn4>> param4Expr);
   }
 
   public interface IBindingVariable<T> : ISettableMonitor<T>
@@ -250,8 +250,8 @@ namespace DataBinding
   /// </summary>
   public interface ITwoWayBinding<TOwner, T>
   {
-    AAMPLENNKJJBDCHLKGIKOCCKJDABKIOKONNB<TOwner, T> To(Expression<Func<T>> targetExpr);
-    AAMPLENNKJJBDCHLKGIKOCCKJDABKIOKONNB<TOwner, T> To(Expression<Func<TOwner, T>> targetExpr);
+    ITwoWayBindingInitializer<TOwner, T> To(Expression<Func<T>> targetExpr);
+    ITwoWayBindingInitializer<TOwner, T> To(Expression<Func<TOwner, T>> targetExpr);
   }
 
   /// <summary>

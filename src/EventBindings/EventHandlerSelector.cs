@@ -2,7 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using RuntimeSupport;
 using DataBinding;
-using KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE;
+using DataBinding.Bindings;
 
 namespace EventBindings
 {

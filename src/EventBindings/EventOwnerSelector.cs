@@ -3,7 +3,7 @@ using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using RuntimeSupport;
 using DataBinding;
-using KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE;
+using DataBinding.Bindings;
 
 namespace EventBindings
 {
@@ -45,7 +45,7 @@ namespace EventBindings
             Expression<Func<TEventOwner>> eventOwnerExpr) where TEventOwner : class
         {
             return ToOwner<TEventOwner>(
-                OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI<TEventOwner>(eventOwnerExpr));
+                MonitorFactory.CreateMonitor<TEventOwner>(eventOwnerExpr));
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ using System.Threading;
 using DataBinding;
 using SeismicLog;
 using SeismicLog.Collections;
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+namespace DataBinding.Bindings
 {
     public abstract class AbstractObserverBinding : IDisposable
     {
@@ -50,7 +50,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
             // The change event must be found before UpdateParent, because AttachParent uses it to
             // choose between the member's own event and INotifyPropertyChanged. The parent
             // observer is subscribed only after the first parent has been attached.
-            parentObserver = OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI(expression.Expression);
+            parentObserver = MonitorFactory.CreateMonitor(expression.Expression);
             FindChangeEvent();
             UpdateParent();
             parentObserver.ValueChanged += OnParentObserverValueChanged;

@@ -6,37 +6,37 @@ using SeismicLog.Binding;
 using SeismicLog.Collections;
 using SeismicLog.Dependencies;
 
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+namespace DataBinding.Bindings
 {
     /// <summary>
     /// Starts every kind of binding for an owner. The list bindings it has seen created are
     /// disposed with it.
     /// </summary>
-    public class MFKDABLLFMFCKIBGHDAAEBBNOLMLGEKALAPC : IBindingManager
+    public class BindingManager : IBindingManager
     {
         private readonly ExpressionBinder binder;
         private readonly List<IDisposable> bindings = new List<IDisposable>();
 
-        public MFKDABLLFMFCKIBGHDAAEBBNOLMLGEKALAPC(ExpressionBinder binder)
+        public BindingManager(ExpressionBinder binder)
         {
             this.binder = binder;
         }
 
         public IPropertyBindingExpression<TOwner> GetPropertyBindingExpression<TOwner>(TOwner owner)
         {
-            return new GHEHHJADKLDAMONIDOKAODLGDIFNNOHBGOHD<TOwner>(owner, binder);
+            return new PropertyBindingExpression<TOwner>(owner, binder);
         }
 
         public IListBindingExpression<TOwner> GetListBindingExpression<TOwner>(TOwner owner)
         {
-            return new DKLCJAJLMNFEEPEFIGIAKIGCNGKMFILGCLDF<TOwner>(CreateParameters(owner));
+            return new ListBindingExpression<TOwner>(CreateParameters(owner));
         }
 
         public IDisposable CreateSimpleListBinding<TSrc, TDst>(IObservableList<TSrc> sourceList, IList<TDst> targetList, Func<TSrc, TDst> converter)
         {
-            return new HCGILGHNHKHFNBGHMCCKKNOMAMGKBFFINFDD<TSrc, TDst>(new ListSynchronizerInfo<TSrc, TDst>
+            return new ListBinding<TSrc, TDst>(new ListSynchronizerInfo<TSrc, TDst>
             {
-                BDKBNEJPCLOCMDPMBMKEHNEGMNBOPPMBJNOE = sourceList,
+                SourceList = sourceList,
                 Target = targetList,
                 Converter = converter
             });
@@ -62,9 +62,9 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
             return new TwoWayBindingExpression<TOwner>(CreateParameters(owner));
         }
 
-        private CIFHIKALGDAADIJPGLCNKAMFMGFJPMHGECOD<TOwner> CreateParameters<TOwner>(TOwner owner)
+        private BindingParameters<TOwner> CreateParameters<TOwner>(TOwner owner)
         {
-            return new CIFHIKALGDAADIJPGLCNKAMFMGFJPMHGECOD<TOwner>(owner, binder, bindings.Add);
+            return new BindingParameters<TOwner>(owner, binder, bindings.Add);
         }
 
         public void Dispose()

@@ -5,37 +5,37 @@ using DataBinding;
 using SeismicLog;
 using SeismicLog.Collections;
 
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+namespace DataBinding.Bindings
 {
     /// <summary>
     /// What every step of one fluent chain shares: the expression binder, the owner, and whom to
     /// tell when the chain has created its binding.
     /// </summary>
-    public class CIFHIKALGDAADIJPGLCNKAMFMGFJPMHGECOD<TOwner>
+    public class BindingParameters<TOwner>
     {
-        public ExpressionBinder KHAPAANPPHLFCDDLOIMPHFCFFABECJBOEMCD;
-        public TOwner MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG;
+        public ExpressionBinder Binder;
+        public TOwner Owner;
         private Action<IDisposable> bindingCreated;
 
-        public CIFHIKALGDAADIJPGLCNKAMFMGFJPMHGECOD()
+        public BindingParameters()
         {
         }
 
-        public CIFHIKALGDAADIJPGLCNKAMFMGFJPMHGECOD(TOwner owner, ExpressionBinder binder, Action<IDisposable> bindingCreated)
+        public BindingParameters(TOwner owner, ExpressionBinder binder, Action<IDisposable> bindingCreated)
         {
-            MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG = owner;
-            KHAPAANPPHLFCDDLOIMPHFCFFABECJBOEMCD = binder;
+            Owner = owner;
+            Binder = binder;
             this.bindingCreated = bindingCreated;
         }
 
         /// <summary>
         /// New parameters of another kind for the same owner, binder and notice.
         /// </summary>
-        public T MDMADLJMDGBOJGJIDPFFALKBJBJIKKGGBOCA<T>() where T : CIFHIKALGDAADIJPGLCNKAMFMGFJPMHGECOD<TOwner>, new()
+        public T CopyAs<T>() where T : BindingParameters<TOwner>, new()
         {
             T parameters = new T();
-            parameters.MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG = MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG;
-            parameters.KHAPAANPPHLFCDDLOIMPHFCFFABECJBOEMCD = KHAPAANPPHLFCDDLOIMPHFCFFABECJBOEMCD;
+            parameters.Owner = Owner;
+            parameters.Binder = Binder;
             parameters.bindingCreated = bindingCreated;
             return parameters;
         }
@@ -43,7 +43,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         /// <summary>
         /// Tells that the chain has created its binding.
         /// </summary>
-        public void HCIJHNJPBAAILFMICBBEFLICLKHOMNGONIDD(IDisposable binding)
+        public void NotifyBindingCreated(IDisposable binding)
         {
             if (bindingCreated != null)
             {
@@ -55,20 +55,20 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
     /// <summary>
     /// The shared parameters and what the chain has gathered so far.
     /// </summary>
-    public class DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, TInfo> : CIFHIKALGDAADIJPGLCNKAMFMGFJPMHGECOD<TOwner> where TInfo : new()
+    public class BindingInfoParameters<TOwner, TInfo> : BindingParameters<TOwner> where TInfo : new()
     {
-        public TInfo HFCDJLKKOOBKDOEMPEGDCODOIONNBIAKEECF = new TInfo();
+        public TInfo Info = new TInfo();
 
-        public DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, TNext> OMIOMDILDIMBPKNHNJGOAAGPHGBDMMAJFJJK<TNext>(Func<TInfo, TNext> next) where TNext : new()
+        public BindingInfoParameters<TOwner, TNext> MapInfo<TNext>(Func<TInfo, TNext> next) where TNext : new()
         {
-            var parameters = MDMADLJMDGBOJGJIDPFFALKBJBJIKKGGBOCA<DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, TNext>>();
-            parameters.HFCDJLKKOOBKDOEMPEGDCODOIONNBIAKEECF = next(HFCDJLKKOOBKDOEMPEGDCODOIONNBIAKEECF);
+            var parameters = CopyAs<BindingInfoParameters<TOwner, TNext>>();
+            parameters.Info = next(Info);
             return parameters;
         }
 
-        public DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, TInfo> LLBCGDPIJKGLEHMOIDNNOJEKNMJKPKPDPDCP(Action<TInfo> initializer)
+        public BindingInfoParameters<TOwner, TInfo> ConfigureInfo(Action<TInfo> initializer)
         {
-            initializer(HFCDJLKKOOBKDOEMPEGDCODOIONNBIAKEECF);
+            initializer(Info);
             return this;
         }
     }
@@ -76,25 +76,25 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
     /// <summary>
     /// The source of a list binding: an observable list, or a monitor of a sequence.
     /// </summary>
-    public class EAOJELJHMMDDACOAOGBAOAGCGGGOLAEPKIMB<T>
+    public class ListBindingSourceInfo<T>
     {
-        public IObservableList<T> BDKBNEJPCLOCMDPMBMKEHNEGMNBOPPMBJNOE;
-        public IMonitor<IEnumerable<T>> FHFENIOPKGLDKHKIFMJDIKDDNOINNFBDDIKG;
+        public IObservableList<T> SourceList;
+        public IMonitor<IEnumerable<T>> SourceMonitor;
 
-        public EAOJELJHMMDDACOAOGBAOAGCGGGOLAEPKIMB()
+        public ListBindingSourceInfo()
         {
         }
 
-        public EAOJELJHMMDDACOAOGBAOAGCGGGOLAEPKIMB(EAOJELJHMMDDACOAOGBAOAGCGGGOLAEPKIMB<T> info)
+        public ListBindingSourceInfo(ListBindingSourceInfo<T> info)
         {
-            BDKBNEJPCLOCMDPMBMKEHNEGMNBOPPMBJNOE = info.BDKBNEJPCLOCMDPMBMKEHNEGMNBOPPMBJNOE;
-            FHFENIOPKGLDKHKIFMJDIKDDNOINNFBDDIKG = info.FHFENIOPKGLDKHKIFMJDIKDDNOINNFBDDIKG;
+            SourceList = info.SourceList;
+            SourceMonitor = info.SourceMonitor;
         }
 
         /// <summary>
         /// A copy of this source as a fuller kind of info, then set up by the initializer.
         /// </summary>
-        public TInfo MDMADLJMDGBOJGJIDPFFALKBJBJIKKGGBOCA<TInfo>(Action<TInfo> initializer) where TInfo : EAOJELJHMMDDACOAOGBAOAGCGGGOLAEPKIMB<T>
+        public TInfo CopyAs<TInfo>(Action<TInfo> initializer) where TInfo : ListBindingSourceInfo<T>
         {
             TInfo info = (TInfo)Activator.CreateInstance(typeof(TInfo), this);
             initializer(info);
@@ -105,8 +105,8 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
     /// <summary>
     /// The source side of a two-way binding.
     /// </summary>
-    public class NEEGCNLEHDHDLCNLHLLKJEMKBBDOAJKFFFDJ<T>
+    public class TwoWaySourceInfo<T>
     {
-        public Expression<Func<T>> PHBCIGHFDCLJPGHKOOAPHFEFACJAMOJIGPHG;
+        public Expression<Func<T>> SourceExpression;
     }
 }

@@ -6,7 +6,7 @@ using DataBinding;
 using SeismicLog;
 using SeismicLog.Collections;
 
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+namespace DataBinding.Bindings
 {
 	/// <summary>
 	/// Fluent step that records the target list in the shared binding settings and passes those
@@ -14,11 +14,11 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 	/// </summary>
 	public class CollectionBindingSourceStep<TOwner,TSrc,TDst> : IConvertedListBindingSource<TOwner, TSrc, TDst>
 	{
-				readonly DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, ListSynchronizerInfo<TSrc,TDst>> parameters;
+				readonly BindingInfoParameters<TOwner, ListSynchronizerInfo<TSrc,TDst>> parameters;
 
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public CollectionBindingSourceStep
-(DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, ListSynchronizerInfo<TSrc, TDst>> bindingParams)
+(BindingInfoParameters<TOwner, ListSynchronizerInfo<TSrc, TDst>> bindingParams)
 		{
 						// This call runs before the settings are stored, so it happens even if the
 						// step is never used.
@@ -30,12 +30,12 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 		public IListBinding<TOwner, TSrc, TDst> To
 (Expression<Func<IList>> targetExpr)
 		{
-						parameters.     HFCDJLKKOOBKDOEMPEGDCODOIONNBIAKEECF.    Context =     OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI
+						parameters.     Info.    Context =     MonitorFactory.CreateMonitor
 <IList>
 (targetExpr);
 
 			// The next step gets the same settings object, so it sees the target just stored.
-			return 	 new 	 OLMCMOJEAHGMPJFMNCKBINMAINLCNALODJHB<TOwner, TSrc, TDst>(parameters)
+			return 	 new 	 ListBindingAdder<TOwner, TSrc, TDst>(parameters)
 ;
 		}
 
@@ -46,20 +46,20 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 						// The owner-typed expression is first turned into a parameterless one
 						// using the stored owner value, then handed to the parameterless overload,
 						// so the target is stored and the next step built in one place only.
-						return To(parameters.    KHAPAANPPHLFCDDLOIMPHFCFFABECJBOEMCD.
+						return To(parameters.    Binder.
     Bind
- <TOwner, IList>(targetExpr, parameters.MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG));
+ <TOwner, IList>(targetExpr, parameters.Owner));
 		}
 
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public IListBinding<TOwner, TSrc, TDst> To
 (Expression<Func<IList<TDst>>> targetExpr)
 		{
-						parameters.     HFCDJLKKOOBKDOEMPEGDCODOIONNBIAKEECF.    Context =     OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI
+						parameters.     Info.    Context =     MonitorFactory.CreateMonitor
 <IList<TDst>>
 (targetExpr);
 
-			return 	 new 	 OLMCMOJEAHGMPJFMNCKBINMAINLCNALODJHB<TOwner, TSrc, TDst>(parameters)
+			return 	 new 	 ListBindingAdder<TOwner, TSrc, TDst>(parameters)
 ;
 		}
 
@@ -67,9 +67,9 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 		public IListBinding<TOwner, TSrc, TDst> To
 (Expression<Func<TOwner, IList<TDst>>> targetExpr)
 		{
-						return To(parameters.    KHAPAANPPHLFCDDLOIMPHFCFFABECJBOEMCD.
+						return To(parameters.    Binder.
     Bind
- <TOwner, IList<TDst>>(targetExpr, parameters.MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG));
+ <TOwner, IList<TDst>>(targetExpr, parameters.Owner));
 		}
 
                 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -79,11 +79,11 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 						// A list instance is kept in a different field from the expression
 						// overloads, which write the expression field; this overload leaves that
 						// expression field unchanged.
-						parameters.     HFCDJLKKOOBKDOEMPEGDCODOIONNBIAKEECF.     Target =
+						parameters.     Info.     Target =
 						 targetList
 ;
 
-			return 	 new 	 OLMCMOJEAHGMPJFMNCKBINMAINLCNALODJHB<TOwner, TSrc, TDst>(parameters)
+			return 	 new 	 ListBindingAdder<TOwner, TSrc, TDst>(parameters)
 ;
 		}
 	}

@@ -9,7 +9,7 @@ using DataBinding;
 using SeismicLog;
 using SeismicLog.Collections;
 
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
+namespace DataBinding.Bindings {
     /// <summary>
     /// Derives a value from two parameter sources and subscribes to both. Each level stores its own
     /// delegates and overrides evaluation, so only the most derived level's delegates are ever

@@ -1,7 +1,7 @@
 using DataBinding;
 using SeismicLog;
 using SeismicLog.Collections;
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+namespace DataBinding.Bindings
 {
     using System;
 

@@ -6,12 +6,12 @@ using System.Linq.Expressions;
 using DataBinding;
 using SeismicLog;
 
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+namespace DataBinding.Bindings
 {
     /// <summary>
     /// Puts the owner, as a constant, in place of the expression's parameter.
     /// </summary>
-    public class EIIEKCNJPEIEOMCAOAONIPKGCKEDOHHNEKPL : ExpressionBinder
+    public class ConstantExpressionBinder : ExpressionBinder
     {
         public Expression<Func<T>> Bind<TOwner, T>(Expression<Func<TOwner, T>> expr, TOwner owner)
         {
@@ -41,18 +41,18 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
     /// The value of dictionary.ConvertTo(key), for an extended dictionary and a key that are both
     /// watched: it changes when either of them changes.
     /// </summary>
-    public class OAKGKDIPOFDJENDIIPGOJMDFACPJGCKKFIEI : IValueProvider, IDisposable
+    public class DictionaryItemProvider : IValueProvider, IDisposable
     {
         private readonly IValueProvider dictionary;
         private readonly IValueProvider key;
         private readonly Type extendedType;
 
-        public OAKGKDIPOFDJENDIIPGOJMDFACPJGCKKFIEI(IValueProvider dictionary, IValueProvider key)
+        public DictionaryItemProvider(IValueProvider dictionary, IValueProvider key)
         {
             this.dictionary = dictionary;
             this.key = key;
             extendedType = new[] { dictionary.ValueType }.Concat(dictionary.ValueType.GetInterfaces())
-                .First(t => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM.AHPJEEMHMDOKLMIIGGLEMHNGLFKKNLNIHPPA<,>));
+                .First(t => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(CollectionUtilities.IExtendedDictionary<,>));
             dictionary.ValueChanged += OnPartChanged;
             key.ValueChanged += OnPartChanged;
         }
@@ -111,9 +111,9 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
     /// <summary>
     /// The typed, writable dictionary.ConvertTo(key).
     /// </summary>
-    public class GIPFEBHMCGGNJLMCMGKMKBFOFNDJLCJIEGHD<T> : OAKGKDIPOFDJENDIIPGOJMDFACPJGCKKFIEI, ISettableMonitor<T>
+    public class DictionaryItemMonitor<T> : DictionaryItemProvider, ISettableMonitor<T>
     {
-        public GIPFEBHMCGGNJLMCMGKMKBFOFNDJLCJIEGHD(IValueProvider dictionary, IValueProvider key) : base(dictionary, key)
+        public DictionaryItemMonitor(IValueProvider dictionary, IValueProvider key) : base(dictionary, key)
         {
         }
 

@@ -6,7 +6,7 @@ using DataBinding;
 using SeismicLog;
 using SeismicLog.Collections;
 
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+namespace DataBinding.Bindings
 {
     public static class ExpressionParameterExtensions
     {

@@ -6,12 +6,12 @@ using DataBinding;
 using SeismicLog;
 using SeismicLog.Collections;
 
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+namespace DataBinding.Bindings
 {
     /// <summary>
     /// A value source whose value is read from an expression tree rather than stored directly.
     /// </summary>
-    public class ExpressionSource<T> : NEEGCNLEHDHDLCNLHLLKJEMKBBDOAJKFFFDJ<T>
+    public class ExpressionSource<T> : TwoWaySourceInfo<T>
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ExpressionSource()

@@ -6,18 +6,18 @@ using DataBinding;
 using SeismicLog;
 using SeismicLog.Collections;
 
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+namespace DataBinding.Bindings
 {
     /// <summary>
     /// Builds a binding between two expressions for one value source and returns its owner, so
     /// calls can be chained.
     /// </summary>
-    public class ExpressionSourceInitializer<TOwner, T> : AAMPLENNKJJBDCHLKGIKOCCKJDABKIOKONNB<TOwner, T>
+    public class ExpressionSourceInitializer<TOwner, T> : ITwoWayBindingInitializer<TOwner, T>
     {
-        private readonly DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, ExpressionSource<T>> _initParams;
+        private readonly BindingInfoParameters<TOwner, ExpressionSource<T>> _initParams;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ExpressionSourceInitializer(DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, ExpressionSource<T>> initParams)
+        public ExpressionSourceInitializer(BindingInfoParameters<TOwner, ExpressionSource<T>> initParams)
         {
             HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
             this._initParams = initParams;
@@ -28,7 +28,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         {
             // The first wrapped expression comes from the source held in the init parameters, the
             // second from its ValueExpression.
-            MDNDBBFIJEDOJKMOMBKJJENHNALLGKIHANGP<T> binding = new MDNDBBFIJEDOJKMOMBKJJENHNALLGKIHANGP<T>(new OHEAGGEJCNDAIHIJGNALPKJKMOBMMMJLNLAP<T>(this._initParams.HFCDJLKKOOBKDOEMPEGDCODOIONNBIAKEECF.PHBCIGHFDCLJPGHKOOAPHFEFACJAMOJIGPHG), new OHEAGGEJCNDAIHIJGNALPKJKMOBMMMJLNLAP<T>(this._initParams.HFCDJLKKOOBKDOEMPEGDCODOIONNBIAKEECF.ValueExpression));
+            TwoWayBinding<T> binding = new TwoWayBinding<T>(new ObserverBinding<T>(this._initParams.Info.SourceExpression), new ObserverBinding<T>(this._initParams.Info.ValueExpression));
             // The callback is optional. With null, the binding is built but not passed on.
             if (bindingHandler != null)
             {
@@ -36,7 +36,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
             }
             // Returns the owner, not the binding, so a caller wanting the binding must supply a
             // handler.
-            return this._initParams.MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG;
+            return this._initParams.Owner;
         }
     }
 }

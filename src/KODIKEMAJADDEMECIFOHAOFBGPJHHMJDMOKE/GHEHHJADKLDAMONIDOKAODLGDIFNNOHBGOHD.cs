@@ -5,19 +5,19 @@ using DataBinding;
 using SeismicLog;
 using SeismicLog.Collections;
 
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+namespace DataBinding.Bindings
 {
     /// <summary>
     /// Starting point for a binding on one owner; each From or To overload turns its argument into
     /// a monitor and returns a builder for the other side.
     /// </summary>
-    public class GHEHHJADKLDAMONIDOKAODLGDIFNNOHBGOHD<TOwner> : IPropertyBindingExpression<TOwner>
+    public class PropertyBindingExpression<TOwner> : IPropertyBindingExpression<TOwner>
     {
         private readonly TOwner _owner;
         private readonly ExpressionBinder _monitorFactory;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public GHEHHJADKLDAMONIDOKAODLGDIFNNOHBGOHD(TOwner owner, ExpressionBinder monitorFactory)
+        public PropertyBindingExpression(TOwner owner, ExpressionBinder monitorFactory)
         {
             HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
             _owner = owner;
@@ -35,7 +35,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         {
             // A new builder is made on each call, so separate From calls on one instance produce
             // separate bindings.
-            return new PMNIMBGKBJMPOODBOMNDPODNDBPCECEGMDEM<TOwner, TSrc>(_owner, sourceMonitor, _monitorFactory);
+            return new PropertyBindingSource<TOwner, TSrc>(_owner, sourceMonitor, _monitorFactory);
         }
 
         /// <summary>
@@ -49,7 +49,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         {
             // An expression without a parameter is turned into a monitor without the owner, since
             // any instance it reads is captured inside the expression itself.
-            return From(OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI<TSrc>(sourceExpr));
+            return From(MonitorFactory.CreateMonitor<TSrc>(sourceExpr));
         }
 
         /// <summary>
@@ -75,7 +75,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         [MethodImpl(MethodImplOptions.NoInlining)]
         public IPropertyBindingTarget<TOwner, TDst> To<TDst>(ISettableMonitor<TDst> target)
         {
-            return new GDOHIPCAOMIJDJNHCLMJBDMJNBICJCIMFNKK<TOwner, TDst>(_owner, target, _monitorFactory);
+            return new PropertyBindingTarget<TOwner, TDst>(_owner, target, _monitorFactory);
         }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         {
             // Converted the same way as the source expression, but by the target-side conversion,
             // since the value here is written rather than only read.
-            return To(OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.CKKAHPGHIFHJMBHMLDEPOBFHIOPAKADMPLIG<TDst>(targetExpr));
+            return To(MonitorFactory.CreateSettableMonitor<TDst>(targetExpr));
         }
 
         /// <summary>

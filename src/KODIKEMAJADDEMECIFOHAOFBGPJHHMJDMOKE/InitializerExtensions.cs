@@ -5,7 +5,7 @@ using DataBinding;
 using SeismicLog;
 using SeismicLog.Collections;
 
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+namespace DataBinding.Bindings
 {
     /// <summary>
     /// Completes an initializer chain without registering a binding handler and returns the owner.
@@ -13,7 +13,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
     public static class InitializerExtensions
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static TOwner Done<TOwner, T>(this AAMPLENNKJJBDCHLKGIKOCCKJDABKIOKONNB<TOwner, T> initializer)
+        public static TOwner Done<TOwner, T>(this ITwoWayBindingInitializer<TOwner, T> initializer)
         {
             // Passing null makes Add build the binding without handing it to any callback.
             return initializer.Add(null);

@@ -3,16 +3,16 @@ using DataBinding;
 using SeismicLog;
 using SeismicLog.Collections;
 
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+namespace DataBinding.Bindings
 {
     /// <summary>
     /// Dependency whose converter is optional and can be set at most once through WithConversion.
     /// The constructor always starts it with none.
     /// </summary>
-    public class JAMDPNLLCFJAEGMLJGBEKHJCDOJPLGKBGAIK<TOwner, TSrc, TDst> : MLEMKNHANBNKFBPGIAOHHHLKDLIJOLOEPEMO<TOwner, TSrc, TDst>, IConvertiblePropertyBinding<TOwner, TSrc, TDst>, IPropertyBinding<TOwner, TSrc, TDst>
+    public class ConvertiblePropertyBinding<TOwner, TSrc, TDst> : PropertyBinding<TOwner, TSrc, TDst>, IConvertiblePropertyBinding<TOwner, TSrc, TDst>, IPropertyBinding<TOwner, TSrc, TDst>
     {
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public JAMDPNLLCFJAEGMLJGBEKHJCDOJPLGKBGAIK(TOwner owner, IMonitor<TSrc> source, Action<TDst> targetSetter, ExpressionBinder service)
+		public ConvertiblePropertyBinding(TOwner owner, IMonitor<TSrc> source, Action<TDst> targetSetter, ExpressionBinder service)
             : base(owner, source, targetSetter, null, service)
         {
         }
@@ -23,7 +23,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
             // Refuses a second converter. Also refuses one while the base method below returns a
             // non-null value.
             if (null != Converter ||
-                null != BEHCBJNCKOCAHDGBNIFAJJEFHDHIPLJBEHJL())
+                null != GetRunningBinding())
                 throw new InvalidOperationException();
 
             Converter = converter;
@@ -35,7 +35,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         public IPropertyBinding<TOwner, TSrc, TDst> WithConversion(Func<TOwner, TSrc, TDst> converter)
         {
 			// The lambda reads the base member each time the conversion runs, not once here.
-			return WithConversion(srcVal => converter(MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG, srcVal));
+			return WithConversion(srcVal => converter(Owner, srcVal));
         }
     }
 }

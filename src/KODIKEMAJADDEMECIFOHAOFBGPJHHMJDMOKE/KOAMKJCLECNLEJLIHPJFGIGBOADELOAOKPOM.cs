@@ -5,20 +5,20 @@ using SeismicLog;
 using SeismicLog.Collections;
 using ObservableCollections;
 
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+namespace DataBinding.Bindings
 {
-	public static class KOAMKJCLECNLEJLIHPJFGIGBOADELOAOKPOM
+	public static class DataBindingUnityConfigurer
     {
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[UnityConfigurer]
-		public static void BGJJGNLJPCEEHAFLEMKJMIAPBEBGHLFIGBFI(IUnityContainer container)
+		public static void Configure(IUnityContainer container)
 		{
 			// RegisterSingleton shares one instance per container. The open generic mapping
 			// resolves each closed interface to the implementation closed over the same type
 			// argument.
 			container
-				.RegisterType<IBindingManager, MFKDABLLFMFCKIBGHDAAEBBNOLMLGEKALAPC>()
-				.RegisterSingleton<ExpressionBinder, EIIEKCNJPEIEOMCAOAONIPKGCKEDOHHNEKPL>()
+				.RegisterType<IBindingManager, BindingManager>()
+				.RegisterSingleton<ExpressionBinder, ConstantExpressionBinder>()
 				.RegisterType(typeof(IObservableList<>), typeof(ObservableList<>));
         }
     }

@@ -1,23 +1,23 @@
 using System;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
-using KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE;
+using DataBinding.Bindings;
 using DataBinding;
 using SeismicLog;
 using SeismicLog.Collections;
 
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+namespace DataBinding.Bindings
 {
     /// <summary>
     /// First step of the fluent chain. It fixes the source collection and returns a step where a
     /// conversion or a target list is chosen next.
     /// </summary>
-    public class DKLCJAJLMNFEEPEFIGIAKIGCNGKMFILGCLDF<TOwner> : IListBindingExpression<TOwner>
+    public class ListBindingExpression<TOwner> : IListBindingExpression<TOwner>
     {
-        private readonly CIFHIKALGDAADIJPGLCNKAMFMGFJPMHGECOD<TOwner> _bindingParams;
+        private readonly BindingParameters<TOwner> _bindingParams;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public DKLCJAJLMNFEEPEFIGIAKIGCNGKMFILGCLDF(CIFHIKALGDAADIJPGLCNKAMFMGFJPMHGECOD<TOwner> bindingParams)
+        public ListBindingExpression(BindingParameters<TOwner> bindingParams)
         {
             this._bindingParams = bindingParams;
         }
@@ -29,7 +29,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         {
             // The owner-relative expression is bound to the stored owner value first, then passed
             // on to another From overload.
-            return this.From<TSrc>(_bindingParams.KHAPAANPPHLFCDDLOIMPHFCFFABECJBOEMCD.Bind<TOwner, IObservableList<TSrc>>(sourceExpr, _bindingParams.MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG));
+            return this.From<TSrc>(_bindingParams.Binder.Bind<TOwner, IObservableList<TSrc>>(sourceExpr, _bindingParams.Owner));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -41,7 +41,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
             // existing-binding overload fills directly.
             return this.CreateSourceBinding<TSrc>(
 
-                vvv => { vvv.FHFENIOPKGLDKHKIFMJDIKDDNOINNFBDDIKG = OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI<IObservableList<TSrc>>(sourceExpr); }
+                vvv => { vvv.SourceMonitor = MonitorFactory.CreateMonitor<IObservableList<TSrc>>(sourceExpr); }
             );
         }
 
@@ -52,7 +52,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         {
             return this.CreateSourceBinding<TSrc>(
 
-                vvv => { vvv.BDKBNEJPCLOCMDPMBMKEHNEGMNBOPPMBJNOE = sourceList; }
+                vvv => { vvv.SourceList = sourceList; }
             );
         }
 
@@ -63,7 +63,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         {
             return this.CreateSourceBinding<TSrc>(
 
-                vvv => { vvv.FHFENIOPKGLDKHKIFMJDIKDDNOINNFBDDIKG = sourceBinding; }
+                vvv => { vvv.SourceMonitor = sourceBinding; }
             );
         }
 
@@ -72,13 +72,13 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         /// member gets set.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private OFFMHBPLMLAIHJNOHDHJCMKEMAKIGODJOODO<TOwner, TSrc> CreateSourceBinding<TSrc>(
-            Action<EAOJELJHMMDDACOAOGBAOAGCGGGOLAEPKIMB<TSrc>> expressionInfoInitializer
+        private ListBindingSource<TOwner, TSrc> CreateSourceBinding<TSrc>(
+            Action<ListBindingSourceInfo<TSrc>> expressionInfoInitializer
         )
         {
-            return new OFFMHBPLMLAIHJNOHDHJCMKEMAKIGODJOODO<TOwner, TSrc>(
-                _bindingParams.MDMADLJMDGBOJGJIDPFFALKBJBJIKKGGBOCA<DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, EAOJELJHMMDDACOAOGBAOAGCGGGOLAEPKIMB<TSrc>>>()
-                    .LLBCGDPIJKGLEHMOIDNNOJEKNMJKPKPDPDCP(expressionInfoInitializer)
+            return new ListBindingSource<TOwner, TSrc>(
+                _bindingParams.CopyAs<BindingInfoParameters<TOwner, ListBindingSourceInfo<TSrc>>>()
+                    .ConfigureInfo(expressionInfoInitializer)
             );
         }
     }
@@ -87,12 +87,12 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
     /// Second step: the source is fixed. Either add a conversion or go straight to a target, in
     /// which case the item type stays TSrc.
     /// </summary>
-    public class OFFMHBPLMLAIHJNOHDHJCMKEMAKIGODJOODO<TOwner, TSrc> : IListBindingSource<TOwner, TSrc>
+    public class ListBindingSource<TOwner, TSrc> : IListBindingSource<TOwner, TSrc>
     {
-        private readonly DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, EAOJELJHMMDDACOAOGBAOAGCGGGOLAEPKIMB<TSrc>> _bindingParams;
+        private readonly BindingInfoParameters<TOwner, ListBindingSourceInfo<TSrc>> _bindingParams;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public OFFMHBPLMLAIHJNOHDHJCMKEMAKIGODJOODO(DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, EAOJELJHMMDDACOAOGBAOAGCGGGOLAEPKIMB<TSrc>> bindingParams)
+        public ListBindingSource(BindingInfoParameters<TOwner, ListBindingSourceInfo<TSrc>> bindingParams)
         {
             this._bindingParams = bindingParams;
         }
@@ -104,9 +104,9 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         {
             // The outer initializer configures the new parameters. The inner one only attaches the
             // converter.
-            return new CollectionBindingSourceStep<TOwner, TSrc, TDst>(_bindingParams.OMIOMDILDIMBPKNHNJGOAAGPHGBDMMAJFJJK<ListSynchronizerInfo<TSrc, TDst>>(
+            return new CollectionBindingSourceStep<TOwner, TSrc, TDst>(_bindingParams.MapInfo<ListSynchronizerInfo<TSrc, TDst>>(
 
-                    vvv => vvv.MDMADLJMDGBOJGJIDPFFALKBJBJIKKGGBOCA<ListSynchronizerInfo<TSrc, TDst>>(
+                    vvv => vvv.CopyAs<ListSynchronizerInfo<TSrc, TDst>>(
 
                         www => www.Converter = converter
                     )
@@ -123,7 +123,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
             // is built.
             return this.WithConversion<TDst>(
 
-                v => converter(this._bindingParams.MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG, v)
+                v => converter(this._bindingParams.Owner, v)
             );
         }
 
@@ -146,7 +146,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         {
             // The owner-relative target is bound to the stored owner value and then handed to
             // another To overload.
-            return To(_bindingParams.KHAPAANPPHLFCDDLOIMPHFCFFABECJBOEMCD.Bind<TOwner, System.Collections.IList>(targetExpr, _bindingParams.MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG));
+            return To(_bindingParams.Binder.Bind<TOwner, System.Collections.IList>(targetExpr, _bindingParams.Owner));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -4,12 +4,12 @@ using DataBinding;
 using SeismicLog;
 using SeismicLog.Collections;
 
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
+namespace DataBinding.Bindings {
     /// <summary>
     /// Builder step for a value computed from four inputs: the constructor checks the inputs,
     /// WithUpdateCondition optionally sets a predicate, and WithFunc hands the function on.
     /// </summary>
-    public class LEBOBAEDONEBDJIHPMMDOPIOBEOFPCFDNOLG<TOwner, TIn1, TIn2, TIn3, TIn4, TDst> : JLJKKJEMINEDCHHAPEFBIBKBCAFNPKEOAJIE<TOwner, TDst>, BKJGENCNMCNGBEAAMEBJLPELODAKCBLFHKEF<TOwner, TIn1, TIn2, TIn3, TIn4, TDst> {
+    public class FourInputBinding<TOwner, TIn1, TIn2, TIn3, TIn4, TDst> : MultiInputBindingBase<TOwner, TDst>, IQuadrupleInputBinding<TOwner, TIn1, TIn2, TIn3, TIn4, TDst> {
 #pragma warning disable 0414
         private readonly IMonitor<TIn1> arg0;
         private readonly IMonitor<TIn2> arg1;
@@ -19,7 +19,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
         private Func<TIn1, TIn2, TIn3, TIn4, bool> predicate;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public LEBOBAEDONEBDJIHPMMDOPIOBEOFPCFDNOLG(TOwner owner,
+        public FourInputBinding(TOwner owner,
             ISettableMonitor<TDst> target,
             ExpressionBinder a,
             IMonitor<TIn1> param1,
@@ -39,7 +39,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public BKJGENCNMCNGBEAAMEBJLPELODAKCBLFHKEF<TOwner, TIn1, TIn2, TIn3, TIn4, TDst> WithUpdateCondition(Func<TIn1, TIn2, TIn3, TIn4, bool> predicate) {
+        public IQuadrupleInputBinding<TOwner, TIn1, TIn2, TIn3, TIn4, TDst> WithUpdateCondition(Func<TIn1, TIn2, TIn3, TIn4, bool> predicate) {
             // Stays null unless this is called; a later call replaces the earlier predicate.
             this.predicate = predicate;
             return this;
@@ -49,7 +49,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
         public IPropertyBinding<TOwner, TDst, TDst> WithFunc(Func<TIn1, TIn2, TIn3, TIn4, TDst> func) {
             // Reads the predicate at this moment, so WithUpdateCondition must be called before
             // WithFunc to take effect.
-            return CDLBPCCOPKJHFCGMIMDIABNGNKMJPAKDJMDF(new DerivedValue<TIn1, TIn2, TIn3, TIn4, TDst>(func, predicate, this.arg0, this.arg1, this.arg2, this.arg3));
+            return CreateResultBinding(new DerivedValue<TIn1, TIn2, TIn3, TIn4, TDst>(func, predicate, this.arg0, this.arg1, this.arg2, this.arg3));
         }
     }
 }

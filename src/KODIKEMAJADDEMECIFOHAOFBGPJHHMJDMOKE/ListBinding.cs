@@ -4,18 +4,18 @@ using System.Collections.Generic;
 using SeismicLog;
 using SeismicLog.Collections;
 
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+namespace DataBinding.Bindings
 {
     /// <summary>
     /// A running list binding: keeps the target list a converted copy of the source, following
     /// the source and target monitors when they move to other lists.
     /// </summary>
-    public class HCGILGHNHKHFNBGHMCCKKNOMAMGKBFFINFDD<TSrc, TDst> : IDisposable
+    public class ListBinding<TSrc, TDst> : IDisposable
     {
         private readonly ListSynchronizerInfo<TSrc, TDst> info;
         private readonly ListSynchronizer<TSrc, TDst> synchronizer;
 
-        public HCGILGHNHKHFNBGHMCCKKNOMAMGKBFFINFDD(ListSynchronizerInfo<TSrc, TDst> info)
+        public ListBinding(ListSynchronizerInfo<TSrc, TDst> info)
         {
             this.info = info;
             synchronizer = new ListSynchronizer<TSrc, TDst>(info.Converter);
@@ -25,9 +25,9 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
             {
                 info.Context.ValueChanged += OnTargetChanged;
             }
-            if (info.FHFENIOPKGLDKHKIFMJDIKDDNOINNFBDDIKG != null)
+            if (info.SourceMonitor != null)
             {
-                info.FHFENIOPKGLDKHKIFMJDIKDDNOINNFBDDIKG.ValueChanged += OnSourceChanged;
+                info.SourceMonitor.ValueChanged += OnSourceChanged;
             }
         }
 
@@ -47,11 +47,11 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 
         private void AttachSource()
         {
-            IObservableList<TSrc> list = info.BDKBNEJPCLOCMDPMBMKEHNEGMNBOPPMBJNOE;
+            IObservableList<TSrc> list = info.SourceList;
             IEnumerable<TSrc> items = null;
-            if (info.FHFENIOPKGLDKHKIFMJDIKDDNOINNFBDDIKG != null)
+            if (info.SourceMonitor != null)
             {
-                items = info.FHFENIOPKGLDKHKIFMJDIKDDNOINNFBDDIKG.Value;
+                items = info.SourceMonitor.Value;
                 list = items as IObservableList<TSrc>;
             }
             synchronizer.Source = list;
@@ -79,9 +79,9 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
             {
                 info.Context.ValueChanged -= OnTargetChanged;
             }
-            if (info.FHFENIOPKGLDKHKIFMJDIKDDNOINNFBDDIKG != null)
+            if (info.SourceMonitor != null)
             {
-                info.FHFENIOPKGLDKHKIFMJDIKDDNOINNFBDDIKG.ValueChanged -= OnSourceChanged;
+                info.SourceMonitor.ValueChanged -= OnSourceChanged;
             }
             synchronizer.Dispose();
         }

@@ -1,10 +1,10 @@
 using DataBinding;
 using SeismicLog;
 using SeismicLog.Collections;
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
+namespace DataBinding.Bindings {
     using System;
     using System.Collections.Generic;
-    using ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM;
+    using CollectionUtilities;
     using System.Collections.Specialized;
     using HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA;
 

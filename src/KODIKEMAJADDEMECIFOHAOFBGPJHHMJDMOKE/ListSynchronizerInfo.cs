@@ -1,10 +1,10 @@
 using DataBinding;
 using SeismicLog;
 using SeismicLog.Collections;
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
+namespace DataBinding.Bindings {
     using System;
     using System.Collections.Generic;
-    using ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM;
+    using CollectionUtilities;
     using HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA;
 
     /// <summary>
@@ -12,12 +12,12 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE {
     /// </summary>
     /// <typeparam name="TSrc">The source item type.</typeparam>
     /// <typeparam name="TDst">The destination item type.</typeparam>
-    public class ListSynchronizerInfo<TSrc, TDst> : EAOJELJHMMDDACOAOGBAOAGCGGGOLAEPKIMB<TSrc> {
+    public class ListSynchronizerInfo<TSrc, TDst> : ListBindingSourceInfo<TSrc> {
         public ListSynchronizerInfo() {
             IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
         }
 
-        public ListSynchronizerInfo(EAOJELJHMMDDACOAOGBAOAGCGGGOLAEPKIMB<TSrc> info) : base(info) {
+        public ListSynchronizerInfo(ListBindingSourceInfo<TSrc> info) : base(info) {
             IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
         }
 

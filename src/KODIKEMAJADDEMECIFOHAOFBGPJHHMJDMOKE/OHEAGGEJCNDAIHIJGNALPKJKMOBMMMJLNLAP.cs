@@ -6,20 +6,20 @@ using DataBinding;
 using SeismicLog;
 using SeismicLog.Collections;
 
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+namespace DataBinding.Bindings
 {
     /// <summary>
     /// Caches the bound member's value both as T and boxed. The dirty flag defers re-reading until
     /// a getter needs the value.
     /// </summary>
-    public class OHEAGGEJCNDAIHIJGNALPKJKMOBMMMJLNLAP<T> : AbstractObserverBinding, IMonitor<T>, ISettableMonitor<T>, IDisposable, IValueProvider
+    public class ObserverBinding<T> : AbstractObserverBinding, IMonitor<T>, ISettableMonitor<T>, IDisposable, IValueProvider
     {
         private T cachedValue;
         private object cachedBoxedValue;
         private bool isValueDirty;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public OHEAGGEJCNDAIHIJGNALPKJKMOBMMMJLNLAP(Expression<Func<T>> expression) : base((MemberExpression)expression.Body)
+        public ObserverBinding(Expression<Func<T>> expression) : base((MemberExpression)expression.Body)
         {
         }
         object IValueProvider.Value

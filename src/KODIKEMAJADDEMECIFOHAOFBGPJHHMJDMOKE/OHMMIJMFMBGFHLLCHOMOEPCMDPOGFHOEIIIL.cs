@@ -6,9 +6,9 @@ using DataBinding;
 using SeismicLog;
 using SeismicLog.Collections;
 
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+namespace DataBinding.Bindings
 {
-    public static class OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL
+    public static class MonitorFactory
     {
 		/// <summary>
 		/// Name compared against property names in TryGetDependencyFromMember. The int closing is
@@ -16,7 +16,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 		/// </summary>
 		static readonly string ValuePropertyName;
 
-		static OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL()
+		static MonitorFactory()
 		{
 			ValuePropertyName =
 				PropertyNameHelper.GetPropertyName<IMonitor<int>, int>(
@@ -24,7 +24,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public static ISettableMonitor<TProp> CKKAHPGHIFHJMBHMLDEPOBFHIOPAKADMPLIG<TProp>(Expression<Func<TProp>> expression)
+		public static ISettableMonitor<TProp> CreateSettableMonitor<TProp>(Expression<Func<TProp>> expression)
         {
             // A member body that reads the value property of a captured dependency returns that
             // dependency itself instead of a wrapper around it.
@@ -39,7 +39,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 				if (null != constExpr)
                     return constExpr;
 
-				return new OHEAGGEJCNDAIHIJGNALPKJKMOBMMMJLNLAP<TProp>(expression);
+				return new ObserverBinding<TProp>(expression);
             }
 
             // Only ConvertTo calls are accepted here. Unlike the overload below, this one rejects
@@ -56,7 +56,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         }
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static IValueProvider ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI(Expression expression)
+		internal static IValueProvider CreateMonitor(Expression expression)
 		{
 			// Used for the parts of a ConvertTo call, so each part must itself be a member, a
 			// constant or a ConvertTo call.
@@ -79,7 +79,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         }
         
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public static IMonitor<TProp> ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI<TProp>(Expression<Func<TProp>> expression)
+		public static IMonitor<TProp> CreateMonitor<TProp>(Expression<Func<TProp>> expression)
         {
             if (expression.Body is MemberExpression)
             {
@@ -90,7 +90,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 				if (null != constExpr)
 					return constExpr;
 
-				return new OHEAGGEJCNDAIHIJGNALPKJKMOBMMMJLNLAP<TProp>(expression);
+				return new ObserverBinding<TProp>(expression);
             }
 
             if (expression.Body is ConstantExpression)
@@ -123,7 +123,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 			var type =
 				new[] { callExpr.Object.Type }
 					.Concat(callExpr.Object.Type.GetInterfaces())
-					.FirstOrDefault(t => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM.AHPJEEMHMDOKLMIIGGLEMHNGLFKKNLNIHPPA<,>));
+					.FirstOrDefault(t => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(CollectionUtilities.IExtendedDictionary<,>));
 
 			if (null == type)
 				return null;
@@ -131,7 +131,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 			var typeArgs = type.GetGenericArguments();
 
 			// Only the first argument is used, and it is parsed recursively like the receiver.
-			return new OAKGKDIPOFDJENDIIPGOJMDFACPJGCKKFIEI(ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI(callExpr.Object), ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI(callExpr.Arguments[0]));
+			return new DictionaryItemProvider(CreateMonitor(callExpr.Object), CreateMonitor(callExpr.Arguments[0]));
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -143,14 +143,14 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 			var type =
 				new[] { callExpr.Object.Type }
 					.Concat(callExpr.Object.Type.GetInterfaces())
-					.FirstOrDefault(t => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM.AHPJEEMHMDOKLMIIGGLEMHNGLFKKNLNIHPPA<,>));
+					.FirstOrDefault(t => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(CollectionUtilities.IExtendedDictionary<,>));
 
 			if (null == type)
 				return null;
 
 			var typeArgs = type.GetGenericArguments();
 
-			return new GIPFEBHMCGGNJLMCMGKMKBFOFNDJLCJIEGHD<TValue>(ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI(callExpr.Object), ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI(callExpr.Arguments[0]));
+			return new DictionaryItemMonitor<TValue>(CreateMonitor(callExpr.Object), CreateMonitor(callExpr.Arguments[0]));
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -5,19 +5,19 @@ using DataBinding;
 using SeismicLog;
 using SeismicLog.Collections;
 
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+namespace DataBinding.Bindings
 {
     /// <summary>
     /// Builds a single binding lazily from the stored parameters and hands back the owner, so
     /// binding setup can be chained from the owner.
     /// </summary>
-    public class OLMCMOJEAHGMPJFMNCKBINMAINLCNALODJHB<TOwner, TSrc, TDst> : IListBinding<TOwner, TSrc, TDst>
+    public class ListBindingAdder<TOwner, TSrc, TDst> : IListBinding<TOwner, TSrc, TDst>
     {
-        private readonly DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, ListSynchronizerInfo<TSrc, TDst>> _bindingParams;
-        private HCGILGHNHKHFNBGHMCCKKNOMAMGKBFFINFDD<TSrc, TDst> _binding;
+        private readonly BindingInfoParameters<TOwner, ListSynchronizerInfo<TSrc, TDst>> _bindingParams;
+        private ListBinding<TSrc, TDst> _binding;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public OLMCMOJEAHGMPJFMNCKBINMAINLCNALODJHB(DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, ListSynchronizerInfo<TSrc, TDst>> bindingParams)
+        public ListBindingAdder(BindingInfoParameters<TOwner, ListSynchronizerInfo<TSrc, TDst>> bindingParams)
         {
             HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
             _bindingParams = bindingParams;
@@ -29,7 +29,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
             // The binding is created on the first call only; later calls reuse it, so the ready
             // notification is raised once per instance.
             if (_binding == null) InitializeBinding();
-            return _bindingParams.MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG;
+            return _bindingParams.Owner;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -48,10 +48,10 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
             // and calling back into GetBinding or Add sees the existing binding instead of
             // building a second one.
             _binding =
-                new HCGILGHNHKHFNBGHMCCKKNOMAMGKBFFINFDD<TSrc, TDst>(_bindingParams.HFCDJLKKOOBKDOEMPEGDCODOIONNBIAKEECF);
+                new ListBinding<TSrc, TDst>(_bindingParams.Info);
 
             // Binded event should be raised in AFTER the binding is initialized
-            _bindingParams.HCIJHNJPBAAILFMICBBEFLICLKHOMNGONIDD(_binding);
+            _bindingParams.NotifyBindingCreated(_binding);
         }
     }
 }

@@ -9,7 +9,7 @@ using System.Runtime.CompilerServices;
 using DataBinding;
 using SeismicLog;
 using SeismicLog.Collections;
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+namespace DataBinding.Bindings
 {
     public class ObserverBindingWrapper :
         AbstractObserverBinding, IValueProvider

@@ -6,16 +6,16 @@ using DataBinding;
 using SeismicLog;
 using Synchronization;
 
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+namespace DataBinding.Bindings
 {
     /// <summary>
     /// A property binding being set up: the source monitor, the converter and the setters of the
     /// targets. Add creates the running binding, which writes the converted source value to every
     /// target now and whenever the source or a trigger changes, until it is disposed.
     /// </summary>
-    public class MLEMKNHANBNKFBPGIAOHHHLKDLIJOLOEPEMO<TOwner, TSrc, TDst> : IPropertyBinding<TOwner, TSrc, TDst>
+    public class PropertyBinding<TOwner, TSrc, TDst> : IPropertyBinding<TOwner, TSrc, TDst>
     {
-        protected readonly TOwner MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG;
+        protected readonly TOwner Owner;
         protected Func<TSrc, TDst> Converter;
         private readonly IMonitor<TSrc> source;
         private readonly ExpressionBinder binder;
@@ -28,13 +28,13 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         private ISynchronizeInvoke synchronizingObject;
         private Binding binding;
 
-        public MLEMKNHANBNKFBPGIAOHHHLKDLIJOLOEPEMO(TOwner owner, IMonitor<TSrc> source, Action<TDst> targetSetter, Func<TSrc, TDst> converter, ExpressionBinder binder)
+        public PropertyBinding(TOwner owner, IMonitor<TSrc> source, Action<TDst> targetSetter, Func<TSrc, TDst> converter, ExpressionBinder binder)
         {
             if (source == null || targetSetter == null)
             {
                 throw new ArgumentNullException();
             }
-            MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG = owner;
+            Owner = owner;
             this.source = source;
             this.targetSetter = targetSetter;
             Converter = converter;
@@ -44,20 +44,20 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
         /// <summary>
         /// The running binding, or null until Add has created it.
         /// </summary>
-        protected IDisposable BEHCBJNCKOCAHDGBNIFAJJEFHDHIPLJBEHJL()
+        protected IDisposable GetRunningBinding()
         {
             return binding;
         }
 
         public IPropertyBinding<TOwner, TSrc, TDst> WithTrigger<TTrigger>(Expression<Func<TTrigger>> triggerExpr)
         {
-            triggers.Add(OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI<TTrigger>(triggerExpr));
+            triggers.Add(MonitorFactory.CreateMonitor<TTrigger>(triggerExpr));
             return this;
         }
 
         public IPropertyBinding<TOwner, TSrc, TDst> WithTrigger<TTrigger>(Expression<Func<TOwner, TTrigger>> triggerExpr)
         {
-            return WithTrigger(binder.Bind(triggerExpr, MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG));
+            return WithTrigger(binder.Bind(triggerExpr, Owner));
         }
 
         public IPropertyBinding<TOwner, TSrc, TDst> WithTriggers<TTriggerOwner, TTrigger>(IEnumerable<TTriggerOwner> owners, Expression<Func<TTriggerOwner, TTrigger>> triggerPropExpr)
@@ -78,14 +78,14 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 
         public IPropertyBinding<TOwner, TSrc, TDst> AndTarget(Expression<Func<TDst>> targetExpr)
         {
-            ISettableMonitor<TDst> target = OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.CKKAHPGHIFHJMBHMLDEPOBFHIOPAKADMPLIG<TDst>(targetExpr);
+            ISettableMonitor<TDst> target = MonitorFactory.CreateSettableMonitor<TDst>(targetExpr);
             targets.Add(target);
             return AndTarget(target.SetValue);
         }
 
         public IPropertyBinding<TOwner, TSrc, TDst> AndTarget(Expression<Func<TOwner, TDst>> targetExpr)
         {
-            return AndTarget(binder.Bind(targetExpr, MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG));
+            return AndTarget(binder.Bind(targetExpr, Owner));
         }
 
         public IPropertyBinding<TOwner, TSrc, TDst> AndTarget(Action<TDst> targetSetter)
@@ -96,7 +96,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 
         public IPropertyBinding<TOwner, TSrc, TDst> AndTarget(Action<TOwner, TDst> targetSetter)
         {
-            return AndTarget(v => targetSetter(MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG, v));
+            return AndTarget(v => targetSetter(Owner, v));
         }
 
         public IPropertyBinding<TOwner, TSrc, TDst> WithUpdateLatch(UpdateLatch latch)
@@ -121,7 +121,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
             {
                 bindingAction(binding);
             }
-            return MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG;
+            return Owner;
         }
 
         private void Update()
@@ -156,10 +156,10 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 
         private sealed class Binding : IDisposable
         {
-            private readonly MLEMKNHANBNKFBPGIAOHHHLKDLIJOLOEPEMO<TOwner, TSrc, TDst> parameters;
+            private readonly PropertyBinding<TOwner, TSrc, TDst> parameters;
             private bool disposed;
 
-            public Binding(MLEMKNHANBNKFBPGIAOHHHLKDLIJOLOEPEMO<TOwner, TSrc, TDst> parameters)
+            public Binding(PropertyBinding<TOwner, TSrc, TDst> parameters)
             {
                 this.parameters = parameters;
                 if (parameters.synchronizingObject != null)
@@ -198,9 +198,9 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
     /// <summary>
     /// A property binding whose source and target have the same type.
     /// </summary>
-    public class GFBPCBGHKADLLEMMBJPHCNHMELABFDEBFBLJ<TOwner, TDst> : JAMDPNLLCFJAEGMLJGBEKHJCDOJPLGKBGAIK<TOwner, TDst, TDst>
+    public class SameTypePropertyBinding<TOwner, TDst> : ConvertiblePropertyBinding<TOwner, TDst, TDst>
     {
-        public GFBPCBGHKADLLEMMBJPHCNHMELABFDEBFBLJ(TOwner owner, IMonitor<TDst> source, Action<TDst> targetSetter, ExpressionBinder service)
+        public SameTypePropertyBinding(TOwner owner, IMonitor<TDst> source, Action<TDst> targetSetter, ExpressionBinder service)
             : base(owner, source, targetSetter, service)
         {
         }
@@ -209,13 +209,13 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
     /// <summary>
     /// A property binding begun from its source; To chooses the target.
     /// </summary>
-    public class PMNIMBGKBJMPOODBOMNDPODNDBPCECEGMDEM<TOwner, TSrc> : IPropertyBindingSource<TOwner, TSrc>
+    public class PropertyBindingSource<TOwner, TSrc> : IPropertyBindingSource<TOwner, TSrc>
     {
         private readonly TOwner owner;
         private readonly IMonitor<TSrc> source;
         private readonly ExpressionBinder binder;
 
-        public PMNIMBGKBJMPOODBOMNDPODNDBPCECEGMDEM(TOwner owner, IMonitor<TSrc> source, ExpressionBinder binder)
+        public PropertyBindingSource(TOwner owner, IMonitor<TSrc> source, ExpressionBinder binder)
         {
             this.owner = owner;
             this.source = source;
@@ -224,12 +224,12 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
 
         public IConvertiblePropertyBinding<TOwner, TSrc, TDst> To<TDst>(ISettableMonitor<TDst> target)
         {
-            return new JAMDPNLLCFJAEGMLJGBEKHJCDOJPLGKBGAIK<TOwner, TSrc, TDst>(owner, source, target.SetValue, binder);
+            return new ConvertiblePropertyBinding<TOwner, TSrc, TDst>(owner, source, target.SetValue, binder);
         }
 
         public IConvertiblePropertyBinding<TOwner, TSrc, TDst> To<TDst>(Expression<Func<TDst>> targetExpr)
         {
-            return To(OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.CKKAHPGHIFHJMBHMLDEPOBFHIOPAKADMPLIG<TDst>(targetExpr));
+            return To(MonitorFactory.CreateSettableMonitor<TDst>(targetExpr));
         }
 
         public IConvertiblePropertyBinding<TOwner, TSrc, TDst> To<TDst>(Expression<Func<TOwner, TDst>> targetExpr)
@@ -241,9 +241,9 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
     /// <summary>
     /// Four-input step of a computed property binding.
     /// </summary>
-    public interface BKJGENCNMCNGBEAAMEBJLPELODAKCBLFHKEF<TOwner, TIn1, TIn2, TIn3, TIn4, TDst>
+    public interface IQuadrupleInputBinding<TOwner, TIn1, TIn2, TIn3, TIn4, TDst>
     {
-        BKJGENCNMCNGBEAAMEBJLPELODAKCBLFHKEF<TOwner, TIn1, TIn2, TIn3, TIn4, TDst> WithUpdateCondition(Func<TIn1, TIn2, TIn3, TIn4, bool> predicate);
+        IQuadrupleInputBinding<TOwner, TIn1, TIn2, TIn3, TIn4, TDst> WithUpdateCondition(Func<TIn1, TIn2, TIn3, TIn4, bool> predicate);
         IPropertyBinding<TOwner, TDst, TDst> WithFunc(Func<TIn1, TIn2, TIn3, TIn4, TDst> func);
     }
 }

@@ -5,19 +5,19 @@ using SeismicLog;
 using SeismicLog.Collections;
 using SeismicLog.Features;
 
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+namespace DataBinding.Bindings
 {
 /// <summary>
 /// Fluent entry point for feeding _target. Each From overload only builds and returns a wiring
 /// object; nothing is read or written until that object acts.
 /// </summary>
-public class GDOHIPCAOMIJDJNHCLMJBDMJNBICJCIMFNKK<TOwner, TDst> :IPropertyBindingTarget<TOwner, TDst>
+public class PropertyBindingTarget<TOwner, TDst> :IPropertyBindingTarget<TOwner, TDst>
 {
     private readonly TOwner _owner;
     private readonly ISettableMonitor<TDst> _target;
     private readonly ExpressionBinder _context;
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    public GDOHIPCAOMIJDJNHCLMJBDMJNBICJCIMFNKK(TOwner owner, ISettableMonitor<TDst> target, ExpressionBinder context)
+    public PropertyBindingTarget(TOwner owner, ISettableMonitor<TDst> target, ExpressionBinder context)
     {
         HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
         _owner = owner;
@@ -29,14 +29,14 @@ public class GDOHIPCAOMIJDJNHCLMJBDMJNBICJCIMFNKK<TOwner, TDst> :IPropertyBindin
     {
         // The setter lambda closes over _target, so every later value goes to the target given at
         // construction, not to one chosen at call time.
-        return new GFBPCBGHKADLLEMMBJPHCNHMELABFDEBFBLJ<TOwner, TDst>(_owner, sourceElement, (v) => _target.SetValue(v), _context);
+        return new SameTypePropertyBinding<TOwner, TDst>(_owner, sourceElement, (v) => _target.SetValue(v), _context);
     }
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public IConvertiblePropertyBinding<TOwner, TDst, TDst> From(Expression<Func<TDst>> sourceExpr)
     {
         // Converts the owner-free expression and reuses the element overload, so both routes build
         // the same wiring object.
-        return From(OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI<TDst>(sourceExpr));
+        return From(MonitorFactory.CreateMonitor<TDst>(sourceExpr));
     }
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public IConvertiblePropertyBinding<TOwner, TDst, TDst> From(Expression<Func<TOwner, TDst>> sourceExpr)
@@ -50,12 +50,12 @@ public class GDOHIPCAOMIJDJNHCLMJBDMJNBICJCIMFNKK<TOwner, TDst> :IPropertyBindin
     {
         // When the source type differs from TDst, this class does no conversion itself; it only
         // hands the setter to the returned object.
-        return new JAMDPNLLCFJAEGMLJGBEKHJCDOJPLGKBGAIK<TOwner, TSrc, TDst>(_owner, source, (v) => _target.SetValue(v), _context);
+        return new ConvertiblePropertyBinding<TOwner, TSrc, TDst>(_owner, source, (v) => _target.SetValue(v), _context);
     }
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public IConvertiblePropertyBinding<TOwner, TSrc, TDst> From<TSrc>(Expression<Func<TSrc>> sourceExpr)
     {
-        return From<TSrc>(OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI<TSrc>(sourceExpr));
+        return From<TSrc>(MonitorFactory.CreateMonitor<TSrc>(sourceExpr));
     }
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public IConvertiblePropertyBinding<TOwner, TSrc, TDst> From<TSrc>(Expression<Func<TOwner, TSrc>> sourceExpr)
@@ -82,15 +82,15 @@ public class GDOHIPCAOMIJDJNHCLMJBDMJNBICJCIMFNKK<TOwner, TDst> :IPropertyBindin
         return From<TIn1, TIn2, TIn3>(_context.Bind<TOwner, TIn1>(param1Expr, _owner), param2Expr, param3Expr);
     }
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    public BKJGENCNMCNGBEAAMEBJLPELODAKCBLFHKEF<TOwner, TIn1, TIn2, TIn3, TIn4, TDst> From<TIn1, TIn2, TIn3, TIn4>(IMonitor<TIn1> param1, IMonitor<TIn2> param2, IMonitor<TIn3> param3, IMonitor<TIn4> param4)
+    public IQuadrupleInputBinding<TOwner, TIn1, TIn2, TIn3, TIn4, TDst> From<TIn1, TIn2, TIn3, TIn4>(IMonitor<TIn1> param1, IMonitor<TIn2> param2, IMonitor<TIn3> param3, IMonitor<TIn4> param4)
     {
-        return new LEBOBAEDONEBDJIHPMMDOPIOBEOFPCFDNOLG<TOwner, TIn1, TIn2, TIn3, TIn4, TDst>(_owner, _target, _context, param1, param2, param3, param4);
+        return new FourInputBinding<TOwner, TIn1, TIn2, TIn3, TIn4, TDst>(_owner, _target, _context, param1, param2, param3, param4);
     }
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public IDoubleInputBinding<TOwner, TIn1, TIn2, TDst> From<TIn1, TIn2>(Expression<Func<TIn1>> param1Expr, Expression<Func<TIn2>> param2Expr)
     {
         // Both sources are plain expressions; each is converted separately, in argument order.
-        return From<TIn1, TIn2>(OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI<TIn1>(param1Expr), OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI<TIn2>(param2Expr));
+        return From<TIn1, TIn2>(MonitorFactory.CreateMonitor<TIn1>(param1Expr), MonitorFactory.CreateMonitor<TIn2>(param2Expr));
     }
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public IDoubleInputBinding<TOwner, TIn1, TIn2, TDst> From<TIn1, TIn2>(Expression<Func<TIn1>> param1Expr, Expression<Func<TOwner, TIn2>> param2Expr)
@@ -115,14 +115,14 @@ public class GDOHIPCAOMIJDJNHCLMJBDMJNBICJCIMFNKK<TOwner, TDst> :IPropertyBindin
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public ITripleInputBinding<TOwner, TIn1, TIn2, TIn3, TDst> From<TIn1, TIn2, TIn3>(Expression<Func<TIn1>> param1Expr, Expression<Func<TIn2>> param2Expr, Expression<Func<TIn3>> param3Expr)
     {
-        return From<TIn1, TIn2, TIn3>(OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI<TIn1>(param1Expr), OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI<TIn2>(param2Expr), OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI<TIn3>(param3Expr));
+        return From<TIn1, TIn2, TIn3>(MonitorFactory.CreateMonitor<TIn1>(param1Expr), MonitorFactory.CreateMonitor<TIn2>(param2Expr), MonitorFactory.CreateMonitor<TIn3>(param3Expr));
     }
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    public BKJGENCNMCNGBEAAMEBJLPELODAKCBLFHKEF<TOwner, TIn1, TIn2, TIn3, TIn4, TDst> From<TIn1, TIn2, TIn3, TIn4>(Expression<Func<TIn1>> param1Expr, Expression<Func<TIn2>> param2Expr, Expression<Func<TIn3>> param3Expr, Expression<Func<TIn4>> param4Expr)
+    public IQuadrupleInputBinding<TOwner, TIn1, TIn2, TIn3, TIn4, TDst> From<TIn1, TIn2, TIn3, TIn4>(Expression<Func<TIn1>> param1Expr, Expression<Func<TIn2>> param2Expr, Expression<Func<TIn3>> param3Expr, Expression<Func<TIn4>> param4Expr)
     {
         // Each of the four expressions is converted separately, then the element overload builds
         // the wiring.
-        return From<TIn1, TIn2, TIn3, TIn4>(OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI<TIn1>(param1Expr), OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI<TIn2>(param2Expr), OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI<TIn3>(param3Expr), OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI<TIn4>(param4Expr));
+        return From<TIn1, TIn2, TIn3, TIn4>(MonitorFactory.CreateMonitor<TIn1>(param1Expr), MonitorFactory.CreateMonitor<TIn2>(param2Expr), MonitorFactory.CreateMonitor<TIn3>(param3Expr), MonitorFactory.CreateMonitor<TIn4>(param4Expr));
     }
 }
 }

@@ -1,14 +1,14 @@
 using System;
 using System.Linq.Expressions;
-using BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE;
+using Concurrency;
 using DataBinding;
 
-namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
+namespace DataBinding.Bindings
 {
     /// <summary>
     /// Last step of a two-way binding.
     /// </summary>
-    public interface AAMPLENNKJJBDCHLKGIKOCCKJDABKIOKONNB<TOwner, T>
+    public interface ITwoWayBindingInitializer<TOwner, T>
     {
         TOwner Add(Action<IDisposable> bindingHandler);
     }
@@ -17,14 +17,14 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
     /// Keeps two members equal: the second takes the first's value at once, and afterwards each
     /// takes the other's when it changes.
     /// </summary>
-    public class MDNDBBFIJEDOJKMOMBKJJENHNALLGKIHANGP<T> : IDisposable
+    public class TwoWayBinding<T> : IDisposable
     {
-        private readonly OHEAGGEJCNDAIHIJGNALPKJKMOBMMMJLNLAP<T> first;
-        private readonly OHEAGGEJCNDAIHIJGNALPKJKMOBMMMJLNLAP<T> second;
+        private readonly ObserverBinding<T> first;
+        private readonly ObserverBinding<T> second;
         // Held while one side is written, so the change it causes there is not written back.
         private readonly SuspendCounter updating = new SuspendCounter();
 
-        public MDNDBBFIJEDOJKMOMBKJJENHNALLGKIHANGP(OHEAGGEJCNDAIHIJGNALPKJKMOBMMMJLNLAP<T> first, OHEAGGEJCNDAIHIJGNALPKJKMOBMMMJLNLAP<T> second)
+        public TwoWayBinding(ObserverBinding<T> first, ObserverBinding<T> second)
         {
             this.first = first;
             this.second = second;
@@ -43,7 +43,7 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
             Copy(second, first);
         }
 
-        private void Copy(OHEAGGEJCNDAIHIJGNALPKJKMOBMMMJLNLAP<T> from, OHEAGGEJCNDAIHIJGNALPKJKMOBMMMJLNLAP<T> to)
+        private void Copy(ObserverBinding<T> from, ObserverBinding<T> to)
         {
             if (!from.HasValue)
             {
@@ -66,22 +66,22 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
     /// </summary>
     public class TwoWayBindingExpression<TOwner> : ITwoWayBindingExpression<TOwner>
     {
-        private readonly CIFHIKALGDAADIJPGLCNKAMFMGFJPMHGECOD<TOwner> bindingParams;
+        private readonly BindingParameters<TOwner> bindingParams;
 
-        public TwoWayBindingExpression(CIFHIKALGDAADIJPGLCNKAMFMGFJPMHGECOD<TOwner> bindingParams)
+        public TwoWayBindingExpression(BindingParameters<TOwner> bindingParams)
         {
             this.bindingParams = bindingParams;
         }
 
         public ITwoWayBinding<TOwner, T> From<T>(Expression<Func<T>> sourceExpr)
         {
-            return new TwoWayBindingSource<TOwner, T>(bindingParams.MDMADLJMDGBOJGJIDPFFALKBJBJIKKGGBOCA<DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, ExpressionSource<T>>>()
-                .LLBCGDPIJKGLEHMOIDNNOJEKNMJKPKPDPDCP(source => source.PHBCIGHFDCLJPGHKOOAPHFEFACJAMOJIGPHG = sourceExpr));
+            return new TwoWayBindingSource<TOwner, T>(bindingParams.CopyAs<BindingInfoParameters<TOwner, ExpressionSource<T>>>()
+                .ConfigureInfo(source => source.SourceExpression = sourceExpr));
         }
 
         public ITwoWayBinding<TOwner, T> From<T>(Expression<Func<TOwner, T>> sourceExpr)
         {
-            return From(bindingParams.KHAPAANPPHLFCDDLOIMPHFCFFABECJBOEMCD.Bind(sourceExpr, bindingParams.MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG));
+            return From(bindingParams.Binder.Bind(sourceExpr, bindingParams.Owner));
         }
     }
 
@@ -90,22 +90,22 @@ namespace KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE
     /// </summary>
     public class TwoWayBindingSource<TOwner, T> : ITwoWayBinding<TOwner, T>
     {
-        private readonly DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, ExpressionSource<T>> bindingParams;
+        private readonly BindingInfoParameters<TOwner, ExpressionSource<T>> bindingParams;
 
-        public TwoWayBindingSource(DCJILJKBBDKMDMLKGNDPAADGABFPDGBLBBLG<TOwner, ExpressionSource<T>> bindingParams)
+        public TwoWayBindingSource(BindingInfoParameters<TOwner, ExpressionSource<T>> bindingParams)
         {
             this.bindingParams = bindingParams;
         }
 
-        public AAMPLENNKJJBDCHLKGIKOCCKJDABKIOKONNB<TOwner, T> To(Expression<Func<T>> targetExpr)
+        public ITwoWayBindingInitializer<TOwner, T> To(Expression<Func<T>> targetExpr)
         {
-            bindingParams.HFCDJLKKOOBKDOEMPEGDCODOIONNBIAKEECF.ValueExpression = targetExpr;
+            bindingParams.Info.ValueExpression = targetExpr;
             return new ExpressionSourceInitializer<TOwner, T>(bindingParams);
         }
 
-        public AAMPLENNKJJBDCHLKGIKOCCKJDABKIOKONNB<TOwner, T> To(Expression<Func<TOwner, T>> targetExpr)
+        public ITwoWayBindingInitializer<TOwner, T> To(Expression<Func<TOwner, T>> targetExpr)
         {
-            return To(bindingParams.KHAPAANPPHLFCDDLOIMPHFCFFABECJBOEMCD.Bind(targetExpr, bindingParams.MEIGDFKNNGLFDOOEKKKCFEANFKBHDGFIJBOG));
+            return To(bindingParams.Binder.Bind(targetExpr, bindingParams.Owner));
         }
     }
 }

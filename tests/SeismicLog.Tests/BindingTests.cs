@@ -3,10 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using BJKOPJAHAAHNHCKPCPMLJHGOKMDCOOEJAHLE;
+using Concurrency;
 using DataBinding;
 using Fennoro.Misc.Unity;
-using KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE;
+using DataBinding.Bindings;
 using ObservableCollections;
 using SeismicLog.Collections;
 using SeismicLog.Dependencies;
@@ -46,7 +46,7 @@ namespace SeismicLog.Tests
 
         static IBindingManager Manager()
         {
-            return new MFKDABLLFMFCKIBGHDAAEBBNOLMLGEKALAPC(new EIIEKCNJPEIEOMCAOAONIPKGCKEDOHHNEKPL());
+            return new BindingManager(new ConstantExpressionBinder());
         }
 
         [Fact]
@@ -124,8 +124,8 @@ namespace SeismicLog.Tests
         public void DerivedValueOfAMissingInputDependsOnWhetherTheInputCanBeNull()
         {
             var holder = new Probe();
-            var length = new DerivedValue<string, int>(s => s == null ? -1 : s.Length, OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI(() => holder.Next.Text));
-            var depth = new DerivedValue<double, double>(d => d * 2, OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI(() => holder.Next.Depth));
+            var length = new DerivedValue<string, int>(s => s == null ? -1 : s.Length, MonitorFactory.CreateMonitor(() => holder.Next.Text));
+            var depth = new DerivedValue<double, double>(d => d * 2, MonitorFactory.CreateMonitor(() => holder.Next.Depth));
             Assert.True(length.HasValue);
             Assert.Equal(-1, length.Value);
             Assert.False(depth.HasValue);
@@ -238,7 +238,7 @@ namespace SeismicLog.Tests
             {
                 int before = BindingTestConfigurer.Configured;
                 var manager = host.Container.Resolve<IBindingManager>();
-                Assert.IsType<MFKDABLLFMFCKIBGHDAAEBBNOLMLGEKALAPC>(manager);
+                Assert.IsType<BindingManager>(manager);
                 host.UpdateContainer();
                 Assert.Equal(before + 1, BindingTestConfigurer.Configured);
                 Assert.Same(host.Container.Resolve<ExpressionBinder>(), host.Container.Resolve<ExpressionBinder>());
@@ -249,7 +249,7 @@ namespace SeismicLog.Tests
             using (var host = new UnityContainerHost())
             {
                 host.UpdateContainer();
-                Assert.IsType<MFKDABLLFMFCKIBGHDAAEBBNOLMLGEKALAPC>(host.Container.Resolve<IBindingManager>());
+                Assert.IsType<BindingManager>(host.Container.Resolve<IBindingManager>());
             }
         }
 
@@ -269,25 +269,25 @@ namespace SeismicLog.Tests
         [Fact]
         public void QueueHandsItemsOverInOrderBetweenTwoThreads()
         {
-            var queue = new MIEBBHDEEEONKNGPCEEBGKDJNOBEAPCPEAHL<string>();
-            Assert.True(queue.FHIMKCBMMLEGMADDLBFMJGIOOEIGEGEGALEN());
-            Assert.Null(queue.ENFDBKPACBPGHFMJIINOPMGAMPEDPBOCLBJM());
-            queue.JCFBDOAIGBHLDOOAMIIHDONMNCEAEALFOHPJ("a");
-            queue.JCFBDOAIGBHLDOOAMIIHDONMNCEAEALFOHPJ("b");
-            Assert.Equal("a", queue.JPDPGFDMADPKAJBMINCPPDDKGLJHCGJNNFOE());
-            Assert.Equal(new[] { "a", "b", null }, new[] { queue.ENFDBKPACBPGHFMJIINOPMGAMPEDPBOCLBJM(), queue.ENFDBKPACBPGHFMJIINOPMGAMPEDPBOCLBJM(), queue.ENFDBKPACBPGHFMJIINOPMGAMPEDPBOCLBJM() });
+            var queue = new LockFreeQueue<string>();
+            Assert.True(queue.IsEmpty());
+            Assert.Null(queue.Dequeue());
+            queue.Enqueue("a");
+            queue.Enqueue("b");
+            Assert.Equal("a", queue.Peek());
+            Assert.Equal(new[] { "a", "b", null }, new[] { queue.Dequeue(), queue.Dequeue(), queue.Dequeue() });
 
             const int count = 50000;
             var producers = new[] { "x", "y" }.Select(tag => new System.Threading.Thread(() =>
             {
                 for (int i = 0; i < count; i++)
-                    queue.JCFBDOAIGBHLDOOAMIIHDONMNCEAEALFOHPJ(tag + i);
+                    queue.Enqueue(tag + i);
             })).ToList();
             producers.ForEach(t => t.Start());
             producers.ForEach(t => t.Join());
             var received = new List<string>();
-            while (!queue.FHIMKCBMMLEGMADDLBFMJGIOOEIGEGEGALEN())
-                received.Add(queue.ENFDBKPACBPGHFMJIINOPMGAMPEDPBOCLBJM());
+            while (!queue.IsEmpty())
+                received.Add(queue.Dequeue());
             foreach (var tag in new[] { "x", "y" })
                 Assert.Equal(Enumerable.Range(0, count).Select(i => tag + i), received.Where(r => r[0] == tag[0]));
 
@@ -296,13 +296,13 @@ namespace SeismicLog.Tests
             var producer = new System.Threading.Thread(() =>
             {
                 for (int i = 0; i < count; i++)
-                    queue.JCFBDOAIGBHLDOOAMIIHDONMNCEAEALFOHPJ("z" + i);
+                    queue.Enqueue("z" + i);
             });
             producer.Start();
-            while (received.Count < count && (producer.IsAlive || !queue.FHIMKCBMMLEGMADDLBFMJGIOOEIGEGEGALEN()))
+            while (received.Count < count && (producer.IsAlive || !queue.IsEmpty()))
             {
-                if (!queue.FHIMKCBMMLEGMADDLBFMJGIOOEIGEGEGALEN())
-                    received.Add(queue.ENFDBKPACBPGHFMJIINOPMGAMPEDPBOCLBJM());
+                if (!queue.IsEmpty())
+                    received.Add(queue.Dequeue());
             }
             Assert.Equal(Enumerable.Range(0, count).Select(i => "z" + i), received);
         }

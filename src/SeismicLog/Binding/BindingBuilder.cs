@@ -1,6 +1,6 @@
 namespace SeismicLog.Binding {
     using DataBinding;
-    using KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE;
+    using DataBinding.Bindings;
     using SeismicLog.Collection;
     using SeismicLog.Collections;
     using System;
@@ -27,7 +27,7 @@ namespace SeismicLog.Binding {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public IDictionaryItemsEventSource<TBindingOwner, TKey, TValue> ToDict<TKey, TValue>(Expression<Func<IObservableDictionary<TKey, TValue>>> dictExpr) where TValue : class =>
-          ToDict<TKey, TValue>(OHMMIJMFMBGFHLLCHOMOEPCMDPOGFHOEIIIL.ENJPNOFBMJLFMLPHOJHOIOPFHLEJJMGLCPNI<IObservableDictionary<TKey, TValue>>(dictExpr));
+          ToDict<TKey, TValue>(MonitorFactory.CreateMonitor<IObservableDictionary<TKey, TValue>>(dictExpr));
 
         /// <summary>
         /// The owner is passed to the binder so the expression is evaluated against this builder's

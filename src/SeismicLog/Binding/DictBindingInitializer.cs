@@ -1,6 +1,6 @@
 namespace SeismicLog.Binding {
     using DataBinding;
-    using KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE;
+    using DataBinding.Bindings;
     using SeismicLog.Collection;
     using SeismicLog.Collections;
     using System;

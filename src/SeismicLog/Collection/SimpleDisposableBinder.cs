@@ -3,7 +3,7 @@ namespace SeismicLog.Collection
 {
  using SeismicLog.Collections;
  using DataBinding;
- using KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE;
+ using DataBinding.Bindings;
  public partial class DictionaryValuesBinder<TKey,TValue>:
   IDisposable where TValue:class
  {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Fennoro.Log.Data;
-using ADDPCNAGLKJJJPHMONJECLGPFAOLEMMLKJFM;
+using CollectionUtilities;
 using DRARENEX;
 using SeismicLog.Numerics;
 using SeismicLog.Runtime;

@@ -1,14 +1,14 @@
 using System;
 using System.Runtime.CompilerServices;
 using DataBinding;
-using KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE;
+using DataBinding.Bindings;
 
 namespace SeismicLog.Features {
     /// <summary>
     /// Three-source variant; it has no update condition, so the function is passed to the
     /// calculator without one.
     /// </summary>
-    public class ThreeInputBinding<TOwner, TIn1, TIn2, TIn3, TDst> : JLJKKJEMINEDCHHAPEFBIBKBCAFNPKEOAJIE<TOwner, TDst>, ITripleInputBinding<TOwner, TIn1, TIn2, TIn3, TDst>
+    public class ThreeInputBinding<TOwner, TIn1, TIn2, TIn3, TDst> : MultiInputBindingBase<TOwner, TDst>, ITripleInputBinding<TOwner, TIn1, TIn2, TIn3, TDst>
     {
         private readonly IMonitor<TIn1> source1;
         private readonly IMonitor<TIn2> source2;
@@ -31,7 +31,7 @@ namespace SeismicLog.Features {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public IPropertyBinding<TOwner, TDst, TDst> WithFunc(Func<TIn1, TIn2, TIn3, TDst> func)
         {
-            return CDLBPCCOPKJHFCGMIMDIABNGNKMJPAKDJMDF(new DerivedValue<TIn1, TIn2, TIn3, TDst>(
+            return CreateResultBinding(new DerivedValue<TIn1, TIn2, TIn3, TDst>(
                 func,
                 source1,
                 source2,

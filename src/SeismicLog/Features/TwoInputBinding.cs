@@ -1,14 +1,14 @@
 using System;
 using System.Runtime.CompilerServices;
 using DataBinding;
-using KODIKEMAJADDEMECIFOHAOFBGPJHHMJDMOKE;
+using DataBinding.Bindings;
 
 namespace SeismicLog.Features {
     /// <summary>
     /// Links two value sources to one target; the target value is computed from both inputs,
     /// optionally only while an update condition holds.
     /// </summary>
-    public class TwoInputBinding<TOwner, TIn1, TIn2, TDst> : JLJKKJEMINEDCHHAPEFBIBKBCAFNPKEOAJIE<TOwner, TDst>, IDoubleInputBinding<TOwner, TIn1, TIn2, TDst>
+    public class TwoInputBinding<TOwner, TIn1, TIn2, TDst> : MultiInputBindingBase<TOwner, TDst>, IDoubleInputBinding<TOwner, TIn1, TIn2, TDst>
     {
         private readonly IMonitor<TIn1> source1;
         private readonly IMonitor<TIn2> source2;
@@ -41,7 +41,7 @@ namespace SeismicLog.Features {
         {
             // The current condition is captured here, so calling WithUpdateCondition after
             // WithFunc does not affect this calculator.
-            return CDLBPCCOPKJHFCGMIMDIABNGNKMJPAKDJMDF(new DerivedValue<TIn1, TIn2, TDst>(
+            return CreateResultBinding(new DerivedValue<TIn1, TIn2, TDst>(
                 func,
                 updateCondition,
                 source1,
