@@ -3,19 +3,19 @@ using System.Drawing;
 using System.Windows.Forms;
 using SeismicLog.Editing;
 
-namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
+namespace LineGraphing
 {
 	/// <summary>
 	/// Properties page of one graph line: its name, line width and which parts are shown.
 	/// </summary>
-	public class AMIICHEPAPMPPPJOCAPGFACCFPGCFABLAFOJ : IPropertiesEditor
+	public class GraphLinePropertiesEditor : IPropertiesEditor
 	{
-		CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line;
+		GraphLine line;
 		TextBox nameBox;
 		NumericUpDown widthBox;
 		CheckBox lineBox, pointsBox, fillBox;
 
-		public AMIICHEPAPMPPPJOCAPGFACCFPGCFABLAFOJ(CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line)
+		public GraphLinePropertiesEditor(GraphLine line)
 		{
 			this.line = line;
 		}

@@ -1,6 +1,6 @@
 using System.Runtime.CompilerServices;
 
-namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
+namespace LineGraphing
 {
     public partial struct AxisRange
     {

@@ -1,9 +1,9 @@
-namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
+namespace LineGraphing
 {
 	/// <summary>
 	/// A surface that runs calls on its own thread and can be asked to repaint.
 	/// </summary>
-	public interface CGNOHOLEFJNELJPNKCKCJAPFCMIDLPHOCMCK
+	public interface IInvokableSurface
 	{
 		object Invoke(System.Delegate method);
 		void Invalidate();

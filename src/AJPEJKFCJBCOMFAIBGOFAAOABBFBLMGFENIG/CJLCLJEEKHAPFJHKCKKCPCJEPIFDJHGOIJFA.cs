@@ -12,7 +12,7 @@ using System.Collections;
 
 #endregion Using Statements
 
-namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
+namespace LineGraphing
 {
     /// <summary>
     /// Class provides ability to control line rendering within an associated 
@@ -24,10 +24,10 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
     /// are arranged internally in a sorted list according to their key/x-component, which may allow you
     /// to gain favorable performance increase when searching for a range of points in large data sets.
     /// </remarks>
-    public class CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA :
+    public class GraphLine :
         ICollection<KeyValuePair<float, float>>,
         IDictionary<float, float>,
-        KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG,
+        IGraphSeries,
         IEnumerable<KeyValuePair<float, float>>,
         SeismicLog.Editing.IPropertiesEditorOwner,
         IComparable,
@@ -78,7 +78,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         float maxY = float.NaN;
         bool useAltX;
         bool useAltY;
-        AMIICHEPAPMPPPJOCAPGFACCFPGCFABLAFOJ propertiesEditor;
+        GraphLinePropertiesEditor propertiesEditor;
         SeismicLog.Editing.PropertiesDialogForm propertiesDialog;
         List<GraphicsPath> linePaths = new List<GraphicsPath>();
         List<GraphicsPath> fillPaths = new List<GraphicsPath>();
@@ -108,17 +108,17 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 
         #region Constructors
 
-        CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA()
+        GraphLine()
         {
             // A series cannot be created without a graph.
             throw new InvalidOperationException();
         }
 
-        public CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA(SingleLineGraph graph) : this(graph, 0)
+        public GraphLine(SingleLineGraph graph) : this(graph, 0)
         {
         }
 
-        public CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA(SingleLineGraph graph, int order)
+        public GraphLine(SingleLineGraph graph, int order)
         {
             // Every later member reads graph, so a null graph is refused here.
             if(graph == null)
@@ -158,7 +158,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
             pointsSize = 3f;
             pointsPath = Common.Utils.CreateShapePath(pointsShape, pointsSize);
 
-            propertiesEditor = new AMIICHEPAPMPPPJOCAPGFACCFPGCFABLAFOJ(this);
+            propertiesEditor = new GraphLinePropertiesEditor(this);
 
             // Both x axes and both y axes are subscribed; the handlers keep only the side this
             // series uses.
@@ -284,7 +284,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
                 OnUserPermissionsNeeded(args);
                 // Subscribers may supply permissions through the event arguments; if none does,
                 // the graph's permissions apply.
-                return args.GetValue() ?? Graph.UserPermissions.AIODHPOCOJMPMPOOPDICGACDDMJIAAGFIEOL();
+                return args.GetValue() ?? Graph.UserPermissions.GetZoom();
             }
         }
 
@@ -714,7 +714,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
             set { isCustom = value; }
         }
         /// <summary>
-        /// Gets or sets the name of the <see cref= "CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA"/>.
+        /// Gets or sets the name of the <see cref= "GraphLine"/>.
         /// </summary>
         public string Name
         { 
@@ -726,7 +726,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
             }
         }
         /// <summary>
-        /// Gets or sets user-defined data associated with <see cref= "CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA"/>.
+        /// Gets or sets user-defined data associated with <see cref= "GraphLine"/>.
         /// </summary>
         public object Tag
         { get { return tag; } set { tag = value; } }
@@ -734,7 +734,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         #region GraphItem Member Implementation
         ///<exclude/>
         public SingleLineGraph Graph { get { return graph; } }
-        public DFLIGDNFDDPJIJMENDNFHFJEKIPIPGMJIBGA ParentGraph { get { return graph; } }
+        public ISeriesParentGraph ParentGraph { get { return graph; } }
         #endregion
 
         #region Plot-Specific Properties
@@ -897,7 +897,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         #endregion
 
         /// <summary>
-        /// Add new X and Y points to <see cref = "CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA"/>.
+        /// Add new X and Y points to <see cref = "GraphLine"/>.
         /// </summary>
         /// <param name="x">The plottable X point to add.</param>
         /// <param name="y">The plottable Y value to add.</param>
@@ -1467,16 +1467,16 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         #region IComparable Implementation
 
         /// <summary>
-        /// Compares the current instance with a CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA <paramref name="obj"/>.
+        /// Compares the current instance with a GraphLine <paramref name="obj"/>.
         /// </summary>
-        /// <param name="obj">CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA object to compare with.</param>
+        /// <param name="obj">GraphLine object to compare with.</param>
         /// <returns>0 if the <see cref="Order"/> properties of the objects are the same, 
         /// 1 if the current instance has higher value of <see cref="Order"/> or -1 otherwise.</returns>        
         ///<exclude/>
         public int CompareTo(object obj)
         {
             // A null argument or any other type throws ArgumentException.
-            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA item = obj as CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA;
+            GraphLine item = obj as GraphLine;
             if(item != null)
             {
                 if(order < item.order) return -1;
@@ -1522,7 +1522,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
             return new PointF(ElevationMode ? Elevation - Keys[index] : Keys[index], Values[index]);
         }
         /// <summary>
-        /// Draws sample representative of <see cref="CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA"/> within the specified region. Used when building the legend.
+        /// Draws sample representative of <see cref="GraphLine"/> within the specified region. Used when building the legend.
         /// </summary>
         /// <param name="g">The graphics context in which to paint the line.</param>
         /// <param name="clipRectangle">The rectangle of the client area to fill.</param>
@@ -1943,7 +1943,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         { Add(item.Key, item.Value); }
 
         /// <summary>
-        /// Removes all items from <see cref = "CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA"/>.
+        /// Removes all items from <see cref = "GraphLine"/>.
         /// </summary>
         public void Clear()
         {
@@ -1961,13 +1961,13 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         { ((ICollection<KeyValuePair<float, float>>)data).CopyTo(array, arrayIndex); }
 
         /// <summary>
-        /// Gets the number of items in <see cref = "CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA"/>.
+        /// Gets the number of items in <see cref = "GraphLine"/>.
         /// </summary>
         public int Count
         { get { return data.Count; } }
 
         /// <summary>
-        /// Gets whether <see cref = "CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA"/> is read-only.
+        /// Gets whether <see cref = "GraphLine"/> is read-only.
         /// </summary>
         public bool IsReadOnly
         { get { return false; } }

@@ -1,9 +1,9 @@
-namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
+namespace LineGraphing
 {
 	/// <summary>
 	/// The graph a data series belongs to, as the series sees it.
 	/// </summary>
-	public interface DFLIGDNFDDPJIJMENDNFHFJEKIPIPGMJIBGA
+	public interface ISeriesParentGraph
 	{
 		Fennoro.Components.Graphing.Axis AltYAxis { get; }
 	}

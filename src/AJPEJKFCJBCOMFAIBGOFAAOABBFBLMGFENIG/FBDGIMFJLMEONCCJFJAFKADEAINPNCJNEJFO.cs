@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
-using AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG;
+using LineGraphing;
 using System.Runtime.CompilerServices;
 
-namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
+namespace LineGraphing
 {
     public static class AxisRangeExtensions
     {

@@ -6,13 +6,13 @@ using System.Windows.Forms;
 using Fennoro.Components.Graphing;
 using SeismicLog.SeismogramDisplay.SyntheticDisplay;
 
-namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
+namespace LineGraphing
 {
 	/// <summary>
 	/// The overlays of the graph base: reference lines, bands and markers drawn over the plot area
 	/// of every graph it shows, at their values on its axes, once the graph itself is painted.
 	/// </summary>
-	public abstract partial class LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM
+	public abstract partial class LineGraphBase
 	{
 		readonly List<SyntheticMedia> annotations = new List<SyntheticMedia>();
 		bool annotationsPainted;

@@ -1,4 +1,4 @@
-using AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG;
+using LineGraphing;
 using Fennoro;
 using Fennoro.Components.Graphing;
 using System;
@@ -9,12 +9,12 @@ using Fennoro.Components;
 using SeismicLog;
 using System.Drawing.Drawing2D;
 
-namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG {
+namespace LineGraphing {
     /// <summary>
     /// Axis that plots still-image depths as red dots and reports a StillImage context when the
     /// pointer lies within 12 pixels of the nearest dot.
     /// </summary>
-    public class JELLFMEANJOKMAHALEJDDNECKMLHIOPDELPO : Axis
+    public class StillImageAxis : Axis
 	{
 		/// <summary>
 		/// The strip the axis takes beside the plot, as thick as the image track's still strip;
@@ -30,7 +30,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG {
 
 		private Func<double, DisplayDepth> _conversion;
 
-		public void HICDIFKNLMNFBNNDHKJEMFHDHAOGFOIFMGOK(Func<double, DisplayDepth> conversion)
+		public void SetDepthConversion(Func<double, DisplayDepth> conversion)
 		{
 			_conversion = conversion;
 		}
@@ -39,7 +39,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG {
 		/// Does nothing until a conversion is set, so call the conversion setter first.
 		/// ToDictionary throws if two raw keys convert to the same position.
 		/// </summary>
-		public void NNJLECKONDJDMGDENPDINDAFALADDPAKPELI(IEnumerable<LogImage> stills)
+		public void SetStills(IEnumerable<LogImage> stills)
 		{
 			if (_conversion != null)
 			{
@@ -51,7 +51,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG {
 		/// Rebuilds keys from the stored raw values, so no still is lost when the conversion
 		/// changes; a collision after conversion throws as above.
 		/// </summary>
-		public void NFOLIGFKMPKPJJCLLOCABPGPLNJKACHFPPDP()
+		public void ReconvertStills()
 		{
 			if (_conversion != null && _stills != null)
 			{
@@ -59,7 +59,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG {
 			}
 		}
 
-		public LogImage[] EDNHODPPEGIBNKENLHFGFKKJLCIILDPGFLKF(float position)
+		public LogImage[] GetStillsAt(float position)
 		{
 			// Needs an exact key match; a float position that only nearly equals a stored double
 			// returns null.
@@ -75,7 +75,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG {
 			return _depth;
 		}
 
-		public override GraphContextType GetContext(Graphics graphics, RectangleF bounds, Point location, out OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG context)
+		public override GraphContextType GetContext(Graphics graphics, RectangleF bounds, Point location, out AxisValue context)
 		{
 			if (_stills != null && _stills.Any())
 			{
@@ -128,9 +128,9 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG {
 				if (Math.Abs((AxisDirection.Horizontal == _direction) ? (marker[0].X - location.X) : (marker[0].Y - location.Y)) <= 12f)
 				{
 					Console.WriteLine("Hit {0}", nearest);
-					context = new OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG
+					context = new AxisValue
 					{
-						IKJDOAIJLHBBPJJOGKLFIKCPIBEAKKPAHFOA = (float)nearest
+						valueAtPointer = (float)nearest
 					};
 					return GraphContextType.StillImage;
 				}

@@ -1,10 +1,10 @@
-namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
+namespace LineGraphing
 {
 	/// <summary>
 	/// A data series held in a graph's line collection.
 	/// </summary>
-	public interface KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG
+	public interface IGraphSeries
 	{
-		DFLIGDNFDDPJIJMENDNFHFJEKIPIPGMJIBGA ParentGraph { get; }
+		ISeriesParentGraph ParentGraph { get; }
 	}
 }

@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 
-namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
+namespace LineGraphing
 {
     using StringTable = EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA;
-    public abstract partial class LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM : System.Windows.Forms.Control, JGMLCPNENHCCOHFNOBPNCGIGFLEDFJMMMDGF, CGNOHOLEFJNELJPNKCKCJAPFCMIDLPHOCMCK
+    public abstract partial class LineGraphBase : System.Windows.Forms.Control, IHideable, IInvokableSurface
     {
         /// <summary>
         /// Fills the context menu for whatever lies under the pointer. Line items take precedence
@@ -17,55 +17,55 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
             int itemCount = 0;
             // Items are cleared before the null check, so with no context the menu comes out empty
             // instead of keeping the entries from the last build.
-            JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.Items.Clear();
-            if (DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK == null)
+            contextMenu.Items.Clear();
+            if (menuContext == null)
             {
                 return;
             }
             // Subscribers are notified before any item is added.
-            if (AJBIABFEGLHDHGIGLMKBCABDOCMNMPHMGJHA != null)
+            if (ContextMenuBuilding != null)
             {
-                AJBIABFEGLHDHGIGLMKBCABDOCMNMPHMGJHA(this, EventArgs.Empty);
+                ContextMenuBuilding(this, EventArgs.Empty);
             }
-            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line;
+            GraphLine line;
             Fennoro.Components.Graphing.Axis axis;
-            OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG axisValue;
-            if ((line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetGraphLine()) != null)
+            AxisValue axisValue;
+            if ((line = menuContext.GetGraphLine()) != null)
             {
-                itemCount = KENGGOPBOCJJDKFMDPFANHEBCHLEGPDNLKBM(line);
+                itemCount = AddLineMenuItems(line);
             }
-            else if ((axis = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Axis) != null)
+            else if ((axis = menuContext.Axis) != null)
             {
                 // When the context holds no axis value, a placeholder with an empty rectangle and
                 // a NaN value is passed, so the axis builder always gets an instance.
-                axisValue = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetDetail() is OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG
-                    ? (OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG)DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetDetail()
-                    : new OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG(new System.Drawing.RectangleF(0f, 0f, 0f, 0f), System.Windows.Forms.HorizontalAlignment.Center, 0, float.NaN, null);
-                itemCount = EDIEFMDEMFBOBEBFELBCEDDFEHJLNOOMEDDO(DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Type, axis, axisValue);
+                axisValue = menuContext.GetDetail() is AxisValue
+                    ? (AxisValue)menuContext.GetDetail()
+                    : new AxisValue(new System.Drawing.RectangleF(0f, 0f, 0f, 0f), System.Windows.Forms.HorizontalAlignment.Center, 0, float.NaN, null);
+                itemCount = AddAxisMenuItems(menuContext.Type, axis, axisValue);
             }
             // A separator is added only when the line or axis section added at least one item.
             if (itemCount > 0)
             {
-                JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.Items.Add(new System.Windows.Forms.ToolStripSeparator());
+                contextMenu.Items.Add(new System.Windows.Forms.ToolStripSeparator());
             }
-            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetSingleLineGraph();
+            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = menuContext.GetSingleLineGraph();
             // A still image gets its own item set instead of the graph items.
-            if (DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Type == Fennoro.Components.Graphing.GraphContextType.StillImage)
+            if (menuContext.Type == Fennoro.Components.Graphing.GraphContextType.StillImage)
             {
-                GPANNMDOMBGNIHOMIHIAGNJFMBHCHDABBMOH();
+                AddStillImageMenuItems();
             }
             else
             {
                 // When no single graph is under the pointer, the fallback graph from the context
                 // is used.
-                NMEMEMALCJEAGGBDBGABLGDALKCHKOELNCOD(singleLineGraph == null ? DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetLineGraph() : singleLineGraph);
+                AddGraphMenuItems(singleLineGraph == null ? menuContext.GetLineGraph() : singleLineGraph);
             }
             // Only one trailing separator is removed, so the menu never ends on a divider left by
             // the last section.
-            int count = JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.Items.Count;
-            if (count > 0 && JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.Items[count - 1] is System.Windows.Forms.ToolStripSeparator)
+            int count = contextMenu.Items.Count;
+            if (count > 0 && contextMenu.Items[count - 1] is System.Windows.Forms.ToolStripSeparator)
             {
-                JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.Items.RemoveAt(count - 1);
+                contextMenu.Items.RemoveAt(count - 1);
             }
         }
 
@@ -85,21 +85,21 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnToggleLineVisible(object sender, EventArgs args)
         {
-            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetGraphLine();
+            GraphLine line = menuContext.GetGraphLine();
             line.LineVisible = !line.LineVisible;
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnTogglePointsVisible(object sender, EventArgs args)
         {
-            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetGraphLine();
+            GraphLine line = menuContext.GetGraphLine();
             line.PointsVisible = !line.PointsVisible;
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnToggleFillVisible(object sender, EventArgs args)
         {
-            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetGraphLine();
+            GraphLine line = menuContext.GetGraphLine();
             line.FillVisible = !line.FillVisible;
         }
 
@@ -111,9 +111,9 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnBringLineToFront(object sender, EventArgs args)
         {
-            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetGraphLine();
+            GraphLine line = menuContext.GetGraphLine();
             SeismicLog.Graphing.KeyedSeriesCollection graphLines = line.Graph.GraphLines;
-            line.Order = ((CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA)(object)graphLines.GetItem(graphLines.Count - 1)).Order + 1;
+            line.Order = ((GraphLine)(object)graphLines.GetItem(graphLines.Count - 1)).Order + 1;
             // ResetOrder runs after the order is changed, so the collection takes account of the
             // new value.
             graphLines.ResetOrder();
@@ -123,17 +123,17 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         private void OnSendLineToBack(object sender, EventArgs args)
         {
             // Mirror of bring-to-front. If the item at index 0 has order 0, the line gets -1.
-            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetGraphLine();
+            GraphLine line = menuContext.GetGraphLine();
             SeismicLog.Graphing.KeyedSeriesCollection graphLines = line.Graph.GraphLines;
-            line.Order = ((CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA)(object)graphLines.GetItem(0)).Order - 1;
+            line.Order = ((GraphLine)(object)graphLines.GetItem(0)).Order - 1;
             graphLines.ResetOrder();
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnRemoveLine(object sender, EventArgs args)
         {
-            CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetGraphLine();
-            line.Graph.GraphLines.Remove((KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG)line);
+            GraphLine line = menuContext.GetGraphLine();
+            line.Graph.GraphLines.Remove((IGraphSeries)line);
             // The owning graph's data is marked invalid after the removal, so it is not used as it
             // was before the line went.
             line.Graph.DataIsValid = false;
@@ -143,13 +143,13 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnLineProperties(object sender, EventArgs args)
         {
-            DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetGraphLine().PropertiesDialog.ShowDialog(Common.Utils.GetParentForm(this));
+            menuContext.GetGraphLine().PropertiesDialog.ShowDialog(Common.Utils.GetParentForm(this));
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnAxisProperties(object sender, EventArgs args)
         {
-            DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Axis.PropertiesDialog.ShowDialog(Common.Utils.GetParentForm(this));
+            menuContext.Axis.PropertiesDialog.ShowDialog(Common.Utils.GetParentForm(this));
         }
 
         /// <summary>
@@ -159,11 +159,11 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnSetAxisMaxHere(object sender, EventArgs args)
         {
-            if (DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Axis == null || !(DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetDetail() is OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG))
+            if (menuContext.Axis == null || !(menuContext.GetDetail() is AxisValue))
             {
                 return;
             }
-            DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Axis.Max = ((OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG)DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetDetail()).IKJDOAIJLHBBPJJOGKLFIKCPIBEAKKPAHFOA;
+            menuContext.Axis.Max = ((AxisValue)menuContext.GetDetail()).valueAtPointer;
         }
 
         /// <summary>
@@ -172,11 +172,11 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnSetAxisMinHere(object sender, EventArgs args)
         {
-            if (DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Axis == null || !(DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetDetail() is OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG))
+            if (menuContext.Axis == null || !(menuContext.GetDetail() is AxisValue))
             {
                 return;
             }
-            DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.Axis.Min = ((OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG)DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetDetail()).IKJDOAIJLHBBPJJOGKLFIKCPIBEAKKPAHFOA;
+            menuContext.Axis.Min = ((AxisValue)menuContext.GetDetail()).valueAtPointer;
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -194,14 +194,14 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnToggleYAxis(object sender, EventArgs args)
         {
-            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetSingleLineGraph();
+            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = menuContext.GetSingleLineGraph();
             singleLineGraph.YAxis.Visible = !singleLineGraph.YAxis.Visible;
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnToggleAltYAxis(object sender, EventArgs args)
         {
-            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetSingleLineGraph();
+            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = menuContext.GetSingleLineGraph();
             singleLineGraph.AltYAxis.Visible = !singleLineGraph.AltYAxis.Visible;
         }
 
@@ -218,7 +218,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnMoveGraphUp(object sender, EventArgs args)
         {
-            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetSingleLineGraph();
+            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = menuContext.GetSingleLineGraph();
             // The cast throws if this control is not a StackedLineGraph.
             Fennoro.Components.Graphing.StackedLineGraph stackedLineGraph = (Fennoro.Components.Graphing.StackedLineGraph)(object)this;
             int index = stackedLineGraph.IndexOf(singleLineGraph);
@@ -231,7 +231,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnMoveGraphDown(object sender, EventArgs args)
         {
-            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetSingleLineGraph();
+            Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = menuContext.GetSingleLineGraph();
             Fennoro.Components.Graphing.StackedLineGraph stackedLineGraph = (Fennoro.Components.Graphing.StackedLineGraph)(object)this;
             int index = stackedLineGraph.IndexOf(singleLineGraph);
             // The last graph never moves down.
@@ -245,13 +245,13 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         private void OnRemoveGraph(object sender, EventArgs args)
         {
             Fennoro.Components.Graphing.StackedLineGraph stackedLineGraph = (Fennoro.Components.Graphing.StackedLineGraph)(object)this;
-            stackedLineGraph.Remove(DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetSingleLineGraph());
+            stackedLineGraph.Remove(menuContext.GetSingleLineGraph());
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnGraphProperties(object sender, EventArgs args)
         {
-            DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.GetSingleLineGraph().PropertiesDialog.ShowDialog(Common.Utils.GetParentForm(this));
+            menuContext.GetSingleLineGraph().PropertiesDialog.ShowDialog(Common.Utils.GetParentForm(this));
         }
 
         /// <summary>
@@ -261,10 +261,10 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnAxisLimitEditDone(object sender, SeismicLog.TitleBarTabsEventArgs args)
         {
-            Fennoro.Components.Graphing.Axis axis = EPFBCJIGNCPOIDJFDAKBJKMAHMIAOOGKIGFM as Fennoro.Components.Graphing.Axis;
-            if (args.Cancelled || !Visible || (KDMBDCALIDNMKPJJFBEIDCPHCOIPLNPFCLJA != Fennoro.Components.Graphing.GraphContextType.AxisMax && KDMBDCALIDNMKPJJFBEIDCPHCOIPLNPFCLJA != Fennoro.Components.Graphing.GraphContextType.AxisMin))
+            Fennoro.Components.Graphing.Axis axis = editingObject as Fennoro.Components.Graphing.Axis;
+            if (args.Cancelled || !Visible || (editingType != Fennoro.Components.Graphing.GraphContextType.AxisMax && editingType != Fennoro.Components.Graphing.GraphContextType.AxisMin))
             {
-                IODDAHMHPCLLBBGGJKBHEOLHJGCPGAPBDIOH = false;
+                dataIsValid = false;
                 Invalidate();
                 return;
             }
@@ -273,24 +273,24 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
             {
                 // Without a custom formatter, text that does not parse is rejected, and so is a
                 // parse to NaN.
-                if (!float.TryParse(BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.Text, out value) || float.IsNaN(value))
+                if (!float.TryParse(inlineEditor.Text, out value) || float.IsNaN(value))
                 {
-                    ShowEditError(string.Format(StringTable.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(40598), BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.Text), args);
+                    ShowEditError(string.Format(StringTable.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(40598), inlineEditor.Text), args);
                     return;
                 }
                 // Plain text is read in units of the axis exponent. With Exponent 3, "2.5" becomes
                 // 2500. Text with E or e, such as "2.5e3", is taken as written.
-                if (BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.Text.IndexOfAny(new char[] { 'E', 'e' }) < 0)
+                if (inlineEditor.Text.IndexOfAny(new char[] { 'E', 'e' }) < 0)
                 {
                     value *= (float)Math.Pow(10d, (double)axis.Exponent);
                 }
             }
-            else if (!axis.CustomFormatter.TryParseValue(BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.Text, out value))
+            else if (!axis.CustomFormatter.TryParseValue(inlineEditor.Text, out value))
             {
-                ShowEditError(string.Format(StringTable.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(40674), BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.Text), args);
+                ShowEditError(string.Format(StringTable.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(40674), inlineEditor.Text), args);
                 return;
             }
-            if (KDMBDCALIDNMKPJJFBEIDCPHCOIPLNPFCLJA == Fennoro.Components.Graphing.GraphContextType.AxisMax)
+            if (editingType == Fennoro.Components.Graphing.GraphContextType.AxisMax)
             {
                 // Max must be strictly greater than the current Min. Equal values are rejected.
                 if (value <= axis.Min)
@@ -312,7 +312,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
             }
             // Range adjustment runs only after a limit is accepted and set.
             axis.AdjustForMinRange();
-            IODDAHMHPCLLBBGGJKBHEOLHJGCPGAPBDIOH = false;
+            dataIsValid = false;
             Invalidate();
         }
 
@@ -329,9 +329,9 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
             {
                 System.Windows.Forms.MessageBox.Show(message, StringTable.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(40976), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                 Focus();
-                BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.Activate();
+                inlineEditor.Activate();
             }
-            IODDAHMHPCLLBBGGJKBHEOLHJGCPGAPBDIOH = false;
+            dataIsValid = false;
             Invalidate();
         }
 
@@ -345,7 +345,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         {
             ResolveAxisContext(context, axis, graphics, area, plotArea, axisBounds, owner);
             // The && binds tighter than ||, so the NaN test applies only to the axis-value clause.
-            if (context.contextType == Fennoro.Components.Graphing.GraphContextType.Invalid || context.contextType == Fennoro.Components.Graphing.GraphContextType.AxisMax || context.contextType == Fennoro.Components.Graphing.GraphContextType.AxisMin || context.detail is OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG && !float.IsNaN(((OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG)context.detail).IKJDOAIJLHBBPJJOGKLFIKCPIBEAKKPAHFOA))
+            if (context.contextType == Fennoro.Components.Graphing.GraphContextType.Invalid || context.contextType == Fennoro.Components.Graphing.GraphContextType.AxisMax || context.contextType == Fennoro.Components.Graphing.GraphContextType.AxisMin || context.detail is AxisValue && !float.IsNaN(((AxisValue)context.detail).valueAtPointer))
             {
                 return;
             }
@@ -362,7 +362,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
         {
             if (axisBounds.Contains(context.location))
             {
-                OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG axisValue;
+                AxisValue axisValue;
                 context.contextType = axis.GetContext(graphics, area, context.location, out axisValue);
                 // A point on no axis part still counts for the owner, but only if it lies inside
                 // plotArea. The type stays Invalid in that case.

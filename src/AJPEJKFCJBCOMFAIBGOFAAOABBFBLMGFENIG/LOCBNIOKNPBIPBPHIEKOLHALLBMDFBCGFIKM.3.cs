@@ -5,11 +5,11 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Fennoro.Components.Graphing;
 
-namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
+namespace LineGraphing
 {
- public abstract partial class LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM : Control, JGMLCPNENHCCOHFNOBPNCGIGFLEDFJMMMDGF, CGNOHOLEFJNELJPNKCKCJAPFCMIDLPHOCMCK
+ public abstract partial class LineGraphBase : Control, IHideable, IInvokableSurface
  {
-  public delegate string GraphLabelFormatter(LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM lg, SeismicLog.GraphContext gc);
+  public delegate string GraphLabelFormatter(LineGraphBase lg, SeismicLog.GraphContext gc);
 
   private enum GraphDragMode
   {
@@ -103,13 +103,13 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
    StackedLineGraph stackedGraph = (this as StackedLineGraph);
    Matrix matrix = new Matrix();
    // Works on a clone so the transforms below leave the shared path unchanged.
-   GraphicsPath path = (GraphicsPath)(PNMICHBHJFDAICCENHOKGDMMOFKGNDHPGHHK.Clone());
+   GraphicsPath path = (GraphicsPath)(arrowPath.Clone());
    // A non-negative override index takes the place of ViewportStart.
-   int startIndex = ((EIBIELOANLBEBEAFNHDDJNPBNCBPEDFNMDBB >= 0) ? EIBIELOANLBEBEAFNHDDJNPBNCBPEDFNMDBB : (stackedGraph.ViewportStart));
+   int startIndex = ((pendingViewportStart >= 0) ? pendingViewportStart : (stackedGraph.ViewportStart));
 
 	// Both flags are cleared so no button keeps the highlight brush while navigation is hidden.
 	if (!stackedGraph.ViewportNavigationVisible || stackedGraph.ViewportLength == 0) {
-   ILPLPKNMPJODAOBHEFONAHBCHCBHJMFHMPJK = MFICBCABMJAGJIKLGIDHNLOEBCGPJBNPBOBP = false;
+   overNextButton = overPrevButton = false;
     return;
 	}
 
@@ -119,15 +119,15 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
     float axisWidth, axisHeight;
     stackedGraph.calcGraphAreas(g, (this.ClientRectangle), out graphArea, out axisWidth, out axisHeight);
 	// Each button is 18 by 18, set 3 px in from the graph area's bottom-right corner.
-	this.CCDNHINAGFOBNONBOOHAGGKNIBNNPDKEHEHO = Rectangle.Round(new RectangleF(graphArea.Right - 21 , graphArea.Bottom - 21, 18, 18));
+	this.nextButtonRect = Rectangle.Round(new RectangleF(graphArea.Right - 21 , graphArea.Bottom - 21, 18, 18));
 	if (XAxisVertical)
-	  this.EAMOFFBFPPMIKENOFMBMALAFGCAGPCIOGCMG = Rectangle.Round(new RectangleF(graphArea.Left + 3, this.CCDNHINAGFOBNONBOOHAGGKNIBNNPDKEHEHO.Y, 18, 18));
+	  this.prevButtonRect = Rectangle.Round(new RectangleF(graphArea.Left + 3, this.nextButtonRect.Y, 18, 18));
 	else
-	  this.EAMOFFBFPPMIKENOFMBMALAFGCAGPCIOGCMG = Rectangle.Round(new RectangleF(this.CCDNHINAGFOBNONBOOHAGGKNIBNNPDKEHEHO.X, graphArea.Top + 3, 18, 18));
+	  this.prevButtonRect = Rectangle.Round(new RectangleF(this.nextButtonRect.X, graphArea.Top + 3, 18, 18));
 	
     // Matrix calls prepend by default, so rotation, mirroring and the press shift act about the
     // origin before this move to the button's centre.
-    matrix.Translate(this.CCDNHINAGFOBNONBOOHAGGKNIBNNPDKEHEHO.X + 9, this.CCDNHINAGFOBNONBOOHAGGKNIBNNPDKEHEHO.Y + 9);
+    matrix.Translate(this.nextButtonRect.X + 9, this.nextButtonRect.Y + 9);
 
     SolidBrush arrowBrush, circleBrush;
 
@@ -135,22 +135,22 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 	// count 30 it is dimmed.
 	if (startIndex + stackedGraph.ViewportLength < stackedGraph.Count)
 	{
-  if (this.ILPLPKNMPJODAOBHEFONAHBCHCBHJMFHMPJK)
+  if (this.overNextButton)
 	   {
-	    arrowBrush = IMMHOGHBKBKGKCBPFGODEENIOBJDCGLNHAFD;
+	    arrowBrush = hoverArrowBrush;
 
-	    if (GraphDragMode.NavNext == this.CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM)
-	   matrix.Translate(FGEKDIMKJKIFCFPCJBEOOPHEKHJECDCPMFOB.X, FGEKDIMKJKIFCFPCJBEOOPHEKHJECDCPMFOB.Y);
+	    if (GraphDragMode.NavNext == this.dragMode)
+	   matrix.Translate(pressShift.X, pressShift.Y);
 		}
 	   else
-	    arrowBrush = CPOCKLEPLGKNOLCMICOGMNNFFKBJEMJDLJOG;
+	    arrowBrush = normalArrowBrush;
 
-	   circleBrush = GGNIKLIDLHBJPOEJOABJBCGAKAMJMILPIIIF;
+	   circleBrush = enabledCircleBrush;
 	}
 	else
 	{
-  arrowBrush = GJIHNFBPOHNGNANKKDIMAPJCJEIIDIEOOGPC;
-  circleBrush = KNEJNEEKECHKPFMNCJNBLBGGKDLNCKGCLJCB;
+  arrowBrush = disabledArrowBrush;
+  circleBrush = disabledCircleBrush;
 	}
     
 	// A quarter turn points the arrow down for a horizontal X axis.
@@ -158,33 +158,33 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
      matrix.Rotate(90);
       
 	path.Transform(matrix);
-    g.FillEllipse(circleBrush, (this.CCDNHINAGFOBNONBOOHAGGKNIBNNPDKEHEHO));
+    g.FillEllipse(circleBrush, (this.nextButtonRect));
 	g.FillPath(arrowBrush, (path));
 
 	matrix.Reset();
 	// The transformed clone is refilled from the untouched shared path for the second button.
 	path.Reset();
-	path.AddPath(PNMICHBHJFDAICCENHOKGDMMOFKGNDHPGHHK, false);
+	path.AddPath(arrowPath, false);
 
-    matrix.Translate(this.EAMOFFBFPPMIKENOFMBMALAFGCAGPCIOGCMG.X + 9, this.EAMOFFBFPPMIKENOFMBMALAFGCAGPCIOGCMG.Y + 9);
+    matrix.Translate(this.prevButtonRect.X + 9, this.prevButtonRect.Y + 9);
 
 	if (startIndex > 0)
 	{
-    	if (this.MFICBCABMJAGJIKLGIDHNLOEBCGPJBNPBOBP)
+    	if (this.overPrevButton)
 	   {
-            arrowBrush = IMMHOGHBKBKGKCBPFGODEENIOBJDCGLNHAFD;
-            if (GraphDragMode.NavPrev == this.CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM)
-		 matrix.Translate(FGEKDIMKJKIFCFPCJBEOOPHEKHJECDCPMFOB.X, FGEKDIMKJKIFCFPCJBEOOPHEKHJECDCPMFOB.Y);
+            arrowBrush = hoverArrowBrush;
+            if (GraphDragMode.NavPrev == this.dragMode)
+		 matrix.Translate(pressShift.X, pressShift.Y);
 		}
 		else
-		 arrowBrush = CPOCKLEPLGKNOLCMICOGMNNFFKBJEMJDLJOG;
+		 arrowBrush = normalArrowBrush;
 
-      circleBrush = GGNIKLIDLHBJPOEJOABJBCGAKAMJMILPIIIF;
+      circleBrush = enabledCircleBrush;
 	}
     else
 	{
-	 arrowBrush = GJIHNFBPOHNGNANKKDIMAPJCJEIIDIEOOGPC;
-     circleBrush = KNEJNEEKECHKPFMNCJNBLBGGKDLNCKGCLJCB;
+	 arrowBrush = disabledArrowBrush;
+     circleBrush = disabledCircleBrush;
     }
 	// The previous arrow is mirrored to point left, or turned to point up.
 	if (XAxisVertical)
@@ -193,38 +193,38 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 	 matrix.Rotate(-90);
 
 	path.Transform(matrix);
-    g.FillEllipse(circleBrush, (this.EAMOFFBFPPMIKENOFMBMALAFGCAGPCIOGCMG));
+    g.FillEllipse(circleBrush, (this.prevButtonRect));
     g.FillPath(arrowBrush, (path));
     path.Dispose();
     matrix.Dispose();
 
 	// When the area equals that value it is replaced. Otherwise it grows to cover both buttons and
 	// never shrinks here.
-	if (this.NALPOAOHJDKDNKJAEDCFKMDGHHCNJELLNMND.Equals((NMMBMMIDEGIOEKDNNACLCMJMMCBLPLPNPGNA)))
-	 this.NALPOAOHJDKDNKJAEDCFKMDGHHCNJELLNMND = Rectangle.Union(this.CCDNHINAGFOBNONBOOHAGGKNIBNNPDKEHEHO, this.EAMOFFBFPPMIKENOFMBMALAFGCAGPCIOGCMG);
+	if (this.navButtonsArea.Equals((EmptyRectangle)))
+	 this.navButtonsArea = Rectangle.Union(this.nextButtonRect, this.prevButtonRect);
 	else
-     this.NALPOAOHJDKDNKJAEDCFKMDGHHCNJELLNMND = Rectangle.Union(Rectangle.Union(this.CCDNHINAGFOBNONBOOHAGGKNIBNNPDKEHEHO, this.EAMOFFBFPPMIKENOFMBMALAFGCAGPCIOGCMG), this.NALPOAOHJDKDNKJAEDCFKMDGHHCNJELLNMND);
+     this.navButtonsArea = Rectangle.Union(Rectangle.Union(this.nextButtonRect, this.prevButtonRect), this.navButtonsArea);
 
 
 		// The hit area is inset 2 px per side and widened by the press shift. An 18 px button with
 		// no shift gives 14 by 14.
-		this.FCMNCFHMFELGHOPNCPHNOMFOJLGEPAGNHPMK = new Rectangle(this.CCDNHINAGFOBNONBOOHAGGKNIBNNPDKEHEHO.X + 2, this.CCDNHINAGFOBNONBOOHAGGKNIBNNPDKEHEHO.Y + 2, this.CCDNHINAGFOBNONBOOHAGGKNIBNNPDKEHEHO.Width - 4 + (int)FGEKDIMKJKIFCFPCJBEOOPHEKHJECDCPMFOB.X, this.CCDNHINAGFOBNONBOOHAGGKNIBNNPDKEHEHO.Height - 4 + (int)FGEKDIMKJKIFCFPCJBEOOPHEKHJECDCPMFOB.Y);
+		this.nextButtonHitRect = new Rectangle(this.nextButtonRect.X + 2, this.nextButtonRect.Y + 2, this.nextButtonRect.Width - 4 + (int)pressShift.X, this.nextButtonRect.Height - 4 + (int)pressShift.Y);
 		// The previous button reuses the next button's hit size.
-		this.NFIJKBDLHLKEHLJHEGNHPLLDAPEOMNOJEOPF = new Rectangle(this.EAMOFFBFPPMIKENOFMBMALAFGCAGPCIOGCMG.X + 2, this.EAMOFFBFPPMIKENOFMBMALAFGCAGPCIOGCMG.Y + 2, this.FCMNCFHMFELGHOPNCPHNOMFOJLGEPAGNHPMK.Width, this.FCMNCFHMFELGHOPNCPHNOMFOJLGEPAGNHPMK.Height);
+		this.prevButtonHitRect = new Rectangle(this.prevButtonRect.X + 2, this.prevButtonRect.Y + 2, this.nextButtonHitRect.Width, this.nextButtonHitRect.Height);
 
    }
   }
 
-        bool JGMLCPNENHCCOHFNOBPNCGIGFLEDFJMMMDGF.Visible
+        bool IHideable.Visible
          { [MethodImpl(MethodImplOptions.NoInlining)] get { return Visible; } [MethodImpl(MethodImplOptions.NoInlining)] set { Visible = value; } }
 
-        event System.EventHandler JGMLCPNENHCCOHFNOBPNCGIGFLEDFJMMMDGF.VisibleChanged
+        event System.EventHandler IHideable.VisibleChanged
          { [MethodImpl(MethodImplOptions.NoInlining)] add { VisibleChanged += value; } [MethodImpl(MethodImplOptions.NoInlining)] remove { VisibleChanged -= value; } }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        object CGNOHOLEFJNELJPNKCKCJAPFCMIDLPHOCMCK.Invoke(Delegate method) { return Invoke(method); }
+        object IInvokableSurface.Invoke(Delegate method) { return Invoke(method); }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        void CGNOHOLEFJNELJPNKCKCJAPFCMIDLPHOCMCK.Invalidate() { Invalidate(); }
+        void IInvokableSurface.Invalidate() { Invalidate(); }
  }
 }

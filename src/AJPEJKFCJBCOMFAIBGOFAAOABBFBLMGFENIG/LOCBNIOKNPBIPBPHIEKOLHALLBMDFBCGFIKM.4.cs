@@ -6,91 +6,91 @@ using Fennoro.Components.Graphing;
 using SeismicLog;
 using SeismicLog.Editing;
 
-namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
+namespace LineGraphing
 {
 	/// <summary>
 	/// State of the graph base that the other parts use: the event fields, the display settings,
 	/// the drag and zoom state, the context menu, the inline editor, and the mouse-move and
 	/// mouse-up halves of the zoom, pan, resize and navigation gestures.
 	/// </summary>
-	public abstract partial class LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM : Control, JGMLCPNENHCCOHFNOBPNCGIGFLEDFJMMMDGF, CGNOHOLEFJNELJPNKCKCJAPFCMIDLPHOCMCK, ILineGraph
+	public abstract partial class LineGraphBase : Control, IHideable, IInvokableSurface, ILineGraph
 	{
 		// event fields
-		EventHandler GDFDCIHILAAFPHGDCLEPNDHFMKCFJLFGHIDO, COOEFDFGMNNFPJLJHDKLHHACAJILCOIIKLIE, HAPKHBLJHHNFDBKKMAFNDEODIKAKKNKIPAFI,
-			PMJLNONHGKLMDMFJLDBIMKHNACIMKEOAAHEA, FLDKKOMNEHMGNHLIAHFPBPDJFJGCDJMMIFLH, KHJFKFFCCDEJIAIKOMKPDGJBBMOLILIMPPGO,
-			FLFHFKJOHEMEICCMNNDIMLFEHNGFBHJKMKPN, DIOGOMPMMLPNCEOIAIJLGEMDAIDJCKLHMHKN, HCIGAODMHCFFMJJDKENAGLMOJABPHILIBJOI,
-			LIPCBNJPINIOCECBLPIBKCGKHDOLCNMJKJIB, OPFCGBJPKJOPPHMHPAPMPJNFBDILGBBILGII, CKLAAGBMMNGAAFHCJMGIIAGNIPHOCALIOMCA,
-			DGKHHNLNGHNAKGOGNODCDBMKKIKGCKIMHDLL, OAMHAHNIBBBINBPHMPJPJIFOGJADBBCPFJGD, HGBFGJGOEODPKOCNIOOEOAMPLPBJJMLIAIGP;
+		EventHandler isDraggingChanged, logScaleChanged, elevationModeChanged,
+			orientationChanged, marginChanged, recommendedMarginChanged,
+			usesAutoMarginsChanged, gridColorChanged, gridVisibleChanged,
+			gridXSpacingChanged, gridYSpacingChanged, graphBackColorChanged,
+			mouseModeChanged, minSizeChanged, autoScaled;
 
 		/// <summary>Raised while the context menu is being built, before any item is added.</summary>
-		public event EventHandler AJBIABFEGLHDHGIGLMKBCABDOCMNMPHMGJHA;
+		public event EventHandler ContextMenuBuilding;
 		/// <summary>Raised when a line or the graph area is clicked; the menu context holds what.</summary>
-		public event EventHandler GIKANLBMEIMENMMBJMMMJFDCPLOEFAKJIMON;
+		public event EventHandler GraphItemClicked;
 		/// <summary>Raised while a pan is dragged, each time the offsets change.</summary>
 		public event EventHandler DragOffsetsChanged;
 
 		// property backing fields
-		SizeF EAPMAIHMNODFBBPBCAHHMJKDHALAEICNJJFK, CCANIOLCNKMFOJAFCFKNFBKGBNJMBKBEDLAB;
-		bool IODDAHMHPCLLBBGGJKBHEOLHJGCPGAPBDIOH, FEGJBPIPMJCLLECPLHDEOHKBJEMPKLFMFODO, IFBHFMGDJPACHHHEANICNGIKPPEJFAGNHNNH,
-			GGNADAGEEJHOFFCPJEAFMMKDGNMKGJOHEDEI, NADIAPHPCLHKJELOPODCHJBIKAEDLLNDFEFL;
-		SeismicLog.GraphPermissionTypes.GraphPermissions JDDMICENCCMACPPDDMHGKLEEKOPLAAKKNABH;
+		SizeF drawPriOffset, drawAltOffset;
+		bool dataIsValid, logarithmic, elevationMode,
+			isCrossSectGraph, isOverlayGraph;
+		SeismicLog.GraphPermissionTypes.GraphPermissions userPermissions;
 		/// <summary>The X axis, whose exponent elevation mode fixes.</summary>
-		protected Axis EALLOBAHFPCFBBCIDCHHMAOHNLGICKPNLCOG;
-		InlineTextEditor BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL;
-		object EPFBCJIGNCPOIDJFDAKBJKMAHMIAOOGKIGFM;
-		GraphContextType KDMBDCALIDNMKPJJFBEIDCPHCOIPLNPFCLJA;
-		GraphMouseMode NKDNFEOOOHKNLKMDFDMPBNDAPOECBNMLOBPK = GraphMouseMode.Normal;
+		protected Axis primaryXAxis;
+		InlineTextEditor inlineEditor;
+		object editingObject;
+		GraphContextType editingType;
+		GraphMouseMode mouseMode = GraphMouseMode.Normal;
 		Color graphBackColor = Color.White, gridColor = Color.DarkGray;
 		bool gridVisible = true, xAxisVertical, usesAutoMargins = true;
 		float gridXSpacing = -1f, gridYSpacing = -1f;
 
 		// gesture state
-		GraphDragMode CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM;
+		GraphDragMode dragMode;
 		/// <summary>True from a press until the pointer has moved past half the drag size.</summary>
-		bool DHIKHMIKADJBFMJDFKJPIFKFELDPOOLMFMEJ;
+		bool dragPending;
 		/// <summary>True while a pan is in progress.</summary>
-		bool CLJGHJECJCHCIEHJFLBJPOCIPOKGJLHKIGPO;
+		bool isDragging;
 		/// <summary>True while mouse input is held off (paint suspended).</summary>
-		bool MEDFNOHGBODEDBFBNABCPOCCDKNKIHKFOBJC;
-		GraphContext DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN, LKKPFMPJLCLNNBDLOMONJFNDGGGBDBGIGABL, DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK;
-		SizeF AFKMCEBKGFCKBNFHGBAIDHOEFLDDHAEBMKDB, FOPMCIJOGMJMOOJBKFDKJGJJKCHKLHMNGIGK;
-		float[] BFEEOGICODONHLAEHOICJFPOLCCCKNCJHKAC;
-		ContextMenuStrip JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK = new ContextMenuStrip();
+		bool inputSuspended;
+		GraphContext dragStartContext, dragCurrentContext, menuContext;
+		SizeF primaryDragOffset, secondaryDragOffset;
+		float[] resizeStartProportions;
+		ContextMenuStrip contextMenu = new ContextMenuStrip();
 
 		// wheel throttle
-		const int IPKFLPAHPLNECAEAHNLADLOLBIOIPFBDPHBC = 100;
-		DateTime BLEJNFNAGGLJMBBFJLIGDEDHAIILACLOEOCM, BOGNCHBOBELJJOCLBELNMKECOKJNMCIOEFKG;
+		const int WheelZoomThrottleMs = 100;
+		DateTime lastWheelZoomIn, lastWheelZoomOut;
 
 		// cursors: zoom hover, drag hover, zooming in, zooming out, panning
-		Cursor IOILPICELOHGCJCNEIIALAFEODGMONBPADNF = Cursors.Cross, HGIALMDJIOCHHBDPPEJEDCECFGKFINAHNKNA = Cursors.Hand,
-			CDDNNCLEDPDJOAGDDMOOABADENKKFLPIIIFI = Cursors.Cross, CKBOJBMKGHPLDDDCFDPFCDDBAMPNNLHOBEDC = Cursors.SizeAll,
-			OIIKGHHDOEPJECJBBMOCKBILBACBMLJKGKDA = Cursors.SizeAll;
+		Cursor zoomHoverCursor = Cursors.Cross, dragHoverCursor = Cursors.Hand,
+			zoomInCursor = Cursors.Cross, zoomOutCursor = Cursors.SizeAll,
+			panCursor = Cursors.SizeAll;
 
 		// navigation buttons: button and hit rectangles, hover flags, press shift, brushes, arrow
-		Rectangle CCDNHINAGFOBNONBOOHAGGKNIBNNPDKEHEHO, EAMOFFBFPPMIKENOFMBMALAFGCAGPCIOGCMG, FCMNCFHMFELGHOPNCPHNOMFOJLGEPAGNHPMK,
-			NFIJKBDLHLKEHLJHEGNHPLLDAPEOMNOJEOPF, NALPOAOHJDKDNKJAEDCFKMDGHHCNJELLNMND;
-		static readonly Rectangle NMMBMMIDEGIOEKDNNACLCMJMMCBLPLPNPGNA = Rectangle.Empty;
-		bool ILPLPKNMPJODAOBHEFONAHBCHCBHJMFHMPJK, MFICBCABMJAGJIKLGIDHNLOEBCGPJBNPBOBP;
-		PointF FGEKDIMKJKIFCFPCJBEOOPHEKHJECDCPMFOB = new PointF(1f, 1f);
-		static readonly SolidBrush CPOCKLEPLGKNOLCMICOGMNNFFKBJEMJDLJOG = new SolidBrush(Color.White),
-			IMMHOGHBKBKGKCBPFGODEENIOBJDCGLNHAFD = new SolidBrush(Color.Yellow),
-			GGNIKLIDLHBJPOEJOABJBCGAKAMJMILPIIIF = new SolidBrush(Color.FromArgb(160, Color.SteelBlue)),
-			GJIHNFBPOHNGNANKKDIMAPJCJEIIDIEOOGPC = new SolidBrush(Color.FromArgb(160, Color.White)),
-			KNEJNEEKECHKPFMNCJNBLBGGKDLNCKGCLJCB = new SolidBrush(Color.FromArgb(80, Color.Gray));
-		static readonly GraphicsPath PNMICHBHJFDAICCENHOKGDMMOFKGNDHPGHHK = CreateArrowPath(8f, 2.5f, 9f);
+		Rectangle nextButtonRect, prevButtonRect, nextButtonHitRect,
+			prevButtonHitRect, navButtonsArea;
+		static readonly Rectangle EmptyRectangle = Rectangle.Empty;
+		bool overNextButton, overPrevButton;
+		PointF pressShift = new PointF(1f, 1f);
+		static readonly SolidBrush normalArrowBrush = new SolidBrush(Color.White),
+			hoverArrowBrush = new SolidBrush(Color.Yellow),
+			enabledCircleBrush = new SolidBrush(Color.FromArgb(160, Color.SteelBlue)),
+			disabledArrowBrush = new SolidBrush(Color.FromArgb(160, Color.White)),
+			disabledCircleBrush = new SolidBrush(Color.FromArgb(80, Color.Gray));
+		static readonly GraphicsPath arrowPath = CreateArrowPath(8f, 2.5f, 9f);
 
 		// viewport paging: timer and the start it will apply (-1 when none)
-		Timer IEFPCMGHGLNGOJEHPJFFKBNGAFNJFIJIGIDG = new Timer();
-		int EIBIELOANLBEBEAFNHDDJNPBNCBPEDFNMDBB = -1;
+		Timer viewportTimer = new Timer();
+		int pendingViewportStart = -1;
 
-		protected LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM()
+		protected LineGraphBase()
 		{
 			SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint, true);
-			BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL = new InlineTextEditor(this);
-			BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.Deactivated += new DeactivatedEventHandler(OnAxisLimitEditDone);
-			JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.VisibleChanged += new EventHandler(OnMenuVisibleChanged);
-			IEFPCMGHGLNGOJEHPJFFKBNGAFNJFIJIGIDG.Interval = 50;
-			IEFPCMGHGLNGOJEHPJFFKBNGAFNJFIJIGIDG.Tick += new EventHandler(BHEHOENKDAOCGIFBOCDADGNEKKCDFLOFOOHJ);
+			inlineEditor = new InlineTextEditor(this);
+			inlineEditor.Deactivated += new DeactivatedEventHandler(OnAxisLimitEditDone);
+			contextMenu.VisibleChanged += new EventHandler(OnMenuVisibleChanged);
+			viewportTimer.Interval = 50;
+			viewportTimer.Tick += new EventHandler(OnViewportTimerTick);
 		}
 
 		//-----Display settings-----
@@ -104,13 +104,13 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 
 		public GraphMouseMode MouseMode
 		{
-			get { return NKDNFEOOOHKNLKMDFDMPBNDAPOECBNMLOBPK; }
+			get { return mouseMode; }
 			set
 			{
-				if (value == NKDNFEOOOHKNLKMDFDMPBNDAPOECBNMLOBPK)
+				if (value == mouseMode)
 					return;
-				NKDNFEOOOHKNLKMDFDMPBNDAPOECBNMLOBPK = value;
-				Raise(DGKHHNLNGHNAKGOGNODCDBMKKIKGCKIMHDLL);
+				mouseMode = value;
+				Raise(mouseModeChanged);
 			}
 		}
 
@@ -123,7 +123,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 					return;
 				xAxisVertical = value;
 				OnOrientationChanged();
-				Raise(PMJLNONHGKLMDMFJLDBIMKHNACIMKEOAAHEA);
+				Raise(orientationChanged);
 				ForceRedraw();
 			}
 		}
@@ -136,39 +136,39 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		public virtual Color GraphBackColor
 		{
 			get { return graphBackColor; }
-			set { if (value != graphBackColor) { graphBackColor = value; Raise(CKLAAGBMMNGAAFHCJMGIIAGNIPHOCALIOMCA); ForceRedraw(); } }
+			set { if (value != graphBackColor) { graphBackColor = value; Raise(graphBackColorChanged); ForceRedraw(); } }
 		}
 
 		public virtual Color GridColor
 		{
 			get { return gridColor; }
-			set { if (value != gridColor) { gridColor = value; Raise(DIOGOMPMMLPNCEOIAIJLGEMDAIDJCKLHMHKN); ForceRedraw(); } }
+			set { if (value != gridColor) { gridColor = value; Raise(gridColorChanged); ForceRedraw(); } }
 		}
 
 		public virtual bool GridVisible
 		{
 			get { return gridVisible; }
-			set { if (value != gridVisible) { gridVisible = value; Raise(HCIGAODMHCFFMJJDKENAGLMOJABPHILIBJOI); ForceRedraw(); } }
+			set { if (value != gridVisible) { gridVisible = value; Raise(gridVisibleChanged); ForceRedraw(); } }
 		}
 
 		/// <summary>Spacing of the grid lines across the X axis in axis units; 0 or less follows the ticks.</summary>
 		public virtual float GridXSpacing
 		{
 			get { return gridXSpacing; }
-			set { if (value != gridXSpacing) { gridXSpacing = value; Raise(LIPCBNJPINIOCECBLPIBKCGKHDOLCNMJKJIB); ForceRedraw(); } }
+			set { if (value != gridXSpacing) { gridXSpacing = value; Raise(gridXSpacingChanged); ForceRedraw(); } }
 		}
 
 		/// <summary>Spacing of the grid lines across the Y axis in axis units; 0 or less follows the ticks.</summary>
 		public virtual float GridYSpacing
 		{
 			get { return gridYSpacing; }
-			set { if (value != gridYSpacing) { gridYSpacing = value; Raise(OPFCGBJPKJOPPHMHPAPMPJNFBDILGBBILGII); ForceRedraw(); } }
+			set { if (value != gridYSpacing) { gridYSpacing = value; Raise(gridYSpacingChanged); ForceRedraw(); } }
 		}
 
 		public bool UsesAutoMargins
 		{
 			get { return usesAutoMargins; }
-			set { if (value != usesAutoMargins) { usesAutoMargins = value; Raise(FLFHFKJOHEMEICCMNNDIMLFEHNGFBHJKMKPN); ForceRedraw(); } }
+			set { if (value != usesAutoMargins) { usesAutoMargins = value; Raise(usesAutoMarginsChanged); ForceRedraw(); } }
 		}
 
 		void Raise(EventHandler handler)
@@ -179,7 +179,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 
 		void ForceRedraw()
 		{
-			IODDAHMHPCLLBBGGJKBHEOLHJGCPGAPBDIOH = false;
+			dataIsValid = false;
 			Invalidate();
 		}
 
@@ -192,7 +192,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		{
 			foreach (SingleLineGraph graph in GetGraphs())
 				graph.ScaleToData();
-			Raise(HGBFGJGOEODPKOCNIOOEOAMPLPBJJMLIAIGP);
+			Raise(autoScaled);
 			Invalidate();
 		}
 
@@ -206,9 +206,9 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		/// </summary>
 		protected void DrawOverlay(Graphics g)
 		{
-			if (GraphDragMode.ZoomIn == CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM && !DHIKHMIKADJBFMJDFKJPIFKFELDPOOLMFMEJ && LKKPFMPJLCLNNBDLOMONJFNDGGGBDBGIGABL != null)
+			if (GraphDragMode.ZoomIn == dragMode && !dragPending && dragCurrentContext != null)
 			{
-				Rectangle box = NormalizeRectangle(DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN.location, LKKPFMPJLCLNNBDLOMONJFNDGGGBDBGIGABL.location);
+				Rectangle box = NormalizeRectangle(dragStartContext.location, dragCurrentContext.location);
 				using (Pen pen = new Pen(ForeColor) { DashStyle = DashStyle.Dash })
 					g.DrawRectangle(pen, box);
 			}
@@ -219,10 +219,10 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		/// <summary>The pan offsets to draw with while a pan is dragged, else zero.</summary>
 		protected void GetDrawOffsets(SingleLineGraph graph, out SizeF primary, out SizeF secondary)
 		{
-			if (CLJGHJECJCHCIEHJFLBJPOCIPOKGJLHKIGPO && DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN != null && DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN.GetContextGraph() == graph)
+			if (isDragging && dragStartContext != null && dragStartContext.GetContextGraph() == graph)
 			{
-				primary = AFKMCEBKGFCKBNFHGBAIDHOEFLDDHAEBMKDB;
-				secondary = FOPMCIJOGMJMOOJBKFDKJGJJKCHKLHMNGIGK;
+				primary = primaryDragOffset;
+				secondary = secondaryDragOffset;
 			}
 			else
 				primary = secondary = SizeF.Empty;
@@ -230,7 +230,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 
 		void InitDrawOffset()
 		{
-			AFKMCEBKGFCKBNFHGBAIDHOEFLDDHAEBMKDB = FOPMCIJOGMJMOOJBKFDKJGJJKCHKLHMNGIGK = SizeF.Empty;
+			primaryDragOffset = secondaryDragOffset = SizeF.Empty;
 		}
 
 		protected virtual void OnDragOffsetsChanged()
@@ -243,15 +243,15 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 
 		protected override void OnMouseMove(MouseEventArgs e)
 		{
-			if (!MEDFNOHGBODEDBFBNABCPOCCDKNKIHKFOBJC && !BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.IsActive())
+			if (!inputSuspended && !inlineEditor.IsActive())
 			{
 				GraphContext context = GetContext(e.Location);
-				if (GraphDragMode.Drag == CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM || (GraphDragMode.None == CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM && GraphMouseMode.Drag == MouseMode))
-					HKNIDDCOHJPGGHFDBFJOGDGBFCBIGNIOPJDD(e, context);
-				else if (GraphDragMode.ZoomIn == CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM || GraphDragMode.ZoomOut == CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM || (GraphDragMode.None == CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM && GraphMouseMode.Zoom == MouseMode))
-					OAKKJMCPDCGBFOIMPHLHHJDOEBBFPMKCHCED(e, context);
+				if (GraphDragMode.Drag == dragMode || (GraphDragMode.None == dragMode && GraphMouseMode.Drag == MouseMode))
+					DragMouseMove(e, context);
+				else if (GraphDragMode.ZoomIn == dragMode || GraphDragMode.ZoomOut == dragMode || (GraphDragMode.None == dragMode && GraphMouseMode.Zoom == MouseMode))
+					ZoomMouseMove(e, context);
 				else
-					ILIBNLJNDEDHEFDKOINFANHIKFNFLLJCNFKB(e, context);
+					NormalMouseMove(e, context);
 			}
 			base.OnMouseMove(e);
 		}
@@ -260,13 +260,13 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		/// Hover and resize handling outside zoom and pan: a border drag moves the proportions of
 		/// the two graphs beside it; otherwise the cursor shows what a press would do.
 		/// </summary>
-		void ILIBNLJNDEDHEFDKOINFANHIKFNFLLJCNFKB(MouseEventArgs e, GraphContext context)
+		void NormalMouseMove(MouseEventArgs e, GraphContext context)
 		{
-			if (this is StackedLineGraph && CPJLGMGCKJBMLCAFPFPGDEPKFMBKGPIAPKJP(e, context))
+			if (this is StackedLineGraph && HandleNavigatorMouseMove(e, context))
 				return;
-			if (GraphDragMode.Resize == CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM)
+			if (GraphDragMode.Resize == dragMode)
 			{
-				((StackedLineGraph)this).ResizeBorder(DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN, e.Location, BFEEOGICODONHLAEHOICJFPOLCCCKNCJHKAC);
+				((StackedLineGraph)this).ResizeBorder(dragStartContext, e.Location, resizeStartProportions);
 				return;
 			}
 			if (GraphContextType.GraphBorder == context.contextType)
@@ -280,15 +280,15 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		/// <summary>
 		/// Tracks the pointer over the navigation buttons of a stacked graph; true while it is over one.
 		/// </summary>
-		bool CPJLGMGCKJBMLCAFPFPGDEPKFMBKGPIAPKJP(MouseEventArgs e, GraphContext context)
+		bool HandleNavigatorMouseMove(MouseEventArgs e, GraphContext context)
 		{
-			bool next = FCMNCFHMFELGHOPNCPHNOMFOJLGEPAGNHPMK.Contains(e.Location);
-			bool prev = NFIJKBDLHLKEHLJHEGNHPLLDAPEOMNOJEOPF.Contains(e.Location);
-			if (next != ILPLPKNMPJODAOBHEFONAHBCHCBHJMFHMPJK || prev != MFICBCABMJAGJIKLGIDHNLOEBCGPJBNPBOBP)
+			bool next = nextButtonHitRect.Contains(e.Location);
+			bool prev = prevButtonHitRect.Contains(e.Location);
+			if (next != overNextButton || prev != overPrevButton)
 			{
-				ILPLPKNMPJODAOBHEFONAHBCHCBHJMFHMPJK = next;
-				MFICBCABMJAGJIKLGIDHNLOEBCGPJBNPBOBP = prev;
-				Invalidate(NALPOAOHJDKDNKJAEDCFKMDGHHCNJELLNMND);
+				overNextButton = next;
+				overPrevButton = prev;
+				Invalidate(navButtonsArea);
 			}
 			if (next || prev)
 				Cursor = Cursors.Hand;
@@ -296,44 +296,44 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		}
 
 		/// <summary>Ends a zoom: a box zooms to it, a click zooms in one step, a right click out.</summary>
-		void EEEKLPHMMGBCHFHCJEKLACAKAEGAAOOPBPCB(MouseEventArgs e)
+		void ZoomMouseUp(MouseEventArgs e)
 		{
-			if (GraphDragMode.ZoomIn == CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM)
+			if (GraphDragMode.ZoomIn == dragMode)
 			{
-				if (DHIKHMIKADJBFMJDFKJPIFKFELDPOOLMFMEJ)
-					FHIKNEIFGINCAKKDIDNODELDEEKKDIILECPA(DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN);
+				if (dragPending)
+					ZoomInAt(dragStartContext);
 				else
-					ZoomToBox(DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN, LKKPFMPJLCLNNBDLOMONJFNDGGGBDBGIGABL);
+					ZoomToBox(dragStartContext, dragCurrentContext);
 			}
-			else if (GraphDragMode.ZoomOut == CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM)
-				CGMEFFBANDCDONONFIFDPPAOEHNABDLCIDDH(DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN);
-			Cursor = IOILPICELOHGCJCNEIIALAFEODGMONBPADNF;
+			else if (GraphDragMode.ZoomOut == dragMode)
+				ZoomOutAt(dragStartContext);
+			Cursor = zoomHoverCursor;
 			Invalidate();
 		}
 
 		/// <summary>Ends a pan: the dragged offsets move the axes that may be moved.</summary>
-		void MMGHEMABDMNNBBJHHGOPNJBHMABKDAJLDMFD(MouseEventArgs e)
+		void DragMouseUp(MouseEventArgs e)
 		{
-			if (GraphDragMode.Drag == CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM && !DHIKHMIKADJBFMJDFKJPIFKFELDPOOLMFMEJ)
+			if (GraphDragMode.Drag == dragMode && !dragPending)
 			{
-				SingleLineGraph graph = DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN.GetContextGraph();
+				SingleLineGraph graph = dragStartContext.GetContextGraph();
 				if (graph != null)
 				{
-					Shift(graph.XAxis, AFKMCEBKGFCKBNFHGBAIDHOEFLDDHAEBMKDB.Width);
-					Shift(graph.YAxis, AFKMCEBKGFCKBNFHGBAIDHOEFLDDHAEBMKDB.Height);
-					Shift(graph.AltXAxis, FOPMCIJOGMJMOOJBKFDKJGJJKCHKLHMNGIGK.Width);
-					Shift(graph.AltYAxis, FOPMCIJOGMJMOOJBKFDKJGJJKCHKLHMNGIGK.Height);
+					Shift(graph.XAxis, primaryDragOffset.Width);
+					Shift(graph.YAxis, primaryDragOffset.Height);
+					Shift(graph.AltXAxis, secondaryDragOffset.Width);
+					Shift(graph.AltYAxis, secondaryDragOffset.Height);
 				}
 			}
-			AFKMCEBKGFCKBNFHGBAIDHOEFLDDHAEBMKDB = FOPMCIJOGMJMOOJBKFDKJGJJKCHKLHMNGIGK = SizeF.Empty;
+			primaryDragOffset = secondaryDragOffset = SizeF.Empty;
 			InitDrawOffset();
-			Cursor = GraphMouseMode.Drag == MouseMode ? HGIALMDJIOCHHBDPPEJEDCECFGKFINAHNKNA : Cursors.Default;
+			Cursor = GraphMouseMode.Drag == MouseMode ? dragHoverCursor : Cursors.Default;
 			Invalidate();
 		}
 
 		static void Shift(Axis axis, float offset)
 		{
-			if (offset == 0 || float.IsNaN(offset) || !axis.UserPermissions.CMJPIBIFFBEDFBKLJFKFFEIGLNNNDMMLBAOH)
+			if (offset == 0 || float.IsNaN(offset) || !axis.UserPermissions.AllowRangeChange)
 				return;
 			float min = axis.Min + offset, max = axis.Max + offset;
 			axis.Min = Math.Min(min, axis.Max);
@@ -342,33 +342,33 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		}
 
 		/// <summary>Ends a press in normal mode: a navigation button pages the stack.</summary>
-		void NHLBMJCDJDDPIKILJNOBNNKJHKFKJDLKGBGN(MouseEventArgs e)
+		void NormalMouseUp(MouseEventArgs e)
 		{
-			if (GraphDragMode.NavNext == CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM || GraphDragMode.NavPrev == CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM)
+			if (GraphDragMode.NavNext == dragMode || GraphDragMode.NavPrev == dragMode)
 			{
 				StackedLineGraph stacked = (StackedLineGraph)this;
-				int start = EIBIELOANLBEBEAFNHDDJNPBNCBPEDFNMDBB >= 0 ? EIBIELOANLBEBEAFNHDDJNPBNCBPEDFNMDBB : stacked.ViewportStart;
-				start += GraphDragMode.NavNext == CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM ? 1 : -1;
+				int start = pendingViewportStart >= 0 ? pendingViewportStart : stacked.ViewportStart;
+				start += GraphDragMode.NavNext == dragMode ? 1 : -1;
 				if (start >= 0 && start + stacked.ViewportLength <= stacked.Count)
 				{
-					EIBIELOANLBEBEAFNHDDJNPBNCBPEDFNMDBB = start;
-					IEFPCMGHGLNGOJEHPJFFKBNGAFNJFIJIGIDG.Start();
+					pendingViewportStart = start;
+					viewportTimer.Start();
 				}
-				Invalidate(NALPOAOHJDKDNKJAEDCFKMDGHHCNJELLNMND);
+				Invalidate(navButtonsArea);
 			}
-			CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM = GraphDragMode.None;
+			dragMode = GraphDragMode.None;
 		}
 
 		//-----Zoom steps-----
 
 		/// <summary>Halves the range of each axis that may change, around the point under the context.</summary>
-		void FHIKNEIFGINCAKKDIDNODELDEEKKDIILECPA(GraphContext context)
+		void ZoomInAt(GraphContext context)
 		{
 			ZoomAround(context, 0.5f);
 		}
 
 		/// <summary>Doubles the range of each axis that may change, around the point under the context.</summary>
-		void CGMEFFBANDCDONONFIFDPPAOEHNABDLCIDDH(GraphContext context)
+		void ZoomOutAt(GraphContext context)
 		{
 			ZoomAround(context, 2f);
 		}
@@ -388,7 +388,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 
 		static void Scale(Axis axis, float center, float factor)
 		{
-			if (float.IsNaN(center) || !axis.UserPermissions.CMJPIBIFFBEDFBKLJFKFFEIGLNNNDMMLBAOH)
+			if (float.IsNaN(center) || !axis.UserPermissions.AllowRangeChange)
 				return;
 			SetRange(axis, center - (center - axis.Min) * factor, center + (axis.Max - center) * factor);
 		}
@@ -423,9 +423,9 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 				RectangleF box = NormalizeRectangle(a, b);
 				Axis x = AxisSide.Primary == side ? graph.XAxis : graph.AltXAxis;
 				Axis y = AxisSide.Primary == side ? graph.YAxis : graph.AltYAxis;
-				if (x.UserPermissions.CMJPIBIFFBEDFBKLJFKFFEIGLNNNDMMLBAOH)
+				if (x.UserPermissions.AllowRangeChange)
 					SetRange(x, box.Left, box.Right);
-				if (y.UserPermissions.CMJPIBIFFBEDFBKLJFKFFEIGLNNNDMMLBAOH)
+				if (y.UserPermissions.AllowRangeChange)
 					SetRange(y, box.Top, box.Bottom);
 			}
 		}
@@ -433,15 +433,15 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		//-----Inline editing-----
 
 		/// <summary>Closes the inline editor, if open, as if it had lost the focus.</summary>
-		void EFCKKIBNFLJKHJMGNMMHAOADLBIOGADCGODF()
+		void CloseInlineEditor()
 		{
-			if (BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.IsActive())
-				BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.Deactivate(Fennoro.Components.DeactivatedCause.LostFocus);
+			if (inlineEditor.IsActive())
+				inlineEditor.Deactivate(Fennoro.Components.DeactivatedCause.LostFocus);
 		}
 
 		protected override bool IsInputKey(Keys keyData)
 		{
-			return BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.IsInputKey(keyData) || base.IsInputKey(keyData);
+			return inlineEditor.IsInputKey(keyData) || base.IsInputKey(keyData);
 		}
 
 		//-----Context menu builders-----
@@ -450,14 +450,14 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		{
 			ToolStripMenuItem item = new ToolStripMenuItem(text, null, handler);
 			item.Checked = isChecked;
-			JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.Items.Add(item);
+			contextMenu.Items.Add(item);
 			return item;
 		}
 
 		/// <summary>Items for a line: show it, its points or fill, order, remove, properties.</summary>
-		int KENGGOPBOCJJDKFMDPFANHEBCHLEGPDNLKBM(CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA line)
+		int AddLineMenuItems(GraphLine line)
 		{
-			int count = JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.Items.Count;
+			int count = contextMenu.Items.Count;
 			AddItem("Line", new EventHandler(OnToggleLineVisible), line.LineVisible);
 			AddItem("Points", new EventHandler(OnTogglePointsVisible), line.PointsVisible);
 			AddItem("Fill", new EventHandler(OnToggleFillVisible), line.FillVisible);
@@ -465,24 +465,24 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 			AddItem("Send to Back", new EventHandler(OnSendLineToBack), false);
 			AddItem("Remove", new EventHandler(OnRemoveLine), false);
 			AddItem("Properties...", new EventHandler(OnLineProperties), false);
-			return JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.Items.Count - count;
+			return contextMenu.Items.Count - count;
 		}
 
 		/// <summary>Items for an axis: set a limit to the value under the pointer, properties.</summary>
-		int EDIEFMDEMFBOBEBFELBCEDDFEHJLNOOMEDDO(GraphContextType type, Axis axis, OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG axisValue)
+		int AddAxisMenuItems(GraphContextType type, Axis axis, AxisValue axisValue)
 		{
-			int count = JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.Items.Count;
-			if (!float.IsNaN(axisValue.IKJDOAIJLHBBPJJOGKLFIKCPIBEAKKPAHFOA) && axis.UserPermissions.CMJPIBIFFBEDFBKLJFKFFEIGLNNNDMMLBAOH)
+			int count = contextMenu.Items.Count;
+			if (!float.IsNaN(axisValue.valueAtPointer) && axis.UserPermissions.AllowRangeChange)
 			{
-				AddItem("Set Maximum Here", new EventHandler(OnSetAxisMaxHere), false).Enabled = axisValue.IKJDOAIJLHBBPJJOGKLFIKCPIBEAKKPAHFOA > axis.Min;
-				AddItem("Set Minimum Here", new EventHandler(OnSetAxisMinHere), false).Enabled = axisValue.IKJDOAIJLHBBPJJOGKLFIKCPIBEAKKPAHFOA < axis.Max;
+				AddItem("Set Maximum Here", new EventHandler(OnSetAxisMaxHere), false).Enabled = axisValue.valueAtPointer > axis.Min;
+				AddItem("Set Minimum Here", new EventHandler(OnSetAxisMinHere), false).Enabled = axisValue.valueAtPointer < axis.Max;
 			}
 			AddItem("Axis Properties...", new EventHandler(OnAxisProperties), false);
-			return JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.Items.Count - count;
+			return contextMenu.Items.Count - count;
 		}
 
 		/// <summary>Items for a graph: axes shown, auto-scale, move or remove a stacked graph, properties.</summary>
-		void NMEMEMALCJEAGGBDBGABLGDALKCHKOELNCOD(LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM graph)
+		void AddGraphMenuItems(LineGraphBase graph)
 		{
 			if (graph == null)
 				return;
@@ -499,7 +499,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 			if (stacked != null && single != null)
 			{
 				int index = stacked.IndexOf(single);
-				JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.Items.Add(new ToolStripSeparator());
+				contextMenu.Items.Add(new ToolStripSeparator());
 				AddItem("Move Up", new EventHandler(OnMoveGraphUp), false).Enabled = index > 0;
 				AddItem("Move Down", new EventHandler(OnMoveGraphDown), false).Enabled = index < stacked.Count - 1;
 				AddItem("Remove Graph", new EventHandler(OnRemoveGraph), false);
@@ -509,7 +509,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		}
 
 		/// <summary>Items for a still image on an image axis: none are offered by the graph itself.</summary>
-		void GPANNMDOMBGNIHOMIHIAGNJFMBHCHDABBMOH()
+		void AddStillImageMenuItems()
 		{
 		}
 
@@ -517,8 +517,8 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		{
 			if (disposing)
 			{
-				IEFPCMGHGLNGOJEHPJFFKBNGAFNJFIJIGIDG.Dispose();
-				JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.Dispose();
+				viewportTimer.Dispose();
+				contextMenu.Dispose();
 			}
 			base.Dispose(disposing);
 		}

@@ -2,104 +2,104 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
+namespace LineGraphing
 {
 	/// <summary>
 	/// Abstract base class for <see cref="StackedLineGraph"/>.
 	/// </summary>
-	public abstract partial class LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM : System.Windows.Forms.Control, JGMLCPNENHCCOHFNOBPNCGIGFLEDFJMMMDGF, CGNOHOLEFJNELJPNKCKCJAPFCMIDLPHOCMCK
+	public abstract partial class LineGraphBase : System.Windows.Forms.Control, IHideable, IInvokableSurface
 	{
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private void OAKKJMCPDCGBFOIMPHLHHJDOEBBFPMKCHCED(System.Windows.Forms.MouseEventArgs e, SeismicLog.GraphContext context)
+		private void ZoomMouseMove(System.Windows.Forms.MouseEventArgs e, SeismicLog.GraphContext context)
 		{
 			// The stacked graph gets the first chance to consume the move, for example over its
 			// navigation buttons.
-			if (this is Fennoro.Components.Graphing.StackedLineGraph && CPJLGMGCKJBMLCAFPFPGDEPKFMBKGPIAPKJP(e, context))
+			if (this is Fennoro.Components.Graphing.StackedLineGraph && HandleNavigatorMouseMove(e, context))
 				return;
-			if (GraphDragMode.ZoomIn == CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM)
+			if (GraphDragMode.ZoomIn == dragMode)
 			{
 				Fennoro.Components.Graphing.SingleLineGraph slg = context.GetContextGraph();
 
-				if (DHIKHMIKADJBFMJDFKJPIFKFELDPOOLMFMEJ)
+				if (dragPending)
 				{
 					// A press only counts as a drag once the pointer has moved more than half the
 					// system drag size from the press point. For example, with a 4x4 drag size,
 					// moving 3 pixels on X is enough.
-					if (System.Math.Abs(e.X - DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN.GetLocation().X) > System.Windows.Forms.SystemInformation.DragSize.Width / 2 ||
-						System.Math.Abs(e.Y - DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN.location.Y) > System.Windows.Forms.SystemInformation.DragSize.Height / 2)
-						DHIKHMIKADJBFMJDFKJPIFKFELDPOOLMFMEJ = false;
+					if (System.Math.Abs(e.X - dragStartContext.GetLocation().X) > System.Windows.Forms.SystemInformation.DragSize.Width / 2 ||
+						System.Math.Abs(e.Y - dragStartContext.location.Y) > System.Windows.Forms.SystemInformation.DragSize.Height / 2)
+						dragPending = false;
 				}
 
 				// The zoom box is tracked only while the pointer stays over the same graph it was
 				// started in.
-				if (null == slg || slg != DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN.GetContextGraph())
+				if (null == slg || slg != dragStartContext.GetContextGraph())
 					return;
-				LKKPFMPJLCLNNBDLOMONJFNDGGGBDBGIGABL = context;
+				dragCurrentContext = context;
 
 				// There is no redraw until the threshold is passed, so a plain click does not
 				// flash a zoom box.
-				if (!DHIKHMIKADJBFMJDFKJPIFKFELDPOOLMFMEJ)
+				if (!dragPending)
 					Invalidate();
 			}
-			else if (GraphDragMode.None == CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM)
+			else if (GraphDragMode.None == dragMode)
 			{
 				// Over a line or the plot area the zoom cursor is shown. Elsewhere the default
 				// cursor is used and normal hover handling applies.
 				if (Fennoro.Components.Graphing.GraphContextType.GraphLine == context.contextType ||
 					Fennoro.Components.Graphing.GraphContextType.GraphArea == context.contextType)
-					Cursor = IOILPICELOHGCJCNEIIALAFEODGMONBPADNF;
+					Cursor = zoomHoverCursor;
 				else
 				{
 					Cursor = Cursors.Default;
-					ILIBNLJNDEDHEFDKOINFANHIKFNFLLJCNFKB(e, context);
+					NormalMouseMove(e, context);
 				}
 			}
 			else
-				ILIBNLJNDEDHEFDKOINFANHIKFNFLLJCNFKB(e, context);
+				NormalMouseMove(e, context);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private void HKNIDDCOHJPGGHFDBFJOGDGBFCBIGNIOPJDD(System.Windows.Forms.MouseEventArgs e, SeismicLog.GraphContext context)
+		private void DragMouseMove(System.Windows.Forms.MouseEventArgs e, SeismicLog.GraphContext context)
 		{
-			if (this is Fennoro.Components.Graphing.StackedLineGraph && CPJLGMGCKJBMLCAFPFPGDEPKFMBKGPIAPKJP(e, context))
+			if (this is Fennoro.Components.Graphing.StackedLineGraph && HandleNavigatorMouseMove(e, context))
 				return;
 			// The drag anchor stays at the press context. Only the current context follows the
 			// pointer.
-			if (GraphDragMode.Drag == CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM)
+			if (GraphDragMode.Drag == dragMode)
 			{
-				LKKPFMPJLCLNNBDLOMONJFNDGGGBDBGIGABL = context;
-				if (DHIKHMIKADJBFMJDFKJPIFKFELDPOOLMFMEJ)
+				dragCurrentContext = context;
+				if (dragPending)
 				{
-					if (System.Math.Abs(e.X - DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN.GetLocation().X) > SystemInformation.DragSize.Width / 2 ||
-						System.Math.Abs(e.Y - DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN.location.Y) > SystemInformation.DragSize.Height / 2)
-						DHIKHMIKADJBFMJDFKJPIFKFELDPOOLMFMEJ = false;
+					if (System.Math.Abs(e.X - dragStartContext.GetLocation().X) > SystemInformation.DragSize.Width / 2 ||
+						System.Math.Abs(e.Y - dragStartContext.location.Y) > SystemInformation.DragSize.Height / 2)
+						dragPending = false;
 				}
 
-				if (!DHIKHMIKADJBFMJDFKJPIFKFELDPOOLMFMEJ)
+				if (!dragPending)
 				{
-					GetDragOffsets(DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN, LKKPFMPJLCLNNBDLOMONJFNDGGGBDBGIGABL, out AFKMCEBKGFCKBNFHGBAIDHOEFLDDHAEBMKDB, out FOPMCIJOGMJMOOJBKFDKJGJJKCHKLHMNGIGK);
+					GetDragOffsets(dragStartContext, dragCurrentContext, out primaryDragOffset, out secondaryDragOffset);
 					Invalidate();
 					OnDragOffsetsChanged();
 				}
 			}
-			else if (GraphDragMode.None == CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM)
+			else if (GraphDragMode.None == dragMode)
 			{
 				if (Fennoro.Components.Graphing.GraphContextType.GraphLine == context.contextType ||
 					Fennoro.Components.Graphing.GraphContextType.GraphArea == context.contextType)
-					Cursor = HGIALMDJIOCHHBDPPEJEDCECFGKFINAHNKNA;
+					Cursor = dragHoverCursor;
 				else
 				{
 					Cursor = Cursors.Default;
-					ILIBNLJNDEDHEFDKOINFANHIKFNFLLJCNFKB(e, context);
+					NormalMouseMove(e, context);
 				}
 			}
 			else
-				ILIBNLJNDEDHEFDKOINFANHIKFNFLLJCNFKB(e, context);
+				NormalMouseMove(e, context);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected override void OnMouseLeave(System.EventArgs e)
 		{
-			EFCKKIBNFLJKHJMGNMMHAOADLBIOGADCGODF();
+			CloseInlineEditor();
 			Cursor = Cursors.Default;
 			base.OnMouseLeave(e);
 		}
@@ -107,7 +107,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		protected override void OnMouseDown(System.Windows.Forms.MouseEventArgs e)
 		{
 			// New presses are ignored while a drag, zoom or resize is still in progress.
-			if (!MEDFNOHGBODEDBFBNABCPOCCDKNKIHKFOBJC && GraphDragMode.None == CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM)
+			if (!inputSuspended && GraphDragMode.None == dragMode)
 			{
 				SeismicLog.GraphContext context = GetContext(new Point(e.X, e.Y));
 
@@ -116,7 +116,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 					DragMouseDown(e, context);
 				else
 				{
-					switch (NKDNFEOOOHKNLKMDFDMPBNDAPOECBNMLOBPK)
+					switch (mouseMode)
 					{
 						case Fennoro.Components.Graphing.GraphMouseMode.Normal: NormalMouseDown(e, context); break;
 						case Fennoro.Components.Graphing.GraphMouseMode.Zoom: ZoomMouseDown(e, context); break;
@@ -127,7 +127,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 
 			// The control needs focus to receive mouse wheel events.
 			Focus();
-			if (Fennoro.Components.Graphing.GraphMouseMode.Normal != NKDNFEOOOHKNLKMDFDMPBNDAPOECBNMLOBPK)
+			if (Fennoro.Components.Graphing.GraphMouseMode.Normal != mouseMode)
 				base.ContextMenu = null;	// because we're not really using it for the graph
 			// and don't want it to show when we do our own context menu
 
@@ -146,34 +146,34 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 			{
 				GraphDragMode dmode = e.Delta > 0 ? GraphDragMode.ZoomIn : GraphDragMode.ZoomOut;
 				// Wheel zooms are throttled per direction. A step in the same direction within
-				// IPKFLPAHPLNECAEAHNLADLOLBIOIPFBDPHBC milliseconds of the last one is ignored.
+				// WheelZoomThrottleMs milliseconds of the last one is ignored.
 				// Reversing direction uses the other timestamp, so it is never delayed by the
 				// previous step.
-				if (dmode == GraphDragMode.ZoomIn && (DateTime.Now - BLEJNFNAGGLJMBBFJLIGDEDHAIILACLOEOCM).TotalMilliseconds < IPKFLPAHPLNECAEAHNLADLOLBIOIPFBDPHBC ||
-					dmode == GraphDragMode.ZoomOut && (DateTime.Now - BOGNCHBOBELJJOCLBELNMKECOKJNMCIOEFKG).TotalMilliseconds < IPKFLPAHPLNECAEAHNLADLOLBIOIPFBDPHBC)
+				if (dmode == GraphDragMode.ZoomIn && (DateTime.Now - lastWheelZoomIn).TotalMilliseconds < WheelZoomThrottleMs ||
+					dmode == GraphDragMode.ZoomOut && (DateTime.Now - lastWheelZoomOut).TotalMilliseconds < WheelZoomThrottleMs)
 					base.OnMouseWheel(e);
 				else
 				{
 					// The drag mode and anchor are set here so the zoom step sees the same state
 					// as a mouse zoom. Both are restored right after, so the wheel never leaves a
 					// drag active.
-					CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM = dmode;
-					DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN = LKKPFMPJLCLNNBDLOMONJFNDGGGBDBGIGABL = context;
-					DHIKHMIKADJBFMJDFKJPIFKFELDPOOLMFMEJ = true;
+					dragMode = dmode;
+					dragStartContext = dragCurrentContext = context;
+					dragPending = true;
 
-					if (GraphDragMode.ZoomIn == CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM)
+					if (GraphDragMode.ZoomIn == dragMode)
 					{
-						FHIKNEIFGINCAKKDIDNODELDEEKKDIILECPA(context);
-						BLEJNFNAGGLJMBBFJLIGDEDHAIILACLOEOCM = DateTime.Now;
+						ZoomInAt(context);
+						lastWheelZoomIn = DateTime.Now;
 					}
 					else
 					{
-						CGMEFFBANDCDONONFIFDPPAOEHNABDLCIDDH(context);
-						BOGNCHBOBELJJOCLBELNMKECOKJNMCIOEFKG = DateTime.Now;
+						ZoomOutAt(context);
+						lastWheelZoomOut = DateTime.Now;
 					}
 
-					DHIKHMIKADJBFMJDFKJPIFKFELDPOOLMFMEJ = false;
-					CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM = GraphDragMode.None;
+					dragPending = false;
+					dragMode = GraphDragMode.None;
 					base.OnMouseWheel(e);
 				}
 			}
@@ -190,22 +190,22 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 			{
 				if (MouseButtons.Left == e.Button)
 				{
-					if (ILPLPKNMPJODAOBHEFONAHBCHCBHJMFHMPJK)
+					if (overNextButton)
 					{
-						CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM = GraphDragMode.NavNext;
-						Invalidate(CCDNHINAGFOBNONBOOHAGGKNIBNNPDKEHEHO);
+						dragMode = GraphDragMode.NavNext;
+						Invalidate(nextButtonRect);
 						return true;
 					}
-					else if (MFICBCABMJAGJIKLGIDHNLOEBCGPJBNPBOBP)
+					else if (overPrevButton)
 					{
-						CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM = GraphDragMode.NavPrev;
-						Invalidate(EAMOFFBFPPMIKENOFMBMALAFGCAGPCIOGCMG);
+						dragMode = GraphDragMode.NavPrev;
+						Invalidate(prevButtonRect);
 						return true;
 					}
 				}
 				// A press over either button with any other mouse button is swallowed, so it
 				// neither zooms nor pans.
-				if (ILPLPKNMPJODAOBHEFONAHBCHCBHJMFHMPJK || MFICBCABMJAGJIKLGIDHNLOEBCGPJBNPBOBP)
+				if (overNextButton || overPrevButton)
 					return true;
 			}
 
@@ -219,35 +219,35 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 
 			if (MouseButtons.Right == e.Button)
 			{
-				DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK = context;
+				menuContext = context;
 				BuildContextMenu();
-				JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.Show(this, DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK.location);
+				contextMenu.Show(this, menuContext.location);
 			}
-			else if (2 == e.Clicks && !BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.IsActive())
+			else if (2 == e.Clicks && !inlineEditor.IsActive())
 			{
 				if (Fennoro.Components.Graphing.GraphContextType.AxisMax == context.contextType ||
 					Fennoro.Components.Graphing.GraphContextType.AxisMin == context.contextType)
 				{
 					Fennoro.Components.Graphing.Axis axis = context.Axis;
 					// An axis limit can be edited only when the axis permits it.
-					if (!axis.UserPermissions.CMJPIBIFFBEDFBKLJFKFFEIGLNNNDMMLBAOH)
+					if (!axis.UserPermissions.AllowRangeChange)
 						return;
 
 					float mn = Fennoro.Components.Graphing.GraphContextType.AxisMax == context.contextType ? axis.Max : axis.Min;
 
-					var trct = (OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG)context.detail;
-					Point p = new Point(0, (int)System.Math.Floor(trct.GMBLLIJBAGCIEFHDMGOCKODFIIDJBBLECICD.Top));
-					EFCKKIBNFLJKHJMGNMMHAOADLBIOGADCGODF();
+					var trct = (AxisValue)context.detail;
+					Point p = new Point(0, (int)System.Math.Floor(trct.labelBounds.Top));
+					CloseInlineEditor();
 					// The editor is lined up with the label. A left-aligned label uses its floored
 					// left edge, a right-aligned one its ceiled right edge, and any other
 					// alignment the midpoint.
-					p.X = (int)(HorizontalAlignment.Left == trct.JGMPFIDIBIBGBPDOMMEEAEEBODNDHGEKEJFH ? (int)System.Math.Floor(trct.GMBLLIJBAGCIEFHDMGOCKODFIIDJBBLECICD.Left) :
-						HorizontalAlignment.Right == trct.JGMPFIDIBIBGBPDOMMEEAEEBODNDHGEKEJFH ? (int)System.Math.Ceiling(trct.GMBLLIJBAGCIEFHDMGOCKODFIIDJBBLECICD.Right) :
-						(int)((trct.GMBLLIJBAGCIEFHDMGOCKODFIIDJBBLECICD.Right + trct.GMBLLIJBAGCIEFHDMGOCKODFIIDJBBLECICD.Left) / 2.0F));
+					p.X = (int)(HorizontalAlignment.Left == trct.labelAlignment ? (int)System.Math.Floor(trct.labelBounds.Left) :
+						HorizontalAlignment.Right == trct.labelAlignment ? (int)System.Math.Ceiling(trct.labelBounds.Right) :
+						(int)((trct.labelBounds.Right + trct.labelBounds.Left) / 2.0F));
 
-					EPFBCJIGNCPOIDJFDAKBJKMAHMIAOOGKIGFM = axis;
-					KDMBDCALIDNMKPJJFBEIDCPHCOIPLNPFCLJA = context.contextType;
-					IODDAHMHPCLLBBGGJKBHEOLHJGCPGAPBDIOH = false;
+					editingObject = axis;
+					editingType = context.contextType;
+					dataIsValid = false;
 					MouseMode = Fennoro.Components.Graphing.GraphMouseMode.Normal;
 
 					if (null == axis.CustomFormatter)
@@ -255,10 +255,10 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 						// The edit box shows the limit in the axis's scaled units. For example,
 						// Max 2500 with Exponent 3 is shown as "2.5".
 						mn /= (float)System.Math.Pow(10, axis.Exponent);
-						BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.Activate(mn.ToString(), p, trct.JGMPFIDIBIBGBPDOMMEEAEEBODNDHGEKEJFH);
+						inlineEditor.Activate(mn.ToString(), p, trct.labelAlignment);
 					}
 					else
-						BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.Activate(axis.CustomFormatter.FormatValue(mn, -1), p, trct.JGMPFIDIBIBGBPDOMMEEAEEBODNDHGEKEJFH);
+						inlineEditor.Activate(axis.CustomFormatter.FormatValue(mn, -1), p, trct.labelAlignment);
 
 					Invalidate();
 				}
@@ -267,36 +267,36 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 			{
 				// Resizing and line clicks need this permission. Still images and other context
 				// handlers below are not gated by it.
-				if (UserPermissions.BCFLBNDAJDPLADBHHFNLCHBMJALCPEDBGBMK().MPEMEPNEBNLNPHDBOAIKPGGOIFDBHHLEMEOG)
+				if (UserPermissions.BCFLBNDAJDPLADBHHFNLCHBMJALCPEDBGBMK().AllowResizeAndSelect)
 				{
 					if (Fennoro.Components.Graphing.GraphContextType.GraphBorder == context.contextType)
 					{
-						CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM = GraphDragMode.Resize;
-						DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN = context;
-						DHIKHMIKADJBFMJDFKJPIFKFELDPOOLMFMEJ = true;
+						dragMode = GraphDragMode.Resize;
+						dragStartContext = context;
+						dragPending = true;
 						// The proportions at the start of a resize are kept as the base for the
 						// drag.
-						BFEEOGICODONHLAEHOICJFPOLCCCKNCJHKAC = ((Fennoro.Components.Graphing.StackedLineGraph)this).ActualProportions;
+						resizeStartProportions = ((Fennoro.Components.Graphing.StackedLineGraph)this).ActualProportions;
 					}
 					else if (Fennoro.Components.Graphing.GraphContextType.GraphLine == context.contextType ||
 						Fennoro.Components.Graphing.GraphContextType.GraphArea == context.contextType)
 					{
-						DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK = context;
-						GIKANLBMEIMENMMBJMMMJFDCPLOEFAKJIMON?.Invoke(this, System.EventArgs.Empty);
+						menuContext = context;
+						GraphItemClicked?.Invoke(this, System.EventArgs.Empty);
 					}
 				}
 				if (Fennoro.Components.Graphing.GraphContextType.StillImage == context.contextType)
 				{
-					DEHEEKAMHAEHCFKPENDNIPIGJDDFDLNHFJNK = context;
+					menuContext = context;
 					// The menu is rebuilt for this context, and its first item runs as the default
 					// action of a single click.
 					BuildContextMenu();
 
-					if (JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.Items.Count > 0)
-						JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK.Items[0].PerformClick();
+					if (contextMenu.Items.Count > 0)
+						contextMenu.Items[0].PerformClick();
 				}
-				else if (context.GetTarget() is EGHEFHLNDFMIPNJFFACDAKEAJEDHDOAPJJFL.MEOOICJNCPEPOBMPADCNMDLBENOLEECDAPLP)
-					((EGHEFHLNDFMIPNJFFACDAKEAJEDHDOAPJJFL.MEOOICJNCPEPOBMPADCNMDLBENOLEECDAPLP)context.GetTarget()).PDMPOJFNNMMHCCNCNNBFJNNMBOCDNAHLGOMB(e, context);
+				else if (context.GetTarget() is GraphPanes.IGraphClickHandler)
+					((GraphPanes.IGraphClickHandler)context.GetTarget()).OnGraphClick(e, context);
 			}
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -308,18 +308,18 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 			{
 				if (MouseButtons.Left == e.Button)
 				{
-					CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM = GraphDragMode.ZoomIn;
-					DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN = LKKPFMPJLCLNNBDLOMONJFNDGGGBDBGIGABL = context;
-					DHIKHMIKADJBFMJDFKJPIFKFELDPOOLMFMEJ = true;
-					Cursor = CDDNNCLEDPDJOAGDDMOOABADENKKFLPIIIFI;
+					dragMode = GraphDragMode.ZoomIn;
+					dragStartContext = dragCurrentContext = context;
+					dragPending = true;
+					Cursor = zoomInCursor;
 				}
 				else if (MouseButtons.Right == e.Button)
 				{
-					CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM = GraphDragMode.ZoomOut;
-					DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN = LKKPFMPJLCLNNBDLOMONJFNDGGGBDBGIGABL = context;
+					dragMode = GraphDragMode.ZoomOut;
+					dragStartContext = dragCurrentContext = context;
 					// Unlike zoom-in, zoom-out does not wait for movement past the threshold.
-					DHIKHMIKADJBFMJDFKJPIFKFELDPOOLMFMEJ = false;
-					Cursor = CKBOJBMKGHPLDDDCFDPFCDDBAMPNNLHOBEDC;
+					dragPending = false;
+					Cursor = zoomOutCursor;
 				}
 			}
 			else
@@ -334,14 +334,14 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 			{
 				if (MouseButtons.Left == e.Button || MouseButtons.Middle == e.Button)
 				{
-					CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM = GraphDragMode.Drag;
-					DCJLNBHJPHDDGGIFNEONNIEOMLIKIKHKLDPN = LKKPFMPJLCLNNBDLOMONJFNDGGGBDBGIGABL = context;
+					dragMode = GraphDragMode.Drag;
+					dragStartContext = dragCurrentContext = context;
 					// Offsets start at zero so a new pan does not pick up the offsets of the
 					// previous one.
-					AFKMCEBKGFCKBNFHGBAIDHOEFLDDHAEBMKDB = FOPMCIJOGMJMOOJBKFDKJGJJKCHKLHMNGIGK = new System.Drawing.SizeF(0, 0);
-					DHIKHMIKADJBFMJDFKJPIFKFELDPOOLMFMEJ = true;
-					CLJGHJECJCHCIEHJFLBJPOCIPOKGJLHKIGPO = true;
-					Cursor = OIIKGHHDOEPJECJBBMOCKBILBACBMLJKGKDA;
+					primaryDragOffset = secondaryDragOffset = new System.Drawing.SizeF(0, 0);
+					dragPending = true;
+					isDragging = true;
+					Cursor = panCursor;
 					InitDrawOffset();
 					OnIsDraggingChanged();
 				}
@@ -354,37 +354,37 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		{
 			// The flag is read before it is cleared below, so OnIsDraggingChanged is raised only
 			// when a drag really ended.
-			bool wasDragging = CLJGHJECJCHCIEHJFLBJPOCIPOKGJLHKIGPO;
+			bool wasDragging = isDragging;
 
-			if (!MEDFNOHGBODEDBFBNABCPOCCDKNKIHKFOBJC)
+			if (!inputSuspended)
 			{
 				// A pan started with the middle button is finished by the drag handler even when
 				// MouseMode is not Drag.
-				if (CLJGHJECJCHCIEHJFLBJPOCIPOKGJLHKIGPO && GraphDragMode.Drag == CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM)
-					MMGHEMABDMNNBBJHHGOPNJBHMABKDAJLDMFD(e);
+				if (isDragging && GraphDragMode.Drag == dragMode)
+					DragMouseUp(e);
 				else
 				{
 					switch (MouseMode)
 					{
-						case Fennoro.Components.Graphing.GraphMouseMode.Zoom: EEEKLPHMMGBCHFHCJEKLACAKAEGAAOOPBPCB(e); break;
-						case Fennoro.Components.Graphing.GraphMouseMode.Drag: MMGHEMABDMNNBBJHHGOPNJBHMABKDAJLDMFD(e); break;
-						case Fennoro.Components.Graphing.GraphMouseMode.Normal: NHLBMJCDJDDPIKILJNOBNNKJHKFKJDLKGBGN(e); break;
+						case Fennoro.Components.Graphing.GraphMouseMode.Zoom: ZoomMouseUp(e); break;
+						case Fennoro.Components.Graphing.GraphMouseMode.Drag: DragMouseUp(e); break;
+						case Fennoro.Components.Graphing.GraphMouseMode.Normal: NormalMouseUp(e); break;
 						default:
-							CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM = GraphDragMode.None;
+							dragMode = GraphDragMode.None;
 							break;
 					}
 				}
 			}
 
 			SeismicLog.GraphContext loc = this.GetContext(e.Location);
-			if (loc.GetTarget() is EGHEFHLNDFMIPNJFFACDAKEAJEDHDOAPJJFL.DNEFGHPFNPOLNCEHEOPFBBBLANBLADIOLNPE)
-				((EGHEFHLNDFMIPNJFFACDAKEAJEDHDOAPJJFL.DNEFGHPFNPOLNCEHEOPFBBBLANBLADIOLNPE)loc.GetTarget()).LPLMDHECDBJGPIDAEBANGDHHPPBDKDGFJHAO(e);
+			if (loc.GetTarget() is GraphPanes.IGraphMouseUpHandler)
+				((GraphPanes.IGraphMouseUpHandler)loc.GetTarget()).OnGraphMouseUp(e);
 
 			// This state is always cleared, even when the release was not handled above, so the
 			// next press starts from None.
-			CLJGHJECJCHCIEHJFLBJPOCIPOKGJLHKIGPO = false;
-			DHIKHMIKADJBFMJDFKJPIFKFELDPOOLMFMEJ = false;
-			CJCKONAOBEGBMHHPIGHINPAEGHGBOOBBIKBM = GraphDragMode.None;
+			isDragging = false;
+			dragPending = false;
+			dragMode = GraphDragMode.None;
 			if (wasDragging)
 				OnIsDraggingChanged();
 
@@ -392,22 +392,22 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private void BHEHOENKDAOCGIFBOCDADGNEKKCDFLOFOOHJ(object sender, System.EventArgs e)
+		private void OnViewportTimerTick(object sender, System.EventArgs e)
 		{
 			Fennoro.Components.Graphing.StackedLineGraph itc = (this as Fennoro.Components.Graphing.StackedLineGraph);
-			int ptr = EIBIELOANLBEBEAFNHDDJNPBNCBPEDFNMDBB;
+			int ptr = pendingViewportStart;
 			// DoEvents lets queued input run, and that may store a newer target position. If the
 			// value changed meanwhile, this tick returns early without resetting it or stopping
 			// the timer, so only the latest request is applied.
 			System.Windows.Forms.Application.DoEvents();
-			if(ptr != EIBIELOANLBEBEAFNHDDJNPBNCBPEDFNMDBB)
+			if(ptr != pendingViewportStart)
 				return;
 			// A negative value means nothing is pending. After it is applied, -1 is stored so a
 			// later tick does nothing until a new target is set.
-			if(0 <= EIBIELOANLBEBEAFNHDDJNPBNCBPEDFNMDBB)
-				itc.SetViewport(EIBIELOANLBEBEAFNHDDJNPBNCBPEDFNMDBB, itc.ViewportLength);
-			EIBIELOANLBEBEAFNHDDJNPBNCBPEDFNMDBB = -1;
-			IEFPCMGHGLNGOJEHPJFFKBNGAFNJFIJIGIDG.Stop();
+			if(0 <= pendingViewportStart)
+				itc.SetViewport(pendingViewportStart, itc.ViewportLength);
+			pendingViewportStart = -1;
+			viewportTimer.Stop();
 		}
 	}
 }

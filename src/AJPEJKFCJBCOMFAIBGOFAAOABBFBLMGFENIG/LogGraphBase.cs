@@ -1,10 +1,10 @@
-namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
+namespace LineGraphing
 {
 	/// <summary>
 	/// A graph in which data points are plotted as a function of position of
 	/// the sample along the serial dimension, ie time or depth intervals.
 	/// </summary>
-	public abstract partial class LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM : System.Windows.Forms.Control, JGMLCPNENHCCOHFNOBPNCGIGFLEDFJMMMDGF, CGNOHOLEFJNELJPNKCKCJAPFCMIDLPHOCMCK
+	public abstract partial class LineGraphBase : System.Windows.Forms.Control, IHideable, IInvokableSurface
 	{
 		//-----Events-----
 
@@ -12,92 +12,92 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		{
 			// Handlers are kept in private delegate fields. The On... methods raise them with
 			// EventArgs.Empty, so listeners get no details and must read the properties again.
-			add { GDFDCIHILAAFPHGDCLEPNDHFMKCFJLFGHIDO += value; }
-			remove { GDFDCIHILAAFPHGDCLEPNDHFMKCFJLFGHIDO -= value; }
+			add { isDraggingChanged += value; }
+			remove { isDraggingChanged -= value; }
 		}
 
 		public event System.EventHandler LogScaleChanged
 		{
-			add { COOEFDFGMNNFPJLJHDKLHHACAJILCOIIKLIE += value; }
-			remove { COOEFDFGMNNFPJLJHDKLHHACAJILCOIIKLIE -= value; }
+			add { logScaleChanged += value; }
+			remove { logScaleChanged -= value; }
 		}
 
 		public event System.EventHandler ElevationModeChanged
 		{
-			add { HAPKHBLJHHNFDBKKMAFNDEODIKAKKNKIPAFI += value; }
-			remove { HAPKHBLJHHNFDBKKMAFNDEODIKAKKNKIPAFI -= value; }
+			add { elevationModeChanged += value; }
+			remove { elevationModeChanged -= value; }
 		}
 
 		public event System.EventHandler OrientationChanged
 		{
-			add { PMJLNONHGKLMDMFJLDBIMKHNACIMKEOAAHEA += value; }
-			remove { PMJLNONHGKLMDMFJLDBIMKHNACIMKEOAAHEA -= value; }
+			add { orientationChanged += value; }
+			remove { orientationChanged -= value; }
 		}
 
 		public event System.EventHandler MarginChanged
 		{
-			add { FLDKKOMNEHMGNHLIAHFPBPDJFJGCDJMMIFLH += value; }
-			remove { FLDKKOMNEHMGNHLIAHFPBPDJFJGCDJMMIFLH -= value; }
+			add { marginChanged += value; }
+			remove { marginChanged -= value; }
 		}
 
 		public event System.EventHandler RecommendedMarginChanged
 		{
-			add { KHJFKFFCCDEJIAIKOMKPDGJBBMOLILIMPPGO += value; }
-			remove { KHJFKFFCCDEJIAIKOMKPDGJBBMOLILIMPPGO -= value; }
+			add { recommendedMarginChanged += value; }
+			remove { recommendedMarginChanged -= value; }
 		}
 
 		public event System.EventHandler UsesAutoMarginsChanged
 		{
-			add { FLFHFKJOHEMEICCMNNDIMLFEHNGFBHJKMKPN += value; }
-			remove { FLFHFKJOHEMEICCMNNDIMLFEHNGFBHJKMKPN -= value; }
+			add { usesAutoMarginsChanged += value; }
+			remove { usesAutoMarginsChanged -= value; }
 		}
 
 		public event System.EventHandler GridColorChanged
 		{
-			add { DIOGOMPMMLPNCEOIAIJLGEMDAIDJCKLHMHKN += value; }
-			remove { DIOGOMPMMLPNCEOIAIJLGEMDAIDJCKLHMHKN -= value; }
+			add { gridColorChanged += value; }
+			remove { gridColorChanged -= value; }
 		}
 
 		public event System.EventHandler GridVisibleChanged
 		{
-			add { HCIGAODMHCFFMJJDKENAGLMOJABPHILIBJOI += value; }
-			remove { HCIGAODMHCFFMJJDKENAGLMOJABPHILIBJOI -= value; }
+			add { gridVisibleChanged += value; }
+			remove { gridVisibleChanged -= value; }
 		}
 
 		public event System.EventHandler GridXSpacingChanged
 		{
-			add { LIPCBNJPINIOCECBLPIBKCGKHDOLCNMJKJIB += value; }
-			remove { LIPCBNJPINIOCECBLPIBKCGKHDOLCNMJKJIB -= value; }
+			add { gridXSpacingChanged += value; }
+			remove { gridXSpacingChanged -= value; }
 		}
 
 		public event System.EventHandler GridYSpacingChanged
 		{
-			add { OPFCGBJPKJOPPHMHPAPMPJNFBDILGBBILGII += value; }
-			remove { OPFCGBJPKJOPPHMHPAPMPJNFBDILGBBILGII -= value; }
+			add { gridYSpacingChanged += value; }
+			remove { gridYSpacingChanged -= value; }
 		}
 
 		public event System.EventHandler GraphBackColorChanged
 		{
-			add { CKLAAGBMMNGAAFHCJMGIIAGNIPHOCALIOMCA += value; }
-			remove { CKLAAGBMMNGAAFHCJMGIIAGNIPHOCALIOMCA -= value; }
+			add { graphBackColorChanged += value; }
+			remove { graphBackColorChanged -= value; }
 		}
 
 		public event System.EventHandler MouseModeChanged
 		{
-			add { DGKHHNLNGHNAKGOGNODCDBMKKIKGCKIMHDLL += value; }
-			remove { DGKHHNLNGHNAKGOGNODCDBMKKIKGCKIMHDLL -= value; }
+			add { mouseModeChanged += value; }
+			remove { mouseModeChanged -= value; }
 		}
 
 		public event System.EventHandler MinSizeChanged
 		{
-			add { OAMHAHNIBBBINBPHMPJPJIFOGJADBBCPFJGD += value; }
-			remove { OAMHAHNIBBBINBPHMPJPJIFOGJADBBCPFJGD -= value; }
+			add { minSizeChanged += value; }
+			remove { minSizeChanged -= value; }
 		}
 
 		public event System.EventHandler AutoScaled
 		{
-			add { HGBFGJGOEODPKOCNIOOEOAMPLPBJJMLIAIGP += value; }
-			remove { HGBFGJGOEODPKOCNIOOEOAMPLPBJJMLIAIGP -= value; }
+			add { autoScaled += value; }
+			remove { autoScaled -= value; }
 		}
 
 		//-----Methods-----
@@ -105,46 +105,46 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		{
 			// A null field means no handler is attached. This raiser is protected virtual so
 			// derived graphs can override it, unlike the private raisers below.
-			if (GDFDCIHILAAFPHGDCLEPNDHFMKCFJLFGHIDO != null)
-				GDFDCIHILAAFPHGDCLEPNDHFMKCFJLFGHIDO(this, System.EventArgs.Empty);
+			if (isDraggingChanged != null)
+				isDraggingChanged(this, System.EventArgs.Empty);
 		}
 		/// <summary>
 		/// The padding, in graph coordinates, between the first datapoint and the left or
 		/// top border of the graph face (see UsesAutoMargins).  For a vertical LineGraph,
 		/// it is in depth units, and for a horizontal LineGraph, it is in data units.
-		/// This is handled by LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM.  At this time, this padding cannot differ for
+		/// This is handled by LineGraphBase.  At this time, this padding cannot differ for
 		/// each axis.
 		/// </summary>
 		public System.Drawing.SizeF DrawPriOffset
 		{
 			get
 			{
-				return EAPMAIHMNODFBBPBCAHHMJKDHALAEICNJJFK;
+				return drawPriOffset;
 			}
 			set
 			{
 				// The setter only stores the offset. It raises no event and does not compare it
 				// with the previous value.
-				EAPMAIHMNODFBBPBCAHHMJKDHALAEICNJJFK = value;
+				drawPriOffset = value;
 			}
 		}
 		/// <summary>
 		/// The padding, in graph coordinates, between the last datapoint and the right or
 		/// bottom border of the graph face (see UsesAutoMargins).  For a vertical LineGraph,
 		/// it is in depth units, and for a horizontal LineGraph, it is in data units.
-		/// This is handled by LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM.  At this time, this padding cannot differ for
+		/// This is handled by LineGraphBase.  At this time, this padding cannot differ for
 		/// each axis.
 		/// </summary>
 		public System.Drawing.SizeF DrawAltOffset
 		{
 			get
 			{
-				return CCANIOLCNKMFOJAFCFKNFBKGBNJMBKBEDLAB;
+				return drawAltOffset;
 			}
 			set
 			{
 				// Like DrawPriOffset, this only stores the value and raises no event.
-				CCANIOLCNKMFOJAFCFKNFBKGBNJMBKBEDLAB = value;
+				drawAltOffset = value;
 			}
 		}
 		/// <summary>
@@ -155,7 +155,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		{
 			get
 			{
-				return BJFKLNIDJMDDJEPEMBFICLKGDPBIKJIDBBKL.IsActive();
+				return inlineEditor.IsActive();
 			}
 		}
 
@@ -167,7 +167,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		{
 			get
 			{
-				return EPFBCJIGNCPOIDJFDAKBJKMAHMIAOOGKIGFM;
+				return editingObject;
 			}
 		}
 		/// <summary>
@@ -178,7 +178,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		{
 			get
 			{
-				return KDMBDCALIDNMKPJJFBEIDCPHCOIPLNPFCLJA;
+				return editingType;
 			}
 		}
 		//-----Properties-----
@@ -191,13 +191,13 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		{
 			get
 			{
-				return IODDAHMHPCLLBBGGJKBHEOLHJGCPGAPBDIOH;
+				return dataIsValid;
 			}
 			set
 			{
 				// The flag is stored as given. Nothing here checks it against the data or raises
 				// an event when it changes.
-				IODDAHMHPCLLBBGGJKBHEOLHJGCPGAPBDIOH = value;
+				dataIsValid = value;
 			}
 		}
 		/// <summary>
@@ -207,16 +207,16 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		{
 			get
 			{
-				return FEGJBPIPMJCLLECPLHDEOHKBJEMPKLFMFODO;
+				return logarithmic;
 			}
 			set
 			{
 				// Assigning the current value returns here, so neither the parent nor the
 				// listeners hear about it.
-				if (value == FEGJBPIPMJCLLECPLHDEOHKBJEMPKLFMFODO)
+				if (value == logarithmic)
 					return;
 
-				FEGJBPIPMJCLLECPLHDEOHKBJEMPKLFMFODO = value;
+				logarithmic = value;
 				// The parent StackedLineGraph is told about the scale change before this graph
 				// raises its own LogScaleChanged event. Any other parent gets no notice beyond
 				// that event.
@@ -227,13 +227,13 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		}
 		private void OnLogScaleChanged()
 		{
-			if (COOEFDFGMNNFPJLJHDKLHHACAJILCOIIKLIE != null)
-				COOEFDFGMNNFPJLJHDKLHHACAJILCOIIKLIE(this, System.EventArgs.Empty);
+			if (logScaleChanged != null)
+				logScaleChanged(this, System.EventArgs.Empty);
 		}
 		//-----Properties-----
 
 		/// <summary>
-		/// This property pertains to LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM objects which specify a linear axis.
+		/// This property pertains to LineGraphBase objects which specify a linear axis.
 		/// Elevation mode enables you make graphs of things like elevation and depth.
 		/// </summary>
 		/// <remarks>
@@ -243,30 +243,30 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		{
 			get
 			{
-				return IFBHFMGDJPACHHHEANICNGIKPPEJFAGNHNNH;
+				return elevationMode;
 			}
 			set
 			{
 				// An unchanged value raises no ElevationModeChanged and leaves the exponent alone.
-				if (value == IFBHFMGDJPACHHHEANICNGIKPPEJFAGNHNNH)
+				if (value == elevationMode)
 					return;
 
-				IFBHFMGDJPACHHHEANICNGIKPPEJFAGNHNNH = value;
+				elevationMode = value;
 				// Only switching elevation mode on touches the exponent. Switching it off leaves
 				// the exponent at zero and the automatic exponent off, and does not restore the
 				// earlier settings.
 				if (value)
 				{
-					EALLOBAHFPCFBBCIDCHHMAOHNLGICKPNLCOG.ExponentIsAuto = false;
-					EALLOBAHFPCFBBCIDCHHMAOHNLGICKPNLCOG.Exponent = 0;
+					primaryXAxis.ExponentIsAuto = false;
+					primaryXAxis.Exponent = 0;
 				}
 				OnElevationModeChanged();
 			}
 		}
 		private void OnElevationModeChanged()
 		{
-			if (HAPKHBLJHHNFDBKKMAFNDEODIKAKKNKIPAFI != null)
-				HAPKHBLJHHNFDBKKMAFNDEODIKAKKNKIPAFI(this, System.EventArgs.Empty);
+			if (elevationModeChanged != null)
+				elevationModeChanged(this, System.EventArgs.Empty);
 		}
 		/// <summary>
 		/// Whether this graph is a cross section graph.
@@ -275,13 +275,13 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		{
 			get
 			{
-				return GGNADAGEEJHOFFCPJEAFMMKDGNMKGJOHEDEI;
+				return isCrossSectGraph;
 			}
 			set
 			{
 				// This is a plain store with no change event, unlike Logarithmic and
 				// ElevationMode.
-				GGNADAGEEJHOFFCPJEAFMMKDGNMKGJOHEDEI = value;
+				isCrossSectGraph = value;
 			}
 		}
 		/// <summary>
@@ -291,13 +291,13 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 		{
 			get
 			{
-				return NADIAPHPCLHKJELOPODCHJBIKAEDLLNDFEFL;
+				return isOverlayGraph;
 			}
 			set
 			{
 				// This is a plain store with no change event, so listeners are not notified when
 				// the overlay status changes.
-				NADIAPHPCLHKJELOPODCHJBIKAEDLLNDFEFL = value;
+				isOverlayGraph = value;
 			}
 		}
 		/// <summary>
@@ -309,9 +309,9 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 			{
 				// A default permissions object is created on first read, so a graph that never had
 				// permissions assigned still has one.
-				if (JDDMICENCCMACPPDDMHGKLEEKOPLAAKKNABH == null)
-					JDDMICENCCMACPPDDMHGKLEEKOPLAAKKNABH = new SeismicLog.GraphPermissionTypes.GraphPermissions();
-				return JDDMICENCCMACPPDDMHGKLEEKOPLAAKKNABH;
+				if (userPermissions == null)
+					userPermissions = new SeismicLog.GraphPermissionTypes.GraphPermissions();
+				return userPermissions;
 			}
 			set
 			{
@@ -319,7 +319,7 @@ namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
 				// in the getter, this means UserPermissions never returns null.
 				if (value == null)
 					throw new System.NullReferenceException();
-				JDDMICENCCMACPPDDMHGKLEEKOPLAAKKNABH = value;
+				userPermissions = value;
 			}
 		}
 	}

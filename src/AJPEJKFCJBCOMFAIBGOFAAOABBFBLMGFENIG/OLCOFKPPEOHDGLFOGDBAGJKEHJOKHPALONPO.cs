@@ -85,7 +85,7 @@ namespace SeismicLog.GraphPermissionTypes {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        public ZoomPermissions AIODHPOCOJMPMPOOPDICGACDDMJIAAGFIEOL() {
+        public ZoomPermissions GetZoom() {
 			return _extraPart;
 		}
 
@@ -124,7 +124,7 @@ namespace SeismicLog.GraphPermissionTypes {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        public AxisPermissions PGHHLABJLCKPEBIJKAMGHMIMCEKIPCBLJAIP() {
+        public AxisPermissions GetXAxis() {
 			return _firstSet;
 		}
 
@@ -141,7 +141,7 @@ namespace SeismicLog.GraphPermissionTypes {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        public AxisPermissions LGOOFCBMLHKBCAHDGJGBIAGCOBGBCODNMLPP() {
+        public AxisPermissions GetYAxis() {
 			return _secondSet;
 		}
 
@@ -158,7 +158,7 @@ namespace SeismicLog.GraphPermissionTypes {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        public AxisPermissions FHEDNPKOOGOGNDJPJPIBLLALOPPKFNNGNFOA() {
+        public AxisPermissions GetAltXAxis() {
 			return _thirdSet;
 		}
 
@@ -175,7 +175,7 @@ namespace SeismicLog.GraphPermissionTypes {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        public AxisPermissions KDKPEIKKFKMMFIBJIBPGFNLOHMIBBBFOIOJA() {
+        public AxisPermissions GetAltYAxis() {
 			return _fourthSet;
 		}
 

@@ -1,30 +1,30 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
+namespace LineGraphing
 {
 	/// <summary>
 	/// What an axis hit test found: the label rectangle and its alignment, and the axis value
 	/// under the pointer (NaN when there is none).
 	/// </summary>
-	public class OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG
+	public class AxisValue
 	{
-		public RectangleF GMBLLIJBAGCIEFHDMGOCKODFIIDJBBLECICD;
-		public HorizontalAlignment JGMPFIDIBIBGBPDOMMEEAEEBODNDHGEKEJFH;
+		public RectangleF labelBounds;
+		public HorizontalAlignment labelAlignment;
 		public int labelIndex;
-		public float IKJDOAIJLHBBPJJOGKLFIKCPIBEAKKPAHFOA = float.NaN;
+		public float valueAtPointer = float.NaN;
 		public string label;
 
-		public OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG()
+		public AxisValue()
 		{
 		}
 
-		public OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG(RectangleF bounds, HorizontalAlignment alignment, int index, float value, string text)
+		public AxisValue(RectangleF bounds, HorizontalAlignment alignment, int index, float value, string text)
 		{
-			GMBLLIJBAGCIEFHDMGOCKODFIIDJBBLECICD = bounds;
-			JGMPFIDIBIBGBPDOMMEEAEEBODNDHGEKEJFH = alignment;
+			labelBounds = bounds;
+			labelAlignment = alignment;
 			labelIndex = index;
-			IKJDOAIJLHBBPJJOGKLFIKCPIBEAKKPAHFOA = value;
+			valueAtPointer = value;
 			label = text;
 		}
 	}

@@ -6,7 +6,7 @@ using Fennoro.Components.Graphing;
 using Fennoro;
 using SeismicLog.SeismogramDisplay.SyntheticDisplay;
 
-namespace AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG
+namespace LineGraphing
 {
     public class ReferenceLine : SyntheticMedia
     {

@@ -1,10 +1,10 @@
-namespace EGHEFHLNDFMIPNJFFACDAKEAJEDHDOAPJJFL
+namespace GraphPanes
 {
 	/// <summary>
 	/// A pane of a graph that wants to hear when a mouse button is released over it.
 	/// </summary>
-	public interface DNEFGHPFNPOLNCEHEOPFBBBLANBLADIOLNPE
+	public interface IGraphMouseUpHandler
 	{
-		void LPLMDHECDBJGPIDAEBANGDHHPPBDKDGFJHAO(System.Windows.Forms.MouseEventArgs e);
+		void OnGraphMouseUp(System.Windows.Forms.MouseEventArgs e);
 	}
 }

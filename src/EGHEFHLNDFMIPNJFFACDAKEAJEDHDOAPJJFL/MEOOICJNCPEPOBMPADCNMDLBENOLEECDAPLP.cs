@@ -1,10 +1,10 @@
-namespace EGHEFHLNDFMIPNJFFACDAKEAJEDHDOAPJJFL
+namespace GraphPanes
 {
 	/// <summary>
 	/// A pane of a graph that handles a left click on itself (an image track).
 	/// </summary>
-	public interface MEOOICJNCPEPOBMPADCNMDLBENOLEECDAPLP
+	public interface IGraphClickHandler
 	{
-		void PDMPOJFNNMMHCCNCNNBFJNNMBOCDNAHLGOMB(System.Windows.Forms.MouseEventArgs e, SeismicLog.GraphContext context);
+		void OnGraphClick(System.Windows.Forms.MouseEventArgs e, SeismicLog.GraphContext context);
 	}
 }

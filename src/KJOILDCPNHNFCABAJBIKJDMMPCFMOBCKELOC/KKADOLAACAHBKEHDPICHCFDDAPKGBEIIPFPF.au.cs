@@ -53,7 +53,7 @@ namespace SeismicLog {
                     // 2*num+1 and relies on this count.
                     while (agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK.Count > log.Count<ShearWaveDepthTestCollection>() * 2)
                     {
-                        AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA item = agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK.Last<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA>();
+                        LineGraphing.GraphLine item = agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK.Last<LineGraphing.GraphLine>();
                         agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK.Remove(item);
                     }
                     while (agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK.Count < log.Count<ShearWaveDepthTestCollection>() * 2)
@@ -90,7 +90,7 @@ namespace SeismicLog {
                     {
                         float num2 = 0f;
                         float num3 = agw.MBHHJHDEBAHMGHELNNDGOBLKNEFPCHGEDIMB(line.Depth);
-                        AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA cjlcljeekhapfjhkckkcpcjepifdjhgoijfa = agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK[2 * num];
+                        LineGraphing.GraphLine cjlcljeekhapfjhkckkcpcjepifdjhgoijfa = agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK[2 * num];
                         cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.Name = string.Format(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(42168), num3, agw.DJEBECLGIOMHBEDAACMBDCHCBCOJAPDNEJBJ());
                         cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.LineColor = agw.CPNCFBDHIMCHKIJFMFMNBBOPLHAKAABMJCAI();
                         cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.LineStyle = DashStyle.Solid;
@@ -100,7 +100,7 @@ namespace SeismicLog {
                         cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.LineColorChanged += new EventHandler(agw.BHMAACMDIENHNNIKDBEBPIGHBOHJOJMLCAOJ);
                         cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.LineWidthChanged += new EventHandler(agw.PKAEJMEKCHFACBHANOAHKMIIHNNJBEDHDDMF);
                         cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.Clear();
-                        AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2 = agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK[2 * num + 1];
+                        LineGraphing.GraphLine cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2 = agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK[2 * num + 1];
                         cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2.Name = string.Format(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(42210), num3, agw.DJEBECLGIOMHBEDAACMBDCHCBCOJAPDNEJBJ());
                         cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2.LineColor = agw.EBBINHOMFJLCPJHKLIHNLONFBJMGBACPBFNP();
                         cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2.LineStyle = DashStyle.Solid;

@@ -2,8 +2,8 @@ using System;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using Fennoro.Components.Graphing;
-using GraphLine = AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA;
-using LineGraphBase = AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM;
+using GraphLine = LineGraphing.GraphLine;
+using LineGraphBase = LineGraphing.LineGraphBase;
 
 namespace SeismicLog
 {

@@ -5,7 +5,7 @@ namespace SeismicLog
     using System.Drawing;
     using System.IO;
     using System.Windows.Forms;
-    using AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG;
+    using LineGraphing;
     using FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ;
     using Fennoro.Components.Graphing;
     using Fennoro.Log.Data.Seismic;
@@ -76,9 +76,9 @@ namespace SeismicLog
         private readonly ShearWaveAxis HCOONAIPLPHJGGIGOGBAPEPHPINOPLJPGNME;
 
         // The profile graph's lines: two per logged depth, then the strike and its stack.
-        private readonly List<CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA> GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK = new List<CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA>();
-        private CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH;
-        private CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL;
+        private readonly List<GraphLine> GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK = new List<GraphLine>();
+        private GraphLine PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH;
+        private GraphLine FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL;
         private ShearWaveStrike IMGKFOLJCECAGJEJLANNLAMIKBKKGAAJHOJJ;
         private ShearWaveStrikeStack EEJFOOOCOMIBBLHNNCANBIDHFEKAJFGDBNHD;
 
@@ -401,10 +401,10 @@ namespace SeismicLog
         private void GJNOJDLGGBOPEKJHADCPMNKMJCNCDAOECJDO(Color color) { strikeColor = color; }
 
         // A colour or width the user gives one left or right trace is taken for all of that side.
-        private void BHMAACMDIENHNNIKDBEBPIGHBOHJOJMLCAOJ(object sender, EventArgs e) { leftColor = ((CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA)sender).LineColor; }
-        private void PKAEJMEKCHFACBHANOAHKMIIHNNJBEDHDDMF(object sender, EventArgs e) { leftWidth = ((CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA)sender).LineWidth; }
-        private void IOLKLOMCNJHANKGKEOJBHADIFCOKFPDILKHG(object sender, EventArgs e) { rightColor = ((CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA)sender).LineColor; }
-        private void DGAFMBLGAJLMLEPNOKAHLCGHKOBNGMCNKJFK(object sender, EventArgs e) { rightWidth = ((CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA)sender).LineWidth; }
+        private void BHMAACMDIENHNNIKDBEBPIGHBOHJOJMLCAOJ(object sender, EventArgs e) { leftColor = ((GraphLine)sender).LineColor; }
+        private void PKAEJMEKCHFACBHANOAHKMIIHNNJBEDHDDMF(object sender, EventArgs e) { leftWidth = ((GraphLine)sender).LineWidth; }
+        private void IOLKLOMCNJHANKGKEOJBHADIFCOKFPDILKHG(object sender, EventArgs e) { rightColor = ((GraphLine)sender).LineColor; }
+        private void DGAFMBLGAJLMLEPNOKAHLCGHKOBNGMCNKJFK(object sender, EventArgs e) { rightWidth = ((GraphLine)sender).LineWidth; }
     }
 
     /// <summary>

@@ -13,13 +13,13 @@ using SeismicLog.Graphing;
 using SeismicLog.Imaging;
 using SeismicLog.Rendering;
 using SeismicLog.SeismogramDisplay.SyntheticDisplay;
-using AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG;
+using LineGraphing;
 using Fennoro.Components.Graphing;
 using Fennoro.Components.Imaging;
 using Fennoro.Log.Data.Optical;
 using Xunit;
-using GraphLine = AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA;
-using GraphView = AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM;
+using GraphLine = LineGraphing.GraphLine;
+using GraphView = LineGraphing.LineGraphBase;
 
 namespace SeismicLog.Tests
 {
@@ -250,19 +250,19 @@ namespace SeismicLog.Tests
             Assert.True(DarkInRow(bmp, Pixel(g, 0, -0.5f).Y, 0, left - 1) > 0);
             Assert.Equal(0, DarkInRow(bmp, Pixel(g, 0, 1.5f).Y, 0, left - 1));
 
-            var stillsAxis = new JELLFMEANJOKMAHALEJDDNECKMLHIOPDELPO { Min = 0, Max = 10 };
+            var stillsAxis = new StillImageAxis { Min = 0, Max = 10 };
             using var stillsForm = new Form();
             var stills = Show(stillsForm, new PaintedGraph(null, stillsAxis));
-            stillsAxis.HICDIFKNLMNFBNNDHKJEMFHDHAOGFOIFMGOK(d => new DisplayDepth(d * 2, "ft"));
-            stillsAxis.NNJLECKONDJDMGDENPDINDAFALADDPAKPELI(new[] { new LogImage(1, InFeet), new LogImage(3, InFeet) });
+            stillsAxis.SetDepthConversion(d => new DisplayDepth(d * 2, "ft"));
+            stillsAxis.SetStills(new[] { new LogImage(1, InFeet), new LogImage(3, InFeet) });
             bmp = stills.Snapshot();
             Point six = Pixel(stills, 0, 6), four = Pixel(stills, 0, 4);
             Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(six.X + 6, six.Y).ToArgb());
             Assert.NotEqual(Color.Red.ToArgb(), bmp.GetPixel(four.X + 6, four.Y).ToArgb());
             var hit = stills.GetGraphContext(new Point(six.X - 5, six.Y + 5), stills.GraphArea);
             Assert.Equal(GraphContextType.StillImage, hit.Type);
-            Assert.Equal(6f, ((OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG)hit.GetDetail()).IKJDOAIJLHBBPJJOGKLFIKCPIBEAKKPAHFOA);
-            Assert.Equal(3, stillsAxis.EDNHODPPEGIBNKENLHFGFKKJLCIILDPGFLKF(6f).Single().Depth);
+            Assert.Equal(6f, ((AxisValue)hit.GetDetail()).valueAtPointer);
+            Assert.Equal(3, stillsAxis.GetStillsAt(6f).Single().Depth);
             Assert.NotEqual(GraphContextType.StillImage, stills.GetGraphContext(new Point(four.X - 5, four.Y), stills.GraphArea).Type);
 
             using var customForm = new Form();

@@ -3,11 +3,11 @@ using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG;
+using LineGraphing;
 using Fennoro.Components.Graphing;
 using SeismicLog.GraphPermissionTypes;
 using Xunit;
-using GraphLine = AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA;
+using GraphLine = LineGraphing.GraphLine;
 
 namespace SeismicLog.Tests
 {
@@ -132,7 +132,7 @@ namespace SeismicLog.Tests
                 Assert.Equal(2f, g.XAxis.Min, 1);
 
                 var perms = new GraphPermissions();
-                var x = new AxisPermissions { CMJPIBIFFBEDFBKLJFKFFEIGLNNNDMMLBAOH = false };
+                var x = new AxisPermissions { AllowRangeChange = false };
                 perms.SetXAxis(x);
                 g.UserPermissions = perms;
                 g.Down(a.X, a.Y); g.Move(b.X, b.Y, MouseButtons.Left); g.Up(b.X, b.Y);
@@ -145,7 +145,7 @@ namespace SeismicLog.Tests
         static ToolStripItemCollection MenuAt(TestGraph g, Point p)
         {
             g.Down(p.X, p.Y, MouseButtons.Right);
-            var strip = (ContextMenuStrip)typeof(SingleLineGraph).BaseType.GetField("JDJCOFHKJOONGFDDHBFALJKBLKGDNCALNPPK", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g);
+            var strip = (ContextMenuStrip)typeof(SingleLineGraph).BaseType.GetField("contextMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g);
             strip.Close();
             return strip.Items;
         }
@@ -239,7 +239,7 @@ namespace SeismicLog.Tests
                 s.AddGraph();
                 s.SetViewport(0, 2);
                 s.Refresh();
-                var next = (Rectangle)typeof(StackedLineGraph).BaseType.GetField("FCMNCFHMFELGHOPNCPHNOMFOJLGEPAGNHPMK", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s);
+                var next = (Rectangle)typeof(StackedLineGraph).BaseType.GetField("nextButtonHitRect", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s);
                 var at = new MouseEventArgs(MouseButtons.Left, 1, next.X + 4, next.Y + 4, 0);
                 typeof(Control).GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(s, new object[] { at });
                 typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(s, new object[] { at });

@@ -1,5 +1,5 @@
 // AxisValue is the axis hit record and IAnnotation the overlay the graphs' annotation lists hold.
-using AxisValue = AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG;
+using AxisValue = LineGraphing.AxisValue;
 using IAnnotation = SeismicLog.SeismogramDisplay.SyntheticDisplay.SyntheticMedia;
 using SeismicLog.Collections;
 using SeismicLog.Graphing;

@@ -8,6 +8,6 @@ namespace SeismicLog.GraphPermissionTypes
 		/// <summary>
 		/// Whether the user may change the axis range: type a limit, zoom or pan along the axis.
 		/// </summary>
-		public bool CMJPIBIFFBEDFBKLJFKFFEIGLNNNDMMLBAOH = true;
+		public bool AllowRangeChange = true;
 	}
 }

@@ -8,6 +8,6 @@ namespace SeismicLog.GraphPermissionTypes
 		/// <summary>
 		/// Whether a single left click may resize stacked graphs or select a line or the graph area.
 		/// </summary>
-		public bool MPEMEPNEBNLNPHDBOAIKPGGOIFDBHHLEMEOG = true;
+		public bool AllowResizeAndSelect = true;
 	}
 }

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
-using GraphView = AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM;
+using GraphView = LineGraphing.LineGraphBase;
 
 namespace SeismicLog.Graphing
 {

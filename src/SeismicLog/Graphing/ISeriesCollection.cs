@@ -5,7 +5,7 @@ namespace SeismicLog.Graphing
 	/// </summary>
 	public interface ISeriesCollection
 	{
-		AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.DFLIGDNFDDPJIJMENDNFHFJEKIPIPGMJIBGA Parent { get; }
-		AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG Add();
+		LineGraphing.ISeriesParentGraph Parent { get; }
+		LineGraphing.IGraphSeries Add();
 	}
 }

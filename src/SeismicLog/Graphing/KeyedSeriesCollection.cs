@@ -4,38 +4,38 @@ using CollectionEvents = ObservableCollections;
 namespace SeismicLog.Graphing
 {
 [System.Reflection.DefaultMember("Item")]
-public class KeyedSeriesCollection : System.Collections.Generic.ICollection<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>, System.Collections.Generic.IList<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>, ISeriesCollection, System.Collections.Generic.IEnumerable<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>, System.Collections.ICollection, System.Collections.IList, System.Collections.IEnumerable
+public class KeyedSeriesCollection : System.Collections.Generic.ICollection<LineGraphing.IGraphSeries>, System.Collections.Generic.IList<LineGraphing.IGraphSeries>, ISeriesCollection, System.Collections.Generic.IEnumerable<LineGraphing.IGraphSeries>, System.Collections.ICollection, System.Collections.IList, System.Collections.IEnumerable
 {
-System.Collections.Generic.List<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>
+System.Collections.Generic.List<LineGraphing.IGraphSeries>
 m_List = null;
 Fennoro.Components.Graphing.SingleLineGraph
 m_Parent = null;
 bool m_ResettingOrder;
-public event System.EventHandler<CollectionEvents.ItemEventArgs<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>> ItemAdded;
-public event System.EventHandler<CollectionEvents.ItemEventArgs<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>> ItemRemoved;
+public event System.EventHandler<CollectionEvents.ItemEventArgs<LineGraphing.IGraphSeries>> ItemAdded;
+public event System.EventHandler<CollectionEvents.ItemEventArgs<LineGraphing.IGraphSeries>> ItemRemoved;
 public event System.EventHandler Cleared;
 public event System.EventHandler Clearing;
 public event System.EventHandler Sorted;
 public KeyedSeriesCollection() : this(null) {
-m_List = new System.Collections.Generic.List<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>();
+m_List = new System.Collections.Generic.List<LineGraphing.IGraphSeries>();
 }
 internal KeyedSeriesCollection(
 Fennoro.Components.Graphing.SingleLineGraph a)
 {
 m_Parent = a;
-m_List = new System.Collections.Generic.List<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>();
+m_List = new System.Collections.Generic.List<LineGraphing.IGraphSeries>();
 }
 public Fennoro.Components.Graphing.SingleLineGraph GetParent()
 {
 return m_Parent;
 }
-AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.DFLIGDNFDDPJIJMENDNFHFJEKIPIPGMJIBGA ISeriesCollection.Parent
+LineGraphing.ISeriesParentGraph ISeriesCollection.Parent
 {
 get {
 return m_Parent;
 }
 }
-public AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA Add()
+public LineGraphing.GraphLine Add()
 {
 // A new series is built from the owning graph and takes Count as its position, so the third series
 // gets 2.
@@ -43,7 +43,7 @@ if (m_Parent == null) {
 throw new System.InvalidOperationException(
 );
 }
-AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA a = new AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA(
+LineGraphing.GraphLine a = new LineGraphing.GraphLine(
 m_Parent, Count);
 Add(a);
 return a;
@@ -54,7 +54,7 @@ int b = 0;
 foreach (float e in y) {
 // Value i of y goes to series i under key a. For example, AddPoints(2.5f, 1f, 7f) adds (2.5, 1) to
 // series 0 and (2.5, 7) to series 1, so y must not be longer than Count.
-AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG d = (GetItem(b));
+LineGraphing.IGraphSeries d = (GetItem(b));
 ((System.Collections.Generic.IDictionary<float, float>)d).Add(a, e);
 b++;
 }
@@ -107,7 +107,7 @@ set {
 throw new System.NotSupportedException();
 }
 }
-public AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG GetItem(int a)
+public LineGraphing.IGraphSeries GetItem(int a)
 {
 // Null is returned only when the collection is empty. Any other out-of-range index throws.
 if (m_List.Count == 0) {
@@ -115,13 +115,13 @@ return null;
 }
 return m_List[a];
 }
-public void SetItem(int a, AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG b)
+public void SetItem(int a, LineGraphing.IGraphSeries b)
 {
 m_List[a] = b;
 }
 int System.Collections.IList.Add(object a)
 {
-AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA b = a as AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA;
+LineGraphing.GraphLine b = a as LineGraphing.GraphLine;
 if (b == null) {
 throw new System.InvalidOperationException(
 );
@@ -160,36 +160,36 @@ return ((System.Collections.IList)m_List).IndexOf(a);
 }
 void System.Collections.IList.Insert(int a, object b)
 {
-AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG c = b as AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG;
+LineGraphing.IGraphSeries c = b as LineGraphing.IGraphSeries;
 if (c == null) {
 throw new System.InvalidOperationException(
 );
 }
 Insert(a, c);
 }
-public void Insert(int a, AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG b)
+public void Insert(int a, LineGraphing.IGraphSeries b)
 {
 m_List.Insert(a, b);
 if (ItemAdded != null) {
-CollectionEvents.ItemEventArgs<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG> c=
-new CollectionEvents.ItemEventArgs<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>(b, a);
+CollectionEvents.ItemEventArgs<LineGraphing.IGraphSeries> c=
+new CollectionEvents.ItemEventArgs<LineGraphing.IGraphSeries>(b, a);
 ItemAdded(this, c);
 }
 }
 public void Remove(object a)
 {
-if (!(a is AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG)) {
+if (!(a is LineGraphing.IGraphSeries)) {
 throw new System.InvalidOperationException();
 }
-Remove((AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG)a);
+Remove((LineGraphing.IGraphSeries)a);
 }
-public bool Remove(AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG a)
+public bool Remove(LineGraphing.IGraphSeries a)
 {
-CollectionEvents.ItemEventArgs<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG> b = null;
+CollectionEvents.ItemEventArgs<LineGraphing.IGraphSeries> b = null;
 // The index is captured before removal, because it is gone afterwards. ItemRemoved is raised only
 // if the series was present and a handler is attached.
 if ((m_List.Contains(a) && (ItemRemoved != null))) {
-b = new CollectionEvents.ItemEventArgs<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>(
+b = new CollectionEvents.ItemEventArgs<LineGraphing.IGraphSeries>(
 a, m_List.IndexOf(a));
 }
 bool c = m_List.Remove(a);
@@ -208,10 +208,10 @@ return c;
 }
 public void RemoveAt(int a)
 {
-CollectionEvents.ItemEventArgs<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG> b = null;
+CollectionEvents.ItemEventArgs<LineGraphing.IGraphSeries> b = null;
 // Arguments are built only for a valid index. An invalid one still throws from m_List.RemoveAt.
 if (((a >= 0) && (a < m_List.Count) && (ItemRemoved != null))) {
-b = new CollectionEvents.ItemEventArgs<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>(m_List[a], a);
+b = new CollectionEvents.ItemEventArgs<LineGraphing.IGraphSeries>(m_List[a], a);
 }
 m_List.RemoveAt(a);
 if (GetParent() != null) {
@@ -240,7 +240,7 @@ Sorted(this, System.EventArgs.Empty);
 }
 }
 }
-public bool Contains(AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG a)
+public bool Contains(LineGraphing.IGraphSeries a)
 {
 return m_List.Contains(a);
 }
@@ -249,23 +249,23 @@ public void ResetOrder()
 int a = 0;
 // If setting Order leads back into Sort, this flag keeps the list unchanged until the loop ends.
 m_ResettingOrder = true;
-// Every item must be a AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA or the cast throws. Three series get Order 0, 1 and 2 in
+// Every item must be a LineGraphing.GraphLine or the cast throws. Three series get Order 0, 1 and 2 in
 // list order.
-foreach (AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG k in m_List) {
-((AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA)k).Order = a;
+foreach (LineGraphing.IGraphSeries k in m_List) {
+((LineGraphing.GraphLine)k).Order = a;
 a++;
 }
 m_ResettingOrder = false;
 }
-AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG ISeriesCollection.Add()
+LineGraphing.IGraphSeries ISeriesCollection.Add()
 {
 return Add();
 }
-public int IndexOf(AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG a)
+public int IndexOf(LineGraphing.IGraphSeries a)
 {
 return m_List.IndexOf(a);
 }
-AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG System.Collections.Generic.IList<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>.this[int a]
+LineGraphing.IGraphSeries System.Collections.Generic.IList<LineGraphing.IGraphSeries>.this[int a]
 {
 get {
 // Indexes past the end give null, but a negative index throws.
@@ -278,12 +278,12 @@ set {
 throw new System.NotSupportedException();
 }
 }
-public void Add(AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG a)
+public void Add(LineGraphing.IGraphSeries a)
 {
 m_List.Add(a);
 if (ItemAdded != null) {
-CollectionEvents.ItemEventArgs<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG> b=
-new CollectionEvents.ItemEventArgs<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>(a, Count-1);
+CollectionEvents.ItemEventArgs<LineGraphing.IGraphSeries> b=
+new CollectionEvents.ItemEventArgs<LineGraphing.IGraphSeries>(a, Count-1);
 if (ItemAdded != null) {
 if (GetParent() != null) {
 GetParent().ProcessEvent(
@@ -294,14 +294,14 @@ ItemAdded(this, b);
 }
 }
 }
-public void CopyTo(AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG[] a, int b)
+public void CopyTo(LineGraphing.IGraphSeries[] a, int b)
 {
 m_List.CopyTo(a, b);
 }
-System.Collections.Generic.IEnumerator<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>
-System.Collections.Generic.IEnumerable<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>.GetEnumerator()
+System.Collections.Generic.IEnumerator<LineGraphing.IGraphSeries>
+System.Collections.Generic.IEnumerable<LineGraphing.IGraphSeries>.GetEnumerator()
 {
-return (System.Collections.Generic.IEnumerator<AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.KPEJEJBMFFLKPJDPLAEGHCPMDJDNGCJEPNNG>)
+return (System.Collections.Generic.IEnumerator<LineGraphing.IGraphSeries>)
 m_List.GetEnumerator();
 }
 }

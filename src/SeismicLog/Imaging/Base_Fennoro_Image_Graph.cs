@@ -4,8 +4,8 @@ namespace SeismicLog.Imaging
     using Fennoro.Components.Graphing;
     using Fennoro.Components.Imaging;
     using SeismicLog.SeismogramDisplay.SyntheticDisplay;
-    using GraphLine = AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA;
-    using IFennoro_Image_Graph = EGHEFHLNDFMIPNJFFACDAKEAJEDHDOAPJJFL.MEOOICJNCPEPOBMPADCNMDLBENOLEECDAPLP;
+    using GraphLine = LineGraphing.GraphLine;
+    using IFennoro_Image_Graph = GraphPanes.IGraphClickHandler;
     using System;
     using System.Collections.Generic;
     using System.Drawing;
@@ -967,7 +967,7 @@ namespace SeismicLog.Imaging
             base.OnKeyUp(e);
         }
 
-        void IFennoro_Image_Graph.PDMPOJFNNMMHCCNCNNBFJNNMBOCDNAHLGOMB(MouseEventArgs e, GraphContext context) =>
+        void IFennoro_Image_Graph.OnGraphClick(MouseEventArgs e, GraphContext context) =>
             HandleMouseDown(e, context);
 
         public void Redraw()

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG;
+using LineGraphing;
 using SeismicLog.Editing;
 using SeismicLog.GraphPermissionTypes;
 using SeismicLog.Graphing;
@@ -19,7 +19,7 @@ namespace Fennoro.Components.Graphing
 		const float TickLength = 5f;
 		const float Gap = 2f;
 
-		protected LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM _parent;
+		protected LineGraphBase _parent;
 		protected AxisDirection _direction;
 		AxisSide side;
 		AxisType axisType;
@@ -45,7 +45,7 @@ namespace Fennoro.Components.Graphing
 		{
 		}
 
-		public Axis(LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM parent, string text, float min, float max, AxisType type, AxisSide side)
+		public Axis(LineGraphBase parent, string text, float min, float max, AxisType type, AxisSide side)
 		{
 			_parent = parent;
 			this.text = text ?? "";
@@ -59,7 +59,7 @@ namespace Fennoro.Components.Graphing
 		/// <summary>
 		/// Hands an axis made before its graph to the graph that shows it.
 		/// </summary>
-		internal void Attach(LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM parent)
+		internal void Attach(LineGraphBase parent)
 		{
 			_parent = parent;
 			UpdateDirection();
@@ -103,7 +103,7 @@ namespace Fennoro.Components.Graphing
 			this.max = max;
 		}
 
-		public LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM Parent
+		public LineGraphBase Parent
 		{
 			get { return _parent; }
 		}
@@ -276,8 +276,8 @@ namespace Fennoro.Components.Graphing
 					return new AxisPermissions();
 				GraphPermissions p = _parent.UserPermissions;
 				if (AxisType.XAxis == axisType)
-					return AxisSide.Primary == side ? p.PGHHLABJLCKPEBIJKAMGHMIMCEKIPCBLJAIP() : p.FHEDNPKOOGOGNDJPJPIBLLALOPPKFNNGNFOA();
-				return AxisSide.Primary == side ? p.LGOOFCBMLHKBCAHDGJGBIAGCOBGBCODNMLPP() : p.KDKPEIKKFKMMFIBJIBPGFNLOHMIBBBFOIOJA();
+					return AxisSide.Primary == side ? p.GetXAxis() : p.GetAltXAxis();
+				return AxisSide.Primary == side ? p.GetYAxis() : p.GetAltYAxis();
 			}
 		}
 
@@ -571,7 +571,7 @@ namespace Fennoro.Components.Graphing
 		/// The labels of the two limits give AxisMin or AxisMax with the limit's label box; the rest
 		/// of the axis strip gives Axis with the value under the pointer; anything else is Invalid.
 		/// </summary>
-		public virtual GraphContextType GetContext(Graphics g, RectangleF bounds, Point location, out OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG context)
+		public virtual GraphContextType GetContext(Graphics g, RectangleF bounds, Point location, out AxisValue context)
 		{
 			context = null;
 			if (!visible)
@@ -593,19 +593,19 @@ namespace Fennoro.Components.Graphing
 			RectangleF minLabel = LabelBounds(g, FormatLabel(min, decimals), Position(min, start, end), start, end, edge);
 			if (maxLabel.Contains(location))
 			{
-				context = new OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG(maxLabel, align, 1, max, FormatLabel(max, decimals));
+				context = new AxisValue(maxLabel, align, 1, max, FormatLabel(max, decimals));
 				return GraphContextType.AxisMax;
 			}
 			if (minLabel.Contains(location))
 			{
-				context = new OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG(minLabel, align, 0, min, FormatLabel(min, decimals));
+				context = new AxisValue(minLabel, align, 0, min, FormatLabel(min, decimals));
 				return GraphContextType.AxisMin;
 			}
 			strip.Inflate(1f, 1f);
 			if (!strip.Contains(location))
 				return GraphContextType.Invalid;
-			context = new OLLNOLLIHALHIBDHLIKKICMJMLHLKIFJOOGG();
-			context.IKJDOAIJLHBBPJJOGKLFIKCPIBEAKKPAHFOA = ValueAt(horizontal ? location.X : location.Y, start, end);
+			context = new AxisValue();
+			context.valueAtPointer = ValueAt(horizontal ? location.X : location.Y, start, end);
 			return GraphContextType.Axis;
 		}
 	}

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.Serialization;
 using System.Drawing.Drawing2D;
-using GraphLine = AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA;
+using GraphLine = LineGraphing.GraphLine;
 
 namespace Fennoro.Components.Graphing
 {

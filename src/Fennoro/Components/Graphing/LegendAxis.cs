@@ -1,6 +1,6 @@
 using System;
 using System.Drawing;
-using GraphLine = AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA;
+using GraphLine = LineGraphing.GraphLine;
 
 namespace Fennoro.Components.Graphing
 {

@@ -3,11 +3,11 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
-using AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG;
+using LineGraphing;
 using SeismicLog;
 using SeismicLog.Editing;
 using SeismicLog.Graphing;
-using GraphLine = AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA;
+using GraphLine = LineGraphing.GraphLine;
 
 namespace Fennoro.Components.Graphing
 {
@@ -17,7 +17,7 @@ namespace Fennoro.Components.Graphing
 	/// takes the mouse through the graph base: zoom, pan, the context menu and the inline editing
 	/// of an axis limit.
 	/// </summary>
-	public class SingleLineGraph : LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM, DFLIGDNFDDPJIJMENDNFHFJEKIPIPGMJIBGA, ISingleLineGraph
+	public class SingleLineGraph : LineGraphBase, ISeriesParentGraph, ISingleLineGraph
 	{
 		const float Margin = 6f;
 		const float HitDistance = 4f;
@@ -42,7 +42,7 @@ namespace Fennoro.Components.Graphing
 			yAxis.Attach(this);
 			altXAxis = new Axis(this, "", 0f, 10f, AxisType.XAxis, AxisSide.Secondary) { Visible = false };
 			altYAxis = new Axis(this, "", 0f, 10f, AxisType.YAxis, AxisSide.Secondary) { Visible = false };
-			EALLOBAHFPCFBBCIDCHHMAOHNLGICKPNLCOG = xAxis;
+			primaryXAxis = xAxis;
 			graphLines = new KeyedSeriesCollection(this);
 			BackColor = SystemColors.Control;
 		}
@@ -403,14 +403,14 @@ namespace Fennoro.Components.Graphing
 			{
 				Axis x = alt ? altXAxis : xAxis;
 				GraphLine[] onX = lines.Where(l => l.UseAltX == alt).ToArray();
-				if (onX.Length > 0 && x.UserPermissions.CMJPIBIFFBEDFBKLJFKFFEIGLNNNDMMLBAOH)
+				if (onX.Length > 0 && x.UserPermissions.AllowRangeChange)
 					onX.Select(l => l.XRange).Union().Rounded().ApplyTo(x);
 			}
 			foreach (bool alt in new[] { false, true })
 			{
 				Axis y = alt ? altYAxis : yAxis;
 				GraphLine[] onY = lines.Where(l => l.UseAltY == alt).ToArray();
-				if (onY.Length > 0 && y.UserPermissions.CMJPIBIFFBEDFBKLJFKFFEIGLNNNDMMLBAOH)
+				if (onY.Length > 0 && y.UserPermissions.AllowRangeChange)
 					onY.Select(l => l.GetYRange(KeyWindow(l))).Union().Padded().ApplyTo(y);
 			}
 			DataIsValid = false;

@@ -5,7 +5,7 @@ using System.Collections.Specialized;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG;
+using LineGraphing;
 using ImageDisplays;
 using ObservableCollections;
 using OipData;
@@ -20,7 +20,7 @@ namespace Fennoro.Components.Graphing
 	/// run of them at a time and the navigation arrows page through the rest. The graphs are
 	/// child controls that stay hidden; the stack draws them and takes their mouse input.
 	/// </summary>
-	public class StackedLineGraph : LOCBNIOKNPBIPBPHIEKOLHALLBMDFBCGFIKM, IStackedLineGraphControl
+	public class StackedLineGraph : LineGraphBase, IStackedLineGraphControl
 	{
 		const float BorderHit = 3f;
 		const float MinProportion = 0.05f;
@@ -50,7 +50,7 @@ namespace Fennoro.Components.Graphing
 		{
 			ownXAxis = new Axis(this, "", 0f, 10f, AxisType.XAxis, AxisSide.Primary);
 			ownAltXAxis = new Axis(this, "", 0f, 10f, AxisType.XAxis, AxisSide.Secondary) { Visible = false };
-			EALLOBAHFPCFBBCIDCHHMAOHNLGICKPNLCOG = ownXAxis;
+			primaryXAxis = ownXAxis;
 			ownLines = new KeyedSeriesCollection();
 			BackColor = SystemColors.Control;
 		}

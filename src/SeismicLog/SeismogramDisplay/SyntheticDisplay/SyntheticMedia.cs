@@ -4,7 +4,7 @@ namespace SeismicLog.SeismogramDisplay.SyntheticDisplay
     using System.Drawing;
     using System.Drawing.Drawing2D;
     using Fennoro.Components.Graphing;
-    using GraphLine = AJPEJKFCJBCOMFAIBGOFAAOABBFBLMGFENIG.CJLCLJEEKHAPFJHKCKKCPCJEPIFDJHGOIJFA;
+    using GraphLine = LineGraphing.GraphLine;
 
     public class RangeMedia : SyntheticMedia
     {
