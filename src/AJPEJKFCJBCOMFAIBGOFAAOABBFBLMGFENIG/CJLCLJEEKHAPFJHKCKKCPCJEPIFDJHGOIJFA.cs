@@ -704,7 +704,7 @@ namespace LineGraphing
         {
             // Worked out on every read from the log name, file path, inf text and the x axis unit
             // text.
-            get { return NFDDFAPENKMILLOLNLHLIMCBEMHIGKOABKFC.HEPGGEBLNHHCGGFAJNMMFHGCHOKDPOKBENCF.AFCNJHELJOKNIOODDJMDKKCOFLGNMHEFFMOO(LogName, FilePath, InfText, graph.XAxis.UnitText =="USft"); }
+            get { return GroundElevation.ElevationParser.GetElevation(LogName, FilePath, InfText, graph.XAxis.UnitText =="USft"); }
         }
         public bool ElevationMode 
         { get { return Graph.ElevationMode; } }

@@ -1,11 +1,11 @@
-namespace EIFNFCBBMPOFHENLOAEEBNFDKJIHKAKDNGFP
+namespace LogSetup
 {
     /// <summary>
     /// The settings of a new log: the header the first wizard page edits, the offsets, depth
     /// step and strike sides of the later pages. The wizard form holds them, and the recorder's
     /// StartLog reads them.
     /// </summary>
-    public interface HLEELCLMKJKNECMFNPDDMGMCOGHHFKPEONGI
+    public interface ILogSettings
     {
         string FilePath { get; set; }
         string Client { get; set; }

@@ -1,4 +1,4 @@
-namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
+namespace LogWizard
 {
 	using System;
 	using System.Drawing;
@@ -12,7 +12,7 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
 	class IOLKIFEAPFOINNGNHBDBGKPOMJBMLGHAJFDK : WizardPanel
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public IOLKIFEAPFOINNGNHBDBGKPOMJBMLGHAJFDK (EIFNFCBBMPOFHENLOAEEBNFDKJIHKAKDNGFP.HLEELCLMKJKNECMFNPDDMGMCOGHHFKPEONGI logSettings) : base ("Z offset")
+		public IOLKIFEAPFOINNGNHBDBGKPOMJBMLGHAJFDK (LogSetup.ILogSettings logSettings) : base ("Z offset")
 		{
 			InitializeComponent ();
 			settings = logSettings;
@@ -45,7 +45,7 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
 		void InitializeComponent ()
 		{
 			zOffsetLabel = new System.Windows.Forms.Label();
-			zOffsetUpDown = new KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC.PlainNumericUpDown();
+			zOffsetUpDown = new InputControls.PlainNumericUpDown();
 			((System.ComponentModel.ISupportInitialize)(zOffsetUpDown)).BeginInit();
 			this.SuspendLayout();
 			zOffsetLabel.Name = "zOffsetLabel";
@@ -63,7 +63,7 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
 			this.ResumeLayout(false);
 		}
 		System.Windows.Forms.Label zOffsetLabel;
-		KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC.PlainNumericUpDown zOffsetUpDown;
-		EIFNFCBBMPOFHENLOAEEBNFDKJIHKAKDNGFP.HLEELCLMKJKNECMFNPDDMGMCOGHHFKPEONGI settings;
+		InputControls.PlainNumericUpDown zOffsetUpDown;
+		LogSetup.ILogSettings settings;
 	}
 }

@@ -1,4 +1,4 @@
-namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
+namespace LogWizard
 {
 	using System;
 	using System.ComponentModel;
@@ -7,10 +7,10 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
 	using System.Runtime.CompilerServices;
 	using System.CodeDom.Compiler;
 
-	partial class NKCBDODAMICLFPLPJHDJBPMILMNALIHHCNPG : WizardPanel
+	partial class OffsetsPage : WizardPanel
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		NKCBDODAMICLFPLPJHDJBPMILMNALIHHCNPG () : base ("Offsets")
+		OffsetsPage () : base ("Offsets")
 		{
 			InitializeComponent ();
 			ArrangeControls ();
@@ -33,7 +33,7 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
 		/// control.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public NKCBDODAMICLFPLPJHDJBPMILMNALIHHCNPG (EIFNFCBBMPOFHENLOAEEBNFDKJIHKAKDNGFP.HLEELCLMKJKNECMFNPDDMGMCOGHHFKPEONGI logSettings) : this()
+		public OffsetsPage (LogSetup.ILogSettings logSettings) : this()
 		{
 			HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
 			// The event handlers write into this field. It must be set before any control value
@@ -80,7 +80,7 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public bool JLPIHAJPLJPKALFHJMFOEODAPHHNIJNPKCPN ()
+		public bool GetOffsetsEnabled ()
 		{
 			return offsetsEnabled;
 		}
@@ -89,7 +89,7 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
 		/// object stay there.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void ENNPACJLMMHPAILPLIDIEBPDFNPJNGMJDBHK (bool enabled)
+		public void SetOffsetsEnabled (bool enabled)
 		{
 			offsetsEnabled = enabled;
 			offsetGroupBox.Enabled = enabled;
@@ -264,10 +264,10 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
 		{
 			offsetGroupBox = new System.Windows.Forms.GroupBox();
 			yOffsetUnitLabel = new System.Windows.Forms.Label();
-			yOffsetUpDown = new KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC.PlainNumericUpDown();
+			yOffsetUpDown = new InputControls.PlainNumericUpDown();
 			yOffsetLabel = new System.Windows.Forms.Label();
 			xOffsetUnitLabel = new System.Windows.Forms.Label();
-			xOffsetUpDown = new KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC.PlainNumericUpDown();
+			xOffsetUpDown = new InputControls.PlainNumericUpDown();
 			xOffsetLabel = new System.Windows.Forms.Label();
 			secondaryOffsetUnitRadio = new System.Windows.Forms.RadioButton();
 			primaryOffsetUnitRadio = new System.Windows.Forms.RadioButton();
@@ -276,7 +276,7 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
 			spareGroupBox = new System.Windows.Forms.GroupBox();
 			secondaryDepthUnitRadio = new System.Windows.Forms.RadioButton();
 			primaryDepthUnitRadio = new System.Windows.Forms.RadioButton();
-			incrementUpDown = new KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC.PlainNumericUpDown();
+			incrementUpDown = new InputControls.PlainNumericUpDown();
 			strikeGroupBox = new System.Windows.Forms.GroupBox();
 			rightStrikeCheckBox = new System.Windows.Forms.CheckBox();
 			leftStrikeCheckBox = new System.Windows.Forms.CheckBox();
@@ -325,7 +325,7 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
 			yOffsetUpDown.Name = EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(6136);
 			yOffsetUpDown.Size = new System.Drawing.Size(54, 29);
 			yOffsetUpDown.TabIndex = 6;
-			yOffsetUpDown.FAOLAIODHCCACBGKHONLINNJFIHNNFCJPJGH(true);
+			yOffsetUpDown.SetAutoDecimalPlaces(true);
 			yOffsetUpDown.ValueChanged += YOffsetUpDown_ValueChanged;
 			// 
 			// yOffsetLabel
@@ -351,7 +351,7 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
 			xOffsetUpDown.Name = EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(6258);
 			xOffsetUpDown.Size = new System.Drawing.Size(54, 29);
 			xOffsetUpDown.TabIndex = 3;
-			xOffsetUpDown.FAOLAIODHCCACBGKHONLINNJFIHNNFCJPJGH(true);
+			xOffsetUpDown.SetAutoDecimalPlaces(true);
 			// X starts at 1 so the page can continue right away with both strikes checked.
 			xOffsetUpDown.Value = new decimal(new int[] {
 			1,
@@ -465,7 +465,7 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
 			incrementUpDown.Name = EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(6672);
 			incrementUpDown.Size = new System.Drawing.Size(54, 29);
 			incrementUpDown.TabIndex = 8;
-			incrementUpDown.FAOLAIODHCCACBGKHONLINNJFIHNNFCJPJGH(true);
+			incrementUpDown.SetAutoDecimalPlaces(true);
 			incrementUpDown.Value = new decimal(new int[] {
 			1,
 			0,
@@ -513,7 +513,7 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
 			leftStrikeCheckBox.UseVisualStyleBackColor = true;
 			leftStrikeCheckBox.CheckedChanged += LeftStrikeCheckBox_CheckedChanged;
 			// 
-			// NKCBDODAMICLFPLPJHDJBPMILMNALIHHCNPG
+			// OffsetsPage
 			// 
 			this.Controls.Add(this.strikeGroupBox);
 			this.Controls.Add(this.depthGroupBox);
@@ -535,10 +535,10 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
 		bool layoutDone;
 		System.Windows.Forms.GroupBox offsetGroupBox;
 		System.Windows.Forms.Label yOffsetUnitLabel;
-		KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC.PlainNumericUpDown yOffsetUpDown;
+		InputControls.PlainNumericUpDown yOffsetUpDown;
 		System.Windows.Forms.Label yOffsetLabel;
 		System.Windows.Forms.Label xOffsetUnitLabel;
-		KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC.PlainNumericUpDown xOffsetUpDown;
+		InputControls.PlainNumericUpDown xOffsetUpDown;
 		System.Windows.Forms.Label xOffsetLabel;
 		System.Windows.Forms.RadioButton secondaryOffsetUnitRadio;
 		System.Windows.Forms.RadioButton primaryOffsetUnitRadio;
@@ -547,10 +547,10 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
 		System.Windows.Forms.GroupBox spareGroupBox;
 		System.Windows.Forms.RadioButton secondaryDepthUnitRadio;
 		System.Windows.Forms.RadioButton primaryDepthUnitRadio;
-		KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC.PlainNumericUpDown incrementUpDown;
+		InputControls.PlainNumericUpDown incrementUpDown;
 		System.Windows.Forms.GroupBox strikeGroupBox;
 		System.Windows.Forms.CheckBox rightStrikeCheckBox;
 		System.Windows.Forms.CheckBox leftStrikeCheckBox;
-		EIFNFCBBMPOFHENLOAEEBNFDKJIHKAKDNGFP.HLEELCLMKJKNECMFNPDDMGMCOGHHFKPEONGI settings;
+		LogSetup.ILogSettings settings;
 	}
 }

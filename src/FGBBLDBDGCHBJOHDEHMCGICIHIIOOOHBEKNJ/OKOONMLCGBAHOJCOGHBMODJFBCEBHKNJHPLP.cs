@@ -4,16 +4,16 @@ using System.Linq;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using EIFNFCBBMPOFHENLOAEEBNFDKJIHKAKDNGFP;
+using LogSetup;
 
-namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
+namespace LogWizard
 {
     /// <summary>
     /// Wizard form that shows one page at a time inside pagePanel and keeps Back, Next and Finish
     /// in step with the current page. The collected values live in the properties below, and every
     /// real change to one of them refreshes the buttons.
     /// </summary>
-    public class OKOONMLCGBAHOJCOGHBMODJFBCEBHKNJHPLP : Form, HLEELCLMKJKNECMFNPDDMGMCOGHHFKPEONGI
+    public class NewLogWizard : Form, ILogSettings
     {
         IList<WizardPanel> pages;
         WizardPanel currentPage;
@@ -46,7 +46,7 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public OKOONMLCGBAHOJCOGHBMODJFBCEBHKNJHPLP (bool isSegy=false)
+        public NewLogWizard (bool isSegy=false)
         {
             InitializeComponent ();
             pages = new List<WizardPanel> ();
@@ -59,9 +59,9 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
             var secondPage = new IOLKIFEAPFOINNGNHBDBGKPOMJBMLGHAJFDK (this);
             secondPage.SetMinimumContentWidth (finishButton.Right- cancelButton.Left);
             pages.Add (secondPage);
-            var thirdPage = new NKCBDODAMICLFPLPJHDJBPMILMNALIHHCNPG (this);
+            var thirdPage = new OffsetsPage (this);
             thirdPage.SetMinimumContentWidth (finishButton.Right- cancelButton.Left);
-            thirdPage.ENNPACJLMMHPAILPLIDIEBPDFNPJNGMJDBHK (!isSegy);
+            thirdPage.SetOffsetsEnabled (!isSegy);
             pages.Add (thirdPage);
             if (isSegy){
                 // pages[0] and pages[1] rely on the add order above, first page then second page.
@@ -169,7 +169,7 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
         {
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void MONCAALFIFEGJMOHLJDPCKPFPMIAFBLHMADA (WizardPanel x)
+        public void RefreshButtons (WizardPanel x)
         {
             // Recomputes the button states from the current page.
             UpdateButtons ();
@@ -306,7 +306,7 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
 
         [MethodImpl (MethodImplOptions.NoInlining)]
         void InitializeComponent () {
-            System.ComponentModel.ComponentResourceManager resources = new ComponentResourceManager(typeof(OKOONMLCGBAHOJCOGHBMODJFBCEBHKNJHPLP));
+            System.ComponentModel.ComponentResourceManager resources = new ComponentResourceManager(typeof(NewLogWizard));
             this.pagePanel = new System.Windows.Forms.Panel();
             this.finishButton = new System.Windows.Forms.Button();
             this.nextButton = new System.Windows.Forms.Button();
@@ -377,7 +377,7 @@ namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
             this.cancelButton.UseVisualStyleBackColor = true;
             this.cancelButton.Click += new System.EventHandler(this.CancelButton_Click);
             // 
-            // OKOONMLCGBAHOJCOGHBMODJFBCEBHKNJHPLP
+            // NewLogWizard
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;

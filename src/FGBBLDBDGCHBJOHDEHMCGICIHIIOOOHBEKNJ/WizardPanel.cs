@@ -8,7 +8,7 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Drawing.Text;
 using System.Xml.Serialization;
-namespace FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ
+namespace LogWizard
 {
     public class WizardPanel : System.Windows.Forms.UserControl
     {

@@ -8,10 +8,10 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using EIFNFCBBMPOFHENLOAEEBNFDKJIHKAKDNGFP;
+using LogSetup;
 using Fennoro.Log.Data.Seismic;
 
-namespace FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ
+namespace Recording
 {
     internal class ShearWaveLogRecorder
     {
@@ -22,8 +22,8 @@ namespace FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ
         private bool _receivingData;
         private string _workingDirectory;
         private EventHandler<ShearWaveStrike> _strikeCompleted;
-        private EventHandler<NDDEIKMKKFPAHNHFOJHAOLJIJHFNMGOALCGA> _dataReceived;
-        private EventHandler<GFDNFGJJCNDDDDLCFMDBIBJEMBMPJDDOHMJL> _stackStrikeCompleted;
+        private EventHandler<StrikeDataEventArgs> _dataReceived;
+        private EventHandler<StackStrikeEventArgs> _stackStrikeCompleted;
 
         public ShearWaveLog Log
         {
@@ -72,56 +72,56 @@ namespace FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ
             }
         }
 
-        public event EventHandler<NDDEIKMKKFPAHNHFOJHAOLJIJHFNMGOALCGA> DataReceived
+        public event EventHandler<StrikeDataEventArgs> DataReceived
         {
             add
             {
-                EventHandler<NDDEIKMKKFPAHNHFOJHAOLJIJHFNMGOALCGA> handler = _dataReceived;
-                EventHandler<NDDEIKMKKFPAHNHFOJHAOLJIJHFNMGOALCGA> handler2;
+                EventHandler<StrikeDataEventArgs> handler = _dataReceived;
+                EventHandler<StrikeDataEventArgs> handler2;
                 do
                 {
                     handler2 = handler;
-                    EventHandler<NDDEIKMKKFPAHNHFOJHAOLJIJHFNMGOALCGA> value2 = (EventHandler<NDDEIKMKKFPAHNHFOJHAOLJIJHFNMGOALCGA>)Delegate.Combine(handler2, value);
+                    EventHandler<StrikeDataEventArgs> value2 = (EventHandler<StrikeDataEventArgs>)Delegate.Combine(handler2, value);
                     handler = System.Threading.Interlocked.CompareExchange(ref _dataReceived, value2, handler2);
                 }
                 while ((object)handler != handler2);
             }
             remove
             {
-                EventHandler<NDDEIKMKKFPAHNHFOJHAOLJIJHFNMGOALCGA> handler = _dataReceived;
-                EventHandler<NDDEIKMKKFPAHNHFOJHAOLJIJHFNMGOALCGA> handler2;
+                EventHandler<StrikeDataEventArgs> handler = _dataReceived;
+                EventHandler<StrikeDataEventArgs> handler2;
                 do
                 {
                     handler2 = handler;
-                    EventHandler<NDDEIKMKKFPAHNHFOJHAOLJIJHFNMGOALCGA> value2 = (EventHandler<NDDEIKMKKFPAHNHFOJHAOLJIJHFNMGOALCGA>)Delegate.Remove(handler2, value);
+                    EventHandler<StrikeDataEventArgs> value2 = (EventHandler<StrikeDataEventArgs>)Delegate.Remove(handler2, value);
                     handler = System.Threading.Interlocked.CompareExchange(ref _dataReceived, value2, handler2);
                 }
                 while ((object)handler != handler2);
             }
         }
 
-        public event EventHandler<GFDNFGJJCNDDDDLCFMDBIBJEMBMPJDDOHMJL> StackStrikeCompleted
+        public event EventHandler<StackStrikeEventArgs> StackStrikeCompleted
         {
             add
             {
-                EventHandler<GFDNFGJJCNDDDDLCFMDBIBJEMBMPJDDOHMJL> handler = _stackStrikeCompleted;
-                EventHandler<GFDNFGJJCNDDDDLCFMDBIBJEMBMPJDDOHMJL> handler2;
+                EventHandler<StackStrikeEventArgs> handler = _stackStrikeCompleted;
+                EventHandler<StackStrikeEventArgs> handler2;
                 do
                 {
                     handler2 = handler;
-                    EventHandler<GFDNFGJJCNDDDDLCFMDBIBJEMBMPJDDOHMJL> value2 = (EventHandler<GFDNFGJJCNDDDDLCFMDBIBJEMBMPJDDOHMJL>)Delegate.Combine(handler2, value);
+                    EventHandler<StackStrikeEventArgs> value2 = (EventHandler<StackStrikeEventArgs>)Delegate.Combine(handler2, value);
                     handler = System.Threading.Interlocked.CompareExchange(ref _stackStrikeCompleted, value2, handler2);
                 }
                 while ((object)handler != handler2);
             }
             remove
             {
-                EventHandler<GFDNFGJJCNDDDDLCFMDBIBJEMBMPJDDOHMJL> handler = _stackStrikeCompleted;
-                EventHandler<GFDNFGJJCNDDDDLCFMDBIBJEMBMPJDDOHMJL> handler2;
+                EventHandler<StackStrikeEventArgs> handler = _stackStrikeCompleted;
+                EventHandler<StackStrikeEventArgs> handler2;
                 do
                 {
                     handler2 = handler;
-                    EventHandler<GFDNFGJJCNDDDDLCFMDBIBJEMBMPJDDOHMJL> value2 = (EventHandler<GFDNFGJJCNDDDDLCFMDBIBJEMBMPJDDOHMJL>)Delegate.Remove(handler2, value);
+                    EventHandler<StackStrikeEventArgs> value2 = (EventHandler<StackStrikeEventArgs>)Delegate.Remove(handler2, value);
                     handler = System.Threading.Interlocked.CompareExchange(ref _stackStrikeCompleted, value2, handler2);
                 }
                 while ((object)handler != handler2);
@@ -281,7 +281,7 @@ namespace FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ
                     _receivingData = false;
                     if (IsStacking())
                     {
-                        _stackStrikeCompleted?.Invoke(this, new GFDNFGJJCNDDDDLCFMDBIBJEMBMPJDDOHMJL(_stack, _currentStrike));
+                        _stackStrikeCompleted?.Invoke(this, new StackStrikeEventArgs(_stack, _currentStrike));
                     }
                     else
                     {
@@ -308,7 +308,7 @@ namespace FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ
                         return obj;
                     }).Select((string x) => int.Parse(x, NumberStyles.HexNumber)).ToArray<int>().Select((int x) => ((float)x - 32768f) / 13107f).ToArray<float>();
                     int sampleIndex = _currentStrike.AppendData(samples);
-                    _dataReceived?.Invoke(this, new NDDEIKMKKFPAHNHFOJHAOLJIJHFNMGOALCGA(sampleIndex, samples, _currentStrike));
+                    _dataReceived?.Invoke(this, new StrikeDataEventArgs(sampleIndex, samples, _currentStrike));
                     return;
                 }
             }
@@ -414,7 +414,7 @@ namespace FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ
             return _workingDirectory;
         }
 
-        public string StartLog(HLEELCLMKJKNECMFNPDDMGMCOGHHFKPEONGI settings)
+        public string StartLog(ILogSettings settings)
         {
             _workingDirectory = Path.Combine(Path.GetTempPath(), string.Format("Log_{0}_{1}", Path.GetFileNameWithoutExtension(settings.FilePath), DateTime.Now.Ticks));
             Directory.CreateDirectory(_workingDirectory);

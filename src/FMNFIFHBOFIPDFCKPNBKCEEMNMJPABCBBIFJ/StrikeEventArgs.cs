@@ -1,17 +1,17 @@
 using System;
 using Fennoro.Log.Data.Seismic.ShearWave;
 
-namespace FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ
+namespace Recording
 {
     /// <summary>
     /// Raised by ShearWaveLogRecorder.DataReceived for each sample row appended to the strike being
     /// recorded: the number of samples the strike now holds, and the strike.
     /// </summary>
-    internal class NDDEIKMKKFPAHNHFOJHAOLJIJHFNMGOALCGA : EventArgs
+    internal class StrikeDataEventArgs : EventArgs
     {
         private readonly int _sampleIndex;
 
-        public NDDEIKMKKFPAHNHFOJHAOLJIJHFNMGOALCGA(int sampleIndex, float[] samples, ShearWaveStrike strike)
+        public StrikeDataEventArgs(int sampleIndex, float[] samples, ShearWaveStrike strike)
         {
             _sampleIndex = sampleIndex;
             Strike = strike;
@@ -19,7 +19,7 @@ namespace FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ
 
         public ShearWaveStrike Strike { get; private set; }
 
-        public int INHNAONBMGCFAJCBHGADCCGEDLJHDOIEEGFE()
+        public int GetSampleIndex()
         {
             return _sampleIndex;
         }
@@ -29,18 +29,18 @@ namespace FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ
     /// Raised by ShearWaveLogRecorder.StackStrikeCompleted when a strike recorded while stacking is
     /// complete: the stack it will join, and the strike.
     /// </summary>
-    internal class GFDNFGJJCNDDDDLCFMDBIBJEMBMPJDDOHMJL : EventArgs
+    internal class StackStrikeEventArgs : EventArgs
     {
         private readonly ShearWaveStrikeStack _stack;
         private readonly ShearWaveStrike _strike;
 
-        public GFDNFGJJCNDDDDLCFMDBIBJEMBMPJDDOHMJL(ShearWaveStrikeStack stack, ShearWaveStrike strike)
+        public StackStrikeEventArgs(ShearWaveStrikeStack stack, ShearWaveStrike strike)
         {
             _stack = stack;
             _strike = strike;
         }
 
-        public ShearWaveStrikeStack LFEMLGPIBHANLKIFEBNHABONHILBKBGPHLNE()
+        public ShearWaveStrikeStack GetStack()
         {
             return _stack;
         }

@@ -1,14 +1,14 @@
-namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
+namespace WizardFramework
 {
     using System;
     using System.ComponentModel;
-    using FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ;
+    using LogWizard;
 
     /// <summary>
     /// The controller of one wizard page, as WizardController uses it. The caller adds them to
     /// WizardController.Pages.
     /// </summary>
-    public interface AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME
+    public interface IWizardPageController
     {
         event EventHandler NextAllowedChanged;
         event EventHandler BackAllowedChanged;
@@ -17,34 +17,34 @@ namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
         bool BackAllowed { get; }
 
         /// <summary>The page this controller shows in the wizard.</summary>
-        WizardPanel KAEPAGCMCIEDKPMFECPNKPCEEHMDFKNAEIOJ();
+        WizardPanel GetPage();
 
         /// <summary>True when the page is passed over.</summary>
-        bool AGLGDPDNFKCOODIBAPKGAKINGEEMMINLEOCN();
+        bool IsSkipped();
 
         /// <summary>Called as the wizard is about to show, before Reset.</summary>
-        void MKEPHIKLAGIMJKNLIKJEDKAAPPDJLKIFDKNA();
+        void PrepareForShow();
 
         void Reset();
 
         /// <summary>Called as the page becomes the active one.</summary>
-        void JFPBOKODCGLDDCAAJKIKKHDFKBEPCGLPJMNB();
+        void OnPageActivated();
 
         /// <summary>Hands the page the action that refreshes the buttons.</summary>
-        void OANDENMKMKHIMIOAHBLNHFGGNPIPLEOLLJLP(Action stateChanged);
+        void SetStateChangedCallback(Action stateChanged);
 
         /// <summary>Called before Next or Finish leaves the page; setting Cancel keeps it.</summary>
-        void HBCGIELODKLLLIJHLIIGOGIOJINBPHAAHHPC(CancelEventArgs e);
+        void OnPageLeaving(CancelEventArgs e);
 
         void OnNextOrFinished();
 
         /// <summary>Called when the page is left by Back or by the wizard hiding.</summary>
-        void DCNGBEKMHDKCAHBELNANHMGBIADCMKOMNCLL();
+        void OnPageDeactivated();
 
         /// <summary>True when the page offers to use the previous test.</summary>
-        bool FNOHHELMJPHCEILOIDLLBPENFIEPLIBGPPFH();
+        bool CanUsePreviousTest();
 
         /// <summary>Called when the user chooses to use the previous test.</summary>
-        void ADHCIAAMDNGPNEFBMKPJPBBAHDDIICOOLIMP();
+        void UsePreviousTest();
     }
 }

@@ -1,10 +1,10 @@
-namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
+namespace WizardFramework
 {
     /// <summary>
     /// Base of the wizard controller: a component, so a form can hold the controller in its
     /// component container.
     /// </summary>
-    public class FKENJDNGPCHCDGAPDOOFEIKMNBMDADAMHBPA : System.ComponentModel.Component
+    public class WizardControllerBase : System.ComponentModel.Component
     {
     }
 }

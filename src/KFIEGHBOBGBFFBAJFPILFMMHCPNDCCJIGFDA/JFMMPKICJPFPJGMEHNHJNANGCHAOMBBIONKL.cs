@@ -1,4 +1,4 @@
-namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
+namespace WizardFramework
 {
     using System;
     using System.Collections.Generic;
@@ -9,7 +9,7 @@ namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
     /// A list that reports each change. Clear raises Clearing while the items are still in the
     /// list, then one Remove change that carries them all, from index 0.
     /// </summary>
-    public class JFMMPKICJPFPJGMEHNHJNANGCHAOMBBIONKL<T> : Collection<T>, INotifyCollectionChanged
+    public class NotifyingCollection<T> : Collection<T>, INotifyCollectionChanged
     {
         public event NotifyCollectionChangedEventHandler CollectionChanged;
         public event EventHandler Clearing;

@@ -1,16 +1,16 @@
-namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
+namespace WizardFramework
 {
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
-    using FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ;
+    using LogWizard;
 
     /// <summary>
     /// The wizard control that WizardController drives: it shows one of its pages, raises an
     /// event for each button and takes the button states the controller works out. The caller
     /// hands one in through WizardController.Wizard.
     /// </summary>
-    public interface MPNNFANHLJBIIBECAFNKFMOBCGADENACBDBB
+    public interface IWizard
     {
         event EventHandler Showing;
         event EventHandler NextClicked;

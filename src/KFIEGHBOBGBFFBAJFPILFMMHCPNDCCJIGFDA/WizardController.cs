@@ -1,4 +1,4 @@
-namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
+namespace WizardFramework
 {
     using System;
     using System.Collections.Generic;
@@ -7,22 +7,22 @@ namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
     using System.Collections.Specialized;
     using System.Runtime.CompilerServices;
 
-    public class WizardController : FKENJDNGPCHCDGAPDOOFEIKMNBMDADAMHBPA
+    public class WizardController : WizardControllerBase
     {
-        private MPNNFANHLJBIIBECAFNKFMOBCGADENACBDBB wizard;
-        private JFMMPKICJPFPJGMEHNHJNANGCHAOMBBIONKL<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME> pages;
+        private IWizard wizard;
+        private NotifyingCollection<IWizardPageController> pages;
         private bool allowEarlyFinish;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public WizardController()
         {
-            this.pages = new JFMMPKICJPFPJGMEHNHJNANGCHAOMBBIONKL<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>();
+            this.pages = new NotifyingCollection<IWizardPageController>();
             this.allowEarlyFinish = true;
             this.pages.CollectionChanged += new NotifyCollectionChangedEventHandler(this.OnPagesChanged);
             this.pages.Clearing += new EventHandler(this.OnPagesClearing);
         }
 
-        public MPNNFANHLJBIIBECAFNKFMOBCGADENACBDBB Wizard
+        public IWizard Wizard
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
@@ -50,15 +50,15 @@ namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
                     // The wizard's pages are rebuilt from this list so the two lists start with
                     // the same indices. Later edits keep them matched in OnPagesChanged.
                     this.wizard.Pages.Clear();
-                    foreach (AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME wpc in this.pages)
+                    foreach (IWizardPageController wpc in this.pages)
                     {
-                        this.wizard.Pages.Add(wpc.KAEPAGCMCIEDKPMFECPNKPCEEHMDFKNAEIOJ());
+                        this.wizard.Pages.Add(wpc.GetPage());
                     }
                 }
             }
         }
 
-        public IList<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME> Pages
+        public IList<IWizardPageController> Pages
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
@@ -67,7 +67,7 @@ namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
             }
         }
 
-        public AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME ActivePage
+        public IWizardPageController ActivePage
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
@@ -77,7 +77,7 @@ namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
                     return null;
                 }
                 // First throws if the wizard's active page belongs to none of these pages.
-                return this.pages.First<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(new Func<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME, bool>(this.IsActivePage));
+                return this.pages.First<IWizardPageController>(new Func<IWizardPageController, bool>(this.IsActivePage));
             }
         }
 
@@ -92,7 +92,7 @@ namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
                 }
                 // The index is the count of pages before the active one. It equals Count when no
                 // page matches, which is then treated as an error.
-                int num = this.pages.TakeWhile<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(new Func<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME, bool>(this.IsNotActivePage)).Count<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>();
+                int num = this.pages.TakeWhile<IWizardPageController>(new Func<IWizardPageController, bool>(this.IsNotActivePage)).Count<IWizardPageController>();
                 if (num >= this.pages.Count)
                 {
                     throw new InvalidOperationException(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(0x643a));
@@ -127,7 +127,7 @@ namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnPagesClearing(object a, EventArgs b)
         {
-            foreach (AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME wpc in this.pages)
+            foreach (IWizardPageController wpc in this.pages)
             {
                 this.DetachPage(wpc);
             }
@@ -150,7 +150,7 @@ namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
             }
             if ((b.Action == NotifyCollectionChangedAction.Remove) || (b.Action == NotifyCollectionChangedAction.Replace))
             {
-                foreach (AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME wpc in b.OldItems)
+                foreach (IWizardPageController wpc in b.OldItems)
                 {
                     this.DetachPage(wpc);
                 }
@@ -166,32 +166,32 @@ namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
             }
             if ((b.Action == NotifyCollectionChangedAction.Add) || (b.Action == NotifyCollectionChangedAction.Replace))
             {
-                foreach (AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME wpc2 in b.NewItems)
+                foreach (IWizardPageController wpc2 in b.NewItems)
                 {
                     this.AttachPage(wpc2);
                 }
                 if (this.wizard != null)
                 {
                     int newStartingIndex = b.NewStartingIndex;
-                    foreach (AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME wpc3 in b.NewItems)
+                    foreach (IWizardPageController wpc3 in b.NewItems)
                     {
                         // New pages are inserted at increasing positions so the wizard's order
                         // matches this list's order.
-                        this.wizard.Pages.Insert(newStartingIndex++, wpc3.KAEPAGCMCIEDKPMFECPNKPCEEHMDFKNAEIOJ());
+                        this.wizard.Pages.Insert(newStartingIndex++, wpc3.GetPage());
                     }
                 }
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void AttachPage(AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME a)
+        private void AttachPage(IWizardPageController a)
         {
             a.NextAllowedChanged += new EventHandler(this.OnPageNextAllowedChanged);
             a.BackAllowedChanged += new EventHandler(this.OnPageBackAllowedChanged);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void DetachPage(AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME a)
+        private void DetachPage(IWizardPageController a)
         {
             a.NextAllowedChanged -= new EventHandler(this.OnPageNextAllowedChanged);
             a.BackAllowedChanged -= new EventHandler(this.OnPageBackAllowedChanged);
@@ -200,7 +200,7 @@ namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnPageBackAllowedChanged(object a, EventArgs b)
         {
-            AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME gpbcpd = a as AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME;
+            IWizardPageController gpbcpd = a as IWizardPageController;
             // Only the active page's back permission feeds the Back button, so changes on other
             // pages are ignored.
             if ((gpbcpd != null) && ((object)gpbcpd == (object)this.ActivePage))
@@ -212,7 +212,7 @@ namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnPageNextAllowedChanged(object a, EventArgs b)
         {
-            AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME gpbcpd = a as AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME;
+            IWizardPageController gpbcpd = a as IWizardPageController;
             if (gpbcpd != null)
             {
                 // A later page changing its next permission affects Finish under early finish.
@@ -227,14 +227,14 @@ namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnWizardShowing(object a, EventArgs b)
         {
-            foreach (AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME wpc in this.Pages)
+            foreach (IWizardPageController wpc in this.Pages)
             {
-                wpc.MKEPHIKLAGIMJKNLIKJEDKAAPPDJLKIFDKNA();
+                wpc.PrepareForShow();
                 wpc.Reset();
             }
             // After every page is reset, the first page not marked as skipped becomes active. This
             // throws if all pages are skipped.
-            this.SetActivePage(this.pages.First<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(wpc => !wpc.AGLGDPDNFKCOODIBAPKGAKINGEEMMINLEOCN()));
+            this.SetActivePage(this.pages.First<IWizardPageController>(wpc => !wpc.IsSkipped()));
             // This handler is attached to the first active page on every Showing and is never
             // removed.
             this.ActivePage.NextAllowedChanged += new EventHandler(this.OnActivePageNextAllowedChanged);
@@ -252,7 +252,7 @@ namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
         {
             // The active page may cancel finishing. Only when it does not is the page completed
             // and deactivated.
-            this.ActivePage.HBCGIELODKLLLIJHLIIGOGIOJINBPHAAHHPC(b);
+            this.ActivePage.OnPageLeaving(b);
             if (!b.Cancel)
             {
                 this.ActivePage.OnNextOrFinished();
@@ -263,7 +263,7 @@ namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnWizardHiding(object a, EventArgs b)
         {
-            this.ActivePage.DCNGBEKMHDKCAHBELNANHMGBIADCMKOMNCLL();
+            this.ActivePage.OnPageDeactivated();
             this.SetActivePage(null);
         }
 
@@ -272,11 +272,11 @@ namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
         {
             int num = this.ActivePageIndex;
             // The leaving page gets the same call as on Hiding before the active page changes.
-            this.pages[num].DCNGBEKMHDKCAHBELNANHMGBIADCMKOMNCLL();
+            this.pages[num].OnPageDeactivated();
             // Back walks the pages before the active one in reverse and lands on the nearest page
             // not marked as skipped. Pages marked as skipped in between are passed over and are
             // not reset.
-            this.SetActivePage(this.pages.Take<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(num).Reverse<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>().First<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(wpc => !wpc.AGLGDPDNFKCOODIBAPKGAKINGEEMMINLEOCN()));
+            this.SetActivePage(this.pages.Take<IWizardPageController>(num).Reverse<IWizardPageController>().First<IWizardPageController>(wpc => !wpc.IsSkipped()));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -285,26 +285,26 @@ namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
             CancelEventArgs e = new CancelEventArgs();
             // A page that cancels the event stays active and nothing else changes.
             int num = this.ActivePageIndex;
-            this.pages[num].HBCGIELODKLLLIJHLIIGOGIOJINBPHAAHHPC(e);
+            this.pages[num].OnPageLeaving(e);
             if (!e.Cancel)
             {
                 this.pages[num].OnNextOrFinished();
                 // The page right after the active one is reset even when it is marked as skipped.
                 // When the active page is the last one, First throws, because nothing follows it.
-                this.pages.Skip<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(num + 1).First<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>().Reset();
+                this.pages.Skip<IWizardPageController>(num + 1).First<IWizardPageController>().Reset();
                 // Beyond the page after the active one, the pages one, two and three places before
                 // the last page are also reset, counted from the index of the last page. With six
                 // pages, for example, that is indices 4, 3 and 2. If there are fewer than four
                 // pages, Skip receives a negative count and starts at the first page.
-                this.pages.Skip<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>((this.pages.IndexOf(this.pages.Last<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>()) - 1)).First<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>().Reset();
-                this.pages.Skip<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>((this.pages.IndexOf(this.pages.Last<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>()) - 2)).First<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>().Reset();
-                this.pages.Skip<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>((this.pages.IndexOf(this.pages.Last<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>()) - 3)).First<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>().Reset();
+                this.pages.Skip<IWizardPageController>((this.pages.IndexOf(this.pages.Last<IWizardPageController>()) - 1)).First<IWizardPageController>().Reset();
+                this.pages.Skip<IWizardPageController>((this.pages.IndexOf(this.pages.Last<IWizardPageController>()) - 2)).First<IWizardPageController>().Reset();
+                this.pages.Skip<IWizardPageController>((this.pages.IndexOf(this.pages.Last<IWizardPageController>()) - 3)).First<IWizardPageController>().Reset();
                 // Each page's skip flag is read again after OnNextOrFinished, so the current page
                 // can change which later pages are skipped. If no page remains, the wizard
                 // finishes at once instead of moving on.
-                if (this.pages.Skip<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(num + 1).Any<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(wpc => !wpc.AGLGDPDNFKCOODIBAPKGAKINGEEMMINLEOCN()))
+                if (this.pages.Skip<IWizardPageController>(num + 1).Any<IWizardPageController>(wpc => !wpc.IsSkipped()))
                 {
-                    this.SetActivePage(this.pages.Skip<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(num + 1).First<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(wpc => !wpc.AGLGDPDNFKCOODIBAPKGAKINGEEMMINLEOCN()));
+                    this.SetActivePage(this.pages.Skip<IWizardPageController>(num + 1).First<IWizardPageController>(wpc => !wpc.IsSkipped()));
                 }
                 else
                 {
@@ -320,10 +320,10 @@ namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
         private void OnWizardUsePrevClicked(object a, EventArgs b)
         {
             int num = this.ActivePageIndex;
-            this.pages[num].ADHCIAAMDNGPNEFBMKPJPBBAHDDIICOOLIMP();
+            this.pages[num].UsePreviousTest();
             // If any unskipped page follows, this takes the normal Next path, including its
             // validation. Otherwise the wizard finishes.
-            if (this.pages.Skip<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(num + 1).Any<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(wpc => !wpc.AGLGDPDNFKCOODIBAPKGAKINGEEMMINLEOCN()))
+            if (this.pages.Skip<IWizardPageController>(num + 1).Any<IWizardPageController>(wpc => !wpc.IsSkipped()))
             {
                 this.OnWizardNextClicked(a, b);
             }
@@ -334,7 +334,7 @@ namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void SetActivePage(AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME a)
+        private void SetActivePage(IWizardPageController a)
         {
             if (a == null)
             {
@@ -342,11 +342,11 @@ namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
             }
             else
             {
-                a.JFPBOKODCGLDDCAAJKIKKHDFKBEPCGLPJMNB();
-                this.wizard.ActivePage = a.KAEPAGCMCIEDKPMFECPNKPCEEHMDFKNAEIOJ();
+                a.OnPageActivated();
+                this.wizard.ActivePage = a.GetPage();
                 // The page is handed a callback, so its state changes refresh the buttons while it
                 // is active.
-                a.OANDENMKMKHIMIOAHBLNHFGGNPIPLEOLLJLP(new Action(this.OnPageStateChanged));
+                a.SetStateChangedCallback(new Action(this.OnPageStateChanged));
             }
             // The buttons are refreshed after every change of active page, including clearing it.
             this.UpdateButtons();
@@ -370,28 +370,28 @@ namespace KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA
                 {
                     // Back needs the page's own permission and at least one unskipped page before
                     // it. Otherwise there would be nothing to return to.
-                    this.wizard.BackAllowed = this.pages[num].BackAllowed && this.pages.Take<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(num).Any<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(wpc => !wpc.AGLGDPDNFKCOODIBAPKGAKINGEEMMINLEOCN());
+                    this.wizard.BackAllowed = this.pages[num].BackAllowed && this.pages.Take<IWizardPageController>(num).Any<IWizardPageController>(wpc => !wpc.IsSkipped());
                     // Next is likewise only offered when an unskipped page lies ahead.
-                    this.wizard.NextAllowed = this.pages[num].NextAllowed && this.pages.Skip<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(num + 1).Any<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(wpc => !wpc.AGLGDPDNFKCOODIBAPKGAKINGEEMMINLEOCN());
-                    this.wizard.UsePreviousTestAllowed = this.pages[num].FNOHHELMJPHCEILOIDLLBPENFIEPLIBGPPFH();
+                    this.wizard.NextAllowed = this.pages[num].NextAllowed && this.pages.Skip<IWizardPageController>(num + 1).Any<IWizardPageController>(wpc => !wpc.IsSkipped());
+                    this.wizard.UsePreviousTestAllowed = this.pages[num].CanUsePreviousTest();
                     // With early finish on, Finish is enabled when every page from the active one
                     // onward either allows next or is skipped. With it off, the active page must
                     // allow next and no unskipped page may follow it.
-                    this.wizard.FinishAllowed = this.AllowEarlyFinish ? this.pages.Skip<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(num).All<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(wpc => wpc.NextAllowed || wpc.AGLGDPDNFKCOODIBAPKGAKINGEEMMINLEOCN()) : (this.pages[num].NextAllowed && ((this.pages.Skip<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(num + 1).FirstOrDefault<AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME>(wpc => !wpc.AGLGDPDNFKCOODIBAPKGAKINGEEMMINLEOCN()) == null)));
+                    this.wizard.FinishAllowed = this.AllowEarlyFinish ? this.pages.Skip<IWizardPageController>(num).All<IWizardPageController>(wpc => wpc.NextAllowed || wpc.IsSkipped()) : (this.pages[num].NextAllowed && ((this.pages.Skip<IWizardPageController>(num + 1).FirstOrDefault<IWizardPageController>(wpc => !wpc.IsSkipped()) == null)));
                 }
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool IsActivePage(AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME a)
+        private bool IsActivePage(IWizardPageController a)
         {
-            return (this.wizard.ActivePage == a.KAEPAGCMCIEDKPMFECPNKPCEEHMDFKNAEIOJ());
+            return (this.wizard.ActivePage == a.GetPage());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool IsNotActivePage(AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME a)
+        private bool IsNotActivePage(IWizardPageController a)
         {
-            return !(this.wizard.ActivePage == a.KAEPAGCMCIEDKPMFECPNKPCEEHMDFKNAEIOJ());
+            return !(this.wizard.ActivePage == a.GetPage());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

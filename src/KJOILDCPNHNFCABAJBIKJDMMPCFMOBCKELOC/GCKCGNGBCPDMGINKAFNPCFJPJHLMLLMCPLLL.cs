@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 
-namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC {
+namespace InputControls {
 		/// <summary>
 		/// A number box whose arrow buttons are hidden, and which can set its decimal places to fit
 		/// the value.
@@ -26,7 +26,7 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC {
 					'0'
 				});
 				int num = text.IndexOf('.');
-				if (this.FJDFPNGDHOAJEHMGIMHCAPDGGNGLCIMBIEOG())
+				if (this.GetAutoDecimalPlaces())
 				{
 					// IndexOf returns -1 when there is no separator, so the value is shown with no
 					// decimals.
@@ -67,13 +67,13 @@ namespace KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC {
 			}
 			
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public bool FJDFPNGDHOAJEHMGIMHCAPDGGNGLCIMBIEOG()
+			public bool GetAutoDecimalPlaces()
 			{
 				return this.autoDecimalPlaces;
 			}
 			
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public void FAOLAIODHCCACBGKHONLINNJFIHNNFCJPJGH(bool value)
+			public void SetAutoDecimalPlaces(bool value)
 			{
 				this.autoDecimalPlaces = value;
 			}

@@ -18,7 +18,7 @@ namespace SeismicLog
         {
             // Keys act only while a log is open; with no log, or a null owner, every key passes
             // through unhandled.
-            if (CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG?.Log != null)
+            if (recorder?.Log != null)
             {
                 // A and Space share one action. If that button is hidden or disabled, the key
                 // falls through to the later checks rather than returning.
@@ -55,7 +55,7 @@ namespace SeismicLog
                 // log is open.
                 if (b.KeyCode == W.Keys.F12)
                 {
-                    PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.Trigger();
+                    acquisitionDevice.Trigger();
                     b.Handled = true;
                     return;
                 }
@@ -77,13 +77,13 @@ namespace SeismicLog
                 {
                     // Up and Down shift the current value by one fixed step; any clamping to a
                     // range is left to the setter.
-                    JLHGLNPKKGJDENGAAKHPPENEDLOGMBEGDIFE(MMOGJHJJPIMKMBJHCOBMDDNDAJGKALEDJHFH() + OHOMOIHFICNECKJBHJCFIMLLNHBMEBOFGFPO);
+                    SetCurrentDepth(GetCurrentDepth() + increment);
                     b.Handled = true;
                     return;
                 }
                 if (b.KeyCode == W.Keys.Down && min_nud.Visible && min_nud.Enabled)
                 {
-                    JLHGLNPKKGJDENGAAKHPPENEDLOGMBEGDIFE(MMOGJHJJPIMKMBJHCOBMDDNDAJGKALEDJHFH() - OHOMOIHFICNECKJBHJCFIMLLNHBMEBOFGFPO);
+                    SetCurrentDepth(GetCurrentDepth() - increment);
                     b.Handled = true;
                     return;
                 }
@@ -99,11 +99,11 @@ namespace SeismicLog
         {
             // The reset order matters: clear the log state first, then return the selector to its
             // first entry and the numeric value to 200, and only then run the final refresh.
-            PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.Stop();
-            CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.CancelStrike();
+            acquisitionDevice.Stop();
+            recorder.CancelStrike();
             comboBox1.SelectedIndex = 0;
             numeric.Value = new decimal(200);
-            GHGPBPHCJOKIEDJCNIACPNMNBFMGEINPNEPP();
+            RedrawProfileGraph();
         }
 
         [A(B.NoInlining)]

@@ -15,50 +15,50 @@ namespace SeismicLog {
 				[MethodImpl(MethodImplOptions.NoInlining)]
 				internal void ahc()
 				{
-                    agw.IMGKFOLJCECAGJEJLANNLAMIKBKKGAAJHOJJ = strike;
-                    agw.EEJFOOOCOMIBBLHNNCANBIDHFEKAJFGDBNHD = stack;
+                    agw.shownStrike = strike;
+                    agw.shownStack = stack;
                     // Read before the list is refilled, because the selection can be lost when the
                     // items change. It is reset to 0 below whenever a refill leaves nothing
                     // selected.
-                    int selectedIndex = agw.IJGFJMMELLNKJLKFJCDDBONDBIGNIFKGMICJ.SelectedIndex;
+                    int selectedIndex = agw.channelSelector.SelectedIndex;
                     // The channel list is refilled only when its size differs from the strike's
                     // channel count, so a matching count leaves the current selection alone.
-                    if (strike != null && agw.IJGFJMMELLNKJLKFJCDDBONDBIGNIFKGMICJ.Items.Count != strike.Channels)
+                    if (strike != null && agw.channelSelector.Items.Count != strike.Channels)
                     {
-                        agw.IJGFJMMELLNKJLKFJCDDBONDBIGNIFKGMICJ.Items.Clear();
-                        agw.IJGFJMMELLNKJLKFJCDDBONDBIGNIFKGMICJ.Items.AddRange(strike.ChannelNames.ToArray<string>());
-                        if (agw.IJGFJMMELLNKJLKFJCDDBONDBIGNIFKGMICJ.SelectedIndex < 0)
+                        agw.channelSelector.Items.Clear();
+                        agw.channelSelector.Items.AddRange(strike.ChannelNames.ToArray<string>());
+                        if (agw.channelSelector.SelectedIndex < 0)
                         {
-                            agw.IJGFJMMELLNKJLKFJCDDBONDBIGNIFKGMICJ.SelectedIndex = 0;
+                            agw.channelSelector.SelectedIndex = 0;
                             selectedIndex = 0;
                         }
                     }
                     // With no strike and an empty list, the channel names are taken from the first
                     // logged depth so that something can be plotted.
-                    if (agw.IJGFJMMELLNKJLKFJCDDBONDBIGNIFKGMICJ.SelectedIndex < 0 && agw.IJGFJMMELLNKJLKFJCDDBONDBIGNIFKGMICJ.Items.Count == 0 && agw.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.First != null)
+                    if (agw.channelSelector.SelectedIndex < 0 && agw.channelSelector.Items.Count == 0 && agw.recorder.Log.First != null)
                     {
-                        agw.IJGFJMMELLNKJLKFJCDDBONDBIGNIFKGMICJ.Items.AddRange(agw.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.First.ChannelNames.ToArray<string>());
-                        agw.IJGFJMMELLNKJLKFJCDDBONDBIGNIFKGMICJ.SelectedIndex = 0;
+                        agw.channelSelector.Items.AddRange(agw.recorder.Log.First.ChannelNames.ToArray<string>());
+                        agw.channelSelector.SelectedIndex = 0;
                         selectedIndex = 0;
                     }
-                    ShearWaveLog log = agw.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log;
+                    ShearWaveLog log = agw.recorder.Log;
                     if (log == null)
                     {
-                        agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK.Clear();
+                        agw.profileLines.Clear();
                         agw.profileGraph.GraphLines.Clear();
                         return;
                     }
                     // Keeps exactly two reusable lines per logged depth: surplus lines are dropped
                     // from the end and missing ones are created. The loop below indexes 2*num and
                     // 2*num+1 and relies on this count.
-                    while (agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK.Count > log.Count<ShearWaveDepthTestCollection>() * 2)
+                    while (agw.profileLines.Count > log.Count<ShearWaveDepthTestCollection>() * 2)
                     {
-                        LineGraphing.GraphLine item = agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK.Last<LineGraphing.GraphLine>();
-                        agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK.Remove(item);
+                        LineGraphing.GraphLine item = agw.profileLines.Last<LineGraphing.GraphLine>();
+                        agw.profileLines.Remove(item);
                     }
-                    while (agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK.Count < log.Count<ShearWaveDepthTestCollection>() * 2)
+                    while (agw.profileLines.Count < log.Count<ShearWaveDepthTestCollection>() * 2)
                     {
-                        agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK.Add(agw.profileGraph.GraphLines.Add());
+                        agw.profileLines.Add(agw.profileGraph.GraphLines.Add());
                     }
                     // The graph is emptied and then refilled only with lines that get data, so
                     // depths without a left or right trace draw nothing.
@@ -66,47 +66,47 @@ namespace SeismicLog {
                     bool strikeShown = false;
                     // The strike and stack lines are created once and then reused. Their change
                     // handlers are attached only here, so they are never attached twice.
-                    if (agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL == null)
+                    if (agw.stackLine == null)
                     {
-                        agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH = agw.profileGraph.GraphLines.Add();
-                        agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK.Add(agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH);
-                        agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH.LineColor = agw.LDMMEJHACFLGBJOJFDPFFPPOBILBFIPMPMAP();
-                        agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH.LineWidth = agw.DBCAFFNICMGGEGEIOFOJLBOFICOCICBOLHGE();
-                        agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH.Name = string.Format(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(42046), agw.MBHHJHDEBAHMGHELNNDGOBLKNEFPCHGEDIMB(strike?.Depth ?? 0f), agw.DJEBECLGIOMHBEDAACMBDCHCBCOJAPDNEJBJ());
-                        agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL = agw.profileGraph.GraphLines.Add();
-                        agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL.LineColor = agw.LDMMEJHACFLGBJOJFDPFFPPOBILBFIPMPMAP();
-                        agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL.LineStyle = DashStyle.Dot;
-                        agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL.LineWidth = agw.DBCAFFNICMGGEGEIOFOJLBOFICOCICBOLHGE();
-                        agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL.Name = string.Format(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(42108), agw.MBHHJHDEBAHMGHELNNDGOBLKNEFPCHGEDIMB(strike?.Depth ?? 0f), agw.DJEBECLGIOMHBEDAACMBDCHCBCOJAPDNEJBJ());
+                        agw.strikeLine = agw.profileGraph.GraphLines.Add();
+                        agw.profileLines.Add(agw.strikeLine);
+                        agw.strikeLine.LineColor = agw.GetStrikeColor();
+                        agw.strikeLine.LineWidth = agw.GetStrikeWidth();
+                        agw.strikeLine.Name = string.Format(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(42046), agw.MetresToDepth(strike?.Depth ?? 0f), agw.GetDepthUnit());
+                        agw.stackLine = agw.profileGraph.GraphLines.Add();
+                        agw.stackLine.LineColor = agw.GetStrikeColor();
+                        agw.stackLine.LineStyle = DashStyle.Dot;
+                        agw.stackLine.LineWidth = agw.GetStrikeWidth();
+                        agw.stackLine.Name = string.Format(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(42108), agw.MetresToDepth(strike?.Depth ?? 0f), agw.GetDepthUnit());
                         // These handlers keep the strike and stack lines the same width and
                         // colour.
-                        agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL.LineWidthChanged += new EventHandler(OnStackLineWidthChanged);
-                        agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH.LineWidthChanged += new EventHandler(OnStrikeLineWidthChanged);
-                        agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL.LineColorChanged += new EventHandler(OnStackLineColorChanged);
-                        agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH.LineColorChanged += new EventHandler(OnStrikeLineColorChanged);
+                        agw.stackLine.LineWidthChanged += new EventHandler(OnStackLineWidthChanged);
+                        agw.strikeLine.LineWidthChanged += new EventHandler(OnStrikeLineWidthChanged);
+                        agw.stackLine.LineColorChanged += new EventHandler(OnStackLineColorChanged);
+                        agw.strikeLine.LineColorChanged += new EventHandler(OnStrikeLineColorChanged);
                     }
                     int num = 0;
                     foreach (ShearWaveDepthTestCollection line in log)
                     {
                         float num2 = 0f;
-                        float num3 = agw.MBHHJHDEBAHMGHELNNDGOBLKNEFPCHGEDIMB(line.Depth);
-                        LineGraphing.GraphLine cjlcljeekhapfjhkckkcpcjepifdjhgoijfa = agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK[2 * num];
-                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.Name = string.Format(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(42168), num3, agw.DJEBECLGIOMHBEDAACMBDCHCBCOJAPDNEJBJ());
-                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.LineColor = agw.CPNCFBDHIMCHKIJFMFMNBBOPLHAKAABMJCAI();
+                        float num3 = agw.MetresToDepth(line.Depth);
+                        LineGraphing.GraphLine cjlcljeekhapfjhkckkcpcjepifdjhgoijfa = agw.profileLines[2 * num];
+                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.Name = string.Format(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(42168), num3, agw.GetDepthUnit());
+                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.LineColor = agw.GetLeftColor();
                         cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.LineStyle = DashStyle.Solid;
-                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.LineWidth = agw.CMEBFCPMFMODBLKLKCJJHJNPPCHIPMGEDNCC();
+                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.LineWidth = agw.GetLeftWidth();
                         // These handlers are attached again on every rebuild to lines that are
                         // reused, so the same handler can end up attached more than once.
-                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.LineColorChanged += new EventHandler(agw.BHMAACMDIENHNNIKDBEBPIGHBOHJOJMLCAOJ);
-                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.LineWidthChanged += new EventHandler(agw.PKAEJMEKCHFACBHANOAHKMIIHNNJBEDHDDMF);
+                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.LineColorChanged += new EventHandler(agw.OnLeftLineColorChanged);
+                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.LineWidthChanged += new EventHandler(agw.OnLeftLineWidthChanged);
                         cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.Clear();
-                        LineGraphing.GraphLine cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2 = agw.GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK[2 * num + 1];
-                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2.Name = string.Format(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(42210), num3, agw.DJEBECLGIOMHBEDAACMBDCHCBCOJAPDNEJBJ());
-                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2.LineColor = agw.EBBINHOMFJLCPJHKLIHNLONFBJMGBACPBFNP();
+                        LineGraphing.GraphLine cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2 = agw.profileLines[2 * num + 1];
+                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2.Name = string.Format(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(42210), num3, agw.GetDepthUnit());
+                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2.LineColor = agw.GetRightColor();
                         cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2.LineStyle = DashStyle.Solid;
-                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2.LineWidth = agw.AFOPAFKLBPHEDFDGIDNHMOKKDDPLOHPNHNGB();
-                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2.LineColorChanged += new EventHandler(agw.IOLKLOMCNJHANKGKEOJBHADIFCOKFPDILKHG);
-                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2.LineWidthChanged += new EventHandler(agw.DGAFMBLGAJLMLEPNOKAHLCGHKOBNGMCNKJFK);
+                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2.LineWidth = agw.GetRightWidth();
+                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2.LineColorChanged += new EventHandler(agw.OnRightLineColorChanged);
+                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2.LineWidthChanged += new EventHandler(agw.OnRightLineWidthChanged);
                         cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2.Clear();
                         if (line.LeftStrike != null)
                         {
@@ -173,15 +173,15 @@ namespace SeismicLog {
                                 // needs at least as many samples as the strike.
                                 float num13 = (channelData != null) ? channelData[(int)num2] : 0f;
                                 float num14 = num2 / strike.SampleRate - strike.PretriggerTime;
-                                agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH.Add(num14, (num12 + num13 - num10) * 0.8f / num11 - (float)num + 0.1f);
+                                agw.strikeLine.Add(num14, (num12 + num13 - num10) * 0.8f / num11 - (float)num + 0.1f);
                                 if (stack != null)
                                 {
-                                    agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL.Add(num14, (num13 - num10) * 0.8f / num11 - (float)num + 0.1f);
+                                    agw.stackLine.Add(num14, (num13 - num10) * 0.8f / num11 - (float)num + 0.1f);
                                 }
                                 num2 += 1f;
                             }
-                            agw.profileGraph.GraphLines.Add(agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL);
-                            agw.profileGraph.GraphLines.Add(agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH);
+                            agw.profileGraph.GraphLines.Add(agw.stackLine);
+                            agw.profileGraph.GraphLines.Add(agw.strikeLine);
                             strikeShown = true;
                         }
                         num++;
@@ -202,15 +202,15 @@ namespace SeismicLog {
                         {
                             float num19 = (channelData2 != null) ? channelData2[(int)num17] : 0f;
                             float num20 = num17 / strike.SampleRate - strike.PretriggerTime;
-                            agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH.Add(num20, (num18 + num19 - num15) * 0.8f / num16 - (float)num + 0.1f);
+                            agw.strikeLine.Add(num20, (num18 + num19 - num15) * 0.8f / num16 - (float)num + 0.1f);
                             if (stack != null)
                             {
-                                agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL.Add(num20, (num19 - num15) * 0.8f / num16 - (float)num + 0.1f);
+                                agw.stackLine.Add(num20, (num19 - num15) * 0.8f / num16 - (float)num + 0.1f);
                             }
                             num17 += 1f;
                         }
-                        agw.profileGraph.GraphLines.Add(agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL);
-                        agw.profileGraph.GraphLines.Add(agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH);
+                        agw.profileGraph.GraphLines.Add(agw.stackLine);
+                        agw.profileGraph.GraphLines.Add(agw.strikeLine);
                     }
                     IEnumerable<string> enumerable = log.Select(FormatDepthLabel);
                     // The extra band drawn for the strike gets its own label, so the label count
@@ -219,14 +219,14 @@ namespace SeismicLog {
                     {
                         enumerable = enumerable.Concat(new string[]
                         {
-    												string.Format(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(42254), agw.MBHHJHDEBAHMGHELNNDGOBLKNEFPCHGEDIMB(strike.Depth), agw.DJEBECLGIOMHBEDAACMBDCHCBCOJAPDNEJBJ())
+    												string.Format(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(42254), agw.MetresToDepth(strike.Depth), agw.GetDepthUnit())
                         });
                     }
-                    agw.HCOONAIPLPHJGGIGOGBAPEPHPINOPLJPGNME.Labels = enumerable.ToArray<string>();
+                    agw.depthAxis.Labels = enumerable.ToArray<string>();
                     agw.profileGraph.AutoScale();
                     // Bands run from 1 down to 1 - count. With 3 labels the axis spans 1 to -2.
-                    agw.HCOONAIPLPHJGGIGOGBAPEPHPINOPLJPGNME.Max = 1f;
-                    agw.HCOONAIPLPHJGGIGOGBAPEPHPINOPLJPGNME.Min = (float)(1 - enumerable.Count<string>());
+                    agw.depthAxis.Max = 1f;
+                    agw.depthAxis.Min = (float)(1 - enumerable.Count<string>());
 				}
 				
 				/// <summary>
@@ -236,15 +236,15 @@ namespace SeismicLog {
 				[MethodImpl(MethodImplOptions.NoInlining)]
 				internal void OnStackLineWidthChanged(object o, EventArgs e)
 				{
-					agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH.LineWidth = agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL.LineWidth;
-					agw.AEHKIDBHHMDMNAJMAIMNEAOOPFDEIEILHBFN(agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL.LineWidth);
+					agw.strikeLine.LineWidth = agw.stackLine.LineWidth;
+					agw.SetStrikeWidth(agw.stackLine.LineWidth);
 				}
 				
 				[MethodImpl(MethodImplOptions.NoInlining)]
 				internal void OnStrikeLineWidthChanged(object o, EventArgs e)
 				{
-					agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL.LineWidth = agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH.LineWidth;
-					agw.AEHKIDBHHMDMNAJMAIMNEAOOPFDEIEILHBFN(agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH.LineWidth);
+					agw.stackLine.LineWidth = agw.strikeLine.LineWidth;
+					agw.SetStrikeWidth(agw.strikeLine.LineWidth);
 				}
 				
 				/// <summary>
@@ -253,15 +253,15 @@ namespace SeismicLog {
 				[MethodImpl(MethodImplOptions.NoInlining)]
 				internal void OnStackLineColorChanged(object o, EventArgs e)
 				{
-					agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH.LineColor = agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL.LineColor;
-					agw.GJNOJDLGGBOPEKJHADCPMNKMJCNCDAOECJDO(agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL.LineColor);
+					agw.strikeLine.LineColor = agw.stackLine.LineColor;
+					agw.SetStrikeColor(agw.stackLine.LineColor);
 				}
 				
 				[MethodImpl(MethodImplOptions.NoInlining)]
 				internal void OnStrikeLineColorChanged(object o, EventArgs e)
 				{
-					agw.FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL.LineColor = agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH.LineColor;
-					agw.GJNOJDLGGBOPEKJHADCPMNKMJCNCDAOECJDO(agw.PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH.LineColor);
+					agw.stackLine.LineColor = agw.strikeLine.LineColor;
+					agw.SetStrikeColor(agw.strikeLine.LineColor);
 				}
 				
 				/// <summary>
@@ -270,7 +270,7 @@ namespace SeismicLog {
 				[MethodImpl(MethodImplOptions.NoInlining)]
 				internal string FormatDepthLabel(ShearWaveDepthTestCollection x)
 				{
-					return string.Format(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(42272), agw.MBHHJHDEBAHMGHELNNDGOBLKNEFPCHGEDIMB(x.Depth), agw.DJEBECLGIOMHBEDAACMBDCHCBCOJAPDNEJBJ());
+					return string.Format(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(42272), agw.MetresToDepth(x.Depth), agw.GetDepthUnit());
 				}
 			}
 		}

@@ -19,9 +19,9 @@ namespace SeismicLog
 		{
 			// The current depth is first passed through one conversion and then handed over
 			// together with the stored field, before the device is armed.
-			CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.StartStrike(JOEBNBHGNOKIFHGDAFHBBCLEBCHADCKECIFO(MMOGJHJJPIMKMBJHCOBMDDNDAJGKALEDJHFH()), LBGDAOJGBILEFOAEGDOBBKNMICLAGNPEJGLH);
-			PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.StartAcquisition();
-			HEBPMJIOLJCKIPDMLHJDPIBJDKFJLLIILMKB(LoggingState.Armed);
+			recorder.StartStrike(DepthToMetres(GetCurrentDepth()), strikeDirection);
+			acquisitionDevice.StartAcquisition();
+			SetLoggingState(LoggingState.Armed);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void GainSelectionChanged(object sender, EventArgs e)
@@ -29,13 +29,13 @@ namespace SeismicLog
 			// A red label marks the gain as sent but not yet confirmed. The label is expected to
 			// change once a gain message comes back.
 			strikeMeter.BackColor = Color.Red;
-			PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.SetGain((Gain)comboBox1.SelectedItem);
+			acquisitionDevice.SetGain((Gain)comboBox1.SelectedItem);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void numeric_ValueChanged(object sender, EventArgs e)
 		{
 			hammerMeter.BackColor = Color.Red;
-			PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.SetInterval((int)numeric.Value);
+			acquisitionDevice.SetInterval((int)numeric.Value);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void numeric_KeyPress(object sender, KeyPressEventArgs e)
@@ -52,7 +52,7 @@ namespace SeismicLog
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void startButton_Click(object sender, EventArgs e)
 		{
-			FBNNPBBJMGHNPMMIKBCHLIJHOMKHPCOFPJED();
+			StartNewLog();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void StartButtonVisibleChanged(object sender, EventArgs e)
@@ -64,7 +64,7 @@ namespace SeismicLog
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button7_Click(object sender, EventArgs e)
 		{
-			GHGPBPHCJOKIEDJCNIACPNMNBFMGEINPNEPP(IMGKFOLJCECAGJEJLANNLAMIKBKKGAAJHOJJ, EEJFOOOCOMIBBLHNNCANBIDHFEKAJFGDBNHD);
+			RedrawProfileGraph(shownStrike, shownStack);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button4_EnabledChanged(object sender, EventArgs e)
@@ -84,7 +84,7 @@ namespace SeismicLog
 		{
 			// The second selector is shown only when the first is visible and both left and right
 			// strikes are taken.
-			didStrikeLeftCheckbox.Visible = strikeDirectionToggle.Visible && POECBKLLFNOHJANEODDIKMHGIDOJIJCPLJCL && DDFFKFJEHFCGANCOGNNBEJMGAMPNBKMOEBPE;
+			didStrikeLeftCheckbox.Visible = strikeDirectionToggle.Visible && takeRightStrike && takeLeftStrike;
 		}
 		public event EventHandler Notification
 		{
@@ -132,7 +132,7 @@ namespace SeismicLog
 			// Invoke and the button is not enabled here.
 			if (base.InvokeRequired)
 			{
-				base.Invoke(new Action(this.IHGKNGGDFHGKHCPNGFFBDIONGAHPAKEPMBFM));
+				base.Invoke(new Action(this.EnableStartButton));
 				return;
 			}
 			startButton.Enabled = true;
@@ -170,13 +170,13 @@ namespace SeismicLog
 		{
 			// Only one specific status message, and only while a log is open, moves the state to
 			// Waiting.
-			if (message == EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(772) && this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log != null)
+			if (message == EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(772) && this.recorder.Log != null)
 			{
-				if (!this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.IsIdle())
+				if (!this.recorder.IsIdle())
 				{
-					this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.CancelStrike();
+					this.recorder.CancelStrike();
 				}
-				HEBPMJIOLJCKIPDMLHJDPIBJDKFJLLIILMKB(LoggingState.Waiting);
+				SetLoggingState(LoggingState.Waiting);
 			}
 			// Status can arrive from a worker thread, so the label update is marshalled to the UI
 			// thread. The message is still passed on to the log afterwards on the calling thread.
@@ -184,19 +184,19 @@ namespace SeismicLog
 			{
 				base.Invoke(new Action(delegate
 				{
-					this.JKAPAFGKPPDLHJHCJBCJAAMNNFOPDPPOOJPP(message);
+					this.ShowStatusMessage(message);
 				}));
 			}
 			else
 			{
-				this.JKAPAFGKPPDLHJHCJBCJAAMNNFOPDPPOOJPP(message);
+				this.ShowStatusMessage(message);
 			}
-			this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.ProcessLine(message);
+			this.recorder.ProcessLine(message);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void GainMessageReceived(object sender, string message)
 		{
-			this.FHNLOGGNFGGJFONFMPGIFPGGCCNJICFHKBBE(this.strikeMeter, new Action(delegate
+			this.RunOnControlThread(this.strikeMeter, new Action(delegate
 			{
 				this.label5.Text = message;
 			}));
@@ -204,103 +204,103 @@ namespace SeismicLog
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SampleMessageReceived(object sender, string message)
 		{
-			this.FHNLOGGNFGGJFONFMPGIFPGGCCNJICFHKBBE(this.hammerMeter, new Action(delegate
+			this.RunOnControlThread(this.hammerMeter, new Action(delegate
 			{
 				this.headerLabel.Text = message;
 			}));
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void SampleProgressReceived(object sender, FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ.NDDEIKMKKFPAHNHFOJHAOLJIJHFNMGOALCGA e)
+		private void SampleProgressReceived(object sender, Recording.StrikeDataEventArgs e)
 		{
 			// This gives the elapsed time relative to the trigger: samples divided by rate, minus
 			// the pretrigger time. For example, 1500 samples at 1000 Hz with 0.5 s pretrigger
 			// gives 1.0 s. Values before the trigger are negative.
-			float seconds = (float)e.INHNAONBMGCFAJCBHGADCCGEDLJHDOIEEGFE() / (float)e.Strike.SampleRate - e.Strike.PretriggerTime;
-			this.KMEIOLKIHCCPMNIEDGOPMGCKANCNNEBBDIIC.Invoke(new Action(delegate
+			float seconds = (float)e.GetSampleIndex() / (float)e.Strike.SampleRate - e.Strike.PretriggerTime;
+			this.strikeCounter.Invoke(new Action(delegate
 			{
-				this.KMEIOLKIHCCPMNIEDGOPMGCKANCNNEBBDIIC.CurrentValue = seconds;
+				this.strikeCounter.CurrentValue = seconds;
 			}));
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void StrikeAdded(object sender, ShearWaveStrike e)
 		{
-			this.KMEIOLKIHCCPMNIEDGOPMGCKANCNNEBBDIIC.Invoke(new Action(delegate
+			this.strikeCounter.Invoke(new Action(delegate
 			{
-				this.KMEIOLKIHCCPMNIEDGOPMGCKANCNNEBBDIIC.AddValue();
+				this.strikeCounter.AddValue();
 			}));
 			// A failed check after a strike is added switches the screen to error checking before
 			// the strike is shown.
-			if (!this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.IsStacking())
+			if (!this.recorder.IsStacking())
 			{
-				HEBPMJIOLJCKIPDMLHJDPIBJDKFJLLIILMKB(LoggingState.ErrorChecking);
+				SetLoggingState(LoggingState.ErrorChecking);
 			}
-			this.GHGPBPHCJOKIEDJCNIACPNMNBFMGEINPNEPP(e);
+			this.RedrawProfileGraph(e);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void StrikeRemoved(object sender, FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ.GFDNFGJJCNDDDDLCFMDBIBJEMBMPJDDOHMJL e)
+		private void StrikeRemoved(object sender, Recording.StackStrikeEventArgs e)
 		{
-			this.KMEIOLKIHCCPMNIEDGOPMGCKANCNNEBBDIIC.Invoke(new Action(delegate
+			this.strikeCounter.Invoke(new Action(delegate
 			{
-				this.KMEIOLKIHCCPMNIEDGOPMGCKANCNNEBBDIIC.RemoveValue();
+				this.strikeCounter.RemoveValue();
 			}));
 			// Removing a strike always goes back to error checking.
-			HEBPMJIOLJCKIPDMLHJDPIBJDKFJLLIILMKB(LoggingState.ErrorChecking);
-			this.GHGPBPHCJOKIEDJCNIACPNMNBFMGEINPNEPP(e.LFEMLGPIBHANLKIFEBNHABONHILBKBGPHLNE(), e.BCFLBNDAJDPLADBHHFNLCHBMJALCPEDBGBMK());
+			SetLoggingState(LoggingState.ErrorChecking);
+			this.RedrawProfileGraph(e.GetStack(), e.BCFLBNDAJDPLADBHHFNLCHBMJALCPEDBGBMK());
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OpenLog(string path)
 		{
-			this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.OpenWorkingDirectory(path);
-			using (FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ.OKOONMLCGBAHOJCOGHBMODJFBCEBHKNJHPLP openFileDialog = new FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ.OKOONMLCGBAHOJCOGHBMODJFBCEBHKNJHPLP(true))
+			this.recorder.OpenWorkingDirectory(path);
+			using (LogWizard.NewLogWizard openFileDialog = new LogWizard.NewLogWizard(true))
 			{
 				IUnit csachModel = DRARENEX.BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP[EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(806)];
-				IUnit csachModel2 = DRARENEX.BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP[this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.PreferredUnits ?? EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(814)];
-				IUnit csachModel3 = DRARENEX.BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP[this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.IncrementUnit ?? EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(822)];
+				IUnit csachModel2 = DRARENEX.BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP[this.recorder.Log.PreferredUnits ?? EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(814)];
+				IUnit csachModel3 = DRARENEX.BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP[this.recorder.Log.IncrementUnit ?? EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(822)];
 				double num = csachModel.GetConversionFactor(csachModel2);
 				double num2 = csachModel.GetConversionFactor(csachModel3);
 				// Offsets are stored in one unit and converted to the log's preferred unit for
 				// display. PreferredUnits may be null, so a fallback unit key is used for the
 				// factor lookup.
-				openFileDialog.XOffset = (float)(this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.OffsetX * num);
-				openFileDialog.YOffset = (float)(this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.OffsetY * num);
-				openFileDialog.OffsetUnit = this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.PreferredUnits;
+				openFileDialog.XOffset = (float)(this.recorder.Log.OffsetX * num);
+				openFileDialog.YOffset = (float)(this.recorder.Log.OffsetY * num);
+				openFileDialog.OffsetUnit = this.recorder.Log.PreferredUnits;
 				// StrikeConfiguration is a bit mask: bit 1 is the left strike and bit 2 is the
 				// right strike. A value of 3 takes both.
-				openFileDialog.TakeLeftStrike = ((this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.StrikeConfiguration & 1) == 1);
-				openFileDialog.TakeRightStrike = ((this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.StrikeConfiguration & 2) == 2);
-				openFileDialog.Increment = this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.DefaultIncrement;
-				openFileDialog.DepthUnit = this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.IncrementUnit;
+				openFileDialog.TakeLeftStrike = ((this.recorder.Log.StrikeConfiguration & 1) == 1);
+				openFileDialog.TakeRightStrike = ((this.recorder.Log.StrikeConfiguration & 2) == 2);
+				openFileDialog.Increment = this.recorder.Log.DefaultIncrement;
+				openFileDialog.DepthUnit = this.recorder.Log.IncrementUnit;
 				// When the dialog is cancelled, the log opened above is released and the screen
 				// stays as it was. None of the controls below are shown.
 				if (openFileDialog.ShowDialog() == DialogResult.Cancel)
 				{
-					this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.CloseLog();
+					this.recorder.CloseLog();
 					return;
 				}
-				this.headerLabel.Text = Path.GetFileName(this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.FileName);
-				this.EGCKJGAJONLPCANFJDGKJDJGFOAEEJEDNFOP(openFileDialog.DepthUnit ?? EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(830));
-				this.BANFFKPPIGNDCGIODABDDGDNGPNEPEAJMIJK = this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.OffsetZ;
-				this.OHOMOIHFICNECKJBHJCFIMLLNHBMEBOFGFPO = openFileDialog.Increment;
+				this.headerLabel.Text = Path.GetFileName(this.recorder.Log.FileName);
+				this.SetDepthUnit(openFileDialog.DepthUnit ?? EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(830));
+				this.zOffset = this.recorder.Log.OffsetZ;
+				this.increment = openFileDialog.Increment;
 				// The starting side is taken from the left/right choice made in the dialog.
 				Strike = (openFileDialog.TakeLeftStrike ? StrikeDirection.Left : StrikeDirection.Right);
-				ShearWaveStrike lastStrike = this.CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log.Last;
+				ShearWaveStrike lastStrike = this.recorder.Log.Last;
 				// The last recorded depth is converted from the stored unit into the log's
 				// increment unit before it becomes the current depth. For example, a stored depth
 				// of 10 with a factor of 3.28 gives 32.8.
-				this.JLHGLNPKKGJDENGAAKHPPENEDLOGMBEGDIFE((float)((double)lastStrike.Depth * num2));
+				this.SetCurrentDepth((float)((double)lastStrike.Depth * num2));
 				// If the last strike was Right, or right strikes are not taken, that depth is
 				// complete and the next depth is one increment further on. Otherwise the same
 				// depth is kept, and only the right strike remains to be taken there.
 				if (lastStrike.Direction == StrikeDirection.Right || !openFileDialog.TakeRightStrike)
 				{
-					this.JLHGLNPKKGJDENGAAKHPPENEDLOGMBEGDIFE(this.MMOGJHJJPIMKMBJHCOBMDDNDAJGKALEDJHFH() + this.OHOMOIHFICNECKJBHJCFIMLLNHBMEBOFGFPO);
+					this.SetCurrentDepth(this.GetCurrentDepth() + this.increment);
 				}
 				else
 				{
 					Strike = StrikeDirection.Right;
 				}
-				this.DDFFKFJEHFCGANCOGNNBEJMGAMPNBKMOEBPE = openFileDialog.TakeLeftStrike;
-				this.POECBKLLFNOHJANEODDIKMHGIDOJIJCPLJCL = openFileDialog.TakeRightStrike;
+				this.takeLeftStrike = openFileDialog.TakeLeftStrike;
+				this.takeRightStrike = openFileDialog.TakeRightStrike;
 			}
 			this.startButton.Visible = false;
 			this.strikeDirectionToggle.Visible = true;
@@ -338,8 +338,8 @@ namespace SeismicLog
 			// only user changes are forwarded.
 			this.numeric.ValueChanged += this.numeric_ValueChanged;
 			this.comboBox1.SelectedIndexChanged += this.GainSelectionChanged;
-			this.GHGPBPHCJOKIEDJCNIACPNMNBFMGEINPNEPP();
-			this.PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.RequestInfo();
+			this.RedrawProfileGraph();
+			this.acquisitionDevice.RequestInfo();
 			this.headerLabel.Visible = true;
 		}
 	}

@@ -1,5 +1,5 @@
-using EIFNFCBBMPOFHENLOAEEBNFDKJIHKAKDNGFP;
-using FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ;
+using LogSetup;
+using LogWizard;
 using SeismicData;
 using System;
 using System.IO;
@@ -11,7 +11,7 @@ namespace LogAcq
     partial class ProjectInfoPage : WizardPanel
     {
         private bool layoutReady;
-        private HLEELCLMKJKNECMFNPDDMGMCOGHHFKPEONGI logHeader;
+        private ILogSettings logHeader;
         private Label companyLabel;
         private Label operatorLabel;
         private Label projectLabel;
@@ -34,7 +34,7 @@ namespace LogAcq
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public ProjectInfoPage(HLEELCLMKJKNECMFNPDDMGMCOGHHFKPEONGI header) : this()
+        public ProjectInfoPage(ILogSettings header) : this()
         {
             AppRuntime.Instance.EnsureInitialized();
             logHeader = header;

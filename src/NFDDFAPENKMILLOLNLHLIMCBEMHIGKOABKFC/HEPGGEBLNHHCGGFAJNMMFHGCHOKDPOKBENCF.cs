@@ -2,18 +2,18 @@ using System;
 using System.Globalization;
 using System.Text.RegularExpressions;
 
-namespace NFDDFAPENKMILLOLNLHLIMCBEMHIGKOABKFC
+namespace GroundElevation
 {
 	/// <summary>
 	/// Finds the ground elevation of a log. The log's info text holds it as an "elevation" entry,
 	/// optionally followed by its unit (ft or m); the value is converted to the unit asked for.
 	/// A log without one has elevation 0.
 	/// </summary>
-	public static class HEPGGEBLNHHCGGFAJNMMFHGCHOKDPOKBENCF
+	public static class ElevationParser
 	{
 		static readonly Regex entry = new Regex(@"elev[a-z]*\s*[:=]?\s*([-+]?[0-9]*\.?[0-9]+)\s*(ft|m)?", RegexOptions.IgnoreCase);
 
-		public static float AFCNJHELJOKNIOODDJMDKKCOFLGNMHEFFMOO(string logName, string filePath, string infText, bool isUSft)
+		public static float GetElevation(string logName, string filePath, string infText, bool isUSft)
 		{
 			Match m = entry.Match(infText ?? "");
 			if (!m.Success)

@@ -6,11 +6,11 @@ namespace SeismicLog
     using System.IO;
     using System.Windows.Forms;
     using LineGraphing;
-    using FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ;
+    using Recording;
     using Fennoro.Components.Graphing;
     using Fennoro.Log.Data.Seismic;
     using Fennoro.Log.Data.Seismic.ShearWave;
-    using KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC;
+    using InputControls;
     using SeismicLog.Controls;
     using ZenneNo;
 
@@ -65,31 +65,31 @@ namespace SeismicLog
         private CheckBox didStrikeLeftCheckbox;
 
         // The acquisition unit and the recorder that turns its lines into strikes.
-        private readonly AcquisitionDevice PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF;
-        private readonly ShearWaveLogRecorder CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG;
+        private readonly AcquisitionDevice acquisitionDevice;
+        private readonly ShearWaveLogRecorder recorder;
         private EventHandler MKAJLEOLGLADKCNOMMOGLABCDEFKMEMFNEDE;
 
         // The channel shown, the elapsed-time and strike counter, and the depth labels of the
         // profile graph; the designer has none of them.
-        private readonly ComboBox IJGFJMMELLNKJLKFJCDDBONDBIGNIFKGMICJ;
-        private readonly StrikeCounter KMEIOLKIHCCPMNIEDGOPMGCKANCNNEBBDIIC;
-        private readonly ShearWaveAxis HCOONAIPLPHJGGIGOGBAPEPHPINOPLJPGNME;
+        private readonly ComboBox channelSelector;
+        private readonly StrikeCounter strikeCounter;
+        private readonly ShearWaveAxis depthAxis;
 
         // The profile graph's lines: two per logged depth, then the strike and its stack.
-        private readonly List<GraphLine> GOOOGIBABGPAPAOOCHNPMOIGGDKIIIMHGEMK = new List<GraphLine>();
-        private GraphLine PIHKBODAGMBOPGHGEOLONKFCPKLPIDLNNNEH;
-        private GraphLine FAHKOJFIKBDBAKAFPHIOMBDJLDPLDMJLEAHL;
-        private ShearWaveStrike IMGKFOLJCECAGJEJLANNLAMIKBKKGAAJHOJJ;
-        private ShearWaveStrikeStack EEJFOOOCOMIBBLHNNCANBIDHFEKAJFGDBNHD;
+        private readonly List<GraphLine> profileLines = new List<GraphLine>();
+        private GraphLine strikeLine;
+        private GraphLine stackLine;
+        private ShearWaveStrike shownStrike;
+        private ShearWaveStrikeStack shownStack;
 
         // The depth in the log's increment unit, the step, the Z offset and the sides taken.
         private float depth;
         private string depthUnit;
-        private float OHOMOIHFICNECKJBHJCFIMLLNHBMEBOFGFPO;
-        private float BANFFKPPIGNDCGIODABDDGDNGPNEPEAJMIJK;
-        private bool DDFFKFJEHFCGANCOGNNBEJMGAMPNBKMOEBPE;
-        private bool POECBKLLFNOHJANEODDIKMHGIDOJIJCPLJCL;
-        private StrikeDirection LBGDAOJGBILEFOAEGDOBBKNMICLAGNPEJGLH;
+        private float increment;
+        private float zOffset;
+        private bool takeLeftStrike;
+        private bool takeRightStrike;
+        private StrikeDirection strikeDirection;
         private LoggingState state;
 
         // Line colours and widths: the strike and stack, the left and the right traces.
@@ -99,24 +99,24 @@ namespace SeismicLog
         public SeismicForm()
         {
             InitializeComponent();
-            IJGFJMMELLNKJLKFJCDDBONDBIGNIFKGMICJ = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Dock = DockStyle.Top };
-            KMEIOLKIHCCPMNIEDGOPMGCKANCNNEBBDIIC = new StrikeCounter { Dock = DockStyle.Bottom };
-            tabPage1.Controls.Add(KMEIOLKIHCCPMNIEDGOPMGCKANCNNEBBDIIC);
-            tabPage1.Controls.Add(IJGFJMMELLNKJLKFJCDDBONDBIGNIFKGMICJ);
-            IJGFJMMELLNKJLKFJCDDBONDBIGNIFKGMICJ.SelectedIndexChanged += button7_Click;
-            profileGraph.YAxis = HCOONAIPLPHJGGIGOGBAPEPHPINOPLJPGNME = new ShearWaveAxis(profileGraph, AxisType.YAxis, AxisSide.Primary);
+            channelSelector = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Dock = DockStyle.Top };
+            strikeCounter = new StrikeCounter { Dock = DockStyle.Bottom };
+            tabPage1.Controls.Add(strikeCounter);
+            tabPage1.Controls.Add(channelSelector);
+            channelSelector.SelectedIndexChanged += button7_Click;
+            profileGraph.YAxis = depthAxis = new ShearWaveAxis(profileGraph, AxisType.YAxis, AxisSide.Primary);
             comboBox1.Items.AddRange(new object[] { Gain.G1, Gain.G2, Gain.G5, Gain.G10, Gain.G20, Gain.G50, Gain.G100, Gain.G200, Gain.G500, Gain.G1000 });
             startButton.VisibleChanged += StartButtonVisibleChanged;
 
-            PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF = new AcquisitionDevice(components);
-            PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.LineReceived += StatusMessageReceived;
-            PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.StatusMessage += AppendToDesktopFile;
-            PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.Channel1ValueReceived += GainMessageReceived;
-            PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.Channel2ValueReceived += SampleMessageReceived;
-            CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG = new ShearWaveLogRecorder();
-            CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.StrikeCompleted += StrikeAdded;
-            CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.StackStrikeCompleted += StrikeRemoved;
-            CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.DataReceived += SampleProgressReceived;
+            acquisitionDevice = new AcquisitionDevice(components);
+            acquisitionDevice.LineReceived += StatusMessageReceived;
+            acquisitionDevice.StatusMessage += AppendToDesktopFile;
+            acquisitionDevice.Channel1ValueReceived += GainMessageReceived;
+            acquisitionDevice.Channel2ValueReceived += SampleMessageReceived;
+            recorder = new ShearWaveLogRecorder();
+            recorder.StrikeCompleted += StrikeAdded;
+            recorder.StackStrikeCompleted += StrikeRemoved;
+            recorder.DataReceived += SampleProgressReceived;
         }
 
         /// <summary>
@@ -125,9 +125,9 @@ namespace SeismicLog
         /// </summary>
         public void StartInitialization()
         {
-            PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.Connected += AcquisitionFinished;
-            PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.ConnectionFailed += AcquisitionNotified;
-            PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.ConfigurePort();
+            acquisitionDevice.Connected += AcquisitionFinished;
+            acquisitionDevice.ConnectionFailed += AcquisitionNotified;
+            acquisitionDevice.ConfigurePort();
         }
 
         protected override void Dispose(bool disposing)
@@ -141,34 +141,34 @@ namespace SeismicLog
 
         private StrikeDirection Strike
         {
-            get { return LBGDAOJGBILEFOAEGDOBBKNMICLAGNPEJGLH; }
-            set { LBGDAOJGBILEFOAEGDOBBKNMICLAGNPEJGLH = value; strikeDirectionToggle.Direction = value; }
+            get { return strikeDirection; }
+            set { strikeDirection = value; strikeDirectionToggle.Direction = value; }
         }
 
         /// <summary>New log: the wizard's settings start a log in a working folder kept in the settings.</summary>
-        private void FBNNPBBJMGHNPMMIKBCHLIJHOMKHPCOFPJED()
+        private void StartNewLog()
         {
-            using (var wizard = new FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ.OKOONMLCGBAHOJCOGHBMODJFBCEBHKNJHPLP(false))
+            using (var wizard = new LogWizard.NewLogWizard(false))
             {
                 if (wizard.ShowDialog() == DialogResult.Cancel)
                 {
                     return;
                 }
-                ZenneNo.Properties.Settings.Default.tmpPath = CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.StartLog(wizard);
+                ZenneNo.Properties.Settings.Default.tmpPath = recorder.StartLog(wizard);
                 ZenneNo.Properties.Settings.Default.Save();
                 headerLabel.Text = Path.GetFileName(wizard.FilePath);
-                BANFFKPPIGNDCGIODABDDGDNGPNEPEAJMIJK = wizard.ZOffset;
-                EGCKJGAJONLPCANFJDGKJDJGFOAEEJEDNFOP(wizard.DepthUnit ?? "m");
-                OHOMOIHFICNECKJBHJCFIMLLNHBMEBOFGFPO = wizard.Increment;
-                JLHGLNPKKGJDENGAAKHPPENEDLOGMBEGDIFE(wizard.Increment);
-                DDFFKFJEHFCGANCOGNNBEJMGAMPNBKMOEBPE = wizard.TakeLeftStrike;
-                POECBKLLFNOHJANEODDIKMHGIDOJIJCPLJCL = wizard.TakeRightStrike;
+                zOffset = wizard.ZOffset;
+                SetDepthUnit(wizard.DepthUnit ?? "m");
+                increment = wizard.Increment;
+                SetCurrentDepth(wizard.Increment);
+                takeLeftStrike = wizard.TakeLeftStrike;
+                takeRightStrike = wizard.TakeRightStrike;
             }
-            Strike = DDFFKFJEHFCGANCOGNNBEJMGAMPNBKMOEBPE ? StrikeDirection.Left : StrikeDirection.Right;
+            Strike = takeLeftStrike ? StrikeDirection.Left : StrikeDirection.Right;
             ShowLoggingControls(true);
-            HEBPMJIOLJCKIPDMLHJDPIBJDKFJLLIILMKB(LoggingState.Waiting);
-            GHGPBPHCJOKIEDJCNIACPNMNBFMGEINPNEPP();
-            PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.RequestInfo();
+            SetLoggingState(LoggingState.Waiting);
+            RedrawProfileGraph();
+            acquisitionDevice.RequestInfo();
         }
 
         private void ShowLoggingControls(bool visible)
@@ -190,14 +190,14 @@ namespace SeismicLog
         /// <summary>Close: export, save and package the log, then forget its working folder.</summary>
         private void button1_Click(object sender, EventArgs e)
         {
-            CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.ExportGeoFiles();
-            CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.ExportRevertFiles();
-            if (CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.SaveLog() && CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.PackageLog())
+            recorder.ExportGeoFiles();
+            recorder.ExportRevertFiles();
+            if (recorder.SaveLog() && recorder.PackageLog())
             {
-                CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.CloseLog();
+                recorder.CloseLog();
                 ShowLoggingControls(false);
                 button1.Visible = button2.Visible = button3.Visible = button5.Visible = false;
-                GHGPBPHCJOKIEDJCNIACPNMNBFMGEINPNEPP();
+                RedrawProfileGraph();
                 ZenneNo.Properties.Settings.Default.tmpPath = null;
                 ZenneNo.Properties.Settings.Default.Save();
             }
@@ -206,42 +206,42 @@ namespace SeismicLog
         /// <summary>F1, accept: the strike (or the stack with it) goes into the log, then the next side or depth.</summary>
         private void button2_Click(object sender, EventArgs e)
         {
-            CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.AcceptStrike();
-            KMEIOLKIHCCPMNIEDGOPMGCKANCNNEBBDIIC.Reset();
-            if (Strike == StrikeDirection.Left && POECBKLLFNOHJANEODDIKMHGIDOJIJCPLJCL)
+            recorder.AcceptStrike();
+            strikeCounter.Reset();
+            if (Strike == StrikeDirection.Left && takeRightStrike)
             {
                 Strike = StrikeDirection.Right;
             }
             else
             {
-                Strike = Strike == StrikeDirection.Right && !DDFFKFJEHFCGANCOGNNBEJMGAMPNBKMOEBPE ? StrikeDirection.Right : StrikeDirection.Left;
-                JLHGLNPKKGJDENGAAKHPPENEDLOGMBEGDIFE(MMOGJHJJPIMKMBJHCOBMDDNDAJGKALEDJHFH() + OHOMOIHFICNECKJBHJCFIMLLNHBMEBOFGFPO);
+                Strike = Strike == StrikeDirection.Right && !takeLeftStrike ? StrikeDirection.Right : StrikeDirection.Left;
+                SetCurrentDepth(GetCurrentDepth() + increment);
             }
-            HEBPMJIOLJCKIPDMLHJDPIBJDKFJLLIILMKB(LoggingState.Waiting);
-            GHGPBPHCJOKIEDJCNIACPNMNBFMGEINPNEPP();
+            SetLoggingState(LoggingState.Waiting);
+            RedrawProfileGraph();
         }
 
         /// <summary>F2, stack: the strike joins the stack and the unit is armed for the next one.</summary>
         private void button3_Click(object sender, EventArgs e)
         {
-            CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.StackStrike();
-            PJNJBOLLJPPPJGEMPBLMJOEEADDFGMIDBHPF.StartAcquisition();
-            HEBPMJIOLJCKIPDMLHJDPIBJDKFJLLIILMKB(LoggingState.Armed);
+            recorder.StackStrike();
+            acquisitionDevice.StartAcquisition();
+            SetLoggingState(LoggingState.Armed);
         }
 
         /// <summary>F3, discard: the strike and any stack at this depth and side are dropped.</summary>
         private void button5_Click(object sender, EventArgs e)
         {
-            CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.CancelStrike();
-            CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.DiscardStack();
-            KMEIOLKIHCCPMNIEDGOPMGCKANCNNEBBDIIC.Reset();
-            HEBPMJIOLJCKIPDMLHJDPIBJDKFJLLIILMKB(LoggingState.Waiting);
-            GHGPBPHCJOKIEDJCNIACPNMNBFMGEINPNEPP();
+            recorder.CancelStrike();
+            recorder.DiscardStack();
+            strikeCounter.Reset();
+            SetLoggingState(LoggingState.Waiting);
+            RedrawProfileGraph();
         }
 
         private void SeismicForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Log == null)
+            if (recorder.Log == null)
             {
                 return;
             }
@@ -279,24 +279,24 @@ namespace SeismicLog
         }
 
         /// <summary>Redraws the profile graph with the strike (and stack) being taken.</summary>
-        private void GHGPBPHCJOKIEDJCNIACPNMNBFMGEINPNEPP()
+        private void RedrawProfileGraph()
         {
-            GHGPBPHCJOKIEDJCNIACPNMNBFMGEINPNEPP(null, (ShearWaveStrikeStack)null);
+            RedrawProfileGraph(null, (ShearWaveStrikeStack)null);
         }
 
-        private void GHGPBPHCJOKIEDJCNIACPNMNBFMGEINPNEPP(ShearWaveStrike strike)
+        private void RedrawProfileGraph(ShearWaveStrike strike)
         {
-            GHGPBPHCJOKIEDJCNIACPNMNBFMGEINPNEPP(strike, (ShearWaveStrikeStack)null);
+            RedrawProfileGraph(strike, (ShearWaveStrikeStack)null);
         }
 
-        private void GHGPBPHCJOKIEDJCNIACPNMNBFMGEINPNEPP(ShearWaveStrikeStack stack, ShearWaveStrike strike)
+        private void RedrawProfileGraph(ShearWaveStrikeStack stack, ShearWaveStrike strike)
         {
-            GHGPBPHCJOKIEDJCNIACPNMNBFMGEINPNEPP(strike, stack);
+            RedrawProfileGraph(strike, stack);
         }
 
-        private void GHGPBPHCJOKIEDJCNIACPNMNBFMGEINPNEPP(ShearWaveStrike strike, ShearWaveStrikeStack stack)
+        private void RedrawProfileGraph(ShearWaveStrike strike, ShearWaveStrikeStack stack)
         {
-            FHNLOGGNFGGJFONFMPGIFPGGCCNJICFHKBBE(profileGraph, new au { agw = this, strike = strike, stack = stack }.ahc);
+            RunOnControlThread(profileGraph, new au { agw = this, strike = strike, stack = stack }.ahc);
         }
 
         private sealed partial class au
@@ -307,9 +307,9 @@ namespace SeismicLog
         }
 
         /// <summary>Moves to a logging state: arm while waiting, accept, stack or discard after a strike.</summary>
-        private void HEBPMJIOLJCKIPDMLHJDPIBJDKFJLLIILMKB(LoggingState value)
+        private void SetLoggingState(LoggingState value)
         {
-            FHNLOGGNFGGJFONFMPGIFPGGCCNJICFHKBBE(this, delegate
+            RunOnControlThread(this, delegate
             {
                 state = value;
                 bool checking = value == LoggingState.ErrorChecking;
@@ -323,23 +323,23 @@ namespace SeismicLog
             });
         }
 
-        private float MMOGJHJJPIMKMBJHCOBMDDNDAJGKALEDJHFH()
+        private float GetCurrentDepth()
         {
             return depth;
         }
 
-        private void JLHGLNPKKGJDENGAAKHPPENEDLOGMBEGDIFE(float value)
+        private void SetCurrentDepth(float value)
         {
             depth = value;
             label6.Text = string.Format("{0:0.00} {1}", depth, depthUnit);
         }
 
-        private void EGCKJGAJONLPCANFJDGKJDJGFOAEEJEDNFOP(string unit)
+        private void SetDepthUnit(string unit)
         {
             depthUnit = unit;
         }
 
-        private string DJEBECLGIOMHBEDAACMBDCHCBCOJAPDNEJBJ()
+        private string GetDepthUnit()
         {
             return depthUnit;
         }
@@ -350,23 +350,23 @@ namespace SeismicLog
             return DRARENEX.BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP[depthUnit].GetConversionFactor(DRARENEX.BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP["m"]);
         }
 
-        private float JOEBNBHGNOKIFHGDAFHBBCLEBCHADCKECIFO(float shownDepth)
+        private float DepthToMetres(float shownDepth)
         {
             return (float)(shownDepth * MetresPerDepthUnit());
         }
 
-        private float MBHHJHDEBAHMGHELNNDGOBLKNEFPCHGEDIMB(float storedDepth)
+        private float MetresToDepth(float storedDepth)
         {
             return (float)(storedDepth / MetresPerDepthUnit());
         }
 
-        private void IHGKNGGDFHGKHCPNGFFBDIONGAHPAKEPMBFM()
+        private void EnableStartButton()
         {
             startButton.Enabled = true;
         }
 
         /// <summary>Runs an update on the control's thread; the control's pending colour is cleared with it.</summary>
-        private void FHNLOGGNFGGJFONFMPGIFPGGCCNJICFHKBBE(Control control, Action action)
+        private void RunOnControlThread(Control control, Action action)
         {
             Action update = delegate
             {
@@ -386,25 +386,25 @@ namespace SeismicLog
             }
         }
 
-        private void JKAPAFGKPPDLHJHCJBCJAAMNNFOPDPPOOJPP(string message)
+        private void ShowStatusMessage(string message)
         {
             label1.Text = message;
         }
 
-        private Color LDMMEJHACFLGBJOJFDPFFPPOBILBFIPMPMAP() { return strikeColor; }
-        private float DBCAFFNICMGGEGEIOFOJLBOFICOCICBOLHGE() { return strikeWidth; }
-        private Color CPNCFBDHIMCHKIJFMFMNBBOPLHAKAABMJCAI() { return leftColor; }
-        private float CMEBFCPMFMODBLKLKCJJHJNPPCHIPMGEDNCC() { return leftWidth; }
-        private Color EBBINHOMFJLCPJHKLIHNLONFBJMGBACPBFNP() { return rightColor; }
-        private float AFOPAFKLBPHEDFDGIDNHMOKKDDPLOHPNHNGB() { return rightWidth; }
-        private void AEHKIDBHHMDMNAJMAIMNEAOOPFDEIEILHBFN(float width) { strikeWidth = width; }
-        private void GJNOJDLGGBOPEKJHADCPMNKMJCNCDAOECJDO(Color color) { strikeColor = color; }
+        private Color GetStrikeColor() { return strikeColor; }
+        private float GetStrikeWidth() { return strikeWidth; }
+        private Color GetLeftColor() { return leftColor; }
+        private float GetLeftWidth() { return leftWidth; }
+        private Color GetRightColor() { return rightColor; }
+        private float GetRightWidth() { return rightWidth; }
+        private void SetStrikeWidth(float width) { strikeWidth = width; }
+        private void SetStrikeColor(Color color) { strikeColor = color; }
 
         // A colour or width the user gives one left or right trace is taken for all of that side.
-        private void BHMAACMDIENHNNIKDBEBPIGHBOHJOJMLCAOJ(object sender, EventArgs e) { leftColor = ((GraphLine)sender).LineColor; }
-        private void PKAEJMEKCHFACBHANOAHKMIIHNNJBEDHDDMF(object sender, EventArgs e) { leftWidth = ((GraphLine)sender).LineWidth; }
-        private void IOLKLOMCNJHANKGKEOJBHADIFCOKFPDILKHG(object sender, EventArgs e) { rightColor = ((GraphLine)sender).LineColor; }
-        private void DGAFMBLGAJLMLEPNOKAHLCGHKOBNGMCNKJFK(object sender, EventArgs e) { rightWidth = ((GraphLine)sender).LineWidth; }
+        private void OnLeftLineColorChanged(object sender, EventArgs e) { leftColor = ((GraphLine)sender).LineColor; }
+        private void OnLeftLineWidthChanged(object sender, EventArgs e) { leftWidth = ((GraphLine)sender).LineWidth; }
+        private void OnRightLineColorChanged(object sender, EventArgs e) { rightColor = ((GraphLine)sender).LineColor; }
+        private void OnRightLineWidthChanged(object sender, EventArgs e) { rightWidth = ((GraphLine)sender).LineWidth; }
     }
 
     /// <summary>

@@ -5,7 +5,7 @@ namespace SeismicLog
     using Fennoro.Log.Data.Seismic;
     using SeismicLog.GraphPermissionTypes;
     using SeismicLog.Controls;
-    using KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC;
+    using InputControls;
 
     public partial class SeismicForm : System.Windows.Forms.Form
     {

@@ -3,10 +3,10 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ;
+using LogWizard;
 using Fennoro.Log.Data.Seismic;
 using Fennoro.Log.Data.Seismic.ShearWave;
-using FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ;
+using Recording;
 using Xunit;
 
 namespace SeismicLog.Tests
@@ -78,7 +78,7 @@ namespace SeismicLog.Tests
                 var timer = new Timer { Interval = 200 };
                 timer.Tick += (s, e) =>
                 {
-                    var wizard = Application.OpenForms.OfType<OKOONMLCGBAHOJCOGHBMODJFBCEBHKNJHPLP>().FirstOrDefault(f => f.Visible);
+                    var wizard = Application.OpenForms.OfType<NewLogWizard>().FirstOrDefault(f => f.Visible);
                     if (wizard == null) return;
                     timer.Stop();
                     wizard.FilePath = Path.Combine(folder, "Site2.log");
@@ -101,7 +101,7 @@ namespace SeismicLog.Tests
                 Assert.True(PumpUntil(() => gainPanel.BackColor != System.Drawing.Color.Red));
 
                 // Arm with A, trigger with F12: the strike arrives and is accepted with F1.
-                var recorder = Field<ShearWaveLogRecorder>(form, "CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG");
+                var recorder = Field<ShearWaveLogRecorder>(form, "recorder");
                 var accept = Field<Button>(form, "button2");
                 Key(form, Keys.A);
                 Assert.False(recorder.IsIdle());
@@ -129,7 +129,7 @@ namespace SeismicLog.Tests
 
                 // Down steps the depth back by the increment; close saves and packages the log.
                 Key(form, Keys.Down);
-                Assert.Equal(0f, (float)typeof(SeismicForm).GetMethod("MMOGJHJJPIMKMBJHCOBMDDNDAJGKALEDJHFH", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null));
+                Assert.Equal(0f, (float)typeof(SeismicForm).GetMethod("GetCurrentDepth", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null));
                 Field<Button>(form, "button1").PerformClick();
                 Assert.True(File.Exists(Path.Combine(folder, "Site2.log")));
                 Assert.Null(ZenneNo.Properties.Settings.Default.tmpPath);

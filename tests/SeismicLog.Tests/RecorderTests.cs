@@ -2,11 +2,11 @@ using System;
 using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
-using EIFNFCBBMPOFHENLOAEEBNFDKJIHKAKDNGFP;
-using FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ;
+using LogSetup;
+using LogWizard;
 using Fennoro.Log.Data.Seismic;
 using Fennoro.Log.Data.Seismic.ShearWave;
-using FMNFIFHBOFIPDFCKPNBKCEEMNMJPABCBBIFJ;
+using Recording;
 using Xunit;
 
 namespace SeismicLog.Tests
@@ -17,7 +17,7 @@ namespace SeismicLog.Tests
         private static ShearWaveLogRecorder StartLog(string folder)
         {
             var recorder = new ShearWaveLogRecorder();
-            using (var wizard = new OKOONMLCGBAHOJCOGHBMODJFBCEBHKNJHPLP(false) { FilePath = Path.Combine(folder, "Site1.log"), OffsetUnit = "m", XOffset = 1, Increment = 1, TakeLeftStrike = true, TakeRightStrike = true })
+            using (var wizard = new NewLogWizard(false) { FilePath = Path.Combine(folder, "Site1.log"), OffsetUnit = "m", XOffset = 1, Increment = 1, TakeLeftStrike = true, TakeRightStrike = true })
                 recorder.StartLog(wizard);
             return recorder;
         }

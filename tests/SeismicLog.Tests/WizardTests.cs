@@ -5,12 +5,12 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ;
-using KFIEGHBOBGBFFBAJFPILFMMHCPNDCCJIGFDA;
-using KJOILDCPNHNFCABAJBIKJDMMPCFMOBCKELOC;
+using LogWizard;
+using WizardFramework;
+using InputControls;
 using Xunit;
 using Settings = ZenneNo.Properties.Settings;
-using Wizard = FGBBLDBDGCHBJOHDEHMCGICIHIIOOOHBEKNJ.OKOONMLCGBAHOJCOGHBMODJFBCEBHKNJHPLP;
+using Wizard = LogWizard.NewLogWizard;
 
 namespace SeismicLog.Tests
 {
@@ -91,7 +91,7 @@ namespace SeismicLog.Tests
             using (var w = Open(true, x => { x.XOffset = 4; x.YOffset = 0; x.Increment = 2; x.TakeLeftStrike = false; }))
             {
                 var page = Get<WizardPanel>(w, "currentPage");
-                Assert.IsType<NKCBDODAMICLFPLPJHDJBPMILMNALIHHCNPG>(page);
+                Assert.IsType<OffsetsPage>(page);
                 Assert.Equal(new[] { false, false, true }, Buttons(w));
                 Assert.False(Get<GroupBox>(page, "offsetGroupBox").Enabled);
                 Assert.Equal(4m, Get<PlainNumericUpDown>(page, "xOffsetUpDown").Value);
@@ -131,7 +131,7 @@ namespace SeismicLog.Tests
             Assert.True(box.PreferredSize.Height > 10);
         }
 
-        class FakeWizard : MPNNFANHLJBIIBECAFNKFMOBCGADENACBDBB
+        class FakeWizard : IWizard
         {
             public event EventHandler Showing, NextClicked, BackClicked;
             public event EventHandler UsePrevClicked { add { } remove { } }
@@ -151,7 +151,7 @@ namespace SeismicLog.Tests
             public bool[] Buttons { get { return new[] { BackAllowed, NextAllowed, FinishAllowed }; } }
         }
 
-        class FakePage : AGHGAMGAIEPKJFNFPNMFPKNIIBGMABFHILME
+        class FakePage : IWizardPageController
         {
             readonly WizardPanel panel = new WizardPanel("page");
             public event EventHandler NextAllowedChanged;
@@ -160,17 +160,17 @@ namespace SeismicLog.Tests
             bool nextAllowed = true;
             public bool NextAllowed { get { return nextAllowed; } set { nextAllowed = value; NextAllowedChanged(this, EventArgs.Empty); } }
             public bool BackAllowed { get { return true; } }
-            public WizardPanel KAEPAGCMCIEDKPMFECPNKPCEEHMDFKNAEIOJ() { return panel; }
-            public bool AGLGDPDNFKCOODIBAPKGAKINGEEMMINLEOCN() { return Skipped; }
-            public void MKEPHIKLAGIMJKNLIKJEDKAAPPDJLKIFDKNA() { }
+            public WizardPanel GetPage() { return panel; }
+            public bool IsSkipped() { return Skipped; }
+            public void PrepareForShow() { }
             public void Reset() { }
-            public void JFPBOKODCGLDDCAAJKIKKHDFKBEPCGLPJMNB() { }
-            public void OANDENMKMKHIMIOAHBLNHFGGNPIPLEOLLJLP(Action stateChanged) { }
-            public void HBCGIELODKLLLIJHLIIGOGIOJINBPHAAHHPC(CancelEventArgs e) { e.Cancel = CancelNext; }
+            public void OnPageActivated() { }
+            public void SetStateChangedCallback(Action stateChanged) { }
+            public void OnPageLeaving(CancelEventArgs e) { e.Cancel = CancelNext; }
             public void OnNextOrFinished() { }
-            public void DCNGBEKMHDKCAHBELNANHMGBIADCMKOMNCLL() { }
-            public bool FNOHHELMJPHCEILOIDLLBPENFIEPLIBGPPFH() { return false; }
-            public void ADHCIAAMDNGPNEFBMKPJPBBAHDDIICOOLIMP() { }
+            public void OnPageDeactivated() { }
+            public bool CanUsePreviousTest() { return false; }
+            public void UsePreviousTest() { }
         }
 
         [Fact]
@@ -182,7 +182,7 @@ namespace SeismicLog.Tests
                 controller.Pages.Add(p);
             var wizard = new FakeWizard();
             controller.Wizard = wizard;
-            Assert.Equal(pages.Select(p => p.KAEPAGCMCIEDKPMFECPNKPCEEHMDFKNAEIOJ()), wizard.Pages);
+            Assert.Equal(pages.Select(p => p.GetPage()), wizard.Pages);
 
             wizard.Show();
             Assert.Same(pages[0], controller.ActivePage);
