@@ -6,7 +6,7 @@ using SeismicLog;
 
 namespace DRARENEX
 {
-    public static class BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE
+    public static class UnitCatalog
     {
         /// <summary>
         /// Holds one unit: its quantity, its symbol, and how many of this unit make one base unit
@@ -108,33 +108,33 @@ namespace DRARENEX
         /// Maps each quantity to its units, which are read-only lists in declaration order. Only
         /// quantities that have at least one unit appear as keys.
         /// </summary>
-        public static readonly IDictionary<UnitType, IList<IUnit>> PEFBELNAIGGBIEKDMNJOOGIEJLCICAFLMPJD;
+        public static readonly IDictionary<UnitType, IList<IUnit>> UnitsByType;
         /// <summary>
         /// Maps a symbol to its unit. The lookup is exact and case-sensitive, because the default
         /// string comparer is used.
         /// </summary>
-        public static readonly IDictionary<string, IUnit> DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP;
+        public static readonly IDictionary<string, IUnit> UnitsBySymbol;
 
         public const double DKFDCKIFGMLFNHJCDDEEGOPHPOGNDDOIOECM = 2.54;
-        public const double BGHNMPFMFAHFFCBDEHPEOLJBFEFCGFCJPDCM = 10;
+        public const double MdFactor = 10;
         public const double LNMLABIINIALGEILKAODLKCMOFDICKHMNAIN = 12;
-        public const double EBALHEJGOENFEHOINLMIPEKHDKLDLIFHMDAA = 100;
+        public const double PercentFactor = 100;
         public const double IHJIBDGDNBLBMHFJDLLAHEHAFFHJNBEINAAA = 1000;
-        public const double KDMHLNCNPFPGBCJBHEDBOOHNBDFOKFELFMCP = 6.89475729;
+        public const double MpaFactor = 6.89475729;
         public const double MDHDCAEIDJLJOKMDBNOHNFNEKKDJPANCOOGJ = 1000;
         public const double EIFLIBJFKOAMJCANLFOKBNJKLKPLFJLONOGK = 2000;
-        public const double KMMGEDEHDDCOJLCHEEAHKIBHGEJACEOJFCEE = 0.072;
-        public const double PILEOBEFHBOFHMHDNCLFDENFMBAOEMGOLCBO = 0.01745329251994329576923690768489;
-        public const double LIMHJPDNAJKONIEBFLNFPKOCLPKNEMHGKJBN = 0.3048;
+        public const double MilInFactor = 0.072;
+        public const double RadiansPerDegree = 0.01745329251994329576923690768489;
+        public const double MetersPerFoot = 0.3048;
         public const double BBMHABPMGOAOCKLNPGEMMLMADPAHABHONOFF = 60;
         public const double KMLGEDPBJIJOIHADOGBIGBDFJAJMICAEGPDC = 60;
         public const double AKOHBOFJHGEIDIKNLKPPFLJNMNLPJAOOCJNM = 24;
-        public const double JCLAHFBDFFGMLHNGKAECFIOGPBHJHAGKJCHG = 27.68;
-        public const double AAEJJPFHAAHFPLHJIEEDHAPHNKFLJIIJBBKN = 703.0719999999999;
-        public const double KIGDCHGCHOENAEHHPBJLHJJJBKFCHDPGOHMH = 1440;
+        public const double FtH2OFactor = 27.68;
+        public const double MH2OFactor = 703.0719999999999;
+        public const double InPerMinFactor = 1440;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE()
+        static UnitCatalog()
         {
             // All factors in this list share one base per quantity, and that base is the entry
             // with factor 1. A new unit's factor must be stated as units per that base, not per
@@ -143,30 +143,30 @@ namespace DRARENEX
             var units = new List<IUnit>
             {
                 new InternalUnitInformation(UnitType.Distance, "ft", 1, UnitSystem.English),
-                new InternalUnitInformation(UnitType.Distance, "m", LIMHJPDNAJKONIEBFLNFPKOCLPKNEMHGKJBN, UnitSystem.Metric),
+                new InternalUnitInformation(UnitType.Distance, "m", MetersPerFoot, UnitSystem.Metric),
                 new InternalUnitInformation(UnitType.Distance, "dm", 304.8, UnitSystem.Metric),
                 new InternalUnitInformation(UnitType.Pressure, "psi", 1, UnitSystem.English),
-                new InternalUnitInformation(UnitType.Pressure, "mil.in", KMMGEDEHDDCOJLCHEEAHKIBHGEJACEOJFCEE, UnitSystem.English),
-                new InternalUnitInformation(UnitType.Pressure, "MPa", KDMHLNCNPFPGBCJBHEDBOOHNBDFOKFELFMCP, UnitSystem.Metric),
+                new InternalUnitInformation(UnitType.Pressure, "mil.in", MilInFactor, UnitSystem.English),
+                new InternalUnitInformation(UnitType.Pressure, "MPa", MpaFactor, UnitSystem.Metric),
                 new InternalUnitInformation(UnitType.Pressure, "bar", 0.00689475729, UnitSystem.Metric),
-                new InternalUnitInformation(UnitType.Pressure, "ftH2O", JCLAHFBDFFGMLHNGKAECFIOGPBHJHAGKJCHG, UnitSystem.English),
-                new InternalUnitInformation(UnitType.Pressure, "mH2O", AAEJJPFHAAHFPLHJIEEDHAPHNKFLJIIJBBKN, UnitSystem.Metric),
+                new InternalUnitInformation(UnitType.Pressure, "ftH2O", FtH2OFactor, UnitSystem.English),
+                new InternalUnitInformation(UnitType.Pressure, "mH2O", MH2OFactor, UnitSystem.Metric),
                 new InternalUnitInformation(UnitType.Conductivity, "k", 1),
-                new InternalUnitInformation(UnitType.Conductivity, "md", BGHNMPFMFAHFFCBDEHPEOLJBFEFCGFCJPDCM),
+                new InternalUnitInformation(UnitType.Conductivity, "md", MdFactor),
                 new InternalUnitInformation(UnitType.Voltage, "mV", 1000000),
                 new InternalUnitInformation(UnitType.Voltage, "V", 1),
                 new InternalUnitInformation(UnitType.Angle, "deg", 1),
-                new InternalUnitInformation(UnitType.Angle, "rad", PILEOBEFHBOFHMHDNCLFDENFMBAOEMGOLCBO),
+                new InternalUnitInformation(UnitType.Angle, "rad", RadiansPerDegree),
                 new InternalUnitInformation(UnitType.Ratio, string.Empty, 1),
-                new InternalUnitInformation(UnitType.Percentage, "%", EBALHEJGOENFEHOINLMIPEKHDKLDLIFHMDAA),
+                new InternalUnitInformation(UnitType.Percentage, "%", PercentFactor),
                 new InternalUnitInformation(UnitType.Time, "hr", 1),
                 new InternalUnitInformation(UnitType.Speed, "ft/hr", 1, UnitSystem.English),
-                new InternalUnitInformation(UnitType.Speed, "in/min", KIGDCHGCHOENAEHHPBJLHJJJBKFCHDPGOHMH, UnitSystem.English),
+                new InternalUnitInformation(UnitType.Speed, "in/min", InPerMinFactor, UnitSystem.English),
                 new InternalUnitInformation(UnitType.Speed, "s/f", 0.016666666666666666, UnitSystem.English),
                 new InternalUnitInformation(UnitType.Speed, "m/hr", 0.508, UnitSystem.Metric),
                 new InternalUnitInformation(UnitType.Speed, "min/m", 0.00508, UnitSystem.Metric),
                 new InternalUnitInformation(UnitType.Speed, "dm/min", 438.91200000000003, UnitSystem.Metric),
-                new InternalUnitInformation(UnitType.Speed, "m/min", LIMHJPDNAJKONIEBFLNFPKOCLPKNEMHGKJBN, UnitSystem.Metric),
+                new InternalUnitInformation(UnitType.Speed, "m/min", MetersPerFoot, UnitSystem.Metric),
                 new InternalUnitInformation(UnitType.Speed, "cm/min", 5.08),
                 new InternalUnitInformation(UnitType.Temperature, "degF", 1),
                 new InternalUnitInformation(UnitType.Flow, "bpd", 1),
@@ -178,7 +178,7 @@ namespace DRARENEX
             // Distinct keeps first-seen order, so quantities are grouped in the order they first
             // appear above. Each group is a separate read-only list taken from the complete list,
             // which means adding a unit later to the local list would not reach it.
-            PEFBELNAIGGBIEKDMNJOOGIEJLCICAFLMPJD = CollectionUtilities.DictionaryExtensions.AsReadOnly<UnitType, IList<IUnit>>(units.Select(ut => ut.UnitType).Distinct().Select(ut => new
+            UnitsByType = CollectionUtilities.DictionaryExtensions.AsReadOnly<UnitType, IList<IUnit>>(units.Select(ut => ut.UnitType).Distinct().Select(ut => new
             {
                 UnitType = ut,
                 Units = units.Where(ui => ui.UnitType == ut).ToList().AsReadOnly()
@@ -186,7 +186,7 @@ namespace DRARENEX
             // ToDictionary throws if two units produce the same key. This runs in the static
             // constructor, so any exception here leaves the whole class unusable for the life of
             // the process.
-            DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP = CollectionUtilities.DictionaryExtensions.AsReadOnly<string, IUnit>(units.ToDictionary(ui => ui.Symbol));
+            UnitsBySymbol = CollectionUtilities.DictionaryExtensions.AsReadOnly<string, IUnit>(units.ToDictionary(ui => ui.Symbol));
         }
     }
 }

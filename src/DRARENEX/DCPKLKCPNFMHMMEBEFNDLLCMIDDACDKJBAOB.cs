@@ -15,14 +15,14 @@ namespace DRARENEX
     /// Writes a log as text, converting each column from the log's native unit system; converters
     /// are built once on first write.
     /// </summary>
-    public class DCPKLKCPNFMHMMEBEFNDLLCMIDDACDKJBAOB : IRangeWriter
+    public class LogRangeWriter : IRangeWriter
     {
         private readonly ILogDataWriter formatter;
         private readonly ColumnInfoProviderBase columnRegistry;
         private IList<IUnitConverter> converters;
         private ILog log;
 
-        public DCPKLKCPNFMHMMEBEFNDLLCMIDDACDKJBAOB(ILogDataWriter formatter, ColumnInfoProviderBase columnRegistry)
+        public LogRangeWriter(ILogDataWriter formatter, ColumnInfoProviderBase columnRegistry)
         {
             HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
             if (formatter == null || columnRegistry == null)
@@ -34,7 +34,7 @@ namespace DRARENEX
         /// <summary>
         /// The log can be attached only once and must be set before any write.
         /// </summary>
-        public DCPKLKCPNFMHMMEBEFNDLLCMIDDACDKJBAOB IBHLNGFEOCLOEJKJPKLHCABKNNEBLFGLKDBO(ILog log)
+        public LogRangeWriter AttachLog(ILog log)
         {
             if (this.log != null)
                 throw new InvalidOperationException();

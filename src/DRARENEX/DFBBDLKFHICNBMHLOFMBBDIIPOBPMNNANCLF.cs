@@ -18,7 +18,7 @@ namespace DRARENEX
 			SetRow(row);
 		}
 
-		public ILogRow NIMCPDDCJGOEALDOKIPAIAHCFCCEKDHAPONA()
+		public ILogRow GetRow()
 		{
 			return row;
 		}

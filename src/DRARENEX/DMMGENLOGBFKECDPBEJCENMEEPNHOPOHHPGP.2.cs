@@ -26,7 +26,7 @@ namespace SeismicLog.Columns
 			public override string UnitHandlerKey { [MethodImpl(MethodImplOptions.NoInlining)] get { return unitHandlerKey; } }
 			public override IList<ColumnType> RequiredColumns { [MethodImpl(MethodImplOptions.NoInlining)] get { return columnTypes; } }
 			public override UnitType UnitType { [MethodImpl(MethodImplOptions.NoInlining)] get { return EnglishUnit.UnitType; } }
-			public override string ValueTypeKey { [MethodImpl(MethodImplOptions.NoInlining)] get { return OJNLAHHBEOFGEODCHMCKNACBLBCKKLMBJCLF.CFAFNLCJJKOIBMDJMBEGBKLIBHBFPECKLHFA(ColumnType); } }
+			public override string ValueTypeKey { [MethodImpl(MethodImplOptions.NoInlining)] get { return ColumnTypeExtensions.ToValueTypeKey(ColumnType); } }
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public override float GetNativeValue(ILogRow row)
@@ -90,19 +90,19 @@ namespace SeismicLog.Columns
 		}
 
 		private partial class ShearWaveColumnInfo :
-			ColumnInfo, IValueType, IColumnInfo, LHBNBBNHHBDFENMIDHEOLCJBFNDADGBOEFNP, IEquatable<IColumnInfo>, IComparable<IValueType>, IMeasurable
+			ColumnInfo, IValueType, IColumnInfo, IShearWaveValueType, IEquatable<IColumnInfo>, IComparable<IValueType>, IMeasurable
 		{
 			/// <summary>
 			/// A child column reads and writes the log through its ShearWaveColumnInfo parent, so
 			/// the whole chain shares one log. Setting it on a child stores it on the parent and on
 			/// the child's own field as well.
 			/// </summary>
-			private HMEKNBIDJPJLIJFFCMOCPFLMKCMLJJBAHNCM _log { [MethodImpl(MethodImplOptions.NoInlining)] get { if (ParentInfo is ShearWaveColumnInfo parent) {return parent._log;} return this._logBackingVariable; } [MethodImpl(MethodImplOptions.NoInlining)] set { if (ParentInfo is ShearWaveColumnInfo parent) {parent._log = value;} this._logBackingVariable = value; } }
+			private IShearWaveVelocityLog _log { [MethodImpl(MethodImplOptions.NoInlining)] get { if (ParentInfo is ShearWaveColumnInfo parent) {return parent._log;} return this._logBackingVariable; } [MethodImpl(MethodImplOptions.NoInlining)] set { if (ParentInfo is ShearWaveColumnInfo parent) {parent._log = value;} this._logBackingVariable = value; } }
 			private int _index;
 			private ColumnInfoProvider _outer;
 			private Func<IValueType, IUnitConverter> _converterFactory;
-			private HMEKNBIDJPJLIJFFCMOCPFLMKCMLJJBAHNCM _logBackingVariable;
-			protected IDictionary<int, LHBNBBNHHBDFENMIDHEOLCJBFNDADGBOEFNP> _childColumns;
+			private IShearWaveVelocityLog _logBackingVariable;
+			protected IDictionary<int, IShearWaveValueType> _childColumns;
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public ShearWaveColumnInfo(ColumnDefinition init, ColumnInfoProvider ci, Func<IValueType, IUnitConverter> converterFactory) : base(init, ci, converterFactory)
@@ -112,7 +112,7 @@ namespace SeismicLog.Columns
 				this._index = -1;
 				this._outer = ci;
 				this._converterFactory = converterFactory;
-				this._childColumns = new Dictionary<int, LHBNBBNHHBDFENMIDHEOLCJBFNDADGBOEFNP>();
+				this._childColumns = new Dictionary<int, IShearWaveValueType>();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -121,7 +121,7 @@ namespace SeismicLog.Columns
 				this._index = -1;
 				this._outer = ci;
 				this._converterFactory = converterFactory;
-				this._childColumns = new Dictionary<int, LHBNBBNHHBDFENMIDHEOLCJBFNDADGBOEFNP>();
+				this._childColumns = new Dictionary<int, IShearWaveValueType>();
 			}
 
 			/// <summary>
@@ -134,11 +134,11 @@ namespace SeismicLog.Columns
 				this._index = index;
 				this._outer = ci;
 				this._converterFactory = converterFactory;
-				this._childColumns = new Dictionary<int, LHBNBBNHHBDFENMIDHEOLCJBFNDADGBOEFNP>();
+				this._childColumns = new Dictionary<int, IShearWaveValueType>();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public IEnumerable<float[]> GetShearWaveVelocities(HMEKNBIDJPJLIJFFCMOCPFLMKCMLJJBAHNCM log)
+			public IEnumerable<float[]> GetShearWaveVelocities(IShearWaveVelocityLog log)
 			{
 				// The log passed in replaces the shared log for the whole parent chain, even when
 				// it is null. A null log gives an empty sequence.
@@ -154,24 +154,24 @@ namespace SeismicLog.Columns
 			public override float GetNativeValue(ILogRow row)
 			{
 				// Rows from any other kind of log yield NaN, and the shared log is left unchanged.
-				if (!(row.Log is HMEKNBIDJPJLIJFFCMOCPFLMKCMLJJBAHNCM log))
+				if (!(row.Log is IShearWaveVelocityLog log))
 				{
 					return float.NaN;
 				}
 
 				_log = log;
-				return log.NDCJGNMDKDPADFPKGFGFHIOFFJGLCOAPHCIG(ParentRel, row, _index);
+				return log.GetShearWaveVelocity(ParentRel, row, _index);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public IEnumerable<IValueType> GetVelocityValueTypes(HMEKNBIDJPJLIJFFCMOCPFLMKCMLJJBAHNCM log)
+			public IEnumerable<IValueType> GetVelocityValueTypes(IShearWaveVelocityLog log)
 			{
 				// Unlike GetShearWaveVelocities, a null log here throws when the count is read.
 				_log = log;
 				var valueTypes = new List<IValueType>();
 				// One value type is produced per index up to the count the log reports, for
 				// example three entries for indices 0, 1 and 2 when the count is 3.
-				for (var i = 0; i < _log.ECFLIDAPIBCKLLMILHKOEFJDEMKPJGHKKFEJ(); i++)
+				for (var i = 0; i < _log.GetVelocityCount(); i++)
 				{
 					if (_childColumns.ContainsKey(i))
 					{
@@ -181,7 +181,7 @@ namespace SeismicLog.Columns
 					{
 						// Newly built children are not added to _childColumns, so each call
 						// creates fresh instances for indices not already stored.
-						valueTypes.Add(new ShearWaveColumnInfo(this, i, _log.GGOFOJDAHKNGCKKPGOECJFNLNFGIFJHMKLNO(i), this._outer, this._converterFactory));
+						valueTypes.Add(new ShearWaveColumnInfo(this, i, _log.GetVelocityName(i), this._outer, this._converterFactory));
 					}
 				}
 				return valueTypes;

@@ -7,40 +7,40 @@ namespace SeismicLog.Columns {
     public partial class ColumnInfoProvider : ColumnInfoProviderBase
     {
         public interface
-        LHBNBBNHHBDFENMIDHEOLCJBFNDADGBOEFNP :
+        IShearWaveValueType :
             IValueType
         {
             IEnumerable<float[]>
             GetShearWaveVelocities(
-                HMEKNBIDJPJLIJFFCMOCPFLMKCMLJJBAHNCM log
+                IShearWaveVelocityLog log
             );
 
             IValueType
             GetVelocityValueType(int index);
 
             IEnumerable<IValueType>
-            GetVelocityValueTypes(HMEKNBIDJPJLIJFFCMOCPFLMKCMLJJBAHNCM log);
+            GetVelocityValueTypes(IShearWaveVelocityLog log);
         }
 
         public interface
-        HMEKNBIDJPJLIJFFCMOCPFLMKCMLJJBAHNCM
+        IShearWaveVelocityLog
         {
             IEnumerable<float[]> GetShearWaveVelocities(
                 ColumnTypeRel parentRel, int index);
 
             float
-            NDCJGNMDKDPADFPKGFGFHIOFFJGLCOAPHCIG(ColumnTypeRel parentRel,
+            GetShearWaveVelocity(ColumnTypeRel parentRel,
             ILogRow sample, int index);
 
             int
-            ECFLIDAPIBCKLLMILHKOEFJDEMKPJGHKKFEJ();
+            GetVelocityCount();
 
-            string GGOFOJDAHKNGCKKPGOECJFNLNFGIFJHMKLNO(int index);
+            string GetVelocityName(int index);
         }
 
         private partial class
         ShearWaveColumnInfo : ColumnInfo,
-            LHBNBBNHHBDFENMIDHEOLCJBFNDADGBOEFNP
+            IShearWaveValueType
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             public IValueType GetVelocityValueType(int index) {
@@ -63,7 +63,7 @@ namespace SeismicLog.Columns {
                         ColumnInfoProvider.ShearWaveColumnInfo(
                             this,
                             index,
-                            _log.GGOFOJDAHKNGCKKPGOECJFNLNFGIFJHMKLNO(index),
+                            _log.GetVelocityName(index),
                             this._outer, this._converterFactory
                         );
                 }
@@ -78,7 +78,7 @@ namespace SeismicLog.Columns {
                         ColumnTypeRel.ConvUnits) &&
                         (_log != null)
                     ) {
-                        var name = _log.GGOFOJDAHKNGCKKPGOECJFNLNFGIFJHMKLNO(
+                        var name = _log.GetVelocityName(
                             this._index
                         );
                         if (!string.IsNullOrEmpty(name)) {

@@ -7,7 +7,7 @@ namespace DRARENEX
 	/// <summary>
 	/// Overloads that write from a given X with no upper bound, passing NaN as the end.
 	/// </summary>
-	public static class JIGEKCHKHKHLDPEBKFCKGCDLCIECGNLLFMCL
+	public static class RangeWriterExtensions
 	{
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -12,13 +12,13 @@ namespace DRARENEX
 	public class CustomUnitEntryChangedEventArgs : EventArgs
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public string KGFLCAOLEMBDFNBMOLCMAILBLNMJKIMPGDNK()
+		public string GetKey()
 		{
 			return this.text;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public IUnit GCPBKNFEMCHFONFACPKMJFGFDBPHIJLLOJFK()
+		public IUnit GetOldUnit()
 		{
 			return this.kind;
 		}

@@ -12,7 +12,7 @@ namespace DRARENEX
 	/// Rows are queued by any caller and merged lazily into a read-only snapshot kept sorted by X,
 	/// dropping rows below the start X.
 	/// </summary>
-	public class LJPIGGEMODKPJIDDAEIAPIACMBJLDAGJFPHK : IRowStore
+	public class SortedRowStore : IRowStore
 	{
 		private Concurrency.LockFreeQueue<ILogRow> pendingRows = new Concurrency.LockFreeQueue<ILogRow>();
 		private volatile int merging;
@@ -23,7 +23,7 @@ namespace DRARENEX
 		private ILog log;
 		public event EventHandler<RowAddedEventArgs> RowAdded;
 
-		public LJPIGGEMODKPJIDDAEIAPIACMBJLDAGJFPHK(IRowLocator rowFinder)
+		public SortedRowStore(IRowLocator rowFinder)
 		{
 			HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG();
 			if (rowFinder == null)
@@ -34,7 +34,7 @@ namespace DRARENEX
 		/// <summary>
 		/// The log can be attached only once; a second call throws.
 		/// </summary>
-		public LJPIGGEMODKPJIDDAEIAPIACMBJLDAGJFPHK DOCNGFIPIMLEDDJHDCCBGAMNLOLNHBIONOAM(ILog log)
+		public SortedRowStore AttachLog(ILog log)
 		{
 			if (log == null)
 				throw new ArgumentNullException(nameof(log));
@@ -44,7 +44,7 @@ namespace DRARENEX
 			return this;
 		}
 
-		protected virtual void LCMJOACCAHOGMBKPIPDHAHPGDIKOPHMOFJCL(RowAddedEventArgs e)
+		protected virtual void OnRowAdded(RowAddedEventArgs e)
 		{
 			EventHandler<RowAddedEventArgs> handler = RowAdded;
 			if (handler != null)
@@ -64,7 +64,7 @@ namespace DRARENEX
 			ILogRow row = new LogDataRow(newData.AsReadOnly(), log);
 			pendingRows.Enqueue(row);
 			// Raised before the row is merged, so handlers that read the rows merge it themselves.
-			LCMJOACCAHOGMBKPIPDHAHPGDIKOPHMOFJCL(new RowAddedEventArgs(row));
+			OnRowAdded(new RowAddedEventArgs(row));
 		}
 
 		/// <summary>

@@ -5,10 +5,10 @@ using Fennoro.Log.Data;
 using System.Runtime.CompilerServices;
 namespace DRARENEX
 {
-    public static class OJNLAHHBEOFGEODCHMCKNACBLBCKKLMBJCLF
+    public static class ColumnTypeExtensions
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string CFAFNLCJJKOIBMDJMBEGBKLIBHBFPECKLHFA(this ColumnType columnType)
+        public static string ToValueTypeKey(this ColumnType columnType)
         {
             // Returns null for None and for integer values that match no defined ColumnType
             // member. Otherwise returns the member name.

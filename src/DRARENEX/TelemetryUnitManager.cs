@@ -183,14 +183,14 @@ namespace DRARENEX
             {
                 // Only readings whose handler key matches the edited entry are affected, and only
                 // if the resolved unit actually differs.
-                return this.entryArgs.KGFLCAOLEMBDFNBMOLCMAILBLNMJKIMPGDNK() == valueType.UnitHandlerKey && !(this.GetOldUnit(valueType) == this.GetNewUnit(valueType));
+                return this.entryArgs.GetKey() == valueType.UnitHandlerKey && !(this.GetOldUnit(valueType) == this.GetNewUnit(valueType));
             }
 
             public override IUnit GetOldUnit(IMeasurable valueType)
             {
                 // A null previous entry means the key had no custom unit, so the default for the
                 // current system is treated as the old unit.
-                return this.entryArgs.GCPBKNFEMCHFONFACPKMJFGFDBPHIJLLOJFK() ?? valueType.GetDefaultUnit(this.settings.DefaultUnitType);
+                return this.entryArgs.GetOldUnit() ?? valueType.GetDefaultUnit(this.settings.DefaultUnitType);
             }
         }
 

@@ -421,7 +421,7 @@ namespace Recording
             Directory.CreateDirectory(Path.Combine(_workingDirectory, "Data"));
             // Factor that converts the chosen offset unit to meters, with meters assumed when no
             // unit is set. X and Y offsets are converted, but Z is stored as entered.
-            double num = DRARENEX.BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP[settings.OffsetUnit ?? "m"].GetConversionFactor(DRARENEX.BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP["m"]);
+            double num = DRARENEX.UnitCatalog.UnitsBySymbol[settings.OffsetUnit ?? "m"].GetConversionFactor(DRARENEX.UnitCatalog.UnitsBySymbol["m"]);
             double num2 = (double)settings.XOffset * num;
             double num3 = (double)settings.YOffset * num;
             _log = new ShearWaveLog

@@ -26,7 +26,7 @@ namespace SeismicLog
         public const string COLUMN_HC_H = "HC_H";
 
         public FieldLog(string name, ILogFormat format)
-            : base(log => new LJPIGGEMODKPJIDDAEIAPIACMBJLDAGJFPHK(new BBGPHJKKFPCOLEPBEKLKLGMMLGLKPHCFGCBE()).DOCNGFIPIMLEDDJHDCCBGAMNLOLNHBIONOAM(log))
+            : base(log => new SortedRowStore(new NearestRowLocator()).AttachLog(log))
         {
             Name = name;
             SetDefinition(format);

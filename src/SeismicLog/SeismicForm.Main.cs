@@ -347,7 +347,7 @@ namespace SeismicLog
         // Depths are kept in the log in metres and shown in the log's depth unit.
         private double MetresPerDepthUnit()
         {
-            return DRARENEX.BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP[depthUnit].GetConversionFactor(DRARENEX.BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP["m"]);
+            return DRARENEX.UnitCatalog.UnitsBySymbol[depthUnit].GetConversionFactor(DRARENEX.UnitCatalog.UnitsBySymbol["m"]);
         }
 
         private float DepthToMetres(float shownDepth)

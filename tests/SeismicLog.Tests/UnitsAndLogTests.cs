@@ -17,7 +17,7 @@ namespace SeismicLog.Tests
 {
     public class UnitsAndLogTests
     {
-        static IUnit U(string symbol) { return BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP[symbol]; }
+        static IUnit U(string symbol) { return UnitCatalog.UnitsBySymbol[symbol]; }
 
         // A log format and type: Depth (the x column) and EC, native English units.
         class Format : ILogFormat, ILogTypeInfo
@@ -98,10 +98,10 @@ namespace SeismicLog.Tests
         {
             Assert.Equal(30.48, 100 * U("ft").GetConversionFactor(U("m")), 6);
             Assert.Equal(UnitSystem.Metric, U("m").GetUnitSystem());
-            Assert.Equal(new[] { "ft", "m", "dm" }, BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.PEFBELNAIGGBIEKDMNJOOGIEJLCICAFLMPJD[UnitType.Distance].Select(u => u.Symbol));
-            Assert.Equal(2, BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.PEFBELNAIGGBIEKDMNJOOGIEJLCICAFLMPJD[UnitType.Resistance].Count);
+            Assert.Equal(new[] { "ft", "m", "dm" }, UnitCatalog.UnitsByType[UnitType.Distance].Select(u => u.Symbol));
+            Assert.Equal(2, UnitCatalog.UnitsByType[UnitType.Resistance].Count);
             Assert.Throws<InvalidOperationException>(() => U("ft").GetConversionFactor(U("psi")));
-            Assert.Throws<NotSupportedException>(() => BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP.Clear());
+            Assert.Throws<NotSupportedException>(() => UnitCatalog.UnitsBySymbol.Clear());
         }
 
         [Fact]
@@ -146,7 +146,7 @@ namespace SeismicLog.Tests
             settings.DefaultTypeSpecifiedUnitChanged += (s, e) => seen.Add(e.UnitType + ":" + e.NewUnit);
             settings.DefaultColumnSpecifiedUnitChanged += (s, e) => seen.Add(e.ColumnType + ":" + e.OldUnit + ">" + e.NewUnit);
             settings.CustomUnits.Clearing += (s, e) => seen.Add("clearing");
-            settings.CustomUnits.EntryChanged += (s, e) => seen.Add(e.KGFLCAOLEMBDFNBMOLCMAILBLNMJKIMPGDNK());
+            settings.CustomUnits.EntryChanged += (s, e) => seen.Add(e.GetKey());
 
             settings.DefaultUnitType = UnitSystem.Metric;
             Assert.Same(U("m"), settings.GetUnit(Depth));
@@ -176,7 +176,7 @@ namespace SeismicLog.Tests
             Assert.Equal(1, added);
             Assert.Equal(new[] { 1f, 2f, 4f }, log.GetRows().Select(r => r.X));
             Assert.Equal(22f, log.GetRows()[1].GetColumn(ColumnType.EC));
-            var locator = new BBGPHJKKFPCOLEPBEKLKLGMMLGLKPHCFGCBE();
+            var locator = new NearestRowLocator();
             Assert.Equal(4f, locator.FindRow(log.GetRows(), 3.2f).X);
             Assert.Equal(1f, locator.FindRow(log.GetRows(), -5f).X);
             Assert.Null(locator.FindRow(new List<ILogRow>(), 1f));
@@ -207,7 +207,7 @@ namespace SeismicLog.Tests
         public void RowsAreWrittenAsTabSeparatedTextWithUnitsInTheHeader()
         {
             var log = Log(new[] { 1f, 10f }, new[] { 2f, float.NaN }, new[] { 3f, 30f });
-            var writer = new DCPKLKCPNFMHMMEBEFNDLLCMIDDACDKJBAOB(new FieldLogExporter(new BBGPHJKKFPCOLEPBEKLKLGMMLGLKPHCFGCBE()), new Catalogue(Depth, Ec)).IBHLNGFEOCLOEJKJPKLHCABKNNEBLFGLKDBO(log);
+            var writer = new LogRangeWriter(new FieldLogExporter(new NearestRowLocator()), new Catalogue(Depth, Ec)).AttachLog(log);
             var stream = new MemoryStream();
             using (var text = new StreamWriter(stream))
             {
@@ -216,7 +216,7 @@ namespace SeismicLog.Tests
                 writer.WriteRange(text, 3f);
             }
             Assert.Equal("Depth (ft)\tEC (V)\n2\t10\n3\t30\n3\t30\n", System.Text.Encoding.UTF8.GetString(stream.ToArray()).Replace("\r", ""));
-            Assert.Throws<InvalidOperationException>(() => writer.IBHLNGFEOCLOEJKJPKLHCABKNNEBLFGLKDBO(log));
+            Assert.Throws<InvalidOperationException>(() => writer.AttachLog(log));
         }
 
         [Serializable]

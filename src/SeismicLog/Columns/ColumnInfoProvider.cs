@@ -108,12 +108,12 @@ namespace SeismicLog.Columns {
 				acqGraphAnchoredAtZero = definition.AnchoredAtZero;
 				// ToDictionary throws when two units map to the same IUnit, so each unit may
 				// appear only once in a definition.
-				unitParams = DictionaryExtensions.AsReadOnly(definition.Units.ToDictionary(cui => BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP[cui.Name], cui => new PrecisionValue(cui.Decimals, cui.Limit)));
+				unitParams = DictionaryExtensions.AsReadOnly(definition.Units.ToDictionary(cui => UnitCatalog.UnitsBySymbol[cui.Name], cui => new PrecisionValue(cui.Decimals, cui.Limit)));
 				// The first unit that is Neutral or English wins, so a neutral unit listed before
 				// an English one is used for both systems. First throws if no unit qualifies, and
 				// ByName fails on a name it does not know.
-				englishUnit = definition.Units.Select(cui => BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP[cui.Name]).First(ui => ui.GetUnitSystem() == UnitSystem.Neutral || ui.GetUnitSystem() == UnitSystem.English);
-				metricUnit = definition.Units.Select(cui => BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP[cui.Name]).First(ui => ui.GetUnitSystem() == UnitSystem.Neutral || ui.GetUnitSystem() == UnitSystem.Metric);
+				englishUnit = definition.Units.Select(cui => UnitCatalog.UnitsBySymbol[cui.Name]).First(ui => ui.GetUnitSystem() == UnitSystem.Neutral || ui.GetUnitSystem() == UnitSystem.English);
+				metricUnit = definition.Units.Select(cui => UnitCatalog.UnitsBySymbol[cui.Name]).First(ui => ui.GetUnitSystem() == UnitSystem.Neutral || ui.GetUnitSystem() == UnitSystem.Metric);
 				Parent = ColumnType.None;
 				ParentInfo = null;
 				ParentRel = ColumnTypeRel.None;

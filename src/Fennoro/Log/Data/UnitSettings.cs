@@ -39,7 +39,7 @@ namespace Fennoro.Log.Data
 			{
 				foreach (KeyValuePair<string, string> entry in core.CustomUnits)
 				{
-					this.customUnits.Add(entry.Key, BFJMHJDNIFEDNJIBOJGLLGKLIHKLAGMLBIBE.DNEPEPOMGLDAIFLOILDFEJGCCCILDPGECEDP[entry.Value]);
+					this.customUnits.Add(entry.Key, UnitCatalog.UnitsBySymbol[entry.Value]);
 				}
 			}
 			this.customUnits.EntryChanged += (sender, e) => this.StoreCustomUnits();
