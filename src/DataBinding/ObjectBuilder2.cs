@@ -1,4 +1,4 @@
-// Split from DataBinding/DataBinding.Bindings.cs: Unity 2's builder API, which Unity 5.11
+// Split from DataBinding/IBindingManager.cs: Unity 2's builder API, which Unity 5.11
 // does not have (see the csproj).
 namespace Microsoft.Practices.ObjectBuilder2
 {
