@@ -49,26 +49,26 @@ namespace Recording
             add
             {
                 EventHandler<ShearWaveStrike> handler = _strikeCompleted;
-                EventHandler<ShearWaveStrike> handler2;
+                EventHandler<ShearWaveStrike> snapshot;
                 do
                 {
-                    handler2 = handler;
-                    EventHandler<ShearWaveStrike> value2 = (EventHandler<ShearWaveStrike>)Delegate.Combine(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref _strikeCompleted, value2, handler2);
+                    snapshot = handler;
+                    EventHandler<ShearWaveStrike> updated = (EventHandler<ShearWaveStrike>)Delegate.Combine(snapshot, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref _strikeCompleted, updated, snapshot);
                 }
-                while ((object)handler != handler2);
+                while ((object)handler != snapshot);
             }
             remove
             {
                 EventHandler<ShearWaveStrike> handler = _strikeCompleted;
-                EventHandler<ShearWaveStrike> handler2;
+                EventHandler<ShearWaveStrike> snapshot;
                 do
                 {
-                    handler2 = handler;
-                    EventHandler<ShearWaveStrike> value2 = (EventHandler<ShearWaveStrike>)Delegate.Remove(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref _strikeCompleted, value2, handler2);
+                    snapshot = handler;
+                    EventHandler<ShearWaveStrike> updated = (EventHandler<ShearWaveStrike>)Delegate.Remove(snapshot, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref _strikeCompleted, updated, snapshot);
                 }
-                while ((object)handler != handler2);
+                while ((object)handler != snapshot);
             }
         }
 
@@ -77,26 +77,26 @@ namespace Recording
             add
             {
                 EventHandler<StrikeDataEventArgs> handler = _dataReceived;
-                EventHandler<StrikeDataEventArgs> handler2;
+                EventHandler<StrikeDataEventArgs> snapshot;
                 do
                 {
-                    handler2 = handler;
-                    EventHandler<StrikeDataEventArgs> value2 = (EventHandler<StrikeDataEventArgs>)Delegate.Combine(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref _dataReceived, value2, handler2);
+                    snapshot = handler;
+                    EventHandler<StrikeDataEventArgs> updated = (EventHandler<StrikeDataEventArgs>)Delegate.Combine(snapshot, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref _dataReceived, updated, snapshot);
                 }
-                while ((object)handler != handler2);
+                while ((object)handler != snapshot);
             }
             remove
             {
                 EventHandler<StrikeDataEventArgs> handler = _dataReceived;
-                EventHandler<StrikeDataEventArgs> handler2;
+                EventHandler<StrikeDataEventArgs> snapshot;
                 do
                 {
-                    handler2 = handler;
-                    EventHandler<StrikeDataEventArgs> value2 = (EventHandler<StrikeDataEventArgs>)Delegate.Remove(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref _dataReceived, value2, handler2);
+                    snapshot = handler;
+                    EventHandler<StrikeDataEventArgs> updated = (EventHandler<StrikeDataEventArgs>)Delegate.Remove(snapshot, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref _dataReceived, updated, snapshot);
                 }
-                while ((object)handler != handler2);
+                while ((object)handler != snapshot);
             }
         }
 
@@ -105,26 +105,26 @@ namespace Recording
             add
             {
                 EventHandler<StackStrikeEventArgs> handler = _stackStrikeCompleted;
-                EventHandler<StackStrikeEventArgs> handler2;
+                EventHandler<StackStrikeEventArgs> snapshot;
                 do
                 {
-                    handler2 = handler;
-                    EventHandler<StackStrikeEventArgs> value2 = (EventHandler<StackStrikeEventArgs>)Delegate.Combine(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref _stackStrikeCompleted, value2, handler2);
+                    snapshot = handler;
+                    EventHandler<StackStrikeEventArgs> updated = (EventHandler<StackStrikeEventArgs>)Delegate.Combine(snapshot, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref _stackStrikeCompleted, updated, snapshot);
                 }
-                while ((object)handler != handler2);
+                while ((object)handler != snapshot);
             }
             remove
             {
                 EventHandler<StackStrikeEventArgs> handler = _stackStrikeCompleted;
-                EventHandler<StackStrikeEventArgs> handler2;
+                EventHandler<StackStrikeEventArgs> snapshot;
                 do
                 {
-                    handler2 = handler;
-                    EventHandler<StackStrikeEventArgs> value2 = (EventHandler<StackStrikeEventArgs>)Delegate.Remove(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref _stackStrikeCompleted, value2, handler2);
+                    snapshot = handler;
+                    EventHandler<StackStrikeEventArgs> updated = (EventHandler<StackStrikeEventArgs>)Delegate.Remove(snapshot, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref _stackStrikeCompleted, updated, snapshot);
                 }
-                while ((object)handler != handler2);
+                while ((object)handler != snapshot);
             }
         }
 
@@ -175,11 +175,10 @@ namespace Recording
             if (_currentStrike != null)
             {
                 _stack.AddStrike(_currentStrike);
-                string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(_log.FileName);
                 // Raw file name is log name, depth to one decimal place, and the first letter of
                 // the direction, for example "Site1.12.5m.L.raw". The file is opened for append,
                 // so every strike stacked at one depth and direction goes into the same file.
-                string rawFileName = string.Format("{0}.{1:0.0}m.{2}.raw", fileNameWithoutExtension, _currentStrike.Depth, _currentStrike.Direction.ToString().First());
+                string rawFileName = string.Format("{0}.{1:0.0}m.{2}.raw", Path.GetFileNameWithoutExtension(_log.FileName), _currentStrike.Depth, _currentStrike.Direction.ToString().First());
                 using (StreamWriter streamWriter = new StreamWriter(Path.Combine(_workingDirectory, "Data", rawFileName), true))
                 {
                     foreach (string current in _rawLines)
@@ -214,8 +213,7 @@ namespace Recording
             else
             {
                 _log.Add(_currentStrike);
-                string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(_log.FileName);
-                string rawFileName = string.Format("{0}.{1:0.0}m.{2}.raw", fileNameWithoutExtension, _currentStrike.Depth, _currentStrike.Direction.ToString().First());
+                string rawFileName = string.Format("{0}.{1:0.0}m.{2}.raw", Path.GetFileNameWithoutExtension(_log.FileName), _currentStrike.Depth, _currentStrike.Direction.ToString().First());
                 using (StreamWriter streamWriter = new StreamWriter(Path.Combine(_workingDirectory, "Data", rawFileName), true))
                 {
                     foreach (string current in _rawLines)
@@ -285,7 +283,7 @@ namespace Recording
                     }
                     else
                     {
-                        _strikeCompleted?.Invoke(this, (ShearWaveStrike)_currentStrike);
+                        _strikeCompleted?.Invoke(this, _currentStrike);
                     }
                 }
                 // Channels comes from an earlier "Chan" header line. If no such line arrived,
@@ -302,10 +300,10 @@ namespace Recording
                     {
                         item,
                         index
-                    }).Aggregate(new string[_currentStrike.Channels], (obj, next) =>
+                    }).Aggregate(new string[_currentStrike.Channels], (channelHex, next) =>
                     {
-                        obj[next.index / 4] = new string((obj[next.index / 4] ?? "").Concat(next.item.ToString()).ToArray());
-                        return obj;
+                        channelHex[next.index / 4] = new string((channelHex[next.index / 4] ?? "").Concat(next.item.ToString()).ToArray());
+                        return channelHex;
                     }).Select((string x) => int.Parse(x, NumberStyles.HexNumber)).ToArray<int>().Select((int x) => ((float)x - 32768f) / 13107f).ToArray<float>();
                     int sampleIndex = _currentStrike.AppendData(samples);
                     _dataReceived?.Invoke(this, new StrikeDataEventArgs(sampleIndex, samples, _currentStrike));
@@ -362,12 +360,12 @@ namespace Recording
         public string OpenWorkingDirectory(string sourcePath)
         {
             _workingDirectory = sourcePath;
-            string text = Directory.GetFiles(sourcePath).FirstOrDefault((string x) => Path.GetExtension(x) == ".log");
-            if (text == null)
+            string logPath = Directory.GetFiles(sourcePath).FirstOrDefault((string x) => Path.GetExtension(x) == ".log");
+            if (logPath == null)
             {
                 return null;
             }
-            _log = (ShearWaveLog)LoadLog(text);
+            _log = LoadLog(logPath);
             return sourcePath;
         }
 
@@ -388,15 +386,15 @@ namespace Recording
                 return null;
             }
             string directoryName = Path.GetDirectoryName(sourcePath);
-            string text = Path.GetFileNameWithoutExtension(sourcePath) + "_Revert";
-            text = Path.Combine(directoryName, text + ".log");
+            string revertPath = Path.GetFileNameWithoutExtension(sourcePath) + "_Revert";
+            revertPath = Path.Combine(directoryName, revertPath + ".log");
             // Ticks make the temporary folder name unique for each session.
-            _workingDirectory = Path.Combine(Path.GetTempPath(), string.Format("Log_{0}_{1}", Path.GetFileNameWithoutExtension(text), DateTime.Now.Ticks));
+            _workingDirectory = Path.Combine(Path.GetTempPath(), string.Format("Log_{0}_{1}", Path.GetFileNameWithoutExtension(revertPath), DateTime.Now.Ticks));
             Directory.CreateDirectory(_workingDirectory);
             Directory.CreateDirectory(Path.Combine(_workingDirectory, "Data"));
             _log = new ShearWaveLog
             {
-                FileName = text,
+                FileName = revertPath,
                 OffsetX = sourceLog.OffsetX,
                 OffsetY = sourceLog.OffsetY,
                 OffsetZ = sourceLog.OffsetZ,
@@ -421,14 +419,14 @@ namespace Recording
             Directory.CreateDirectory(Path.Combine(_workingDirectory, "Data"));
             // Factor that converts the chosen offset unit to meters, with meters assumed when no
             // unit is set. X and Y offsets are converted, but Z is stored as entered.
-            double num = DRARENEX.UnitCatalog.UnitsBySymbol[settings.OffsetUnit ?? "m"].GetConversionFactor(DRARENEX.UnitCatalog.UnitsBySymbol["m"]);
-            double num2 = (double)settings.XOffset * num;
-            double num3 = (double)settings.YOffset * num;
+            double offsetFactor = DRARENEX.UnitCatalog.UnitsBySymbol[settings.OffsetUnit ?? "m"].GetConversionFactor(DRARENEX.UnitCatalog.UnitsBySymbol["m"]);
+            double offsetX = (double)settings.XOffset * offsetFactor;
+            double offsetY = (double)settings.YOffset * offsetFactor;
             _log = new ShearWaveLog
             {
                 FileName = settings.FilePath,
-                OffsetX = (float)num2,
-                OffsetY = (float)num3,
+                OffsetX = (float)offsetX,
+                OffsetY = (float)offsetY,
                 OffsetZ = settings.ZOffset,
                 PreferredUnits = settings.OffsetUnit,
                 DefaultIncrement = settings.Increment,

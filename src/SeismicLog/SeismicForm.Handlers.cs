@@ -40,11 +40,10 @@ namespace SeismicLog
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void numeric_KeyPress(object sender, KeyPressEventArgs e)
 		{
-			char keyChar = e.KeyChar;
 			int digit;
 			// Only digit keys mark the sample value as pending. Control keys such as Backspace do
 			// not.
-			if (int.TryParse(keyChar.ToString(), out digit))
+			if (int.TryParse(e.KeyChar.ToString(), out digit))
 			{
 				hammerMeter.BackColor = Color.Red;
 			}
@@ -153,14 +152,14 @@ namespace SeismicLog
 		{
 			// The file sits in a subfolder of the current user's desktop. The folder is created on
 			// first use.
-			string text = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(716), EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(754));
-			if (!Directory.Exists(Path.GetDirectoryName(text)))
+			string filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(716), EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(754));
+			if (!Directory.Exists(Path.GetDirectoryName(filePath)))
 			{
-				Directory.CreateDirectory(Path.GetDirectoryName(text));
+				Directory.CreateDirectory(Path.GetDirectoryName(filePath));
 			}
 			// The second argument opens the file in append mode, so earlier messages are kept. The
 			// file is opened and closed for each message.
-			using (StreamWriter streamWriter = new StreamWriter(text, true))
+			using (StreamWriter streamWriter = new StreamWriter(filePath, true))
 			{
 				streamWriter.WriteLine(message);
 			}
@@ -251,47 +250,47 @@ namespace SeismicLog
 		private void OpenLog(string path)
 		{
 			this.recorder.OpenWorkingDirectory(path);
-			using (LogWizard.NewLogWizard openFileDialog = new LogWizard.NewLogWizard(true))
+			using (LogWizard.NewLogWizard wizard = new LogWizard.NewLogWizard(true))
 			{
-				IUnit csachModel = DRARENEX.UnitCatalog.UnitsBySymbol[EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(806)];
-				IUnit csachModel2 = DRARENEX.UnitCatalog.UnitsBySymbol[this.recorder.Log.PreferredUnits ?? EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(814)];
-				IUnit csachModel3 = DRARENEX.UnitCatalog.UnitsBySymbol[this.recorder.Log.IncrementUnit ?? EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(822)];
-				double num = csachModel.GetConversionFactor(csachModel2);
-				double num2 = csachModel.GetConversionFactor(csachModel3);
+				IUnit storedUnit = DRARENEX.UnitCatalog.UnitsBySymbol[EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(806)];
+				IUnit offsetUnit = DRARENEX.UnitCatalog.UnitsBySymbol[this.recorder.Log.PreferredUnits ?? EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(814)];
+				IUnit incrementUnit = DRARENEX.UnitCatalog.UnitsBySymbol[this.recorder.Log.IncrementUnit ?? EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(822)];
+				double offsetFactor = storedUnit.GetConversionFactor(offsetUnit);
+				double depthFactor = storedUnit.GetConversionFactor(incrementUnit);
 				// Offsets are stored in one unit and converted to the log's preferred unit for
 				// display. PreferredUnits may be null, so a fallback unit key is used for the
 				// factor lookup.
-				openFileDialog.XOffset = (float)(this.recorder.Log.OffsetX * num);
-				openFileDialog.YOffset = (float)(this.recorder.Log.OffsetY * num);
-				openFileDialog.OffsetUnit = this.recorder.Log.PreferredUnits;
+				wizard.XOffset = (float)(this.recorder.Log.OffsetX * offsetFactor);
+				wizard.YOffset = (float)(this.recorder.Log.OffsetY * offsetFactor);
+				wizard.OffsetUnit = this.recorder.Log.PreferredUnits;
 				// StrikeConfiguration is a bit mask: bit 1 is the left strike and bit 2 is the
 				// right strike. A value of 3 takes both.
-				openFileDialog.TakeLeftStrike = ((this.recorder.Log.StrikeConfiguration & 1) == 1);
-				openFileDialog.TakeRightStrike = ((this.recorder.Log.StrikeConfiguration & 2) == 2);
-				openFileDialog.Increment = this.recorder.Log.DefaultIncrement;
-				openFileDialog.DepthUnit = this.recorder.Log.IncrementUnit;
+				wizard.TakeLeftStrike = ((this.recorder.Log.StrikeConfiguration & 1) == 1);
+				wizard.TakeRightStrike = ((this.recorder.Log.StrikeConfiguration & 2) == 2);
+				wizard.Increment = this.recorder.Log.DefaultIncrement;
+				wizard.DepthUnit = this.recorder.Log.IncrementUnit;
 				// When the dialog is cancelled, the log opened above is released and the screen
 				// stays as it was. None of the controls below are shown.
-				if (openFileDialog.ShowDialog() == DialogResult.Cancel)
+				if (wizard.ShowDialog() == DialogResult.Cancel)
 				{
 					this.recorder.CloseLog();
 					return;
 				}
 				this.headerLabel.Text = Path.GetFileName(this.recorder.Log.FileName);
-				this.SetDepthUnit(openFileDialog.DepthUnit ?? EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(830));
+				this.SetDepthUnit(wizard.DepthUnit ?? EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(830));
 				this.zOffset = this.recorder.Log.OffsetZ;
-				this.increment = openFileDialog.Increment;
+				this.increment = wizard.Increment;
 				// The starting side is taken from the left/right choice made in the dialog.
-				Strike = (openFileDialog.TakeLeftStrike ? StrikeDirection.Left : StrikeDirection.Right);
+				Strike = (wizard.TakeLeftStrike ? StrikeDirection.Left : StrikeDirection.Right);
 				ShearWaveStrike lastStrike = this.recorder.Log.Last;
 				// The last recorded depth is converted from the stored unit into the log's
 				// increment unit before it becomes the current depth. For example, a stored depth
 				// of 10 with a factor of 3.28 gives 32.8.
-				this.SetCurrentDepth((float)((double)lastStrike.Depth * num2));
+				this.SetCurrentDepth((float)((double)lastStrike.Depth * depthFactor));
 				// If the last strike was Right, or right strikes are not taken, that depth is
 				// complete and the next depth is one increment further on. Otherwise the same
 				// depth is kept, and only the right strike remains to be taken there.
-				if (lastStrike.Direction == StrikeDirection.Right || !openFileDialog.TakeRightStrike)
+				if (lastStrike.Direction == StrikeDirection.Right || !wizard.TakeRightStrike)
 				{
 					this.SetCurrentDepth(this.GetCurrentDepth() + this.increment);
 				}
@@ -299,8 +298,8 @@ namespace SeismicLog
 				{
 					Strike = StrikeDirection.Right;
 				}
-				this.takeLeftStrike = openFileDialog.TakeLeftStrike;
-				this.takeRightStrike = openFileDialog.TakeRightStrike;
+				this.takeLeftStrike = wizard.TakeLeftStrike;
+				this.takeRightStrike = wizard.TakeRightStrike;
 			}
 			this.startButton.Visible = false;
 			this.strikeDirectionToggle.Visible = true;
@@ -324,15 +323,7 @@ namespace SeismicLog
 			this.strikeMeter.Visible = true;
 			this.label4.Visible = true;
 			this.numeric.Visible = true;
-			// This decimal constructor takes lo, mid, hi and flags; these values give the whole
-			// number 200 with scale 0.
-			this.numeric.Value = new decimal(new int[]
-			{
-				200,
-				0,
-				0,
-				0
-			});
+			this.numeric.Value = 200;
 			this.hammerMeter.Visible = true;
 			// The handlers are reattached only after the defaults are in place, so from here on
 			// only user changes are forwarded.

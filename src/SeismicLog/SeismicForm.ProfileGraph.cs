@@ -49,12 +49,12 @@ namespace SeismicLog {
                         return;
                     }
                     // Keeps exactly two reusable lines per logged depth: surplus lines are dropped
-                    // from the end and missing ones are created. The loop below indexes 2*num and
-                    // 2*num+1 and relies on this count.
+                    // from the end and missing ones are created. The loop below indexes 2*rowIndex
+                    // and 2*rowIndex+1 and relies on this count.
                     while (agw.profileLines.Count > log.Count<ShearWaveDepthTestCollection>() * 2)
                     {
-                        LineGraphing.GraphLine item = agw.profileLines.Last<LineGraphing.GraphLine>();
-                        agw.profileLines.Remove(item);
+                        LineGraphing.GraphLine surplusLine = agw.profileLines.Last<LineGraphing.GraphLine>();
+                        agw.profileLines.Remove(surplusLine);
                     }
                     while (agw.profileLines.Count < log.Count<ShearWaveDepthTestCollection>() * 2)
                     {
@@ -85,148 +85,146 @@ namespace SeismicLog {
                         agw.stackLine.LineColorChanged += new EventHandler(OnStackLineColorChanged);
                         agw.strikeLine.LineColorChanged += new EventHandler(OnStrikeLineColorChanged);
                     }
-                    int num = 0;
+                    int rowIndex = 0;
                     foreach (ShearWaveDepthTestCollection line in log)
                     {
-                        float num2 = 0f;
-                        float num3 = agw.MetresToDepth(line.Depth);
-                        LineGraphing.GraphLine cjlcljeekhapfjhkckkcpcjepifdjhgoijfa = agw.profileLines[2 * num];
-                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.Name = string.Format(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(42168), num3, agw.GetDepthUnit());
-                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.LineColor = agw.GetLeftColor();
-                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.LineStyle = DashStyle.Solid;
-                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.LineWidth = agw.GetLeftWidth();
+                        float sampleIndex = 0f;
+                        float shownDepth = agw.MetresToDepth(line.Depth);
+                        LineGraphing.GraphLine leftLine = agw.profileLines[2 * rowIndex];
+                        leftLine.Name = string.Format(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(42168), shownDepth, agw.GetDepthUnit());
+                        leftLine.LineColor = agw.GetLeftColor();
+                        leftLine.LineStyle = DashStyle.Solid;
+                        leftLine.LineWidth = agw.GetLeftWidth();
                         // These handlers are attached again on every rebuild to lines that are
                         // reused, so the same handler can end up attached more than once.
-                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.LineColorChanged += new EventHandler(agw.OnLeftLineColorChanged);
-                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.LineWidthChanged += new EventHandler(agw.OnLeftLineWidthChanged);
-                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.Clear();
-                        LineGraphing.GraphLine cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2 = agw.profileLines[2 * num + 1];
-                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2.Name = string.Format(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(42210), num3, agw.GetDepthUnit());
-                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2.LineColor = agw.GetRightColor();
-                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2.LineStyle = DashStyle.Solid;
-                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2.LineWidth = agw.GetRightWidth();
-                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2.LineColorChanged += new EventHandler(agw.OnRightLineColorChanged);
-                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2.LineWidthChanged += new EventHandler(agw.OnRightLineWidthChanged);
-                        cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2.Clear();
+                        leftLine.LineColorChanged += new EventHandler(agw.OnLeftLineColorChanged);
+                        leftLine.LineWidthChanged += new EventHandler(agw.OnLeftLineWidthChanged);
+                        leftLine.Clear();
+                        LineGraphing.GraphLine rightLine = agw.profileLines[2 * rowIndex + 1];
+                        rightLine.Name = string.Format(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(42210), shownDepth, agw.GetDepthUnit());
+                        rightLine.LineColor = agw.GetRightColor();
+                        rightLine.LineStyle = DashStyle.Solid;
+                        rightLine.LineWidth = agw.GetRightWidth();
+                        rightLine.LineColorChanged += new EventHandler(agw.OnRightLineColorChanged);
+                        rightLine.LineWidthChanged += new EventHandler(agw.OnRightLineWidthChanged);
+                        rightLine.Clear();
                         if (line.LeftStrike != null)
                         {
                             float min = line.LeftStrike.GetMin(selectedIndex);
-                            float num4 = line.LeftStrike.GetMax(selectedIndex) - min;
+                            float leftSpan = line.LeftStrike.GetMax(selectedIndex) - min;
                             // A flat trace has zero span; using 1 avoids a division by zero, and
                             // the flat line sits at the bottom of its band.
-                            if (num4 == 0f)
+                            if (leftSpan == 0f)
                             {
-                                num4 = 1f;
+                                leftSpan = 1f;
                             }
-                            foreach (float num5 in line.LeftStrike.GetChannelData(selectedIndex))
+                            foreach (float leftSample in line.LeftStrike.GetChannelData(selectedIndex))
                             {
                                 // Time comes from the sample index over the sample rate, less the
                                 // pretrigger time, so the trigger instant plots at zero and
                                 // earlier samples plot at negative times.
-                                float num6 = num2 / line.LeftStrike.SampleRate - line.LeftStrike.PretriggerTime;
                                 // Each trace is scaled to 80% of a unit band and shifted down by
-                                // its row index, so row num fills num-0.9 to num-0.1. With min 2,
-                                // max 7 and row 1, a sample of 7 plots at (5*0.8/5) - 1 + 0.1 =
-                                // -0.1.
-                                cjlcljeekhapfjhkckkcpcjepifdjhgoijfa.Add(num6, (num5 - min) * 0.8f / num4 - (float)num + 0.1f);
-                                num2 += 1f;
+                                // its row index, so row rowIndex fills 0.1-rowIndex to
+                                // 0.9-rowIndex. With min 2, max 7 and row 1, a sample of 7 plots
+                                // at (5*0.8/5) - 1 + 0.1 = -0.1.
+                                leftLine.Add(sampleIndex / line.LeftStrike.SampleRate - line.LeftStrike.PretriggerTime, (leftSample - min) * 0.8f / leftSpan - (float)rowIndex + 0.1f);
+                                sampleIndex += 1f;
                             }
-                            agw.profileGraph.GraphLines.Add(cjlcljeekhapfjhkckkcpcjepifdjhgoijfa);
+                            agw.profileGraph.GraphLines.Add(leftLine);
                         }
                         // The sample counter is shared by both traces and must restart before the
                         // right trace is drawn.
-                        num2 = 0f;
+                        sampleIndex = 0f;
                         if (line.RightStrike != null)
                         {
-                            float min2 = line.RightStrike.GetMin(selectedIndex);
-                            float num7 = line.RightStrike.GetMax(selectedIndex) - min2;
-                            if (num7 == 0f)
+                            float rightMin = line.RightStrike.GetMin(selectedIndex);
+                            float rightSpan = line.RightStrike.GetMax(selectedIndex) - rightMin;
+                            if (rightSpan == 0f)
                             {
-                                num7 = 1f;
+                                rightSpan = 1f;
                             }
-                            foreach (float num8 in line.RightStrike.GetChannelData(selectedIndex))
+                            foreach (float rightSample in line.RightStrike.GetChannelData(selectedIndex))
                             {
-                                float num9 = num2 / line.RightStrike.SampleRate - line.RightStrike.PretriggerTime;
-                                cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2.Add(num9, (num8 - min2) * 0.8f / num7 - (float)num + 0.1f);
-                                num2 += 1f;
+                                rightLine.Add(sampleIndex / line.RightStrike.SampleRate - line.RightStrike.PretriggerTime, (rightSample - rightMin) * 0.8f / rightSpan - (float)rowIndex + 0.1f);
+                                sampleIndex += 1f;
                             }
-                            agw.profileGraph.GraphLines.Add(cjlcljeekhapfjhkckkcpcjepifdjhgoijfa2);
+                            agw.profileGraph.GraphLines.Add(rightLine);
                         }
                         // The strike is drawn in the band of the logged depth it matches exactly,
                         // with float equality. Otherwise it is drawn after the loop in a new band
                         // at the bottom.
                         if (strike != null && strike.Depth == line.Depth)
                         {
-                            float[] channelData = stack?.GetChannelData(selectedIndex);
+                            float[] stackData = stack?.GetChannelData(selectedIndex);
                             // The range covers strike plus stack, so both curves share one scale.
                             // The strike curve is drawn as the sum of strike and stack samples.
-                            float num10 = strike.GetMin(selectedIndex) + (stack?.GetMin(selectedIndex) ?? 0f);
-                            float num11 = strike.GetMax(selectedIndex) + (stack?.GetMax(selectedIndex) ?? 0f) - num10;
-                            if (num11 == 0f)
+                            float strikeMin = strike.GetMin(selectedIndex) + (stack?.GetMin(selectedIndex) ?? 0f);
+                            float strikeSpan = strike.GetMax(selectedIndex) + (stack?.GetMax(selectedIndex) ?? 0f) - strikeMin;
+                            if (strikeSpan == 0f)
                             {
-                                num11 = 1f;
+                                strikeSpan = 1f;
                             }
-                            num2 = 0f;
-                            foreach (float num12 in strike.GetChannelData(selectedIndex))
+                            sampleIndex = 0f;
+                            foreach (float strikeSample in strike.GetChannelData(selectedIndex))
                             {
                                 // The stack is indexed by the strike's sample position, so it
                                 // needs at least as many samples as the strike.
-                                float num13 = (channelData != null) ? channelData[(int)num2] : 0f;
-                                float num14 = num2 / strike.SampleRate - strike.PretriggerTime;
-                                agw.strikeLine.Add(num14, (num12 + num13 - num10) * 0.8f / num11 - (float)num + 0.1f);
+                                float stackSample = (stackData != null) ? stackData[(int)sampleIndex] : 0f;
+                                float time = sampleIndex / strike.SampleRate - strike.PretriggerTime;
+                                agw.strikeLine.Add(time, (strikeSample + stackSample - strikeMin) * 0.8f / strikeSpan - (float)rowIndex + 0.1f);
                                 if (stack != null)
                                 {
-                                    agw.stackLine.Add(num14, (num13 - num10) * 0.8f / num11 - (float)num + 0.1f);
+                                    agw.stackLine.Add(time, (stackSample - strikeMin) * 0.8f / strikeSpan - (float)rowIndex + 0.1f);
                                 }
-                                num2 += 1f;
+                                sampleIndex += 1f;
                             }
                             agw.profileGraph.GraphLines.Add(agw.stackLine);
                             agw.profileGraph.GraphLines.Add(agw.strikeLine);
                             strikeShown = true;
                         }
-                        num++;
+                        rowIndex++;
                     }
-                    // The strike did not match any logged depth. num now equals the number of
+                    // The strike did not match any logged depth. rowIndex now equals the number of
                     // depths, so the strike gets the next band down.
                     if (strike != null && !strikeShown)
                     {
-                        float num15 = strike.GetMin(selectedIndex) + (stack?.GetMin(selectedIndex) ?? 0f);
-                        float num16 = strike.GetMax(selectedIndex) + (stack?.GetMax(selectedIndex) ?? 0f) - num15;
-                        if (num16 == 0f)
+                        float strikeMin = strike.GetMin(selectedIndex) + (stack?.GetMin(selectedIndex) ?? 0f);
+                        float strikeSpan = strike.GetMax(selectedIndex) + (stack?.GetMax(selectedIndex) ?? 0f) - strikeMin;
+                        if (strikeSpan == 0f)
                         {
-                            num16 = 1f;
+                            strikeSpan = 1f;
                         }
-                        float num17 = 0f;
-                        float[] channelData2 = stack?.GetChannelData(selectedIndex);
-                        foreach (float num18 in strike.GetChannelData(selectedIndex))
+                        float sampleIndex = 0f;
+                        float[] stackData = stack?.GetChannelData(selectedIndex);
+                        foreach (float strikeSample in strike.GetChannelData(selectedIndex))
                         {
-                            float num19 = (channelData2 != null) ? channelData2[(int)num17] : 0f;
-                            float num20 = num17 / strike.SampleRate - strike.PretriggerTime;
-                            agw.strikeLine.Add(num20, (num18 + num19 - num15) * 0.8f / num16 - (float)num + 0.1f);
+                            float stackSample = (stackData != null) ? stackData[(int)sampleIndex] : 0f;
+                            float time = sampleIndex / strike.SampleRate - strike.PretriggerTime;
+                            agw.strikeLine.Add(time, (strikeSample + stackSample - strikeMin) * 0.8f / strikeSpan - (float)rowIndex + 0.1f);
                             if (stack != null)
                             {
-                                agw.stackLine.Add(num20, (num19 - num15) * 0.8f / num16 - (float)num + 0.1f);
+                                agw.stackLine.Add(time, (stackSample - strikeMin) * 0.8f / strikeSpan - (float)rowIndex + 0.1f);
                             }
-                            num17 += 1f;
+                            sampleIndex += 1f;
                         }
                         agw.profileGraph.GraphLines.Add(agw.stackLine);
                         agw.profileGraph.GraphLines.Add(agw.strikeLine);
                     }
-                    IEnumerable<string> enumerable = log.Select(FormatDepthLabel);
+                    IEnumerable<string> depthLabels = log.Select(FormatDepthLabel);
                     // The extra band drawn for the strike gets its own label, so the label count
                     // stays equal to the number of bands.
                     if (strike != null && !strikeShown)
                     {
-                        enumerable = enumerable.Concat(new string[]
+                        depthLabels = depthLabels.Concat(new string[]
                         {
     												string.Format(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(42254), agw.MetresToDepth(strike.Depth), agw.GetDepthUnit())
                         });
                     }
-                    agw.depthAxis.Labels = enumerable.ToArray<string>();
+                    agw.depthAxis.Labels = depthLabels.ToArray<string>();
                     agw.profileGraph.AutoScale();
                     // Bands run from 1 down to 1 - count. With 3 labels the axis spans 1 to -2.
                     agw.depthAxis.Max = 1f;
-                    agw.depthAxis.Min = (float)(1 - enumerable.Count<string>());
+                    agw.depthAxis.Min = (float)(1 - depthLabels.Count<string>());
 				}
 				
 				/// <summary>

@@ -92,12 +92,12 @@ namespace WizardFramework
                 }
                 // The index is the count of pages before the active one. It equals Count when no
                 // page matches, which is then treated as an error.
-                int num = this.pages.TakeWhile<IWizardPageController>(new Func<IWizardPageController, bool>(this.IsNotActivePage)).Count<IWizardPageController>();
-                if (num >= this.pages.Count)
+                int activeIndex = this.pages.TakeWhile<IWizardPageController>(new Func<IWizardPageController, bool>(this.IsNotActivePage)).Count<IWizardPageController>();
+                if (activeIndex >= this.pages.Count)
                 {
                     throw new InvalidOperationException(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(0x643a));
                 }
-                return num;
+                return activeIndex;
             }
         }
 
@@ -125,7 +125,7 @@ namespace WizardFramework
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnPagesClearing(object a, EventArgs b)
+        private void OnPagesClearing(object sender, EventArgs e)
         {
             foreach (IWizardPageController wpc in this.pages)
             {
@@ -134,7 +134,7 @@ namespace WizardFramework
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnPagesChanged(object a, NotifyCollectionChangedEventArgs b)
+        private void OnPagesChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             // The page list cannot change while the wizard is showing, because the wizard's own
             // page list and the active index would drift apart.
@@ -144,80 +144,80 @@ namespace WizardFramework
             }
             // Reset is rejected, since its args carry no old items to detach. Clearing is handled
             // by OnPagesClearing before the list empties.
-            if (b.Action == NotifyCollectionChangedAction.Reset)
+            if (e.Action == NotifyCollectionChangedAction.Reset)
             {
                 throw new NotSupportedException();
             }
-            if ((b.Action == NotifyCollectionChangedAction.Remove) || (b.Action == NotifyCollectionChangedAction.Replace))
+            if ((e.Action == NotifyCollectionChangedAction.Remove) || (e.Action == NotifyCollectionChangedAction.Replace))
             {
-                foreach (IWizardPageController wpc in b.OldItems)
+                foreach (IWizardPageController wpc in e.OldItems)
                 {
                     this.DetachPage(wpc);
                 }
                 if (this.wizard != null)
                 {
-                    for (int i = 0; i < b.OldItems.Count; i++)
+                    for (int i = 0; i < e.OldItems.Count; i++)
                     {
                         // Removing at the same starting index repeatedly drops a contiguous range,
                         // because each removal shifts the next page into that slot.
-                        this.wizard.Pages.RemoveAt(b.OldStartingIndex);
+                        this.wizard.Pages.RemoveAt(e.OldStartingIndex);
                     }
                 }
             }
-            if ((b.Action == NotifyCollectionChangedAction.Add) || (b.Action == NotifyCollectionChangedAction.Replace))
+            if ((e.Action == NotifyCollectionChangedAction.Add) || (e.Action == NotifyCollectionChangedAction.Replace))
             {
-                foreach (IWizardPageController wpc2 in b.NewItems)
+                foreach (IWizardPageController wpc in e.NewItems)
                 {
-                    this.AttachPage(wpc2);
+                    this.AttachPage(wpc);
                 }
                 if (this.wizard != null)
                 {
-                    int newStartingIndex = b.NewStartingIndex;
-                    foreach (IWizardPageController wpc3 in b.NewItems)
+                    int newStartingIndex = e.NewStartingIndex;
+                    foreach (IWizardPageController wpc in e.NewItems)
                     {
                         // New pages are inserted at increasing positions so the wizard's order
                         // matches this list's order.
-                        this.wizard.Pages.Insert(newStartingIndex++, wpc3.GetPage());
+                        this.wizard.Pages.Insert(newStartingIndex++, wpc.GetPage());
                     }
                 }
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void AttachPage(IWizardPageController a)
+        private void AttachPage(IWizardPageController page)
         {
-            a.NextAllowedChanged += new EventHandler(this.OnPageNextAllowedChanged);
-            a.BackAllowedChanged += new EventHandler(this.OnPageBackAllowedChanged);
+            page.NextAllowedChanged += new EventHandler(this.OnPageNextAllowedChanged);
+            page.BackAllowedChanged += new EventHandler(this.OnPageBackAllowedChanged);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void DetachPage(IWizardPageController a)
+        private void DetachPage(IWizardPageController page)
         {
-            a.NextAllowedChanged -= new EventHandler(this.OnPageNextAllowedChanged);
-            a.BackAllowedChanged -= new EventHandler(this.OnPageBackAllowedChanged);
+            page.NextAllowedChanged -= new EventHandler(this.OnPageNextAllowedChanged);
+            page.BackAllowedChanged -= new EventHandler(this.OnPageBackAllowedChanged);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnPageBackAllowedChanged(object a, EventArgs b)
+        private void OnPageBackAllowedChanged(object sender, EventArgs e)
         {
-            IWizardPageController gpbcpd = a as IWizardPageController;
+            IWizardPageController page = sender as IWizardPageController;
             // Only the active page's back permission feeds the Back button, so changes on other
             // pages are ignored.
-            if ((gpbcpd != null) && ((object)gpbcpd == (object)this.ActivePage))
+            if ((page != null) && ((object)page == (object)this.ActivePage))
             {
                 this.UpdateButtons();
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnPageNextAllowedChanged(object a, EventArgs b)
+        private void OnPageNextAllowedChanged(object sender, EventArgs e)
         {
-            IWizardPageController gpbcpd = a as IWizardPageController;
-            if (gpbcpd != null)
+            IWizardPageController page = sender as IWizardPageController;
+            if (page != null)
             {
                 // A later page changing its next permission affects Finish under early finish.
                 // That is why changes on the active page or any page after it refresh the buttons.
-                if (this.pages.IndexOf(gpbcpd) >= this.ActivePageIndex)
+                if (this.pages.IndexOf(page) >= this.ActivePageIndex)
                 {
                     this.UpdateButtons();
                 }
@@ -225,7 +225,7 @@ namespace WizardFramework
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnWizardShowing(object a, EventArgs b)
+        private void OnWizardShowing(object sender, EventArgs e)
         {
             foreach (IWizardPageController wpc in this.Pages)
             {
@@ -241,19 +241,19 @@ namespace WizardFramework
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnWizardCompleted(object a, EventArgs b)
+        private void OnWizardCompleted(object sender, EventArgs e)
         {
             this.ActivePage.OnNextOrFinished();
             this.SetActivePage(null);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnWizardFinishing(object a, CancelEventArgs b)
+        private void OnWizardFinishing(object sender, CancelEventArgs e)
         {
             // The active page may cancel finishing. Only when it does not is the page completed
             // and deactivated.
-            this.ActivePage.OnPageLeaving(b);
-            if (!b.Cancel)
+            this.ActivePage.OnPageLeaving(e);
+            if (!e.Cancel)
             {
                 this.ActivePage.OnNextOrFinished();
                 this.SetActivePage(null);
@@ -261,37 +261,37 @@ namespace WizardFramework
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnWizardHiding(object a, EventArgs b)
+        private void OnWizardHiding(object sender, EventArgs e)
         {
             this.ActivePage.OnPageDeactivated();
             this.SetActivePage(null);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnWizardBackClicked(object a, EventArgs b)
+        private void OnWizardBackClicked(object sender, EventArgs e)
         {
-            int num = this.ActivePageIndex;
+            int activeIndex = this.ActivePageIndex;
             // The leaving page gets the same call as on Hiding before the active page changes.
-            this.pages[num].OnPageDeactivated();
+            this.pages[activeIndex].OnPageDeactivated();
             // Back walks the pages before the active one in reverse and lands on the nearest page
             // not marked as skipped. Pages marked as skipped in between are passed over and are
             // not reset.
-            this.SetActivePage(this.pages.Take<IWizardPageController>(num).Reverse<IWizardPageController>().First<IWizardPageController>(wpc => !wpc.IsSkipped()));
+            this.SetActivePage(this.pages.Take<IWizardPageController>(activeIndex).Reverse<IWizardPageController>().First<IWizardPageController>(wpc => !wpc.IsSkipped()));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnWizardNextClicked(object a, EventArgs b)
+        private void OnWizardNextClicked(object sender, EventArgs e)
         {
-            CancelEventArgs e = new CancelEventArgs();
+            CancelEventArgs leavingArgs = new CancelEventArgs();
             // A page that cancels the event stays active and nothing else changes.
-            int num = this.ActivePageIndex;
-            this.pages[num].OnPageLeaving(e);
-            if (!e.Cancel)
+            int activeIndex = this.ActivePageIndex;
+            this.pages[activeIndex].OnPageLeaving(leavingArgs);
+            if (!leavingArgs.Cancel)
             {
-                this.pages[num].OnNextOrFinished();
+                this.pages[activeIndex].OnNextOrFinished();
                 // The page right after the active one is reset even when it is marked as skipped.
                 // When the active page is the last one, First throws, because nothing follows it.
-                this.pages.Skip<IWizardPageController>(num + 1).First<IWizardPageController>().Reset();
+                this.pages.Skip<IWizardPageController>(activeIndex + 1).First<IWizardPageController>().Reset();
                 // Beyond the page after the active one, the pages one, two and three places before
                 // the last page are also reset, counted from the index of the last page. With six
                 // pages, for example, that is indices 4, 3 and 2. If there are fewer than four
@@ -302,9 +302,9 @@ namespace WizardFramework
                 // Each page's skip flag is read again after OnNextOrFinished, so the current page
                 // can change which later pages are skipped. If no page remains, the wizard
                 // finishes at once instead of moving on.
-                if (this.pages.Skip<IWizardPageController>(num + 1).Any<IWizardPageController>(wpc => !wpc.IsSkipped()))
+                if (this.pages.Skip<IWizardPageController>(activeIndex + 1).Any<IWizardPageController>(wpc => !wpc.IsSkipped()))
                 {
-                    this.SetActivePage(this.pages.Skip<IWizardPageController>(num + 1).First<IWizardPageController>(wpc => !wpc.IsSkipped()));
+                    this.SetActivePage(this.pages.Skip<IWizardPageController>(activeIndex + 1).First<IWizardPageController>(wpc => !wpc.IsSkipped()));
                 }
                 else
                 {
@@ -317,15 +317,15 @@ namespace WizardFramework
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnWizardUsePrevClicked(object a, EventArgs b)
+        private void OnWizardUsePrevClicked(object sender, EventArgs e)
         {
-            int num = this.ActivePageIndex;
-            this.pages[num].UsePreviousTest();
+            int activeIndex = this.ActivePageIndex;
+            this.pages[activeIndex].UsePreviousTest();
             // If any unskipped page follows, this takes the normal Next path, including its
             // validation. Otherwise the wizard finishes.
-            if (this.pages.Skip<IWizardPageController>(num + 1).Any<IWizardPageController>(wpc => !wpc.IsSkipped()))
+            if (this.pages.Skip<IWizardPageController>(activeIndex + 1).Any<IWizardPageController>(wpc => !wpc.IsSkipped()))
             {
-                this.OnWizardNextClicked(a, b);
+                this.OnWizardNextClicked(sender, e);
             }
             else
             {
@@ -334,19 +334,19 @@ namespace WizardFramework
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void SetActivePage(IWizardPageController a)
+        private void SetActivePage(IWizardPageController page)
         {
-            if (a == null)
+            if (page == null)
             {
                 this.wizard.ActivePage = null;
             }
             else
             {
-                a.OnPageActivated();
-                this.wizard.ActivePage = a.GetPage();
+                page.OnPageActivated();
+                this.wizard.ActivePage = page.GetPage();
                 // The page is handed a callback, so its state changes refresh the buttons while it
                 // is active.
-                a.SetStateChangedCallback(new Action(this.OnPageStateChanged));
+                page.SetStateChangedCallback(new Action(this.OnPageStateChanged));
             }
             // The buttons are refreshed after every change of active page, including clearing it.
             this.UpdateButtons();
@@ -357,10 +357,10 @@ namespace WizardFramework
         {
             if (this.wizard != null)
             {
-                int num = this.ActivePageIndex;
+                int activeIndex = this.ActivePageIndex;
                 // A negative index means no page is showing, so every navigation button is turned
                 // off.
-                if (num < 0)
+                if (activeIndex < 0)
                 {
                     this.wizard.BackAllowed = false;
                     this.wizard.NextAllowed = false;
@@ -370,32 +370,32 @@ namespace WizardFramework
                 {
                     // Back needs the page's own permission and at least one unskipped page before
                     // it. Otherwise there would be nothing to return to.
-                    this.wizard.BackAllowed = this.pages[num].BackAllowed && this.pages.Take<IWizardPageController>(num).Any<IWizardPageController>(wpc => !wpc.IsSkipped());
+                    this.wizard.BackAllowed = this.pages[activeIndex].BackAllowed && this.pages.Take<IWizardPageController>(activeIndex).Any<IWizardPageController>(wpc => !wpc.IsSkipped());
                     // Next is likewise only offered when an unskipped page lies ahead.
-                    this.wizard.NextAllowed = this.pages[num].NextAllowed && this.pages.Skip<IWizardPageController>(num + 1).Any<IWizardPageController>(wpc => !wpc.IsSkipped());
-                    this.wizard.UsePreviousTestAllowed = this.pages[num].CanUsePreviousTest();
+                    this.wizard.NextAllowed = this.pages[activeIndex].NextAllowed && this.pages.Skip<IWizardPageController>(activeIndex + 1).Any<IWizardPageController>(wpc => !wpc.IsSkipped());
+                    this.wizard.UsePreviousTestAllowed = this.pages[activeIndex].CanUsePreviousTest();
                     // With early finish on, Finish is enabled when every page from the active one
                     // onward either allows next or is skipped. With it off, the active page must
                     // allow next and no unskipped page may follow it.
-                    this.wizard.FinishAllowed = this.AllowEarlyFinish ? this.pages.Skip<IWizardPageController>(num).All<IWizardPageController>(wpc => wpc.NextAllowed || wpc.IsSkipped()) : (this.pages[num].NextAllowed && ((this.pages.Skip<IWizardPageController>(num + 1).FirstOrDefault<IWizardPageController>(wpc => !wpc.IsSkipped()) == null)));
+                    this.wizard.FinishAllowed = this.AllowEarlyFinish ? this.pages.Skip<IWizardPageController>(activeIndex).All<IWizardPageController>(wpc => wpc.NextAllowed || wpc.IsSkipped()) : (this.pages[activeIndex].NextAllowed && ((this.pages.Skip<IWizardPageController>(activeIndex + 1).FirstOrDefault<IWizardPageController>(wpc => !wpc.IsSkipped()) == null)));
                 }
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool IsActivePage(IWizardPageController a)
+        private bool IsActivePage(IWizardPageController page)
         {
-            return (this.wizard.ActivePage == a.GetPage());
+            return (this.wizard.ActivePage == page.GetPage());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool IsNotActivePage(IWizardPageController a)
+        private bool IsNotActivePage(IWizardPageController page)
         {
-            return !(this.wizard.ActivePage == a.GetPage());
+            return !(this.wizard.ActivePage == page.GetPage());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnActivePageNextAllowedChanged(object a, EventArgs b)
+        private void OnActivePageNextAllowedChanged(object sender, EventArgs e)
         {
             this.UpdateButtons();
         }
