@@ -17,27 +17,26 @@ namespace InputControls {
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			protected override void OnValueChanged(EventArgs e)
 			{
-				decimal value = this.Value;
 				// The invariant culture always gives '.' as the separator. Trailing zeros are
 				// trimmed so 1.250 counts as 2 decimals. A whole value such as 10 trims to "1"
 				// with no '.', which gives 0 decimals.
-				string text = value.ToString(CultureInfo.InvariantCulture).TrimEnd(new char[]
+				string valueText = this.Value.ToString(CultureInfo.InvariantCulture).TrimEnd(new char[]
 				{
 					'0'
 				});
-				int num = text.IndexOf('.');
+				int separatorIndex = valueText.IndexOf('.');
 				if (this.GetAutoDecimalPlaces())
 				{
 					// IndexOf returns -1 when there is no separator, so the value is shown with no
 					// decimals.
-					if (num <= 0)
+					if (separatorIndex <= 0)
 					{
 						this.DecimalPlaces = 0;		
 					}
 					else
 					{
 						// For "3.125" the '.' is at index 1, giving 5 - 1 - 1 = 3 decimals.
-						this.DecimalPlaces = text.Length - num - 1;
+						this.DecimalPlaces = valueText.Length - separatorIndex - 1;
 					}
 				}
 				base.OnValueChanged(e);

@@ -393,14 +393,14 @@ namespace LineGraphing
         protected void GetDragOffsets(SeismicLog.GraphContext start, SeismicLog.GraphContext current, out System.Drawing.SizeF primaryOffset, out System.Drawing.SizeF secondaryOffset)
         {
             Fennoro.Components.Graphing.SingleLineGraph singleLineGraph = start.GetContextGraph();
-            System.Drawing.PointF pointF;
-            System.Drawing.PointF pointF2;
+            System.Drawing.PointF currentGraphPoint;
+            System.Drawing.PointF currentValuePoint;
             // The two contexts are compared by reference. Only when both lie on the same graph are
             // the current points used as they stand.
             if ((object)singleLineGraph == (object)current.GetContextGraph())
             {
-                pointF = current.GetGraphPoint();
-                pointF2 = current.GetValuePoint();
+                currentGraphPoint = current.GetGraphPoint();
+                currentValuePoint = current.GetValuePoint();
             }
             else
             {
@@ -409,11 +409,11 @@ namespace LineGraphing
                 // coordinate system.
                 System.Drawing.Rectangle graphArea = singleLineGraph.GraphArea;
                 System.Drawing.RectangleF rect = new System.Drawing.RectangleF((float)graphArea.X, (float)graphArea.Y, (float)graphArea.Width, (float)graphArea.Height);
-                pointF = singleLineGraph.MouseLocToGraphPoint(current.location, Fennoro.Components.Graphing.AxisSide.Primary, Fennoro.Components.Graphing.AxisSide.Primary, rect);
-                pointF2 = singleLineGraph.MouseLocToGraphPoint(current.location, Fennoro.Components.Graphing.AxisSide.Secondary, Fennoro.Components.Graphing.AxisSide.Secondary, rect);
+                currentGraphPoint = singleLineGraph.MouseLocToGraphPoint(current.location, Fennoro.Components.Graphing.AxisSide.Primary, Fennoro.Components.Graphing.AxisSide.Primary, rect);
+                currentValuePoint = singleLineGraph.MouseLocToGraphPoint(current.location, Fennoro.Components.Graphing.AxisSide.Secondary, Fennoro.Components.Graphing.AxisSide.Secondary, rect);
             }
-            primaryOffset = new System.Drawing.SizeF(start.GetGraphPoint().X - pointF.X, start.GetGraphPoint().Y - pointF.Y);
-            secondaryOffset = new System.Drawing.SizeF(start.GetValuePoint().X - pointF2.X, start.GetValuePoint().Y - pointF2.Y);
+            primaryOffset = new System.Drawing.SizeF(start.GetGraphPoint().X - currentGraphPoint.X, start.GetGraphPoint().Y - currentGraphPoint.Y);
+            secondaryOffset = new System.Drawing.SizeF(start.GetValuePoint().X - currentValuePoint.X, start.GetValuePoint().Y - currentValuePoint.Y);
         }
 
         /// <summary>
@@ -422,31 +422,31 @@ namespace LineGraphing
         /// coordinates give a zero size.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private System.Drawing.Rectangle NormalizeRectangle(System.Drawing.Point a, System.Drawing.Point b)
+        private System.Drawing.Rectangle NormalizeRectangle(System.Drawing.Point corner1, System.Drawing.Point corner2)
         {
             int left;
             int right;
-            if (a.X < b.X)
+            if (corner1.X < corner2.X)
             {
-                left = a.X;
-                right = b.X;
+                left = corner1.X;
+                right = corner2.X;
             }
             else
             {
-                left = b.X;
-                right = a.X;
+                left = corner2.X;
+                right = corner1.X;
             }
             int top;
             int bottom;
-            if (a.Y < b.Y)
+            if (corner1.Y < corner2.Y)
             {
-                top = a.Y;
-                bottom = b.Y;
+                top = corner1.Y;
+                bottom = corner2.Y;
             }
             else
             {
-                top = b.Y;
-                bottom = a.Y;
+                top = corner2.Y;
+                bottom = corner1.Y;
             }
             return System.Drawing.Rectangle.FromLTRB(left, top, right, bottom);
         }
@@ -455,33 +455,33 @@ namespace LineGraphing
         /// Float counterpart of the integer overload, with the same ordering rules.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private System.Drawing.RectangleF NormalizeRectangle(System.Drawing.PointF a, System.Drawing.PointF b)
+        private System.Drawing.RectangleF NormalizeRectangle(System.Drawing.PointF corner1, System.Drawing.PointF corner2)
         {
-            float num;
-            float num2;
-            if (a.X < b.X)
+            float left;
+            float right;
+            if (corner1.X < corner2.X)
             {
-                num = a.X;
-                num2 = b.X;
+                left = corner1.X;
+                right = corner2.X;
             }
             else
             {
-                num = b.X;
-                num2 = a.X;
+                left = corner2.X;
+                right = corner1.X;
             }
-            float num3;
-            float num4;
-            if (a.Y < b.Y)
+            float top;
+            float bottom;
+            if (corner1.Y < corner2.Y)
             {
-                num3 = a.Y;
-                num4 = b.Y;
+                top = corner1.Y;
+                bottom = corner2.Y;
             }
             else
             {
-                num3 = b.Y;
-                num4 = a.Y;
+                top = corner2.Y;
+                bottom = corner1.Y;
             }
-            return System.Drawing.RectangleF.FromLTRB(num, num3, num2, num4);
+            return System.Drawing.RectangleF.FromLTRB(left, top, right, bottom);
         }
     }
 }

@@ -32,9 +32,8 @@ namespace SeismicLog
 		{
 			// Only string is added as a target type; every other type is left to the base
 			// converter.
-			bool flag = typeof(string) == destinationType;
 			bool result;
-			if (flag)
+			if (typeof(string) == destinationType)
 			{
 				result = true;
 			}
@@ -52,9 +51,8 @@ namespace SeismicLog
 			// Anything that is not an Axis, including null, or any target type other than string,
 			// goes to the base conversion.
 			Axis axis = value as Axis;
-			bool flag = axis != null && typeof(string) == destinationType;
 			object result;
-			if (flag)
+			if (axis != null && typeof(string) == destinationType)
 			{
 				// The format text comes from the string table, so the order and look of Min and
 				// Max are set there, not here.

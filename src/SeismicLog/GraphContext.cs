@@ -27,22 +27,22 @@ namespace SeismicLog
 
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal GraphContext(Point a, object b, GraphContextType c, object d, PointF e, PointF f)
+		internal GraphContext(Point pointerLocation, object hitTarget, GraphContextType hitType, object hitDetail, PointF hitGraphPoint, PointF hitValuePoint)
 		{
 			RuntimeInitializer.Instance.Initialize();
-			location = a;
-			target = b;
-			contextType = c;
-			detail = d;
-			graphPoint = e;
-			valuePoint = f;
+			location = pointerLocation;
+			target = hitTarget;
+			contextType = hitType;
+			detail = hitDetail;
+			graphPoint = hitGraphPoint;
+			valuePoint = hitValuePoint;
 		}
 
 		
 		/// <summary>
 		/// A context holding only the pointer location; the graph fills in the rest.
 		/// </summary>
-		internal GraphContext(Point a) : this(a, null, GraphContextType.None, null, PointF.Empty, PointF.Empty)
+		internal GraphContext(Point pointerLocation) : this(pointerLocation, null, GraphContextType.None, null, PointF.Empty, PointF.Empty)
 		{
 		}
 
@@ -113,13 +113,11 @@ namespace SeismicLog
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SingleLineGraph GetContextGraph()
 		{
-			bool flag = GraphContextType.GraphLine == contextType;
-			if (flag)
+			if (GraphContextType.GraphLine == contextType)
 			{
 				GraphLine graphLine = target as GraphLine;
-				bool flag2 = graphLine == null;
 				SingleLineGraph result;
-				if (flag2)
+				if (graphLine == null)
 				{
 					result = null;
 				}
@@ -129,17 +127,16 @@ namespace SeismicLog
 				}
 				return result;
 			}
-			bool flag3 = GraphContextType.GraphArea == contextType;
-			SingleLineGraph result2;
-			if (flag3)
+			SingleLineGraph areaGraph;
+			if (GraphContextType.GraphArea == contextType)
 			{
-				result2 = (target as SingleLineGraph);
+				areaGraph = (target as SingleLineGraph);
 			}
 			else
 			{
-				result2 = null;
+				areaGraph = null;
 			}
-			return result2;
+			return areaGraph;
 		}
 
 		
@@ -147,25 +144,22 @@ namespace SeismicLog
 		public SingleLineGraph GetSingleLineGraph()
 		{
 			SingleLineGraph singleLineGraph = target as SingleLineGraph;
-			bool flag = singleLineGraph != null;
 			SingleLineGraph result;
-			if (flag)
+			if (singleLineGraph != null)
 			{
 				result = singleLineGraph;
 			}
 			else
 			{
 				Axis axis = target as Axis;
-				bool flag2 = axis != null;
-				if (flag2)
+				if (axis != null)
 				{
 					result = (axis.Parent as SingleLineGraph);
 				}
 				else
 				{
 					GraphLine graphLine = target as GraphLine;
-					bool flag3 = graphLine != null;
-					if (flag3)
+					if (graphLine != null)
 					{
 						result = graphLine.Graph;
 					}
@@ -185,9 +179,8 @@ namespace SeismicLog
 			// When a single graph can be found, only its parent is used. The target is checked as
 			// a stacked graph only when no single graph is found.
 			ISingleLineGraph singleLineGraph = GetSingleLineGraph();
-			bool flag = singleLineGraph != null;
 			StackedLineGraph result;
-			if (flag)
+			if (singleLineGraph != null)
 			{
 				result = (singleLineGraph.Parent as StackedLineGraph);
 			}
@@ -205,13 +198,11 @@ namespace SeismicLog
 			// Returns the outermost line graph: the single graph's parent when that parent is a
 			// LineGraphBase, otherwise the single graph itself.
 			SingleLineGraph singleLineGraph = GetSingleLineGraph();
-			bool flag = singleLineGraph != null;
 			LineGraphBase result;
-			if (flag)
+			if (singleLineGraph != null)
 			{
 				LineGraphBase lineGraph = singleLineGraph.Parent as LineGraphBase;
-				bool flag2 = lineGraph != null;
-				if (flag2)
+				if (lineGraph != null)
 				{
 					result = lineGraph;
 				}
@@ -222,15 +213,13 @@ namespace SeismicLog
 			}
 			else
 			{
-				bool flag3 = target is LineGraphBase;
-				if (flag3)
+				if (target is LineGraphBase)
 				{
 					result = (target as LineGraphBase);
 				}
 				else
 				{
-					bool flag4 = target is Axis;
-					if (flag4)
+					if (target is Axis)
 					{
 						// Covers an axis whose parent is not a SingleLineGraph; GetSingleLineGraph
 						// returned null for it.

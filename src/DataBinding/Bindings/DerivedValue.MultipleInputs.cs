@@ -132,18 +132,18 @@ namespace DataBinding.Bindings {
         }
 
         protected override void SetParamsSynchronizingObject(
-            ISynchronizeInvoke a) {
+            ISynchronizeInvoke synchronizingObject) {
             // Each level sets its own source, then defers to the base, so one call reaches every
             // parameter down to Param1.
-            Param2.SynchronizingObject(a);
-            base.SetParamsSynchronizingObject(a);
+            Param2.SynchronizingObject(synchronizingObject);
+            base.SetParamsSynchronizingObject(synchronizingObject);
         }
 
         /*╔══════════════════╗
           ║ Event Listeners ║
           ╚══════════════════╝  */
         private void OnParamValueChanged(
-            object a, EventArgs b) {
+            object sender, EventArgs e) {
             // Every source, at any level, funnels into the same OnParameterChanged.
             OnParameterChanged();
         }
@@ -270,17 +270,17 @@ namespace DataBinding.Bindings {
         }
 
         protected override void SetParamsSynchronizingObject(
-            ISynchronizeInvoke a) {
+            ISynchronizeInvoke synchronizingObject) {
             // Param3 is set first, then the base sets Param2 and Param1.
-            Param3.SynchronizingObject(a);
-            base.SetParamsSynchronizingObject(a);
+            Param3.SynchronizingObject(synchronizingObject);
+            base.SetParamsSynchronizingObject(synchronizingObject);
         }
 
         /*╔══════════════════╗
           ║ Event Listeners ║
           ╚══════════════════╝  */
         private void OnParamValueChanged(
-            object a, EventArgs b) {
+            object sender, EventArgs e) {
             OnParameterChanged();
         }
     } // DerivedValue
@@ -417,17 +417,17 @@ namespace DataBinding.Bindings {
         }
 
         protected override void SetParamsSynchronizingObject(
-            ISynchronizeInvoke a) {
+            ISynchronizeInvoke synchronizingObject) {
             // Param4 is set first, then the base chain covers Param3 down to Param1.
-            Param4.SynchronizingObject(a);
-            base.SetParamsSynchronizingObject(a);
+            Param4.SynchronizingObject(synchronizingObject);
+            base.SetParamsSynchronizingObject(synchronizingObject);
         }
 
         /*╔══════════════════╗
           ║ Event Listeners ║
           ╚══════════════════╝  */
         private void OnParamValueChanged(
-            object a, EventArgs b) {
+            object sender, EventArgs e) {
             OnParameterChanged();
         }
     } // DerivedValue

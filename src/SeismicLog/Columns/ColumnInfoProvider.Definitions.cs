@@ -13,7 +13,7 @@ namespace SeismicLog.Columns {
         /// argument.
         /// </summary>
         [MethodImpl (MethodImplOptions.NoInlining)]
-        public ColumnInfoProvider (Func<IValueType, IUnitConverter> valueConverterFactory, IValueTypeRegistry a) {
+        public ColumnInfoProvider (Func<IValueType, IUnitConverter> valueConverterFactory, IValueTypeRegistry registry) {
             HIKHOFDCAAEGPINKMHKLFLEIDOIPBDFHGMGA.IMJEMHHPBDGJOOICBKEJELKPIAIPPCJKIAIN.GONIJGLMGGMKGCPJNOCKDAGEDLMLKACBNOOG ();
             // The array length must equal the number of base entries filled below (indices 0 to
             // 56). A slot left unset stays null and throws a NullReferenceException in the loop
@@ -966,14 +966,14 @@ namespace SeismicLog.Columns {
             // Dictionary.Add throws ArgumentException on a duplicate key, so each column type may
             // appear only once across the base array, the derived array and the shear-wave
             // entries.
-            foreach (ColumnDefinition i in baseInfos)
-                columns.Add (i.ColumnType, new ColumnInfo (i, this, valueConverterFactory));
+            foreach (ColumnDefinition baseInfo in baseInfos)
+                columns.Add (baseInfo.ColumnType, new ColumnInfo (baseInfo, this, valueConverterFactory));
             // The parent lookup throws KeyNotFoundException if the parent has not been added yet.
             // The cast throws InvalidCastException if the stored parent is not of the base column
             // class. This is why parents built from ShearWaveColumnInfo are handled separately
             // below rather than through this loop.
-            foreach (DerivedColumnDefinition k in derivedInfos)
-                columns.Add (k.ColumnType, ((ColumnInfo) columns [k.ParentColumnType]).CreateDerived (k.ColumnType, k.Relation, k.Name));
+            foreach (DerivedColumnDefinition derivedInfo in derivedInfos)
+                columns.Add (derivedInfo.ColumnType, ((ColumnInfo) columns [derivedInfo.ParentColumnType]).CreateDerived (derivedInfo.ColumnType, derivedInfo.Relation, derivedInfo.Name));
             // The shear-wave column is stored under key 127. The three entries that follow look up
             // their parent by that same key, so this entry must be added before them.
             columns.Add ((ColumnType) 127, new ShearWaveColumnInfo (new ColumnDefinition {
@@ -1017,7 +1017,7 @@ namespace SeismicLog.Columns {
             // and Baseline variants are handed to the registry. For example, Hpt, HptMin and
             // HptAvg are registered, while HptConv and HptAvgConv are not.
             foreach (IValueType column in GetColumnInfos ().Values.Where (ci => ci.ParentRel != ColumnTypeRel.ConvUnits)) {
-                a.Register (column);
+                registry.Register (column);
             }
         }
     }

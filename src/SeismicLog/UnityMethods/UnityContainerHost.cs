@@ -62,30 +62,30 @@ namespace SeismicLog.UnityMethods
             [MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
-				EventHandler eventHandler = _containerPopulated;
-				EventHandler eventHandler2;
+				EventHandler current = _containerPopulated;
+				EventHandler expected;
 				// Lock-free add: retries Combine until no other thread replaced the handler list
 				// between the read and the exchange.
 				do
 				{
-					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref _containerPopulated, value2, eventHandler2);
+					expected = current;
+					EventHandler combined = (EventHandler)Delegate.Combine(expected, value);
+					current = Interlocked.CompareExchange(ref _containerPopulated, combined, expected);
 				}
-				while (eventHandler != eventHandler2);
+				while (current != expected);
 			}
             [MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
-				EventHandler eventHandler = _containerPopulated;
-				EventHandler eventHandler2;
+				EventHandler current = _containerPopulated;
+				EventHandler expected;
 				do
 				{
-					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref _containerPopulated, value2, eventHandler2);
+					expected = current;
+					EventHandler remaining = (EventHandler)Delegate.Remove(expected, value);
+					current = Interlocked.CompareExchange(ref _containerPopulated, remaining, expected);
 				}
-				while (eventHandler != eventHandler2);
+				while (current != expected);
 			}
 		}
 
@@ -116,13 +116,13 @@ namespace SeismicLog.UnityMethods
 				{
 					// If GetTypes throws on a type that fails to load, the exception escapes
 					// before the assembly is marked, so a later call scans it again.
-					foreach (MethodInfo item in from mi in assembly.GetTypes().SelectMany((Type t) => t.
+					foreach (MethodInfo configurer in from mi in assembly.GetTypes().SelectMany((Type t) => t.
 							GetMethods(BindingFlags.Static | BindingFlags.Public))
 						where mi.GetCustomAttributes(ucaType, inherit: false).Length != 0
 						select mi)
 					{
 						// Configurers receive the container read once above, before scanning.
-						item.Invoke(null, new object[1] { container });
+						configurer.Invoke(null, new object[1] { container });
 					}
 					// Marked only after all its configurers succeeded; if one throws, the next
 					// call reruns every configurer of that assembly.
@@ -138,7 +138,7 @@ namespace SeismicLog.UnityMethods
         {
 			AppDomain currentDomain = AppDomain.CurrentDomain;
 			IEnumerable<AssemblyName> unloadedRefs = null;
-			Func<IEnumerable<AssemblyName>> func = () =>
+			Func<IEnumerable<AssemblyName>> findUnloadedRefs = () =>
 			{
 				List<string> loadedNames = (from a in AppDomain.CurrentDomain.GetAssemblies()
 					select a.FullName).ToList();
@@ -149,7 +149,7 @@ namespace SeismicLog.UnityMethods
 			};
 			// The query is rebuilt on each pass so it sees the assembly just loaded. Only direct
 			// references of the given assembly are loaded.
-			while (func().Any())
+			while (findUnloadedRefs().Any())
 			{
 				AssemblyName an = unloadedRefs.First();
 				currentDomain.Load(an);

@@ -211,24 +211,24 @@ namespace SeismicLog.SeismogramDisplay.SyntheticDisplay
             // two pixels wide at any zoom. For example, a range of 100 over a 500-pixel clip gives
             // 0.2, so the band runs from location - 0.2 to location + 0.2. The vertical case
             // divides by the clip height instead.
-            float num = !vertical ? (xAxis.Range / graphics.ClipBounds.Width) : (xAxis.Range / graphics.ClipBounds.Height);
-            float num2 = location - num;
-            float num3 = location + num;
+            float halfWidth = !vertical ? (xAxis.Range / graphics.ClipBounds.Width) : (xAxis.Range / graphics.ClipBounds.Height);
+            float left = location - halfWidth;
+            float right = location + halfWidth;
             float[] elements = transform.Elements;
             bool rotated = elements[1] != 0f;
-            PointF[] pts = new PointF[] { new PointF(num2, 0f), new PointF(num3, 0f) };
+            PointF[] pts = new PointF[] { new PointF(left, 0f), new PointF(right, 0f) };
             transform.TransformPoints(pts);
             // Same turned and unturned handling as the range band, applied to the marker's two
             // edges.
             if (rotated)
             {
-                if (float.IsInfinity(num2))
+                if (float.IsInfinity(left))
                 {
-                    pts[0].Y = float.IsNegativeInfinity(num2) ^ (elements[1] < 0f) ? graphics.ClipBounds.Top : graphics.ClipBounds.Bottom;
+                    pts[0].Y = float.IsNegativeInfinity(left) ^ (elements[1] < 0f) ? graphics.ClipBounds.Top : graphics.ClipBounds.Bottom;
                 }
-                if (float.IsInfinity(num3))
+                if (float.IsInfinity(right))
                 {
-                    pts[1].Y = float.IsNegativeInfinity(num3) ^ (elements[1] < 0f) ? graphics.ClipBounds.Top : graphics.ClipBounds.Bottom;
+                    pts[1].Y = float.IsNegativeInfinity(right) ^ (elements[1] < 0f) ? graphics.ClipBounds.Top : graphics.ClipBounds.Bottom;
                 }
                 if (pts[0].Y > pts[1].Y)
                 {
@@ -241,13 +241,13 @@ namespace SeismicLog.SeismogramDisplay.SyntheticDisplay
             }
             else
             {
-                if (float.IsInfinity(num2))
+                if (float.IsInfinity(left))
                 {
-                    pts[0].X = float.IsNegativeInfinity(num2) ^ (elements[0] < 0f) ? graphics.ClipBounds.Left : graphics.ClipBounds.Right;
+                    pts[0].X = float.IsNegativeInfinity(left) ^ (elements[0] < 0f) ? graphics.ClipBounds.Left : graphics.ClipBounds.Right;
                 }
-                if (float.IsInfinity(num3))
+                if (float.IsInfinity(right))
                 {
-                    pts[1].X = float.IsNegativeInfinity(num3) ^ (elements[0] < 0f) ? graphics.ClipBounds.Left : graphics.ClipBounds.Right;
+                    pts[1].X = float.IsNegativeInfinity(right) ^ (elements[0] < 0f) ? graphics.ClipBounds.Left : graphics.ClipBounds.Right;
                 }
                 if (pts[0].X > pts[1].X)
                 {

@@ -197,28 +197,28 @@ namespace Fennoro.Log.Data.Seismic.ShearWave
 			{
 				// Channels beyond the first four keep the numbered generic name; the first four
 				// get fixed names, the third depending on whether there are exactly three.
-				string[] array = new string[Channels];
+				string[] names = new string[Channels];
 				for (int i = 0; i < Channels; i++)
 				{
-					array[i] = string.Format(StringTable.Get(16782), i + 1);
+					names[i] = string.Format(StringTable.Get(16782), i + 1);
 				}
 				if (Channels > 0)
 				{
-					array[0] = StringTable.Get(16808);
+					names[0] = StringTable.Get(16808);
 				}
 				if (Channels > 1)
 				{
-					array[1] = StringTable.Get(16814);
+					names[1] = StringTable.Get(16814);
 				}
 				if (Channels > 2)
 				{
-					array[2] = ((Channels == 3) ? StringTable.Get(16828) : StringTable.Get(16820));
+					names[2] = ((Channels == 3) ? StringTable.Get(16828) : StringTable.Get(16820));
 				}
 				if (Channels > 3)
 				{
-					array[3] = StringTable.Get(16834);
+					names[3] = StringTable.Get(16834);
 				}
-				return array;
+				return names;
 			}
 		}
 
@@ -297,7 +297,7 @@ namespace Fennoro.Log.Data.Seismic.ShearWave
 		{
 			// Copies each stacked channel into a new list, so the new strike does not share arrays
 			// with the stack.
-			ShearWaveStrike obj = new ShearWaveStrike
+			return new ShearWaveStrike
 			{
 				Channels = strikeStack.Channels,
 				Depth = strikeStack.Depth,
@@ -308,7 +308,6 @@ namespace Fennoro.Log.Data.Seismic.ShearWave
 				SampleRate = strikeStack.SampleRate,
 				_data = strikeStack.Data.Select(x => x.ToList()).ToArray()
 			};
-			return obj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -26,18 +26,17 @@ namespace Fennoro.Log.Data.Seismic.ShearWave
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				int? obj;
+				int? pretriggerTime;
 				if (_strikes == null)
 				{
-					obj = null;
+					pretriggerTime = null;
 				}
 				else
 				{
-					ISeismicStrike obj2 = _strikes.FirstOrDefault();
-					obj = obj2?.PretriggerTime;
+					pretriggerTime = _strikes.FirstOrDefault()?.PretriggerTime;
 				}
 				// With no strikes every header property falls back to zero or the default value.
-				return obj ?? 0;
+				return pretriggerTime ?? 0;
 			}
 		}
 
@@ -46,17 +45,16 @@ namespace Fennoro.Log.Data.Seismic.ShearWave
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				int? obj;
+				int? logTime;
 				if (_strikes == null)
 				{
-					obj = null;
+					logTime = null;
 				}
 				else
 				{
-					ISeismicStrike obj2 = _strikes.FirstOrDefault();
-					obj = obj2?.LogTime;
+					logTime = _strikes.FirstOrDefault()?.LogTime;
 				}
-				return obj ?? 0;
+				return logTime ?? 0;
 			}
 		}
 
@@ -65,17 +63,16 @@ namespace Fennoro.Log.Data.Seismic.ShearWave
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				int? obj;
+				int? gain;
 				if (_strikes == null)
 				{
-					obj = null;
+					gain = null;
 				}
 				else
 				{
-					ISeismicStrike obj2 = _strikes.FirstOrDefault();
-					obj = obj2?.Gain;
+					gain = _strikes.FirstOrDefault()?.Gain;
 				}
-				return obj ?? 0;
+				return gain ?? 0;
 			}
 		}
 
@@ -84,17 +81,16 @@ namespace Fennoro.Log.Data.Seismic.ShearWave
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				int? obj;
+				int? sampleRate;
 				if (_strikes == null)
 				{
-					obj = null;
+					sampleRate = null;
 				}
 				else
 				{
-					ISeismicStrike obj2 = _strikes.FirstOrDefault();
-					obj = obj2?.SampleRate;
+					sampleRate = _strikes.FirstOrDefault()?.SampleRate;
 				}
-				return obj ?? 0;
+				return sampleRate ?? 0;
 			}
 		}
 
@@ -103,17 +99,16 @@ namespace Fennoro.Log.Data.Seismic.ShearWave
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				float? num;
+				float? depth;
 				if (_strikes == null)
 				{
-					num = null;
+					depth = null;
 				}
 				else
 				{
-					ISeismicStrike obj = _strikes.FirstOrDefault();
-					num = obj?.Depth;
+					depth = _strikes.FirstOrDefault()?.Depth;
 				}
-				return num ?? 0f;
+				return depth ?? 0f;
 			}
 		}
 
@@ -122,17 +117,16 @@ namespace Fennoro.Log.Data.Seismic.ShearWave
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				StrikeDirection? obj;
+				StrikeDirection? direction;
 				if (_strikes == null)
 				{
-					obj = null;
+					direction = null;
 				}
 				else
 				{
-					ISeismicStrike obj2 = _strikes.FirstOrDefault();
-					obj = obj2?.Direction;
+					direction = _strikes.FirstOrDefault()?.Direction;
 				}
-				return obj ?? default(StrikeDirection);
+				return direction ?? default(StrikeDirection);
 			}
 		}
 
@@ -141,17 +135,16 @@ namespace Fennoro.Log.Data.Seismic.ShearWave
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				int? obj;
+				int? channels;
 				if (_strikes == null)
 				{
-					obj = null;
+					channels = null;
 				}
 				else
 				{
-					ISeismicStrike obj2 = _strikes.FirstOrDefault();
-					obj = obj2?.Channels;
+					channels = _strikes.FirstOrDefault()?.Channels;
 				}
-				return obj ?? 0;
+				return channels ?? 0;
 			}
 		}
 
@@ -176,10 +169,10 @@ namespace Fennoro.Log.Data.Seismic.ShearWave
 			// strike's array and throws, while a shorter one leaves the tail unchanged.
 			for (int j = 0; j < Data.Length; j++)
 			{
-				float[] array = strike.GetChannelData(j).ToArray();
-				for (int k = 0; k < array.Length; k++)
+				float[] channelData = strike.GetChannelData(j).ToArray();
+				for (int k = 0; k < channelData.Length; k++)
 				{
-					Data[j][k] += array[k];
+					Data[j][k] += channelData[k];
 				}
 			}
 		}
