@@ -144,7 +144,7 @@ namespace DRARENEX
             {
                 new InternalUnitInformation(UnitType.Distance, "ft", 1, UnitSystem.English),
                 new InternalUnitInformation(UnitType.Distance, "m", MetersPerFoot, UnitSystem.Metric),
-                new InternalUnitInformation(UnitType.Distance, "dm", 304.8, UnitSystem.Metric),
+                new InternalUnitInformation(UnitType.Distance, "dm", 3.048, UnitSystem.Metric),
                 new InternalUnitInformation(UnitType.Pressure, "psi", 1, UnitSystem.English),
                 new InternalUnitInformation(UnitType.Pressure, "mil.in", MilInFactor, UnitSystem.English),
                 new InternalUnitInformation(UnitType.Pressure, "MPa", MpaFactor, UnitSystem.Metric),
@@ -153,7 +153,7 @@ namespace DRARENEX
                 new InternalUnitInformation(UnitType.Pressure, "mH2O", MH2OFactor, UnitSystem.Metric),
                 new InternalUnitInformation(UnitType.Conductivity, "k", 1),
                 new InternalUnitInformation(UnitType.Conductivity, "md", MdFactor),
-                new InternalUnitInformation(UnitType.Voltage, "mV", 1000000),
+                new InternalUnitInformation(UnitType.Voltage, "mV", 1000),
                 new InternalUnitInformation(UnitType.Voltage, "V", 1),
                 new InternalUnitInformation(UnitType.Angle, "deg", 1),
                 new InternalUnitInformation(UnitType.Angle, "rad", RadiansPerDegree),
@@ -171,7 +171,7 @@ namespace DRARENEX
                 new InternalUnitInformation(UnitType.Temperature, "degF", 1),
                 new InternalUnitInformation(UnitType.Flow, "bpd", 1),
                 new InternalUnitInformation(UnitType.Amps, "A", 1),
-                new InternalUnitInformation(UnitType.Amps, "kA", 1000),
+                new InternalUnitInformation(UnitType.Amps, "kA", 0.001),
                 new InternalUnitInformation(UnitType.Resistance, "Ohm-m", 1),
                 new InternalUnitInformation(UnitType.Resistance, "kOhm-m", 0.001)
             };

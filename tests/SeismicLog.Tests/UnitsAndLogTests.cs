@@ -97,6 +97,9 @@ namespace SeismicLog.Tests
         public void UnitTableConvertsWithinOneUnitTypeAndLooksUnitsUp()
         {
             Assert.Equal(30.48, 100 * U("ft").GetConversionFactor(U("m")), 6);
+            Assert.Equal(30.48, 10 * U("ft").GetConversionFactor(U("dm")), 6);
+            Assert.Equal(1000, U("V").GetConversionFactor(U("mV")), 6);
+            Assert.Equal(0.001, U("A").GetConversionFactor(U("kA")), 9);
             Assert.Equal(UnitSystem.Metric, U("m").GetUnitSystem());
             Assert.Equal(new[] { "ft", "m", "dm" }, UnitCatalog.UnitsByType[UnitType.Distance].Select(u => u.Symbol));
             Assert.Equal(2, UnitCatalog.UnitsByType[UnitType.Resistance].Count);
