@@ -798,8 +798,9 @@ namespace LineGraphing
         ///<exclude/>
         void CalcMinMaxY()
         {
-            // Recounts limits over the points inside the current x range only. An empty series, or
-            // a result whose minimum is still float.MaxValue, leaves both limits NaN.
+            // Recounts limits over all the stored keys (in elevation mode XRange is flipped, and
+            // GetYRange matches keys). An empty series, or a result whose minimum is still
+            // float.MaxValue, leaves both limits NaN.
             if(Count == 0)
                 minY = maxY = float.NaN;
             else
@@ -810,7 +811,7 @@ namespace LineGraphing
                     maxY = float.MinValue;
                 }
 
-                AxisRange currentYRange = GetYRange(XRange);
+                AxisRange currentYRange = GetYRange(AxisRange.FromBounds(Keys[0], Keys[Count - 1]));
                 minY = currentYRange.Min;
                 maxY = currentYRange.Max;
 
@@ -905,7 +906,7 @@ namespace LineGraphing
         {
             // A duplicate x goes through the indexer, so min/max and range updates follow the
             // change path instead of the insert path.
-            if(Keys.Contains(x))
+            if(data.ContainsKey(x))
             {
                 this[x] = y;
                 return;
@@ -1860,6 +1861,7 @@ namespace LineGraphing
             // match.
             UpdateRangesOnRemove(Keys[index], keyValue, index);
             data.RemoveAt(index);
+            InvalidatePaths();
         }
 
         /// <summary>

@@ -71,6 +71,9 @@ namespace SeismicLog.Tests
                 Assert.True(IsRed(bmp.GetPixel(Pixel(g, 2.5f, 2.5f).X, Pixel(g, 2.5f, 2.5f).Y)));
                 Assert.False(IsRed(bmp.GetPixel(Pixel(g, 5f, 5f).X, Pixel(g, 5f, 5f).Y)));
                 var line = (GraphLine)g.GraphLines.GetItem(0);
+                line.Remove(10);
+                bmp = Paint(g);
+                Assert.False(IsRed(bmp.GetPixel(Pixel(g, 9.5f, 9.5f).X, Pixel(g, 9.5f, 9.5f).Y)));
                 line.FillVisible = true;
                 line.FillColor = Color.Blue;
                 bmp = Paint(g);
@@ -100,6 +103,8 @@ namespace SeismicLog.Tests
                 g.XAxis.UnitText = "m";
                 g.ElevationMode = true;
                 Assert.Equal(100f - 30f, line.MinX);
+                line[0] = 0.5f;
+                Assert.Equal(0.5f, line.MinY);
                 Assert.True(Pixel(g, 90, 0).Y < Pixel(g, 80, 0).Y);
             }
         }
@@ -276,6 +281,10 @@ namespace SeismicLog.Tests
                 line[1] = 2;
                 line[2] = 30;
                 Assert.Equal(30f, line.GetYRange(AxisRange.FromBounds(0, 2)).Max);
+                var swapped = g.GraphLines.Add();
+                swapped.SwapXY = true;
+                swapped.Add(1, 5); swapped.Add(5, 7);
+                Assert.Equal(2, swapped.Count);
 
                 var bmp = Paint(g);
                 Assert.False(IsRed(bmp.GetPixel(Pixel(g, 5f, 5f).X, Pixel(g, 5f, 5f).Y)));
