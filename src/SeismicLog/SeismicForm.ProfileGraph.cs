@@ -35,7 +35,7 @@ namespace SeismicLog {
                     }
                     // With no strike and an empty list, the channel names are taken from the first
                     // logged depth so that something can be plotted.
-                    if (agw.channelSelector.SelectedIndex < 0 && agw.channelSelector.Items.Count == 0 && agw.recorder.Log.First != null)
+                    if (agw.channelSelector.SelectedIndex < 0 && agw.channelSelector.Items.Count == 0 && agw.recorder.Log?.First != null)
                     {
                         agw.channelSelector.Items.AddRange(agw.recorder.Log.First.ChannelNames.ToArray<string>());
                         agw.channelSelector.SelectedIndex = 0;
@@ -64,12 +64,12 @@ namespace SeismicLog {
                     // depths without a left or right trace draw nothing.
                     agw.profileGraph.GraphLines.Clear();
                     bool strikeShown = false;
-                    // The strike and stack lines are created once and then reused. Their change
-                    // handlers are attached only here, so they are never attached twice.
+                    // The strike and stack lines are created once and then reused, kept apart from
+                    // the depth lines and emptied on each rebuild. Their change handlers are
+                    // attached only here, so they are never attached twice.
                     if (agw.stackLine == null)
                     {
                         agw.strikeLine = agw.profileGraph.GraphLines.Add();
-                        agw.profileLines.Add(agw.strikeLine);
                         agw.strikeLine.LineColor = agw.GetStrikeColor();
                         agw.strikeLine.LineWidth = agw.GetStrikeWidth();
                         agw.strikeLine.Name = string.Format(EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG(42046), agw.MetresToDepth(strike?.Depth ?? 0f), agw.GetDepthUnit());
@@ -85,6 +85,8 @@ namespace SeismicLog {
                         agw.stackLine.LineColorChanged += new EventHandler(OnStackLineColorChanged);
                         agw.strikeLine.LineColorChanged += new EventHandler(OnStrikeLineColorChanged);
                     }
+                    agw.strikeLine.Clear();
+                    agw.stackLine.Clear();
                     int rowIndex = 0;
                     foreach (ShearWaveDepthTestCollection line in log)
                     {

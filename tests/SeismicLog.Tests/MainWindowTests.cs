@@ -46,6 +46,8 @@ namespace SeismicLog.Tests
             using (var form = new SeismicForm())
             {
                 Assert.Null(StartSearch(form));
+                // Redrawing the profile with no log and no channels leaves it empty.
+                typeof(SeismicForm).GetMethod("button7_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
                 ZenneNo.Properties.Settings.Default.tmpPath = Path.GetTempPath();
                 var timer = new Timer { Interval = 200 };
                 timer.Tick += (s, e) =>
@@ -126,6 +128,12 @@ namespace SeismicLog.Tests
                 Assert.True(recorder.IsIdle());
                 Assert.False(recorder.IsStacking());
                 Assert.Single(recorder.Log);
+                // The next strike shows no trace of the discarded stack.
+                Key(form, Keys.Space);
+                Key(form, Keys.F12);
+                Assert.True(PumpUntil(() => accept.Visible), "no strike came back");
+                Assert.Empty(Field<LineGraphing.GraphLine>(form, "stackLine"));
+                Key(form, Keys.F3);
 
                 // Down steps the depth back by the increment; close saves and packages the log.
                 Key(form, Keys.Down);
