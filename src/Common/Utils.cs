@@ -137,10 +137,10 @@ namespace Common {
         public static float GetPixelsPerUnitX(Graphics g) {
             float factor = 1f;
             switch (g.PageUnit) {
-                // Display is taken as 1/75 inch here. Units not listed, such as Pixel, keep a
-                // factor of 1. For example, Millimeter at 96 dpi gives about 3.78 pixels per unit
+                // Display is a pixel on a screen, as Pixel is. Units not listed keep a factor of
+                // 1. For example, Millimeter at 96 dpi gives about 3.78 pixels per unit
                 // before PageScale is applied.
-                case System.Drawing.GraphicsUnit.Display: factor = g.DpiX / 75f; break;
+                case System.Drawing.GraphicsUnit.Display: factor = 1f; break;
                 case System.Drawing.GraphicsUnit.Document: factor = g.DpiX / 300f; break;
                 case System.Drawing.GraphicsUnit.Inch: factor = g.DpiX; break;
                 case System.Drawing.GraphicsUnit.Millimeter: factor = g.DpiX / 25.4f; break;
@@ -152,7 +152,7 @@ namespace Common {
         public static float GetPixelsPerUnitY(Graphics g) {
             float factor = 1f;
             switch (g.PageUnit) {
-                case System.Drawing.GraphicsUnit.Display: factor = g.DpiY / 75f; break;
+                case System.Drawing.GraphicsUnit.Display: factor = 1f; break;
                 case System.Drawing.GraphicsUnit.Document: factor = g.DpiY / 300f; break;
                 case System.Drawing.GraphicsUnit.Inch: factor = g.DpiY; break;
                 case System.Drawing.GraphicsUnit.Millimeter: factor = g.DpiY / 25.4f; break;

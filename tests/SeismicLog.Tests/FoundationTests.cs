@@ -40,6 +40,17 @@ namespace SeismicLog.Tests
         }
 
         [Fact]
+        public void DisplayUnitsArePixelsOnTheScreen()
+        {
+            using (var bitmap = new System.Drawing.Bitmap(1, 1))
+            using (var g = System.Drawing.Graphics.FromImage(bitmap))
+            {
+                g.PageUnit = System.Drawing.GraphicsUnit.Display;
+                Assert.Equal(new System.Drawing.Rectangle(0, 0, 100, 50), Utils.ToDeviceRectangle(g, new System.Drawing.RectangleF(0, 0, 100, 50)));
+            }
+        }
+
+        [Fact]
         public void LineFilterRangeIsWrittenAndReadBack()
         {
             var hue = new LineFilterRange(0, 255, FilterRangeType.Hue);
