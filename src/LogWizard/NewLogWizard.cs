@@ -327,7 +327,7 @@ namespace LogWizard
             // 
             this.finishButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             // The buttons sit at x 226, 319, 400 and 491, each 75 wide. That puts the row's right
-            // edge at 566, which is the value used for the page width in the constructor.
+            // edge at 566, and its span, 566 - 226 = 340, is the least page width the constructor sets.
             this.finishButton.Location = new System.Drawing.Point(491, 428);
             this.finishButton.Name = "EADLBEEEGIKJDEOJJDLOMNHGLPDKMFMLBFPP.FFGMDMJAAEPCAAKJCJIKBPOFAEJFBFHMNEEA.HKJBGANGHJDLELIFLKJGFCDHPLBNHPNNOEOG" +
     "(8218)";

@@ -19,10 +19,10 @@ namespace SeismicLog {
       SplashScreen();
       System.Threading.Thread.Sleep(100);
       mainForm.StartInitialization();
-      // Waits in 100 ms steps until the splash thread has assigned the form.
-      do {
-        splashReady.WaitOne(100);
-      } while (splash == null);
+      // Waits until the splash thread has assigned the form; the splash may close at once after.
+      splashReady.WaitOne();
+      splashReady.Close();
+      splashReady = null;
 
       while (splash != null) { }
       if (allowed)
@@ -53,8 +53,6 @@ namespace SeismicLog {
         splashReady.Set();
         Application.Run(splash);
         splash = null;
-        System.Threading.Volatile.Read(ref splashReady).Close();
-        splashReady = null;
       });
 
       // The splash thread runs in the background so it cannot keep the process alive, and it is

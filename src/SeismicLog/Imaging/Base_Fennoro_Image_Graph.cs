@@ -855,9 +855,10 @@ namespace SeismicLog.Imaging
 
             }
 
-            // The Bitmap copy decouples the result from the loaded image. The intermediate image
-            // from FromFile is not disposed here.
-            return new Bitmap(Image.FromFile(Path.Combine(ImageMonitor.GetImageLocation(), info.FilePath)));
+            // The Bitmap copy decouples the result from the loaded image, and the intermediate image
+            // from FromFile is disposed, so the file is not held open.
+            using Image fileImage = Image.FromFile(Path.Combine(ImageMonitor.GetImageLocation(), info.FilePath));
+            return new Bitmap(fileImage);
         }
 
         protected void OnActiveGraphChanged(object sender, EventArgs e)
